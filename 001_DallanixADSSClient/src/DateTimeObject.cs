@@ -1,0 +1,34 @@
+using System;
+
+namespace Dallanix.ADSS.Client
+{
+	public class DateTimeObject
+	{
+		#region Members
+
+		private DateTime _dateTime;
+		#endregion Members
+		#region Properties
+
+		///<summary>
+		///DateTime property returns the DateTime object
+		///</summary>
+		public DateTime DateTime 
+		{
+			get {return _dateTime;}
+			set {_dateTime = value;}
+		}
+		#endregion Properties
+		#region Functions
+		/// <summary>
+		/// The only constructor is private, so no code outside this class can create an instance;
+		/// the value starts at local time, not UTC.
+		/// </summary>
+		private DateTimeObject()
+		{
+			//Initalize to current Date and Time
+			_dateTime=DateTime.Now;
+		}
+		#endregion Functions
+	}
+}

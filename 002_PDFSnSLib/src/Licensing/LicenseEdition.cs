@@ -1,0 +1,9 @@
+namespace Licensing
+{
+    enum LicenseEdition
+    {
+        NotSet = 0,
+        Desktop = 1,
+        Server = 2
+    }
+}

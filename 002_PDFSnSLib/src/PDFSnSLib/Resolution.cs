@@ -1,0 +1,8 @@
+namespace PDFSnSLib
+{
+    public enum Resolution
+    {
+        Low = 0,
+        High = 1
+    }
+}

@@ -1,0 +1,14 @@
+namespace PDFSnSLib
+{
+	/// <summary>
+	/// Holds who seals a document.
+	/// </summary>
+	public class SealingInfo
+	{
+		public Sealer Sealer
+		{
+			get;
+			set;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace PDFSnSLib
+{
+    public enum SignatureClock
+    {
+        SignerClock = 0,
+        TSAClock = 1
+    }
+}

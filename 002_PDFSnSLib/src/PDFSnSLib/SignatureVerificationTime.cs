@@ -1,0 +1,9 @@
+namespace PDFSnSLib
+{
+    public enum SignatureVerificationTime
+    {
+        CurrentTime = 0,
+		
+        TimeStamp = 1
+    }
+}

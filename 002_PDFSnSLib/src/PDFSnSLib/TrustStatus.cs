@@ -1,0 +1,15 @@
+namespace PDFSnSLib
+{
+    public enum TrustStatus
+    {
+        /// <summary>
+        /// Signing certificate not trusted
+        /// </summary>
+        NotTrusted = 0,
+
+        /// <summary>
+        /// Signing certificate trusted
+        /// </summary>
+        Trusted = 1
+    }
+}

@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace PDFSnS
+{
+    public partial class PopupNoteControl : UserControl
+    {
+        
+    }
+}
