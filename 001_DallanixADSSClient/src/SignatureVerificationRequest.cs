@@ -1,5 +1,5 @@
 using System;
-using ADSSUtils;
+using static Dallanix.ADSS.Client.ADSSUtils;
 using System.Xml;
 using System.IO;
 using System.Collections;

@@ -33,7 +33,7 @@ namespace DrabeZa
         /// <returns>returns true if the product successfully downloaded or false if otherwise</returns>
         public static bool Download(out string downloadPath, string URL)
         {
-            DownloadForm form = new DownloadForm();
+            DownloadForm form = new DownloadForm(URL);
 
             if (form.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
