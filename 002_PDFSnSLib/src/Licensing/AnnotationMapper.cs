@@ -5,13 +5,14 @@ using System.Collections;
 using System.Collections.Generic;
 
 using iTextSharp.text.pdf;
+using System.util;
 using iTextSharp.text;
 
 using PDFSnSLib;
 
 using Rectangle = iTextSharp.text.Rectangle;
 using Image = iTextSharp.text.Image;
-using Color = iTextSharp.text.Color;
+using Color = iTextSharp.text.BaseColor;
 using PdfAnnotation = PDFSnSLib.PdfAnnotation;
 
 namespace Licensing
@@ -125,7 +126,7 @@ namespace Licensing
 		}
 
 
-		static private LinkAnnotation GetLinkAnnot(IntHashtable pages, PdfDictionary pageAnnot)
+		static private LinkAnnotation GetLinkAnnot(NullValueDictionary<int, int> pages, PdfDictionary pageAnnot)
 		{
 			LinkAnnotation file = new LinkAnnotation();
 
@@ -269,7 +270,7 @@ namespace Licensing
 
 		static internal List<PdfAnnotation> ReadAnnotations(PdfReader reader)
 		{
-			IntHashtable pages = new IntHashtable();
+			NullValueDictionary<int, int> pages = new NullValueDictionary<int, int>();
 			int pageCount = reader.NumberOfPages;
 
 			for (int pageNo = 1; pageNo <= pageCount; pageNo++)

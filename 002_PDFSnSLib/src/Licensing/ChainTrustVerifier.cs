@@ -18,7 +18,7 @@ using Org.BouncyCastle.X509.Extension;
 namespace Licensing
 {
     internal class ChainTrustVerifier {
-        internal static PDFSnSLib.TrustStatus VerifyChainTrust(X509Certificate2 signerCert , X509Certificate2[] sslCert ,DateTimeObject signatureTimestamp, out List<X509Certificate2> chainCertificates, out X509ChainStatus[] chainStatuses)
+        internal static PDFSnSLib.TrustStatus VerifyChainTrust(X509Certificate2 signerCert , X509Certificate2[] sslCert ,DateTime? signatureTimestamp, out List<X509Certificate2> chainCertificates, out X509ChainStatus[] chainStatuses)
         {
             chainStatuses = null;
             PDFSnSLib.TrustStatus status;

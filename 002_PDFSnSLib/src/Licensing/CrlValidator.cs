@@ -30,7 +30,7 @@ namespace Licensing
             ALL = 0xf
         }
 
-        internal static List<X509Certificate2> ResolveCrlCertificates(CrlCheckOptions flags, X509Crl crl, DateTimeObject atDateTime, Logger logger)
+        internal static List<X509Certificate2> ResolveCrlCertificates(CrlCheckOptions flags, X509Crl crl, DateTime? atDateTime, Logger logger)
         {
 
             if ((flags & CrlCheckOptions.Version) == CrlCheckOptions.Version)
@@ -60,14 +60,14 @@ namespace Licensing
             return true;
         }
 
-        private static bool verifyTime(X509Crl baseCRL, DateTimeObject atDateTime)
+        private static bool verifyTime(X509Crl baseCRL, DateTime? atDateTime)
         {
             DateTime now = (atDateTime == null) ? DateTime.Now : atDateTime.Value;
             if (baseCRL.ThisUpdate.ToLocalTime() > now)
             {
                 throw new PDFSnSLib.CRLValidationException("ThisUpdate field is not valid");
             }
-            DateTimeObject nextUpdate = baseCRL.NextUpdate;
+            DateTime? nextUpdate = baseCRL.NextUpdate;
             if (nextUpdate != null)
             {
                 if (nextUpdate.Value.ToLocalTime() <= now)
@@ -78,7 +78,7 @@ namespace Licensing
             return true;
         }
 
-        internal static List<X509Certificate2> BuildIssuerChain(X509Certificate2 signer, DateTimeObject atDateTime, Logger logger)
+        internal static List<X509Certificate2> BuildIssuerChain(X509Certificate2 signer, DateTime? atDateTime, Logger logger)
         {
             List<X509Certificate2> chain;
             X509ChainStatus[] chainStatus;

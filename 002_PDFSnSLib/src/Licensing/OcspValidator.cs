@@ -35,7 +35,7 @@ namespace Licensing
             CheckFlags checkings,
             OcspReq   request,
             X509Certificate cert,
-            DateTimeObject sigduringsigning,
+            DateTime? sigduringsigning,
             NLog.Logger logger,
             OCSPRespTolerenceInfo timeTolerenceInfo)
         {
@@ -111,7 +111,7 @@ namespace Licensing
 
         internal static List<X509Certificate2> BuildResponderChain(
             BasicOcspResp         response,
-            DateTimeObject        signingDate,
+            DateTime?        signingDate,
             NLog.Logger logger,
             out X509Certificate   signerCert)
         {
@@ -192,7 +192,7 @@ namespace Licensing
             throw new OCSPValidationException("OCSP Response doesn't have description to certificate");
         }
 
-        internal static bool CheckResponseTimes(SingleResp response, DateTime producedAt, DateTimeObject verificationTime, OCSPRespTolerenceInfo timeTolerance, NLog.Logger logger)
+        internal static bool CheckResponseTimes(SingleResp response, DateTime producedAt, DateTime? verificationTime, OCSPRespTolerenceInfo timeTolerance, NLog.Logger logger)
         {
             DateTime now = verificationTime != null ? verificationTime.Value : DateTime.Now;
             logger.Info("Checking OCSP response time, time to check: " + producedAt.ToLocalTime().ToString("dd.MM.yyyy hh:mm:ss"));
@@ -205,7 +205,7 @@ namespace Licensing
             logger.Info("This update + tolerance: " + timeTolerance.ThisUpdate);
             if (response.ThisUpdate.ToLocalTime() > now.AddSeconds(timeTolerance.ThisUpdate))
                 throw new OCSPValidationException("Response timestamp is too late" + "");
-            DateTimeObject nextUpdate = response.NextUpdate;
+            DateTime? nextUpdate = response.NextUpdate;
             if(nextUpdate != null)
             {
                 logger.Info("Next update + tolerance: " + response.NextUpdate.Value.ToLocalTime().ToString("dd.MM.yyyy hh:mm:ss"));

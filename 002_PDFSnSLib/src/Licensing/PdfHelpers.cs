@@ -435,7 +435,7 @@ namespace Licensing
                 pageSize.Top - ptScreenRect.Top);
         }
 
-        public static bool IsEmbeddedFont(String fontName, iTextSharp.text.pdf.PdfReader reader, out PRIndirectReference embeddedRef)
+        public static bool IsEmbeddedFont(String fontName, iTextSharp.text.pdf.PdfReader reader, out PrIndirectReference embeddedRef)
         {
             Hashtable ht = reader.EmbeddedFonts;
 
@@ -443,21 +443,21 @@ namespace Licensing
             {
                 if (de.Value.ToString().Equals(fontName))
                 {
-                    embeddedRef = new PRIndirectReference(reader, (int)de.Key, 0);
+                    embeddedRef = new PrIndirectReference(reader, (int)de.Key, 0);
                     return true;
                 }
             }
             embeddedRef = null;
             return false;
         }
-        public static bool IsFontAlreadyEmbedded(iTextSharp.text.pdf.PdfReader reader, out PRIndirectReference embeddedRef, String fontName)
+        public static bool IsFontAlreadyEmbedded(iTextSharp.text.pdf.PdfReader reader, out PrIndirectReference embeddedRef, String fontName)
         {
             embeddedRef = null;
             foreach (DictionaryEntry de in reader.EmbeddedFonts)
             {
                 if (de.Value.ToString().Equals(fontName))
                 {
-                    embeddedRef = new PRIndirectReference(reader, (int)de.Key, 0);
+                    embeddedRef = new PrIndirectReference(reader, (int)de.Key, 0);
                     return true;
                 }
             }
@@ -481,7 +481,7 @@ namespace Licensing
             else
                 itsFont = iTextSharp.text.FontFactory.GetFont(font.Name, "", false, font.Size);
 
-            PRIndirectReference fontRef;
+            PrIndirectReference fontRef;
             BaseFont Font = itsFont.GetCalculatedBaseFont(false);
             if (IsFontAlreadyEmbedded(reader, out fontRef, Font.PostscriptFontName) && embedFonts)
             {

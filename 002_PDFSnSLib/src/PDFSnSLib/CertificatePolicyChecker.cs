@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using Org.BouncyCastle.Asn1;
 using Org.BouncyCastle.Asn1.X509;
 
-using SSCProt.DocSecurity.CertStatusCheck;
-using SSCProt.DocSecurity;
 using PDFSnSLib.Policy;
 using Licensing;
 using System.Security.Cryptography.X509Certificates;

@@ -16,5 +16,15 @@ namespace PDFSnSLib
         public InvalidPasswordException(string message) : base(message) { }
     }
 
+    public class PrivateKeyNotFoundException : ApplicationException
+    {
+        public PrivateKeyNotFoundException() : base("The private key to open the document was not found.") { }
+    }
+
+    public class InvalidPdfException : ApplicationException
+    {
+        public InvalidPdfException() : base("The file is not a valid PDF document.") { }
+    }
+
     #endregion
 }

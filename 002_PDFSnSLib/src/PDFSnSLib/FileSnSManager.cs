@@ -1,7 +1,6 @@
 using System;
 using NLog;
 using iTextSharp.text.pdf;
-using iTextSharp.text.error_messages;
 using System.Security.Cryptography;
 using System.Security.Cryptography.Pkcs;
 using System.Collections.Generic;
@@ -144,8 +143,8 @@ namespace PDFSnSLib
 				}
 			}
 			timeProp.DateTimeFrom = SignatureClock.SignerClock;
-			DateTimeObject validationDateTime = (timeProp.DateTimeFrom == SignatureClock.TimepstampClock && timeProp.TimestampStatus == TrustStatus.Trusted) ? 
-				new DateTimeObject(timeProp.DateTime) : null;
+			DateTime? validationDateTime = (timeProp.DateTimeFrom == SignatureClock.TimepstampClock && timeProp.TimestampStatus == TrustStatus.Trusted) ? 
+				new DateTime?(timeProp.DateTime) : null;
 			sigProp.TrustStatus = Licensing.ChainTrustVerifier.VerifyChainTrust(signedCms.SignerInfos[0].Certificate, listRoots.ToArray(), validationDateTime, out sigProp.certificateChain, out sigProp.chainStatus);
 			sigProp.ValidationTime = validationDateTime != null ? validationDateTime.Value : DateTime.Now;
 			sfp.Signer = sigProp;

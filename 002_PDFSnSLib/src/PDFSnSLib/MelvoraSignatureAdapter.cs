@@ -2,8 +2,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using iTextSharp.text.pdf;
-using PDFSnSLib.SignaturesInfo;
-using PDFSnSLib.Information;
 
 namespace PDFSnSLib
 {

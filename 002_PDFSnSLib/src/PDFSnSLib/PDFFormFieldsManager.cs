@@ -1007,7 +1007,7 @@ namespace PDFSnSLib
                     Rectangle Boundary = SetBox(TextFld, pageBox);
 
                     TextField NewField = new TextField(TheStamper.Writer, Boundary, TextFld.Name);
-                    NewField.BorderColor = new iTextSharp.text.Color(System.Drawing.Color.White);
+                    NewField.BorderColor = new iTextSharp.text.BaseColor(System.Drawing.Color.White);
                     NewField.Options |= TextField.MULTILINE;
                     NewField.BorderWidth = 1;
                     NewField.Text = TextFld.Text;
@@ -1035,7 +1035,7 @@ namespace PDFSnSLib
 
                     NewField.Font = PdfHelpers.GetBaseFont(reader, TextFld.Font, AddFont, NewField.Text);
                     NewField.FontSize = TextFld.Font.Size;
-                    NewField.TextColor = new iTextSharp.text.Color(TextFld.ForeColor);
+                    NewField.TextColor = new iTextSharp.text.BaseColor(TextFld.ForeColor);
                     TheStamper.AddAnnotation(NewField.GetTextField(), TextFld.PageNumber);
                 }
 
@@ -1118,9 +1118,9 @@ namespace PDFSnSLib
                     PushbuttonField NewField = new PushbuttonField(TheStamper.Writer, Boundary, buttonField.Name);
                     NewField.BorderWidth = 1;
                     NewField.Text = buttonField.Text;
-                    NewField.BackgroundColor = new iTextSharp.text.Color(System.Drawing.Color.LightGray);
+                    NewField.BackgroundColor = new iTextSharp.text.BaseColor(System.Drawing.Color.LightGray);
                     NewField.BorderStyle = PdfBorderDictionary.STYLE_SOLID;
-                    NewField.TextColor = new iTextSharp.text.Color(buttonField.ForeColor);
+                    NewField.TextColor = new iTextSharp.text.BaseColor(buttonField.ForeColor);
 
                     NewField.UserName = buttonField.Tooltip;
 
@@ -1254,8 +1254,8 @@ namespace PDFSnSLib
 
                     RadioCheckField NewField = new RadioCheckField(TheStamper.Writer, Box, checkBoxField.Name, checkBoxField.ExportValue != null ? checkBoxField.ExportValue : "On");
                     NewField.Alignment = PdfContentByte.ALIGN_CENTER;
-                    NewField.BackgroundColor = new iTextSharp.text.Color(Color.White);
-                    NewField.BorderColor = new iTextSharp.text.Color(Color.Black);
+                    NewField.BackgroundColor = new iTextSharp.text.BaseColor(Color.White);
+                    NewField.BorderColor = new iTextSharp.text.BaseColor(Color.Black);
                     NewField.BorderStyle = PdfBorderDictionary.STYLE_SOLID;
                     NewField.BorderWidth = 1;
                     NewField.Checked = checkBoxField.Checked;
@@ -1472,9 +1472,9 @@ namespace PDFSnSLib
 
                     TextField NewField = new TextField(TheStamper.Writer, Boundary, ComboFld.Name);
                     NewField.BorderStyle = PdfBorderDictionary.STYLE_SOLID;
-                    NewField.BorderColor = new iTextSharp.text.Color(Color.Black);
-                    NewField.BackgroundColor = new iTextSharp.text.Color(Color.White);
-                    NewField.TextColor = new iTextSharp.text.Color(ComboFld.ForeColor);
+                    NewField.BorderColor = new iTextSharp.text.BaseColor(Color.Black);
+                    NewField.BackgroundColor = new iTextSharp.text.BaseColor(Color.White);
+                    NewField.TextColor = new iTextSharp.text.BaseColor(ComboFld.ForeColor);
                     NewField.FieldName = ComboFld.Name;
                     NewField.UserName = ComboFld.Tooltip;
                     if (ComboFld.ReadOnly)
@@ -1595,8 +1595,8 @@ namespace PDFSnSLib
                     Rectangle Boundary = SetBox(ListFld, pageBox);
 
                     TextField NewField = new TextField(TheStamper.Writer, Boundary, ListFld.Name);
-                    NewField.BackgroundColor = new iTextSharp.text.Color(Color.White);
-                    NewField.BorderColor = new iTextSharp.text.Color(Color.Black);
+                    NewField.BackgroundColor = new iTextSharp.text.BaseColor(Color.White);
+                    NewField.BorderColor = new iTextSharp.text.BaseColor(Color.Black);
                     NewField.BorderWidth = 2;
                     NewField.BorderStyle = PdfBorderDictionary.STYLE_SOLID;
                     NewField.UserName = ListFld.Tooltip;
@@ -1615,7 +1615,7 @@ namespace PDFSnSLib
 
                     NewField.Font = PdfHelpers.GetBaseFont(reader, ListFld.Font, AddFont, "");
                     NewField.FontSize = ListFld.Font.Size;
-                    NewField.TextColor = new iTextSharp.text.Color(ListFld.ForeColor);
+                    NewField.TextColor = new iTextSharp.text.BaseColor(ListFld.ForeColor);
 
                     TheStamper.AddAnnotation(NewField.GetListField(), ListFld.PageNumber);
                 }

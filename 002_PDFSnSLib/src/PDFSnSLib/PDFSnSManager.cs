@@ -13,7 +13,6 @@ using iTextSharp.text;
 using iTextSharp.text.pdf;
 using Org.BouncyCastle.Asn1;
 using Org.BouncyCastle.Asn1.Cms;
-using Org.BouncyCastle.Asn1.DirectoryServices;
 using Org.BouncyCastle.Asn1.Ocsp;
 using Org.BouncyCastle.Asn1.Pkcs;
 using Org.BouncyCastle.Asn1.X509;
@@ -28,12 +27,9 @@ using Org.BouncyCastle.X509;
 using NLog;
 using Licensing;
 using PDFSnSLib.Policy;
-using PDFSnSLib.Sealing;
-using PDFSnSLib.Signing;
-using PDFSnSLib.Verifying;
-using Color = iTextSharp.text.Color;
+using Color = iTextSharp.text.BaseColor;
 using Rectangle = iTextSharp.text.Rectangle;
-using SignaturePosition = PDFSnSLib.Policy.SignaturePosition;
+using SignaturePosition = PDFSnSLib.SignaturePosition;
 using SigningDateTextObject = PDFSnSLib.Policy.SigningDateTextObject;
 using X509Certificate = Org.BouncyCastle.X509.X509Certificate;
 using X509Crl = Org.BouncyCastle.X509.X509Crl;
@@ -542,7 +538,7 @@ namespace PDFSnSLib
                 template.BeginText();
 
                 iTextSharp.text.Font font = null;
-                PRIndirectReference fontReference;
+                PrIndirectReference fontReference;
                 string fontName = "";
 
                 if (embed)
@@ -707,7 +703,7 @@ namespace PDFSnSLib
         /// </summary>
         private static void EmbedRevocationData(IRevocationChecker checker, RevArgs args, SigningInfo signing, Logger logger) {
             args.Logger = logger;
-            args.VerificationTime = new DateTimeObject(DateTime.Now);
+            args.VerificationTime = new DateTime?(DateTime.Now);
 
             RevocationStatus chainStatus;
             Dictionary<X500DN, RevocationDetail> details = CheckRevocation(checker, args, signing.Signer.CertChain, out chainStatus);
@@ -1007,7 +1003,7 @@ namespace PDFSnSLib
         /// <param name="output">The output file path</param>
         /// <param name="s">The PDFSnSSignaturePolicy describing how the file should be signed</param>
         public static void Sign(
-            string input, string output, Policy.PDFSnSPolicy s) {
+            string input, string output, PDFSnSPolicy s) {
             _logger = s.Logger;
 
             //BEFORE ANYTHING ELSE
@@ -1491,7 +1487,7 @@ namespace PDFSnSLib
                     s.Signing.Verification.ToCheckRevocation == true) {
                     RetTime.TSARevocationDetails = CheckRevocation(
                         RetTime.TSACertificateChain, ocspAttribute, s,
-                        new Org.BouncyCastle.Utilities.Date.DateTimeObject(RetTime.ValidationTime),
+                        new DateTime?(RetTime.ValidationTime),
                         out RetTime.tsaRevocationDetailFrom,
                         out RetTime.tsaChainRevocationStatus);
 
@@ -1604,7 +1600,7 @@ namespace PDFSnSLib
             List<X509Certificate2> certChain,
             Org.BouncyCastle.Asn1.Cms.Attribute ocspAttribute,
             PDFSnSPolicy s,
-            DateTimeObject verificationTime,
+            DateTime? verificationTime,
             out RevocationDetailSource revDetailsSource,
             out RevocationStatus chainStatus) {
             RevArgs args = new RevArgs();
@@ -1660,7 +1656,7 @@ namespace PDFSnSLib
         }
 
         private static SignatureFieldProperties Verify(
-            PdfReader r, string name, Policy.PDFSnSPolicy s, bool blankSignature) {
+            PdfReader r, string name, PDFSnSPolicy s, bool blankSignature) {
             AcroFields af = r.AcroFields;
             SignatureFieldProperties sfp = new SignatureFieldProperties();
 
@@ -1809,12 +1805,12 @@ namespace PDFSnSLib
                 }
             }
 
-            DateTimeObject dobj = null;
+            DateTime? dobj = null;
 
             if (dtp.DateTimeFrom == SignatureClock.TSAClock
                 && dtp.TimestampStatus == TrustStatus.Trusted
                 && vInfo.VerifySignatureAt == SignatureVerificationTime.TimestampSigningTime) {
-                dobj = new DateTimeObject(dtp.DateTime);
+                dobj = new DateTime?(dtp.DateTime);
             }
 
             X509Certificate[] certa = pk.Certificates;
@@ -1955,7 +1951,7 @@ namespace PDFSnSLib
         /// <summary>
         /// Verifies a file, identified by its path, against a specified field`s name using the given library's options. 
         /// </summary>
-        public static SignatureFieldProperties Verify(string path, string name, Policy.PDFSnSPolicy s) {
+        public static SignatureFieldProperties Verify(string path, string name, PDFSnSPolicy s) {
             CheckLicense(s.Logger, s.VerificationID);
 
             if (_licStat == LicenseState.IgnoreLicense || _licUsage != LicenseEdition.Standard) {
@@ -1991,7 +1987,7 @@ namespace PDFSnSLib
         /// <summary>
         /// Verifies a file, identified by its bytes, against a specified field`s name using the given library's options. 
         /// </summary>
-        public static SignatureFieldProperties Verify(byte[] bytes, string name, Policy.PDFSnSPolicy s) {
+        public static SignatureFieldProperties Verify(byte[] bytes, string name, PDFSnSPolicy s) {
             CheckLicense(s.Logger, s.VerificationID);
 
             if (_licStat == LicenseState.IgnoreLicense || _licUsage != LicenseEdition.Standard) {
@@ -2027,7 +2023,7 @@ namespace PDFSnSLib
         /// <summary>
         /// Verifies a file, identified by its path, using the given library's options.
         /// </summary>
-        public static List<SignatureFieldProperties> Verify(string path, Policy.PDFSnSPolicy s) {
+        public static List<SignatureFieldProperties> Verify(string path, PDFSnSPolicy s) {
             CheckLicense(s.Logger, s.VerificationID);
 
             if (_licStat == LicenseState.IgnoreLicense || _licUsage != LicenseEdition.Standard) {
@@ -2101,7 +2097,7 @@ namespace PDFSnSLib
             float[] sigInfos = af.GetFieldPositions(name);
 
             // Parse signature's page location using sigInfos
-            Policy.SignaturePosition sPos = new Policy.SignaturePosition();
+            SignaturePosition sPos = new SignaturePosition();
             sPos.Position = SignaturePosition.DefaultSignaturePosition.Custom;
             sPos.Page = SignaturePosition.PageType.Any;
             sPos.Pages = new int[] { (int)sigInfos[0] };

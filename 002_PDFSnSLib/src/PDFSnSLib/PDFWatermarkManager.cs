@@ -104,7 +104,7 @@ namespace PDFSnSLib
                         iTextSharp.text.Font f = iTextSharp.text.FontFactory.GetFont(wmi.Font.Name, "Cp1251", true, wmi.Font.Size);
                         var bf = f.GetCalculatedBaseFont(false);
                         cb.SetFontAndSize(bf, wmi.Font.Size);
-                        iTextSharp.text.Color c = new iTextSharp.text.Color(wmi.TextColor);
+                        iTextSharp.text.BaseColor c = new iTextSharp.text.BaseColor(wmi.TextColor);
                         cb.SetColorFill(c);
                         cb.SetGState(gs);
 

@@ -979,7 +979,7 @@ namespace PDFSnSLib
             foreach (object[] l_objArr in aFontList)
             {
                 FontProperties aProperties = new FontProperties();
-                PdfDictionary l_pdfDict = (PdfDictionary)PdfReader.GetPdfObject((PRIndirectReference)l_objArr[1]);
+                PdfDictionary l_pdfDict = (PdfDictionary)PdfReader.GetPdfObject((PrIndirectReference)l_objArr[1]);
 
                 PdfName l_pdfSubType = (PdfName)PdfReader.GetPdfObject(l_pdfDict.Get(PdfName.SUBTYPE));
                 PdfName l_pdfBaseFont = (PdfName)PdfReader.GetPdfObject(l_pdfDict.Get(PdfName.BASEFONT));

@@ -1,5 +1,4 @@
 using System;
-using PDFSnSLib.Information;
 using iTextSharp.text.pdf;
 
 namespace PDFSnSLib

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Security.Cryptography.X509Certificates;
 using Org.BouncyCastle.Utilities.Date;
@@ -14,7 +15,7 @@ namespace PDFSnSLib
         private X509Certificate2 m_IssuerCert;
         private PDFSnSLib.Policy.OCSPRevInfo m_OCSPRevInfo;
         private PDFSnSLib.Policy.CRLRevInfo m_CRLRevInfo;
-        private Org.BouncyCastle.Utilities.Date.DateTimeObject m_VerificationTime;
+        private DateTime? m_VerificationTime;
         private ConnectionInfo m_ConnectionInfo;
         private Logger m_Log;
         private List<ARPServerInfo> m_ARPServerInfo;
@@ -31,7 +32,7 @@ namespace PDFSnSLib
             set { m_IssuerCert = value; }
         }
 
-        public Org.BouncyCastle.Utilities.Date.DateTimeObject VerificationTime
+        public DateTime? VerificationTime
         {
             get { return m_VerificationTime; }
             set { m_VerificationTime = value; }

@@ -1,6 +1,4 @@
 using iTextSharp.text;
-using PDFSnSLib.Information;
-using PDFSnSLib.Policy.Alignment;
 
 namespace PDFSnSLib.Policy
 {

@@ -11,7 +11,6 @@ using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Asn1.Ess;
 using Org.BouncyCastle.Ocsp;
 using Org.BouncyCastle.Asn1.Ocsp;
-using Org.BouncyCastle.Ocsp.Extensions;
 
 
 
