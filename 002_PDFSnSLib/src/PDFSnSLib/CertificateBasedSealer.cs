@@ -19,13 +19,13 @@ namespace PDFSnSLib
 
         public override EncryptionAlgorithm EncryptionAlgorithm
         {
-            get { return m_EncrypolicyAlg; }
-            set { m_EncrypolicyAlg = value; }
+            get { return encAlgorithm; }
+            set { encAlgorithm = value; }
         }
 
         public CertificateBasedSealer(EncryptionAlgorithm encrypolicyAlg, Recipient[] recipients)
         {
-            m_EncrypolicyAlg = encrypolicyAlg;
+            encAlgorithm = encrypolicyAlg;
             m_Recipients = recipients;
         }
 
@@ -42,9 +42,9 @@ namespace PDFSnSLib
 
                 int cryptAlg = 0;
 
-                switch(m_EncrypolicyAlg)
+                switch(encAlgorithm)
                 {
-                    case EncryptionAlgorithm.aes128:
+                    case EncryptionAlgorithm.AES_128:
                         cryptAlg = PdfWriter.ENCRYPTION_AES_128;
                         break;
 
@@ -78,7 +78,7 @@ namespace PDFSnSLib
                         {
                             switch (perm.PrintingResolution)
                             {
-                                case Resolution.HIGH:
+                                case Resolution.High:
                                     permission[i] |= PdfWriter.ALLOW_PRINTING;
                                     break;
 

@@ -158,7 +158,7 @@ namespace PDFSnSLib
             //BEFORE ANYTHING ELSE
             CheckLicense(_logger, verificationId);
 
-            if (_licStat == LicenseState.IgnoreLicense || _licUsage != LicenseEdition.Standard) {
+            if (_licStat == LicenseState.IgnoreLicense || _licUsage != LicenseEdition.Desktop) {
             }
             else {
                 if (_isRunning == false) {
@@ -205,8 +205,8 @@ namespace PDFSnSLib
                         //
 
                         sf.SetWidget(rect, null);
-                        sf.Flags = PdfAnnotation.FLAGS_PRINT;
-                        sf.Put(iTextSharp.text.pdf.PdfName.DA, new iTextSharp.text.pdf.PdfString("1"));
+                        sf.Flags = iTextSharp.text.pdf.PdfAnnotation.FLAGS_PRINT;
+                        sf.Put(iTextSharp.text.pdf.PdfName.Da, new iTextSharp.text.pdf.PdfString("1"));
                         sf.FieldName = (i == 0) ? esf.Name : (esf.Name + "1" + sp.Pages[i]);
                         sf.Page = sp.Pages[i];
                         stamper.AddAnnotation(sf, sp.Pages[i]);
@@ -240,7 +240,7 @@ namespace PDFSnSLib
             //BEFORE ANYTHING ELSE
             CheckLicense(_logger, verificationId);
 
-            if (_licStat == LicenseState.IgnoreLicense || _licUsage != LicenseEdition.Standard) {
+            if (_licStat == LicenseState.IgnoreLicense || _licUsage != LicenseEdition.Desktop) {
             }
             else {
                 if (_isRunning == false) {
@@ -284,8 +284,8 @@ namespace PDFSnSLib
                         //
 
                         sf.SetWidget(rect, null);
-                        sf.Flags = PdfAnnotation.FLAGS_PRINT;
-                        sf.Put(iTextSharp.text.pdf.PdfName.DA, new iTextSharp.text.pdf.PdfString("1"));
+                        sf.Flags = iTextSharp.text.pdf.PdfAnnotation.FLAGS_PRINT;
+                        sf.Put(iTextSharp.text.pdf.PdfName.Da, new iTextSharp.text.pdf.PdfString("1"));
 
 
                         if (sp.Pages.Length == 1)
@@ -327,7 +327,7 @@ namespace PDFSnSLib
                        PdfWriter.ALLOW_SCREENREADERS | PdfWriter.ALLOW_ASSEMBLY;
 
             if (psp.AllowPrinting == true) {
-                if (psp.PrintingResolution == Resolution.HighResolution)
+                if (psp.PrintingResolution == Resolution.High)
                     permissions |= 4 | 2048;
 
                 else
@@ -440,7 +440,7 @@ namespace PDFSnSLib
 
                 if (to as SignedByTextObject != null) // HERE IS SIGNEDBY
                 {
-                    if (((SignedByTextObject)to).SignbyType == PDFSnSLib.Policy.SignByType.SignedByCommonName)
+                    if (((SignedByTextObject)to).SignbyType == PDFSnSLib.Policy.SignByType.Certificate)
                         fillString += SignerString;
                     else
                         fillString += to.Text;
@@ -534,7 +534,7 @@ namespace PDFSnSLib
             }
 
             if (trial || _licStat == LicenseState.Trial) {
-                template.SetColorFill(Color.RED);
+                template.SetColorFill(Color.Red);
                 template.BeginText();
 
                 iTextSharp.text.Font font = null;
@@ -696,6 +696,18 @@ namespace PDFSnSLib
                 data.OCSPResponses = ocspResponses.ToArray();
 
             return data;
+        }
+
+        /// <summary>
+        /// The timestamp server that the signer's certificate names in its Adobe timestamp extension, or null
+        /// </summary>
+        private static string GetTimestampUrl(X509Certificate certificate) {
+            Asn1OctetString value = certificate.GetExtensionValue(new DerObjectIdentifier("1.2.840.113583.1.1.9.1"));
+            if (value == null)
+                return null;
+
+            GeneralName location = GeneralName.GetInstance(Asn1Sequence.GetInstance(value.GetOctets())[1]);
+            return location.TagNo == GeneralName.UniformResourceIdentifier ? DerIA5String.GetInstance(location.Name).GetString() : null;
         }
 
         /// <summary>
@@ -884,7 +896,7 @@ namespace PDFSnSLib
 
             logger.Debug("");
 
-            PdfSignature dic = new PdfSignature(PdfName.ADOBE_PPKMS, PdfName.ADBE_PKCS7_SHA1);
+            PdfSignature dic = new PdfSignature(PdfName.AdobePpkms, PdfName.AdbePkcs7Sha1);
             dic.Name = signerName;
             dic.Date = new PdfDate(DateTime.Now);
             sap.SignDate = DateTime.Now;
@@ -961,8 +973,8 @@ namespace PDFSnSLib
                 estimatedSize += signing.Signer.SignerCert.RawData.Length;
             }
 
-            Hashtable exclusions = new Hashtable();
-            exclusions[PdfName.CONTENTS] = estimatedSize * 2 + 2;
+            System.util.NullValueDictionary<PdfName, int> exclusions = new System.util.NullValueDictionary<PdfName, int>();
+            exclusions[PdfName.Contents] = estimatedSize * 2 + 2;
             sap.PreClose(exclusions);
 
             logger.Debug("");
@@ -992,7 +1004,7 @@ namespace PDFSnSLib
             logger.Debug("");
 
             PdfDictionary update = new PdfDictionary();
-            update.Put(PdfName.CONTENTS, new PdfString(contents).SetHexWriting(true));
+            update.Put(PdfName.Contents, new PdfString(contents).SetHexWriting(true));
             sap.Close(update);
         }
 
@@ -1009,7 +1021,7 @@ namespace PDFSnSLib
             //BEFORE ANYTHING ELSE
             CheckLicense(s.Logger, s.VerificationID);
 
-            if (_licStat == LicenseState.IgnoreLicense || _licUsage != LicenseEdition.Standard) {
+            if (_licStat == LicenseState.IgnoreLicense || _licUsage != LicenseEdition.Desktop) {
             }
             else {
                 if (_isRunning == false) {
@@ -1111,7 +1123,7 @@ namespace PDFSnSLib
         public static void Seal(string inputFile, string outputFile, PDFSnSPolicy s) {
             CheckLicense(s.Logger, s.VerificationID);
 
-            if (_licStat == LicenseState.IgnoreLicense || _licUsage != LicenseEdition.Standard) {
+            if (_licStat == LicenseState.IgnoreLicense || _licUsage != LicenseEdition.Desktop) {
             }
             else {
                 if (_isRunning == false) {
@@ -1138,7 +1150,7 @@ namespace PDFSnSLib
         public static void SignSeal(string inputFile, string outputFile, PDFSnSPolicy s) {
             CheckLicense(s.Logger, s.VerificationID);
 
-            if (_licStat == LicenseState.IgnoreLicense || _licUsage != LicenseEdition.Standard) {
+            if (_licStat == LicenseState.IgnoreLicense || _licUsage != LicenseEdition.Desktop) {
             }
             else {
                 if (_isRunning == false) {
@@ -1157,7 +1169,7 @@ namespace PDFSnSLib
                     if (s.Sealing.Sealer is PasswordBasedSealer) {
                         PasswordBasedSealer pbs = (PasswordBasedSealer)s.Sealing.Sealer;
 
-                        int encAlg = (pbs.EncryptionAlgorithm == EncryptionAlgorithm.AES128)
+                        int encAlg = (pbs.EncryptionAlgorithm == EncryptionAlgorithm.AES_128)
                                   ? PdfWriter.ENCRYPTION_AES_128 : PdfWriter.STANDARD_ENCRYPTION_128;
 
                         int permissions = PDFPermissions(pbs.Permissions);
@@ -1168,7 +1180,7 @@ namespace PDFSnSLib
                         if (s.Sealing.Sealer is CertificateBasedSealer) {
                             CertificateBasedSealer cbs = (CertificateBasedSealer)s.Sealing.Sealer;
 
-                            int encAlg = (cbs.EncryptionAlgorithm == EncryptionAlgorithm.AES128)
+                            int encAlg = (cbs.EncryptionAlgorithm == EncryptionAlgorithm.AES_128)
                                       ? PdfWriter.ENCRYPTION_AES_128 : PdfWriter.STANDARD_ENCRYPTION_128;
 
                             X509Certificate[] cert = new X509Certificate[cbs.Recipients.Length];
@@ -1223,7 +1235,7 @@ namespace PDFSnSLib
                 int pageRotation = pdfReader.GetPageRotation(i);
                 PdfDictionary pageN = pdfReader.GetPageN(i);
 
-                pageN.Put(PdfName.ROTATE, new PdfNumber(pageRotation + ri.RotationAngle));
+                pageN.Put(PdfName.Rotate, new PdfNumber(pageRotation + ri.RotationAngle));
             }
 
             Stream pdfStamper = new MemoryStream();
@@ -1252,7 +1264,7 @@ namespace PDFSnSLib
                 int pageRotation = pdfReader.GetPageRotation(i);
                 PdfDictionary pageN = pdfReader.GetPageN(i);
 
-                pageN.Put(PdfName.ROTATE, new PdfNumber(pageRotation + ri.RotationAngle));
+                pageN.Put(PdfName.Rotate, new PdfNumber(pageRotation + ri.RotationAngle));
             }
 
             Stream pdfStamper = new MemoryStream();
@@ -1725,7 +1737,7 @@ namespace PDFSnSLib
                 }
             }
 
-            PdfPKCS7 pk = af.VerifySignature(name);
+            PdfPkcs7 pk = af.VerifySignature(name);
 
             sfp.Reason = pk.Reason;
             sfp.Location = pk.Location;
@@ -1740,7 +1752,7 @@ namespace PDFSnSLib
 
             dp.DocumentModified = !af.SignatureCoversWholeDocument(name);
 
-            PdfSignature sig = new PdfSignature((PdfDictionary)af.GetSignatureDictionary(name));
+            SignatureDictionary sig = new SignatureDictionary((PdfDictionary)af.GetSignatureDictionary(name));
 
             dp.CertifyLevel = (CertifyLevel)sig.GetCertificationLevel();
             sfp.Document = dp;
@@ -1809,7 +1821,7 @@ namespace PDFSnSLib
 
             if (dtp.DateTimeFrom == SignatureClock.TSAClock
                 && dtp.TimestampStatus == TrustStatus.Trusted
-                && vInfo.VerifySignatureAt == SignatureVerificationTime.TimestampSigningTime) {
+                && vInfo.VerifySignatureAt == SignatureVerificationTime.TimeStamp) {
                 dobj = new DateTime?(dtp.DateTime);
             }
 
@@ -1842,7 +1854,7 @@ namespace PDFSnSLib
                             s.Signing.PolicyCheckingInfo);
 
                     foreach (PolicyCheckingResult pRes in sigItem.PolicyCheckingResults) {
-                        if (pRes != PolicyCheckingResult.Ok) {
+                        if (pRes != PolicyCheckingResult.Successful) {
                             sigItem.TrustStatus = TrustStatus.NotTrusted;
                             break;
                         }
@@ -1919,7 +1931,7 @@ namespace PDFSnSLib
                 }
             }
             else {
-                reader = new PdfReader(path, null);
+                reader = new PdfReader(path, (byte[])null);
             }
 
             return reader;
@@ -1936,7 +1948,7 @@ namespace PDFSnSLib
                 }
             }
             else {
-                reader = new PdfReader(path, null);
+                reader = new PdfReader(path, (byte[])null);
             }
 
             return reader;
@@ -1954,7 +1966,7 @@ namespace PDFSnSLib
         public static SignatureFieldProperties Verify(string path, string name, PDFSnSPolicy s) {
             CheckLicense(s.Logger, s.VerificationID);
 
-            if (_licStat == LicenseState.IgnoreLicense || _licUsage != LicenseEdition.Standard) {
+            if (_licStat == LicenseState.IgnoreLicense || _licUsage != LicenseEdition.Desktop) {
             }
             else {
                 if (_isRunning == false)
@@ -1990,7 +2002,7 @@ namespace PDFSnSLib
         public static SignatureFieldProperties Verify(byte[] bytes, string name, PDFSnSPolicy s) {
             CheckLicense(s.Logger, s.VerificationID);
 
-            if (_licStat == LicenseState.IgnoreLicense || _licUsage != LicenseEdition.Standard) {
+            if (_licStat == LicenseState.IgnoreLicense || _licUsage != LicenseEdition.Desktop) {
             }
             else {
                 if (_isRunning == false)
@@ -2026,7 +2038,7 @@ namespace PDFSnSLib
         public static List<SignatureFieldProperties> Verify(string path, PDFSnSPolicy s) {
             CheckLicense(s.Logger, s.VerificationID);
 
-            if (_licStat == LicenseState.IgnoreLicense || _licUsage != LicenseEdition.Standard) {
+            if (_licStat == LicenseState.IgnoreLicense || _licUsage != LicenseEdition.Desktop) {
             }
             else {
                 if (_isRunning == false)
@@ -2040,8 +2052,8 @@ namespace PDFSnSLib
 
             try {
                 PdfReader r = DetermineReader(path, s.Credentials);
-                ArrayList blankNames = r.AcroFields.GetBlankSignatureNames();
-                ArrayList names = r.AcroFields.GetSignatureNames();
+                IList<string> blankNames = r.AcroFields.GetBlankSignatureNames();
+                IList<string> names = r.AcroFields.GetSignatureNames();
 
                 int i = 0;
 
@@ -2141,7 +2153,7 @@ namespace PDFSnSLib
             if (!blnkIsEmpty) {
                 FilledSignatureField fsf = sf as FilledSignatureField;
 
-                PdfSignature sig = new PdfSignature((PdfDictionary)af.GetSignatureDictionary(name));
+                SignatureDictionary sig = new SignatureDictionary((PdfDictionary)af.GetSignatureDictionary(name));
 
                 // Signer information
                 CmsSignedData signedData = new CmsSignedData(sig.Contents);
@@ -2199,8 +2211,8 @@ namespace PDFSnSLib
         public static List<SignatureField> EnumerateSignatueFields(string path, PDFCredentials cred) {
             PdfReader tempReader = DetermineReader(path, cred);
 
-            ArrayList blanks = tempReader.AcroFields.GetBlankSignatureNames();
-            ArrayList names = tempReader.AcroFields.GetSignatureNames();
+            IList<string> blanks = tempReader.AcroFields.GetBlankSignatureNames();
+            IList<string> names = tempReader.AcroFields.GetSignatureNames();
 
             List<SignatureField> ff = new List<SignatureField>();
 
@@ -2225,8 +2237,8 @@ namespace PDFSnSLib
         public static List<SignatureField> EnumerateSignatueFields(byte[] path) {
             PdfReader tempReader = new PdfReader(path);
 
-            ArrayList blanks = tempReader.AcroFields.GetBlankSignatureNames();
-            ArrayList names = tempReader.AcroFields.GetSignatureNames();
+            IList<string> blanks = tempReader.AcroFields.GetBlankSignatureNames();
+            IList<string> names = tempReader.AcroFields.GetSignatureNames();
 
             List<SignatureField> ff = new List<SignatureField>();
 

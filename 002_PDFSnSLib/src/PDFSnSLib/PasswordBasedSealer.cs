@@ -105,7 +105,7 @@ namespace PDFSnSLib
                 int PermissionInt = 0;
                 switch (encAlgorithm)
                 {
-                    case EncryptionAlgorithm.AES128bit:
+                    case EncryptionAlgorithm.AES_128:
                         encAlgo = PdfWriter.ENCRYPTION_AES_128;
                         break;
                     default:
@@ -118,7 +118,7 @@ namespace PDFSnSLib
                     {
                         switch (permission.PrintingResolution)
                         {
-                            case Resolution.FaithfulResolution:
+                            case Resolution.High:
                                 PermissionInt |= PdfWriter.ALLOW_PRINTING | PdfWriter.ALLOW_DEGRADED_PRINTING;
                                 break;
                             default:

@@ -548,10 +548,10 @@ namespace PDFSnSLib
             this.m_lstAnnotations = AnnotationMapper.ReadAnnotations(m_pdfReader);
 
             //Load the signatures
-            ArrayList aBlankSignatures = m_pdfReader.AcroFields.GetBlankSignatureNames();
+            IList<string> aBlankSignatures = m_pdfReader.AcroFields.GetBlankSignatureNames();
             m_blnHasBlankSignatureFields = (aBlankSignatures.Count != 0);
 
-            ArrayList aSignatures = m_pdfReader.AcroFields.GetSignatureNames();
+            IList<string> aSignatures = m_pdfReader.AcroFields.GetSignatureNames();
             m_blnHasSignatures = (aSignatures.Count != 0);
 
             m_lstSignatureFields = new List<SignatureField>();
@@ -566,7 +566,7 @@ namespace PDFSnSLib
                 //if we haven't found a certification yet, keep looking
                 if (m_eCertification == CertifyLevel.NotCertified)
                 {
-                    PdfSignature aSigDic = new PdfSignature(m_pdfReader.AcroFields.GetSignatureDictionary(aField));
+                    SignatureDictionary aSigDic = new SignatureDictionary(m_pdfReader.AcroFields.GetSignatureDictionary(aField));
                     m_eCertification = (CertifyLevel)aSigDic.GetCertificationLevel();
                 }
             }
@@ -625,10 +625,10 @@ namespace PDFSnSLib
             this.m_lstAnnotations = AnnotationMapper.ReadAnnotations(m_pdfReader);
 
             //Load the signatures
-            ArrayList aBlankSignatures = m_pdfReader.AcroFields.GetBlankSignatureNames();
+            IList<string> aBlankSignatures = m_pdfReader.AcroFields.GetBlankSignatureNames();
             m_blnHasBlankSignatureFields = (aBlankSignatures.Count != 0);
 
-            ArrayList aSignatures = m_pdfReader.AcroFields.GetSignatureNames();
+            IList<string> aSignatures = m_pdfReader.AcroFields.GetSignatureNames();
             m_blnHasSignatures = (aSignatures.Count != 0);
 
             m_lstSignatureFields = new List<SignatureField>();
@@ -643,7 +643,7 @@ namespace PDFSnSLib
                 //if we haven't found a certification yet, keep looking
                 if (m_eCertification == CertifyLevel.NotCertified)
                 {
-                    PdfSignature aSigDic = new PdfSignature(m_pdfReader.AcroFields.GetSignatureDictionary(aField));
+                    SignatureDictionary aSigDic = new SignatureDictionary(m_pdfReader.AcroFields.GetSignatureDictionary(aField));
                     m_eCertification = (CertifyLevel)aSigDic.GetCertificationLevel();
                 }
             }
@@ -662,11 +662,11 @@ namespace PDFSnSLib
         /// </summary>
         private void GetTitleAuthorAndOtherInfo()
         {
-            m_strTitle = (string)m_pdfReader.Info[PdfName.DecodeName(PdfName.TITLE.ToString())];
-            m_strAuthor = (string)m_pdfReader.Info[PdfName.DecodeName(PdfName.AUTHOR.ToString())];
-            m_strProducer = (string)m_pdfReader.Info[PdfName.DecodeName(PdfName.PRODUCER.ToString())];
-            m_strCreator = (string)m_pdfReader.Info[PdfName.DecodeName(PdfName.CREATOR.ToString())];
-            string s = (string)m_pdfReader.Info[PdfName.DecodeName(PdfName.CREATIONDATE.ToString())];
+            m_strTitle = (string)m_pdfReader.Info[PdfName.DecodeName(PdfName.Title.ToString())];
+            m_strAuthor = (string)m_pdfReader.Info[PdfName.DecodeName(PdfName.Author.ToString())];
+            m_strProducer = (string)m_pdfReader.Info[PdfName.DecodeName(PdfName.Producer.ToString())];
+            m_strCreator = (string)m_pdfReader.Info[PdfName.DecodeName(PdfName.Creator.ToString())];
+            string s = (string)m_pdfReader.Info[PdfName.DecodeName(PdfName.Creationdate.ToString())];
             if (s != null)
             {
                 try
@@ -681,7 +681,7 @@ namespace PDFSnSLib
             else
                 m_strCreationDate = null;
 
-            s = (string)m_pdfReader.Info[PdfName.DecodeName(PdfName.MODDATE.ToString())];
+            s = (string)m_pdfReader.Info[PdfName.DecodeName(PdfName.Moddate.ToString())];
             if (s != null)
             {
                 try
@@ -758,7 +758,7 @@ namespace PDFSnSLib
             if (!pBlank)
             {
                 FilledSignatureField aField2 = aField as FilledSignatureField;
-                PdfSignature aSig = new PdfSignature(pAcroFields.GetSignatureDictionary(pName));
+                SignatureDictionary aSig = new SignatureDictionary(pAcroFields.GetSignatureDictionary(pName));
                 aField2.SignedBy = aSig.Name;
                 PdfDate aSigDate = aSig.Date;
                 if (aSigDate != null)
@@ -916,7 +916,7 @@ namespace PDFSnSLib
         public byte[] GetCms(string pSigName)
         {
             AcroFields pAcroFields = m_pdfReader.AcroFields;
-            PdfSignature aSig = new PdfSignature(pAcroFields.GetSignatureDictionary(pSigName));
+            SignatureDictionary aSig = new SignatureDictionary(pAcroFields.GetSignatureDictionary(pSigName));
             return aSig.Contents;
         }
 
@@ -930,7 +930,7 @@ namespace PDFSnSLib
             Stream aRevision = pAcroFields.ExtractRevision(pSigName);
             PdfReader aOrigReader = new PdfReader(aRevision);
             PdfDictionary aSigDicitionary = pAcroFields.GetSignatureDictionary(pSigName);
-            PdfArray aByteRange = (PdfArray)PdfReader.GetPdfObject(aSigDicitionary.Get(PdfName.BYTERANGE));
+            PdfArray aByteRange = (PdfArray)PdfReader.GetPdfObject(aSigDicitionary.Get(PdfName.Byterange));
 
             RandomAccessFileOrArray aOrigFile = aOrigReader.SafeFile;
 
@@ -938,7 +938,7 @@ namespace PDFSnSLib
 
             aOrigFile.ReOpen();
             byte[] aBuf = new byte[8192];
-            ArrayList aRange = aByteRange.ArrayList;
+            IList<PdfObject> aRange = aByteRange.ArrayList;
             int aIdx = 0;
             while (aIdx < aRange.Count)
             {
@@ -975,16 +975,16 @@ namespace PDFSnSLib
         public List<FontProperties> GetDocumentFonts()
         {
             List<FontProperties> m_lstFontProps = new List<FontProperties>();
-            ArrayList aFontList = BaseFont.GetDocumentFonts(m_pdfReader);
+            List<object[]> aFontList = BaseFont.GetDocumentFonts(m_pdfReader);
             foreach (object[] l_objArr in aFontList)
             {
                 FontProperties aProperties = new FontProperties();
                 PdfDictionary l_pdfDict = (PdfDictionary)PdfReader.GetPdfObject((PrIndirectReference)l_objArr[1]);
 
-                PdfName l_pdfSubType = (PdfName)PdfReader.GetPdfObject(l_pdfDict.Get(PdfName.SUBTYPE));
-                PdfName l_pdfBaseFont = (PdfName)PdfReader.GetPdfObject(l_pdfDict.Get(PdfName.BASEFONT));
+                PdfName l_pdfSubType = (PdfName)PdfReader.GetPdfObject(l_pdfDict.Get(PdfName.Subtype));
+                PdfName l_pdfBaseFont = (PdfName)PdfReader.GetPdfObject(l_pdfDict.Get(PdfName.Basefont));
 
-                PdfObject l_pdfEnc = PdfReader.GetPdfObject(l_pdfDict.Get(PdfName.ENCODING));
+                PdfObject l_pdfEnc = PdfReader.GetPdfObject(l_pdfDict.Get(PdfName.Encoding));
                 if (l_pdfEnc == null)
                     aProperties.Encoding = "";
                 else
@@ -1024,8 +1024,8 @@ namespace PDFSnSLib
             {
                 l_strNM = String.Empty;
                 l_strNMPassed = String.Empty;
-                object l_objNM = ((PdfDictionary)l_pdfAnnot.wrappedAnnotation).Get(PdfName.NM);
-                object l_objNMPassed = ((PdfDictionary)pAnnot.wrappedAnnotation).Get(PdfName.NM);
+                object l_objNM = ((PdfDictionary)l_pdfAnnot.wrappedAnnotation).Get(PdfName.Nm);
+                object l_objNMPassed = ((PdfDictionary)pAnnot.wrappedAnnotation).Get(PdfName.Nm);
                 if (l_objNM != null)
                     l_strNM = l_objNM.ToString();
                 if (l_objNMPassed != null)

@@ -10,6 +10,10 @@ namespace PDFSnSLib
         /// <summary>
         /// Signing certificate trusted
         /// </summary>
-        Trusted = 1
+        Trusted = 1,
+        /// <summary>
+        /// Trust of the signing certificate not determined
+        /// </summary>
+        Unknown = 2
     }
 }

@@ -1,0 +1,57 @@
+using System.Drawing.Imaging;
+using System.IO;
+using System.Reflection;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+
+namespace PDFSnSLib
+{
+    /// <summary>Members that the code calls and iTextSharp.LGPLv2.Core lacks, written on its API.</summary>
+    internal static class ITextExtensions
+    {
+        extension(PdfReader reader)
+        {
+            /// <summary>True when the document is sealed for certificates (public-key security handler).</summary>
+            public bool IsCertEncrypted()
+            {
+                PdfDictionary encrypt = reader.Trailer == null ? null : (PdfDictionary)PdfReader.GetPdfObject(reader.Trailer.Get(PdfName.Encrypt));
+                return encrypt != null && new PdfName("Adobe.PubSec").Equals(encrypt.Get(PdfName.Filter));
+            }
+
+            public bool Is128KeyCert()
+            {
+                return reader.IsCertEncrypted() && reader.Is128Key();
+            }
+        }
+
+        extension(PdfPkcs7 pkcs7)
+        {
+            /// <summary>The digest that an adbe.pkcs7.sha1 signature carries as its content; null for others.</summary>
+            public byte[] RsaData
+            {
+                get { return ReadRsaData(pkcs7); }
+            }
+        }
+
+        private static byte[] ReadRsaData(PdfPkcs7 pkcs7)
+        {
+            foreach (FieldInfo field in typeof(PdfPkcs7).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+                if (field.FieldType == typeof(byte[]) && field.Name.ToLowerInvariant().Contains("rsadata"))
+                    return (byte[])field.GetValue(pkcs7);
+            return null;
+        }
+
+        extension(Image)
+        {
+            /// <summary>An iTextSharp image of a System.Drawing image; transparency stays in the PNG.</summary>
+            public static Image GetInstance(System.Drawing.Image image, BaseColor color)
+            {
+                using (MemoryStream stream = new MemoryStream())
+                {
+                    image.Save(stream, ImageFormat.Png);
+                    return Image.GetInstance(stream.ToArray());
+                }
+            }
+        }
+    }
+}
