@@ -50,9 +50,9 @@ namespace Licensing
 		{
 			PdfDictionary thisPageDictionary = (PdfDictionary)PdfReader.GetPdfObjectRelease(Page);
 
-			if (thisPageDictionary.Contains(PdfName.TYPE) && thisPageDictionary.Get(PdfName.TYPE).Equals(PdfName.PAGES) && thisPageDictionary.Contains(PdfName.KIDS))
+			if (thisPageDictionary.Contains(PdfName.TYPE) && thisPageDictionary.Get(PdfName.TYPE).Equals(PdfName.Pages) && thisPageDictionary.Contains(PdfName.Kids))
 			{
-				PdfArray pages = (PdfArray)thisPageDictionary.Get(PdfName.KIDS);
+				PdfArray pages = (PdfArray)thisPageDictionary.Get(PdfName.Kids);
 				Page = (PdfIndirectReference)pages.ArrayList[0];
 			}
 
@@ -65,17 +65,17 @@ namespace Licensing
 			PdfIndirectReference	popupRef;
 			PdfDictionary			popupDic;
 
-			popupRef = (PdfIndirectReference)dic.Get(PdfName.POPUP);
+			popupRef = (PdfIndirectReference)dic.Get(PdfName.Popup);
 			for (popupDic = (popupRef == null)?null:(PdfDictionary)PdfReader.GetPdfObject(popupRef); popupDic != null;)
 			{
 				PopupAnnotation			popup = new PopupAnnotation();
 				PdfIndirectReference	parentRef;
 
 				popup.fileSpecReference = popupRef;
-				popup.wrappedAnnotation = new iTextSharp.text.pdf.PdfAnnotation(popupDic);
+				popup.wrappedAnnotation = iTextSharp.text.pdf.PdfAnnotation.Create(popupDic);
 				popup.Bounds = PDFRectToScreenRect(popup.wrappedAnnotation.Rect, PageRect);
 
-				parentRef = (PdfIndirectReference)popupDic.Get(PdfName.PARENT);
+				parentRef = (PdfIndirectReference)popupDic.Get(PdfName.Parent);
 				if (parentRef != null)
 				{
 					popup.Parent = mannot;
@@ -94,13 +94,13 @@ namespace Licensing
 			
 			try
 			{
-				PdfDictionary FS = (PdfDictionary)PdfReader.GetPdfObject(pageAnnot.Get(PdfName.FS));
+				PdfDictionary FS = (PdfDictionary)PdfReader.GetPdfObject(pageAnnot.Get(PdfName.Fs));
 
 				while (FS != null)
 				{
 					PdfName Type = (PdfName)PdfReader.GetPdfObject(FS.Get(PdfName.TYPE));
 
-					if (PdfName.F.Equals(Type) || PdfName.FILESPEC.Equals(Type))
+					if (PdfName.F.Equals(Type) || PdfName.Filespec.Equals(Type))
 					{
 						PdfString F = (PdfString)PdfReader.GetPdfObject(FS.Get(PdfName.F));
 						if(F==null)
@@ -110,7 +110,7 @@ namespace Licensing
 						PdfDictionary EF = (PdfDictionary)PdfReader.GetPdfObject(FS.Get(PdfName.EF));
 						if(EF==null)
 							break;
-						PRStream FStream = (PRStream)PdfReader.GetPdfObject(EF.Get(PdfName.F));
+						PrStream FStream = (PrStream)PdfReader.GetPdfObject(EF.Get(PdfName.F));
 						if(FStream==null)
 							break;
 
@@ -132,7 +132,7 @@ namespace Licensing
 
 			try
 			{
-				PdfObject dest = PdfReader.GetPdfObjectRelease(pageAnnot.Get(PdfName.DEST));
+				PdfObject dest = PdfReader.GetPdfObjectRelease(pageAnnot.Get(PdfName.Dest));
 
 				while (dest != null)
 				{
@@ -146,7 +146,7 @@ namespace Licensing
 					}
 					else if (dest.IsArray())
 					{
-						ArrayList pg = ((PdfArray)dest).ArrayList;
+						IList<PdfObject> pg = ((PdfArray)dest).ArrayList;
 						file.PageDestination = pages[GetDestinationPageNumber((PdfIndirectReference)pg[0])];
 					}
 
@@ -157,7 +157,7 @@ namespace Licensing
 				PdfDictionary action = (PdfDictionary)PdfReader.GetPdfObjectRelease(pageAnnot.Get(PdfName.A));
 				while (action != null)
 				{
-					if (PdfName.GOTO.Equals(PdfReader.GetPdfObjectRelease(action.Get(PdfName.S))))
+					if (PdfName.Goto.Equals(PdfReader.GetPdfObjectRelease(action.Get(PdfName.S))))
 					{
 						dest = PdfReader.GetPdfObjectRelease(action.Get(PdfName.D));
 						while (dest != null)
@@ -172,7 +172,7 @@ namespace Licensing
 							}
 							else if (dest.IsArray())
 							{
-								ArrayList pg = ((PdfArray)dest).ArrayList;
+								IList<PdfObject> pg = ((PdfArray)dest).ArrayList;
 								file.PageDestination = pages[GetDestinationPageNumber((PdfIndirectReference)pg[0])];
 							}
 
@@ -180,12 +180,12 @@ namespace Licensing
 							break;
 						}
 					}
-					else if (PdfName.URI.Equals(PdfReader.GetPdfObjectRelease(action.Get(PdfName.S))))
+					else if (PdfName.Uri.Equals(PdfReader.GetPdfObjectRelease(action.Get(PdfName.S))))
 					{
 						file.Action = StringLookup.auh("VŐɈ");
-						file.URI = ((PdfString)PdfReader.GetPdfObjectRelease(action.Get(PdfName.URI))).ToUnicodeString();
+						file.URI = ((PdfString)PdfReader.GetPdfObjectRelease(action.Get(PdfName.Uri))).ToUnicodeString();
 					}
-					else if (PdfName.GOTOR.Equals(PdfReader.GetPdfObjectRelease(action.Get(PdfName.S))))
+					else if (PdfName.Gotor.Equals(PdfReader.GetPdfObjectRelease(action.Get(PdfName.S))))
 					{
 						dest = PdfReader.GetPdfObjectRelease(action.Get(PdfName.D));
 						while(dest!=null)
@@ -202,7 +202,7 @@ namespace Licensing
 							}
 							else if (dest.IsArray())
 							{
-								ArrayList pg = ((PdfArray)dest).ArrayList;
+								IList<PdfObject> pg = ((PdfArray)dest).ArrayList;
 								file.PageDestination = int.Parse(pg[0].ToString());
 							}
 							break;
@@ -232,13 +232,13 @@ namespace Licensing
 							break;
 						}
 					}
-					else if (PdfName.LAUNCH.Equals(PdfReader.GetPdfObjectRelease(action.Get(PdfName.S))))
+					else if (PdfName.Launch.Equals(PdfReader.GetPdfObjectRelease(action.Get(PdfName.S))))
 					{
 						file.Action = "";
 						dest = PdfReader.GetPdfObjectRelease(action.Get(PdfName.F));
 
 						if (dest == null)
-							dest = PdfReader.GetPdfObjectRelease(action.Get(PdfName.WIN));
+							dest = PdfReader.GetPdfObjectRelease(action.Get(PdfName.Win));
 						while (dest != null)
 						{
 							if (dest.IsString())
@@ -283,7 +283,7 @@ namespace Licensing
 			for (int pageNo = 1; pageNo <= reader.NumberOfPages; pageNo++)
 			{
 				PdfDictionary page = reader.GetPageN(pageNo);
-				PdfArray pageAnnotations = (PdfArray)PdfReader.GetPdfObject(page.Get(PdfName.ANNOTS));
+				PdfArray pageAnnotations = (PdfArray)PdfReader.GetPdfObject(page.Get(PdfName.Annots));
 
 				if (pageAnnotations != null && pageAnnotations.Size > 0)
 				{
@@ -297,10 +297,10 @@ namespace Licensing
 					foreach (PdfIndirectReference pageAnnotation in pageAnnotations.ArrayList)
 					{
 						PdfDictionary pageDictionary = (PdfDictionary)PdfReader.GetPdfObject(pageAnnotation);
-						if (!PdfName.ANNOT.Equals(pageDictionary.Get(PdfName.TYPE)))
+						if (!PdfName.Annot.Equals(pageDictionary.Get(PdfName.TYPE)))
 							continue;
 
-						string subType = pageDictionary.Get(PdfName.SUBTYPE).ToString().Remove(0, 1);
+						string subType = pageDictionary.Get(PdfName.Subtype).ToString().Remove(0, 1);
 						PdfAnnotation annot = null;
 						// markup
 						if (subType == StringLookup.auh("PŦɺ͵") || subType == StringLookup.auh("VŰɢͯѱ"))
@@ -322,7 +322,7 @@ namespace Licensing
 
 						
 						// now read the basic properties and convert them
-						annot.wrappedAnnotation = new iTextSharp.text.pdf.PdfAnnotation(pageDictionary);
+						annot.wrappedAnnotation = iTextSharp.text.pdf.PdfAnnotation.Create(pageDictionary);
 						annot.fileSpecReference = pageAnnotation;
 						annot.PageNo = pageNo;
 
@@ -349,7 +349,7 @@ namespace Licensing
 		static internal void RemoveAnnotation(PdfReader reader, PdfAnnotation annot)
 		{
 			PdfDictionary page = reader.GetPageN(annot.PageNo);
-			PdfArray pageAnnotations = (PdfArray)PdfReader.GetPdfObject(page.Get(PdfName.ANNOTS));
+			PdfArray pageAnnotations = (PdfArray)PdfReader.GetPdfObject(page.Get(PdfName.Annots));
 			if(pageAnnotations == null)
 			{
 				return;
@@ -357,14 +357,14 @@ namespace Licensing
 		
 			if (pageAnnotations != null && pageAnnotations.Size > 0)
 			{
-				ArrayList pageAnnots = pageAnnotations.ArrayList;
+				IList<PdfObject> pageAnnots = pageAnnotations.ArrayList;
 				for (int i = 0; i < pageAnnots.Count; i++)
 				{
 					PdfObject w = (PdfObject)pageAnnots[i];
 					int annotno = ((PdfIndirectReference)w).Number;
 					int sAnnot = annot.fileSpecReference.Number;
 
-					PdfObject popupRef = ((PdfDictionary)annot.wrappedAnnotation).Get(PdfName.POPUP);
+					PdfObject popupRef = ((PdfDictionary)annot.wrappedAnnotation).Get(PdfName.Popup);
 
 					while (popupRef != null)
 					{
@@ -400,26 +400,27 @@ namespace Licensing
 				if (currentAnnot as LinkAnnotation != null)
 					continue;
 				PdfDictionary page = reader.GetPageN(currentAnnot.PageNo);
-				PdfArray pageAnnotations = (PdfArray)PdfReader.GetPdfObject(page.Get(PdfName.ANNOTS));
+				PdfArray pageAnnotations = (PdfArray)PdfReader.GetPdfObject(page.Get(PdfName.Annots));
 				if (pageAnnotations != null && pageAnnotations.Size > 0)
 				{
 					foreach (PdfIndirectReference pageAnnotation in pageAnnotations.ArrayList)
 					{
 						PdfDictionary pageDictionary = (PdfDictionary)PdfReader.GetPdfObject(pageAnnotation);
-						PdfName type = (PdfName)pageDictionary.Get(PdfName.SUBTYPE);
-						if (type.Equals(PdfName.TEXT) || type.Equals(PdfName.STAMP ) || type.Equals(PdfName.FILEATTACHMENT))
+						PdfName type = (PdfName)pageDictionary.Get(PdfName.Subtype);
+						if (type.Equals(PdfName.Text) || type.Equals(PdfName.Stamp ) || type.Equals(PdfName.Fileattachment))
 						{
-							PdfString nm = (PdfString)pageDictionary.Get(PdfName.NM);
+							PdfString nm = (PdfString)pageDictionary.Get(PdfName.Nm);
 
 							if (nm.ToUnicodeString().Equals(currentAnnot.Name))
 							{
-								iTextSharp.text.pdf.PdfAnnotation annot = new iTextSharp.text.pdf.PdfAnnotation(pageDictionary);
+								iTextSharp.text.pdf.PdfAnnotation annot = iTextSharp.text.pdf.PdfAnnotation.Create(pageDictionary);
 								MarkupAnnotation mannot = (MarkupAnnotation)currentAnnot;
 
 								annot.Contents = currentAnnot.Contents;
 								annot.Title = mannot.Author;
 								annot.Subject = mannot.Subject;
 								annot.Color = new Color(mannot.BackColor.ToArgb());
+								pageDictionary.Merge(annot); // annot holds a copy of the page's entries
 								break;
 							}
 						}
@@ -459,9 +460,9 @@ namespace Licensing
 				{
 					FileAttachmentAnnotation faAnnot = (FileAttachmentAnnotation)currentAnnot;
 
-					ann.Put(PdfName.NAME, new PdfString("FILE"));
-					PdfFileSpecification pfs = PdfFileSpecification.FileEmbedded(stamp.Writer, null, faAnnot.Filename, faAnnot.FileBytes);
-					ann.Put(PdfName.FS, pfs.Reference);
+					ann.Put(PdfName.Name, new PdfString("FILE"));
+					PdfFileSpecification pfs = PdfFileSpecification.FileEmbedded(stamp.Writer, "", faAnnot.Filename, faAnnot.FileBytes);
+					ann.Put(PdfName.Fs, pfs.Reference);
 
 					Image iaa = iTextSharp.text.Image.GetInstance(PDFSnSLib.Properties.Resources.attachment_32x32, (Color)null);
 					iaa.SetAbsolutePosition(0,0);
@@ -487,8 +488,8 @@ namespace Licensing
 					
 					if (currentAnnot.SubType == StringLookup.auh("PŦɺ͵"))
 					{
-						ann.Put(PdfName.OPEN, PdfBoolean.PDFFALSE);
-						ann.Put(PdfName.NAME, new PdfName("NOTE"));
+						ann.Put(PdfName.Open, PdfBoolean.Pdffalse);
+						ann.Put(PdfName.Name, new PdfName("NOTE"));
 						Image iat = iTextSharp.text.Image.GetInstance(PDFSnSLib.Properties.Resources.Chat_32x32, (Color)null);
 						iat.SetAbsolutePosition(0,0);
 						iat.RotationDegrees = reader.GetPageRotation(currentAnnot.PageNo);
@@ -542,7 +543,7 @@ namespace Licensing
 					continue;
 				}
 
-				ann.SetAppearance(iTextSharp.text.pdf.PdfAnnotation.APPEARANCE_NORMAL, appearance);
+				ann.SetAppearance(iTextSharp.text.pdf.PdfAnnotation.AppearanceNormal, appearance);
 				stamp.AddAnnotation(ann, currentAnnot.PageNo);
 			}
 		}

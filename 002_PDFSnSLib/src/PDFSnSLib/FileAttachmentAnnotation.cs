@@ -27,8 +27,8 @@ namespace PDFSnSLib
 		/// </summary>
 		public FileAttachmentAnnotation(string annotationType) : base()
 		{
-			this.wrappedAnnotation = new iTextSharp.text.pdf.PdfAnnotation();
-			this.wrappedAnnotation.Put(PdfName.SUBTYPE, PdfName.FILEATTACHMENT);
+			this.wrappedAnnotation = iTextSharp.text.pdf.PdfAnnotation.Create();
+			this.wrappedAnnotation.Put(PdfName.Subtype, PdfName.Fileattachment);
 			this.Name = Guid.NewGuid().ToString();
 		}
 	}

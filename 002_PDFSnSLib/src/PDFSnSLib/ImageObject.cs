@@ -19,8 +19,8 @@ namespace PDFSnSLib
 
         public override Boolean Border
         {
-            get { return m_Border; }
-            set { m_Border = value; }
+            get { return border; }
+            set { border = value; }
 
         }
 
@@ -29,12 +29,12 @@ namespace PDFSnSLib
         {
             get
             {
-                return m_BorderRect;
+                return border_rect;
             }
 
             set
             {
-                m_BorderRect = value;
+                border_rect = value;
             }
         }
 
@@ -43,12 +43,12 @@ namespace PDFSnSLib
         {
             get
             {
-                return m_Rect;
+                return rect;
             }
 
             set
             {
-                m_Rect = value;
+                rect = value;
             }
         }
 
@@ -57,17 +57,17 @@ namespace PDFSnSLib
         {
             get
             {
-                return m_BorderColor;
+                return border_color;
             }
             set
             {
-                m_BorderColor = value;
+                border_color = value;
             }
         }
 
         public ImageObject(RectangleF rect, Image img)
         {
-            m_Rect = rect;
+            this.rect = rect;
             m_Img = img;
         }
     }

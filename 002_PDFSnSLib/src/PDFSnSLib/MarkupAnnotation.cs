@@ -38,7 +38,7 @@ namespace PDFSnSLib
 		{
 			get
 			{
-				return this.wrappedAnnotation.Title;
+				return this.wrappedAnnotation.GetTitle();
 			}
 			set
 			{
@@ -78,18 +78,18 @@ namespace PDFSnSLib
 		/// </summary>
 		public MarkupAnnotation(string annotationType)
 		{
-			this.wrappedAnnotation = new iTextSharp.text.pdf.PdfAnnotation();
+			this.wrappedAnnotation = iTextSharp.text.pdf.PdfAnnotation.Create();
 			if (annotationType != null)
 			{
 				// Only two type strings are matched, one mapping to a text note and one to a
 				// stamp.
 				if (annotationType == StringLookup.auh("PŦɺ͵"))
 				{
-					this.wrappedAnnotation.Put(PdfName.SUBTYPE, PdfName.TEXT);
+					this.wrappedAnnotation.Put(PdfName.Subtype, PdfName.Text);
 				}
 				else if (annotationType == StringLookup.auh("VŰɢͯѱ"))
 				{
-					this.wrappedAnnotation.Put(PdfName.SUBTYPE, PdfName.STAMP);
+					this.wrappedAnnotation.Put(PdfName.Subtype, PdfName.Stamp);
 				}
 			}
 			// Each instance gets a fresh GUID as its name, so two annotations never share a name.

@@ -28,8 +28,8 @@ namespace PDFSnSLib
 		/// </summary>
 		public PopupAnnotation(string popupText) : base()
 		{			
-			this.wrappedAnnotation = new iTextSharp.text.pdf.PdfAnnotation();
-			this.wrappedAnnotation.Put(PdfName.SUBTYPE, PdfName.POPUP);
+			this.wrappedAnnotation = iTextSharp.text.pdf.PdfAnnotation.Create();
+			this.wrappedAnnotation.Put(PdfName.Subtype, PdfName.Popup);
 			this.Name = Guid.NewGuid().ToString();
 		}
 	}

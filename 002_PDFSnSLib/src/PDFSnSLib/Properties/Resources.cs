@@ -17,6 +17,22 @@ namespace PDFSnSLib.Properties
         {
         }
 
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager
+        {
+            get
+            {
+                if (object.ReferenceEquals(resourceMan, null))
+                {
+                    resourceMan = new ImageResourceManager();
+                }
+                return resourceMan;
+            }
+        }
+
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Globalization.CultureInfo Culture
         {
@@ -111,6 +127,19 @@ namespace PDFSnSLib.Properties
             {
                 object obj = ResourceManager.GetObject(StringLookup.auh("<<<==--"), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   The images are embedded one by one (PDFSnSLib.csproj), each under its key as the
+        ///   manifest resource name; a key that names none of them gives null.
+        /// </summary>
+        private sealed class ImageResourceManager : global::System.Resources.ResourceManager
+        {
+            public override object GetObject(string name, global::System.Globalization.CultureInfo culture)
+            {
+                global::System.IO.Stream stream = (name == null) ? null : typeof(Resources).Assembly.GetManifestResourceStream(name);
+                return (stream == null) ? null : new System.Drawing.Bitmap(stream);
             }
         }
     }
