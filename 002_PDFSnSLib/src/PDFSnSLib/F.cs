@@ -76,9 +76,9 @@ namespace PDFSnSLib
             {
                 this.Image = Image.FromStream(new MemoryStream(img.RawData));
             }
-            if (this.bf.Actions != null)
+            if (this.item.Actions != null)
             {
-                foreach (PdfAction action in this.bf.Actions)
+                foreach (PdfAction action in this.item.Actions)
                 {
                     if (actions == null)
                         actions = new List<FormFieldAction>();

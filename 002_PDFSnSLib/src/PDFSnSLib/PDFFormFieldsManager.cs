@@ -64,15 +64,15 @@ namespace PDFSnSLib
         private static void AddRadioKid(PdfWriter writer, Rectangle box, PdfFormField radio, string stateName, PdfAppearance[] appearances, bool isOn)
         {
             PdfFormField kid = PdfFormField.CreateEmpty(writer);
-            kid.Flags = PdfAnnotation.FLAGS_PRINT;
-            kid.SetWidget(box, PdfAnnotation.HIGHLIGHT_INVERT);
+            kid.Flags = PdfFormField.FLAGS_PRINT;
+            kid.SetWidget(box, PdfFormField.HighlightInvert);
             kid.AppearanceState = isOn ? stateName : "Off";
-            kid.SetAppearance(PdfAnnotation.APPEARANCE_NORMAL, stateName, appearances[1]);
-            kid.SetAppearance(PdfAnnotation.APPEARANCE_NORMAL, "Off", appearances[0]);
-            kid.SetAppearance(PdfAnnotation.APPEARANCE_NORMAL, "On", appearances[0]);
-            kid.SetAppearance(PdfAnnotation.APPEARANCE_DOWN, stateName, appearances[1]);
-            kid.SetAppearance(PdfAnnotation.APPEARANCE_DOWN, "Off", appearances[0]);
-            kid.SetAppearance(PdfAnnotation.APPEARANCE_DOWN, "On", appearances[0]);
+            kid.SetAppearance(PdfFormField.AppearanceNormal, stateName, appearances[1]);
+            kid.SetAppearance(PdfFormField.AppearanceNormal, "Off", appearances[0]);
+            kid.SetAppearance(PdfFormField.AppearanceNormal, "On", appearances[0]);
+            kid.SetAppearance(PdfFormField.AppearanceDown, stateName, appearances[1]);
+            kid.SetAppearance(PdfFormField.AppearanceDown, "Off", appearances[0]);
+            kid.SetAppearance(PdfFormField.AppearanceDown, "On", appearances[0]);
             radio.AddKid(kid);
         }
 
@@ -107,7 +107,7 @@ namespace PDFSnSLib
             AcroFields TheAcroFields = Reader.AcroFields;
 
 
-            foreach (DictionaryEntry fieldInfo in TheAcroFields.Fields)
+            foreach (KeyValuePair<string, AcroFields.Item> fieldInfo in TheAcroFields.Fields)
             {
                 Control fieldControl = null;
                 BaseField field = null;
@@ -405,10 +405,10 @@ namespace PDFSnSLib
                             AcroFields.Item ButtonItem = (AcroFields.Item)fieldInfo.Value;
                             var standardControl = new List<Control>();
                             // Create a control for each widget of the radio button.
-                            for (int index = 0; index < ButtonItem.widgets.Count; index++)
+                            for (int index = 0; index < ButtonItem.Widgets.Count; index++)
                             {
                                 Count.RadioButtonCount++;
-                                field = TheAcroFields.GetNewRadioCheckFieldFromField((PdfDictionary)ButtonItem.widgets[index], (int)ButtonItem.page[index]);
+                                field = TheAcroFields.GetNewRadioCheckFieldFromField((PdfDictionary)ButtonItem.Widgets[index], (int)ButtonItem.Page[index]);
                                 var tempField = (RadioCheckField)field;
                                 fieldControl = new RadioButtonAdapter(FieldName, tempField, TheAcroFields);
 
@@ -420,11 +420,11 @@ namespace PDFSnSLib
                                 ((RadioButtonAdapter)fieldControl).Checked = tempField.Checked;
 
                                 var rectangle = tempField.Box;
-                                Rectangle widgetPageBox = Reader.GetBoxSize((int)ButtonItem.page[index], "Crop");
+                                Rectangle widgetPageBox = Reader.GetBoxSize((int)ButtonItem.Page[index], "Crop");
                                 if (widgetPageBox == null)
-                                    widgetPageBox = Reader.GetPageSize((int)ButtonItem.page[index]);
+                                    widgetPageBox = Reader.GetPageSize((int)ButtonItem.Page[index]);
 
-                                int rotation = Reader.GetPageRotation((int)ButtonItem.page[index]);
+                                int rotation = Reader.GetPageRotation((int)ButtonItem.Page[index]);
 
                                 while (rotation > 0)
                                 {
@@ -468,13 +468,13 @@ namespace PDFSnSLib
                                 fieldControlPanel.Controls.Add(button);
                             }
 
-                            fieldsList[(int)ButtonItem.page[0]].Add(fieldControlPanel);
+                            fieldsList[(int)ButtonItem.Page[0]].Add(fieldControlPanel);
                             continue;
                         }
 
                     case AcroFields.FIELD_TYPE_SIGNATURE:
                         {
-                            PdfDictionary signDict = (PdfDictionary)((AcroFields.Item)fieldInfo.Value).merged[0];
+                            PdfDictionary signDict = (PdfDictionary)((AcroFields.Item)fieldInfo.Value).Merged[0];
 
                             PdfDictionary sigDic = PdfReader.GetPdfObject(signDict.Get(PdfName.V)) as PdfDictionary;
 
@@ -553,7 +553,7 @@ namespace PDFSnSLib
 
             AcroFields TheAcroFields = Reader.AcroFields;
 
-            foreach (DictionaryEntry fieldInfo in TheAcroFields.Fields)
+            foreach (KeyValuePair<string, AcroFields.Item> fieldInfo in TheAcroFields.Fields)
             {
                 BaseField field = null;
                 FormField tempField = null;
@@ -623,9 +623,9 @@ namespace PDFSnSLib
                             AcroFields.Item ButtonItem = (AcroFields.Item)fieldInfo.Value;
 
                             // Create a form field for each widget of the radio button.
-                            for (int index = 0; index < ButtonItem.widgets.Count; index++)
+                            for (int index = 0; index < ButtonItem.Widgets.Count; index++)
                             {
-                                field = TheAcroFields.GetNewRadioCheckFieldFromField((PdfDictionary)ButtonItem.widgets[index], (int)ButtonItem.page[index]);
+                                field = TheAcroFields.GetNewRadioCheckFieldFromField((PdfDictionary)ButtonItem.Widgets[index], (int)ButtonItem.Page[index]);
 
                                 tempField = new CheckTypeField();
 
@@ -638,11 +638,11 @@ namespace PDFSnSLib
                                 tempField.Value = ((RadioCheckField)field).Checked ? "true" : "false";
 
                                 var rectangle = field.Box;
-                                Rectangle widgetPageBox = Reader.GetBoxSize((int)ButtonItem.page[index], "Crop");
+                                Rectangle widgetPageBox = Reader.GetBoxSize((int)ButtonItem.Page[index], "Crop");
                                 if (widgetPageBox == null)
-                                    widgetPageBox = Reader.GetPageSize((int)ButtonItem.page[index]);
+                                    widgetPageBox = Reader.GetPageSize((int)ButtonItem.Page[index]);
 
-                                int widgetRotation = Reader.GetPageRotation((int)ButtonItem.page[index]);
+                                int widgetRotation = Reader.GetPageRotation((int)ButtonItem.Page[index]);
 
                                 while (widgetRotation > 0)
                                 {
@@ -833,13 +833,13 @@ namespace PDFSnSLib
         {
             foreach (FormFieldAction action in policy.FieldActions)
             {
-                if (action.ActionFlags == ActionFlags.Export_Data)
+                if (action.ActionFlags == ActionFlags.SUBMIT_PDF)
                 {
                     policy.Logger.Debug("Send Submit POST Request to " + action.URI);
 
                     WebRequestHelper.UploadFile(Path, action.URI, policy.Connection, policy.Logger);
                 }
-                else if (action.ActionFlags == ActionFlags.None || action.ActionFlags == ActionFlags.Submit_Form || action.ActionFlags == ActionFlags.Get_Method || action.ActionFlags == ActionFlags.Post)
+                else if (action.ActionFlags == ActionFlags.None || action.ActionFlags == ActionFlags.SUBMIT_XFDF || action.ActionFlags == ActionFlags.Get_Method || action.ActionFlags == ActionFlags.Post)
                 {
                     PdfReader Reader = new PdfReader(new RandomAccessFileOrArray(Path), null);
                     GetAllFormFields(Reader);
@@ -863,7 +863,8 @@ namespace PDFSnSLib
                         }
 
                         policy.Logger.Debug("Send Submit POST Request to " + action.URI);
-                        writer.WriteTo(new FileStream(FilePath, FileMode.Create));
+                        using (FileStream stream = new FileStream(FilePath, FileMode.Create))
+                            writer.WriteTo(stream);
 
                         WebRequestHelper.UploadFile(FilePath, action.URI, policy.Connection, policy.Logger);
 
@@ -892,13 +893,13 @@ namespace PDFSnSLib
         {
             foreach (FormFieldAction action in policy.FieldActions)
             {
-                if (action.ActionFlags == ActionFlags.Export_Data)
+                if (action.ActionFlags == ActionFlags.SUBMIT_PDF)
                 {
                     policy.Logger.Debug("Send Submit POST Request to " + action.URI);
 
                     WebRequestHelper.UploadData(Path, action.URI, policy.Connection, policy.Logger);
                 }
-                else if (action.ActionFlags == ActionFlags.None || action.ActionFlags == ActionFlags.Submit_Form || action.ActionFlags == ActionFlags.Get_Method || action.ActionFlags == ActionFlags.Post)
+                else if (action.ActionFlags == ActionFlags.None || action.ActionFlags == ActionFlags.SUBMIT_XFDF || action.ActionFlags == ActionFlags.Get_Method || action.ActionFlags == ActionFlags.Post)
                 {
                     PdfReader Reader = new PdfReader(Path);
                     GetAllFormFields(Reader);
@@ -921,7 +922,8 @@ namespace PDFSnSLib
                         }
 
                         policy.Logger.Debug("Send Submit POST Request to " + action.URI);
-                        writer.WriteTo(new FileStream(FilePath, FileMode.Create));
+                        using (FileStream stream = new FileStream(FilePath, FileMode.Create))
+                            writer.WriteTo(stream);
 
                         WebRequestHelper.UploadFile(FilePath, action.URI, policy.Connection, policy.Logger);
 
@@ -1156,7 +1158,7 @@ namespace PDFSnSLib
                     var actions = buttonField.Actions;
                     if (actions != null && actions.Count > 0)
                     {
-                        if (actions[0].ActionFlags == ActionFlags.Submit_Form)
+                        if (actions[0].ActionFlags == ActionFlags.SUBMIT_XFDF)
                         {
                             var fields = new object[actions[0].Fields.Count];
                             for (int fieldIndex = 0; fieldIndex < actions[0].Fields.Count; fieldIndex++)
@@ -1173,7 +1175,7 @@ namespace PDFSnSLib
                     NewField.Font = PdfHelpers.GetBaseFont(reader, buttonField.Font, AddFont, NewField.Text);
                     NewField.FontSize = buttonField.Font.Size;
 
-                    TheStamper.AddAnnotation(NewField.Field, buttonField.PageNumber);
+                    TheStamper.AddAnnotation(NewField.Field.WithEntriesOf(NewField), buttonField.PageNumber);
                 }
                 TheStamper.Close();
 
@@ -1267,7 +1269,7 @@ namespace PDFSnSLib
                     if (checkBoxField.Required)
                         NewField.Options |= TextField.REQUIRED;
 
-                    TheStamper.AddAnnotation(NewField.CheckField, checkBoxField.PageNumber);
+                    TheStamper.AddAnnotation(NewField.CheckField.WithEntriesOf(NewField), checkBoxField.PageNumber);
                 }
                 TheStamper.Close();
 
@@ -1370,7 +1372,7 @@ namespace PDFSnSLib
                         radio.SetFieldFlags(PdfFormField.FF_READ_ONLY);
                     if (ButtonField.Required)
                         radio.SetFieldFlags(PdfFormField.FF_REQUIRED);
-                    radio.Flags = PdfAnnotation.FLAGS_PRINT;
+                    radio.Flags = PdfFormField.FLAGS_PRINT;
 
                     int Counter = 0;
 
@@ -1515,7 +1517,7 @@ namespace PDFSnSLib
 
                     NewField.Font = PdfHelpers.GetBaseFont(reader, ComboFld.Font, AddFont, NewField.Text);
 
-                    TheStamper.AddAnnotation(NewField.GetComboField(), ComboFld.PageNumber);
+                    TheStamper.AddAnnotation(NewField.GetComboField().WithEntriesOf(NewField), ComboFld.PageNumber);
                 }
 
                 TheStamper.Close();
@@ -1617,7 +1619,7 @@ namespace PDFSnSLib
                     NewField.FontSize = ListFld.Font.Size;
                     NewField.TextColor = new iTextSharp.text.BaseColor(ListFld.ForeColor);
 
-                    TheStamper.AddAnnotation(NewField.GetListField(), ListFld.PageNumber);
+                    TheStamper.AddAnnotation(NewField.GetListField().WithEntriesOf(NewField), ListFld.PageNumber);
                 }
 
                 TheStamper.Close();
