@@ -236,17 +236,5 @@ namespace PDFSnSLib
             formField.Merge(Dict(field));
             return formField;
         }
-
-        extension(ActionFlags)
-        {
-            /// <summary>No submit flag: the form data go as FDF.</summary>
-            public static ActionFlags None => 0;
-
-            /// <summary>Form data as HTML form, sent by POST (ExportFormat flag).</summary>
-            public static ActionFlags Post => (ActionFlags)PdfAction.SUBMIT_HTML_FORMAT;
-
-            /// <summary>Form data sent by GET (GetMethod flag).</summary>
-            public static ActionFlags Get_Method => (ActionFlags)PdfAction.SUBMIT_HTML_GET;
-        }
     }
 }
