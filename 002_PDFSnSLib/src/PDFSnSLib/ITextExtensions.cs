@@ -1,7 +1,4 @@
-using System.Drawing.Imaging;
-using System.IO;
 using System.Reflection;
-using iTextSharp.text;
 using iTextSharp.text.pdf;
 
 namespace PDFSnSLib
@@ -39,19 +36,6 @@ namespace PDFSnSLib
                 if (field.FieldType == typeof(byte[]) && field.Name.ToLowerInvariant().Contains("rsadata"))
                     return (byte[])field.GetValue(pkcs7);
             return null;
-        }
-
-        extension(Image)
-        {
-            /// <summary>An iTextSharp image of a System.Drawing image; transparency stays in the PNG.</summary>
-            public static Image GetInstance(System.Drawing.Image image, BaseColor color)
-            {
-                using (MemoryStream stream = new MemoryStream())
-                {
-                    image.Save(stream, ImageFormat.Png);
-                    return Image.GetInstance(stream.ToArray());
-                }
-            }
         }
     }
 }
