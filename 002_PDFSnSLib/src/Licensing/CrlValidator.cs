@@ -125,6 +125,7 @@ namespace Licensing
                 }
                 catch (CrlException)           { continue; }
                 catch (SignatureException)     { continue; }
+                catch (InvalidKeyException)    { continue; }
             }
             throw new PDFSnSLib.CRLValidationException("CRL signature cannot be verified");      
         }

@@ -52,6 +52,12 @@ namespace Licensing {
                 }
             }
         }
+        private bool IsCodeAccepted(int result) {
+            if (result == (int)SSCProt.RETURNCODES.MA_SUCCESS_ACTIVATED) {
+                return true;
+            }
+            throw new Exception("The activation code was not accepted, return code: " + result.ToString());
+        }
         private void LicenseDialog_Load(object sender, System.EventArgs e) {
             this.textBox1.Text = this.rcpAuthorizationCode;
             this.textBox4.Text = this.fvAuthorizationCode;

@@ -78,7 +78,14 @@ namespace Licensing
             this.useCheckPointUrl = true;
             LicenseManager.Log = logger;
             this.isEvaluation = true;
-            this.fpuControlWord = LicenseManager._controlfp(0, 0);
+            try
+            {
+                this.fpuControlWord = LicenseManager._controlfp(0, 0);
+            }
+            catch (DllNotFoundException)
+            {
+                // No msvcrt (Mono on Linux): the FPU control word has no meaning there
+            }
         }
         internal void LoadSerialNumbers()
         {
@@ -412,13 +419,65 @@ namespace Licensing
                 this.ApplyLicenseState();
                 return this.licenseState;
             }
-            this.licenseState = LicenseState.Unlicensed;
-            return LicenseState.Unlicensed;
+            this.licenseState = LicenseState.NotSet;
+            return LicenseState.NotSet;
         }
         internal bool CheckLicense()
         {
             this.InitializeProtector();
             return this.Deactivate();
+        }
+        /// <summary>
+        /// Creates the copy-protection object, reads the machine fingerprint and applies the licence
+        /// state. Returns true when the protector holds a valid (activated or trial) licence.
+        /// </summary>
+        private bool InitializeProtector()
+        {
+            this.licenseState = LicenseState.NotSet;
+            this.protector = new SSCProt.SSCProtectorClass();
+            this.LoadMachineFingerprints();
+            this.ApplyLicenseState();
+            return this.licenseState == LicenseState.Activated || this.licenseState == LicenseState.Trial;
+        }
+        /// <summary>
+        /// Sets the licence state from the protector's validation of the licence file.
+        /// </summary>
+        private void ApplyLicenseState()
+        {
+            int result;
+            LicenseManager.protectorMutex.WaitOne();
+            this.protector.ValidateExpiration(out result);
+            LicenseManager.protectorMutex.ReleaseMutex();
+            if (!this.ValidateActivationResult(result) && this.licenseState != LicenseState.TrialExpired)
+            {
+                this.licenseState = LicenseState.NotSet;
+            }
+        }
+        /// <summary>
+        /// Maps a protector return code: true when it activated or validated the licence (the state
+        /// is set from it), false for any other code.
+        /// </summary>
+        private bool ValidateActivationResult(int result)
+        {
+            LicenseManager.Log.Info("Protector return code: " + result.ToString());
+            switch ((SSCProt.RETURNCODES)result)
+            {
+                case SSCProt.RETURNCODES.CP_SUCCESS_ACTIVATED:
+                case SSCProt.RETURNCODES.CP_SUCCESS_VALIDATE:
+                case SSCProt.RETURNCODES.MA_SUCCESS_ACTIVATED:
+                    this.isEvaluation = false;
+                    this.licenseState = LicenseState.Activated;
+                    return true;
+                case SSCProt.RETURNCODES.CP_SUCCESS_VALIDATE_EVAL:
+                    this.isEvaluation = true;
+                    this.licenseState = LicenseState.Trial;
+                    return true;
+                case SSCProt.RETURNCODES.CP_EXPIRED_VALIDATION_FAILED:
+                    this.licenseState = LicenseState.TrialExpired;
+                    return false;
+                default:
+                    return false;
+            }
         }
         private LicenseEdition GetLicenseEdition()
         {

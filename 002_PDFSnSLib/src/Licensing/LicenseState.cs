@@ -6,6 +6,7 @@ namespace Licensing
         Trial = 1,
         TrialExpired = 2,
         Activated = 3,
-        IgnoreLicense = 4
+        IgnoreLicense = 4,
+        Licensed = 5
     }
 }

@@ -115,7 +115,7 @@ namespace Licensing
                 {
                     continue;
                 }
-                string text1 = PdfHelpers.lg(description1.AccessLocation);
+                string text1 = PdfHelpers.GetGeneralName(description1.AccessLocation);
                 detail1 = this.aqf(arg, text1, certificate1, certificate2);
                 RevocationStatus item1 = detail1.RevStatus;
                 if (item1 != RevocationStatus.Unknown)
@@ -128,6 +128,71 @@ namespace Licensing
                 arg.Logger.Info(StringLookup.auh("モ"));
                 detail1 = PdfHelpers.CreateRevocationDetail(StringLookup.auh("モ"), certificate1);
             }
+            return detail1;
+        }
+
+        private RevocationDetail aqf(RevArgs arg, string url, Org.BouncyCastle.X509.X509Certificate target, Org.BouncyCastle.X509.X509Certificate issuer)
+        {
+            RevocationDetail detail1 = new RevocationDetail();
+            Org.BouncyCastle.Ocsp.OcspReq req1;
+            Org.BouncyCastle.Ocsp.OcspResp resp1;
+            try
+            {
+                req1 = PdfHelpers.CreateOcspRequest(target, issuer, arg.OCSPRevInfo.OCSPSignerInfo, arg.OCSPRevInfo.nonce, arg.Logger);
+                resp1 = WebRequestHelper.SendOcspRequest(req1.GetEncoded(), url, arg.ConnectionInfo, arg.Logger);
+            }
+            catch (Org.BouncyCastle.Ocsp.OcspException ex)
+            {
+                arg.Logger.Error(ex);
+                return PdfHelpers.CreateRevocationDetail(ex.Message, target);
+            }
+            List<X509Certificate2> list1;
+            try
+            {
+                OcspValidator.CheckFlags flags1 = arg.OCSPRevInfo.CheckResponderAuthority ? OcspValidator.CheckFlags.ALL : (OcspValidator.CheckFlags.ALL & ~OcspValidator.CheckFlags.RespondersAuthority);
+                list1 = OcspValidator.ValidateResponse(resp1, flags1, req1, target, arg.VerificationTime, arg.Logger, arg.OCSPRevInfo.OCSPRespTolerenceInfo);
+            }
+            catch (Exception ex)
+            {
+                arg.Logger.Debug("OCSP response validation failed: ", ex);
+                return PdfHelpers.CreateRevocationDetail(ex.Message, target);
+            }
+            Org.BouncyCastle.Ocsp.BasicOcspResp basic1 = (Org.BouncyCastle.Ocsp.BasicOcspResp)resp1.GetResponseObject();
+            Org.BouncyCastle.X509.X509Certificate responder1 = PdfHelpers.FindOcspSignerCertificate(basic1);
+            // A response signed by the target itself is refused, so responder checking cannot recurse on it
+            if (target.Equals(responder1))
+            {
+                throw new ResponderCertException("Target certificate and responder certificate are same");
+            }
+            if (arg.OCSPRevInfo.CheckResponderRevocation && !this.ValidateChain(arg, list1, detail1.RevocationSummary))
+            {
+                return PdfHelpers.CreateRevocationDetail("Failed to validate Responder", target);
+            }
+            object status1 = OcspValidator.FindMatchingSingleResp(basic1.Responses, req1).GetCertStatus();
+            if (status1 == null)
+            {
+                detail1.RevStatus = RevocationStatus.Good;
+            }
+            else if (status1 is Org.BouncyCastle.Ocsp.RevokedStatus)
+            {
+                detail1.RevStatus = RevocationStatus.Revoked;
+                if (((Org.BouncyCastle.Ocsp.RevokedStatus)status1).HasRevocationReason)
+                {
+                    detail1.RevocationReason = (RevocationReason)((Org.BouncyCastle.Ocsp.RevokedStatus)status1).RevocationReason;
+                }
+            }
+            else if (status1 is Org.BouncyCastle.Ocsp.UnknownStatus)
+            {
+                detail1.RevStatus = RevocationStatus.Unknown;
+            }
+            RevocationInfo info1 = new RevocationInfo();
+            info1.RevocationObject = new RevocationInfo.RevocationDS(resp1.GetEncoded(), RevocationInfo.RevocationDS.RevocationDSType.OCSPResponse);
+            info1.SourceAddress = url;
+            info1.RevocationProvider = responder1.SubjectDN.ToString();
+            info1.RevStatus = detail1.RevStatus;
+            info1.RevocationReason = detail1.RevocationReason;
+            detail1.RevocationSummary.Add(new X500DN(new X500DistinguishedName(target.SubjectDN.GetDerEncoded())), info1);
+            detail1.CertChainSummary.Add(new X500DN(new X509Certificate2(responder1.GetEncoded()).SubjectName), list1.ToArray());
             return detail1;
         }
 
@@ -232,7 +297,7 @@ namespace Licensing
                 GeneralNames names1 = GeneralNames.GetInstance(point1.DistributionPointName.Name);
                 foreach (GeneralName name1 in names1.GetNames())
                 {
-                    string text1 = PdfHelpers.lg(name1);
+                    string text1 = PdfHelpers.GetGeneralName(name1);
                     if (string.IsNullOrEmpty(text1))
                     {
                         continue;

@@ -82,27 +82,27 @@ namespace Licensing
             string errMsg = "OCSP response status error: ";
             switch (response.Status)
             {
-                case OcspRespGenerator.Successful:
+                case OcspRespStatus.Successful:
                     break;
-                case OcspRespGenerator.MalformedRequest:
+                case OcspRespStatus.MalformedRequest:
                     errMsg += "Malformed request";
                     break;
-                case OcspRespGenerator.InternalError:
+                case OcspRespStatus.InternalError:
                     errMsg += "Internal error";
                     break;
-                case OcspRespGenerator.TryLater:
+                case OcspRespStatus.TryLater:
                     errMsg += "Lated try";
                     break;
-                case OcspRespGenerator.SigRequired:
+                case OcspRespStatus.SigRequired:
                     errMsg += "Signature required";
                     break;
-                case OcspRespGenerator.Unauthorized:
+                case OcspRespStatus.Unauthorized:
                     errMsg += "Unauthorized request";
                     break;
                 default:
                     break;
             }
-            if (response.Status != OcspRespGenerator.Successful)
+            if (response.Status != OcspRespStatus.Successful)
             {
                 throw new OCSPValidationException(errMsg);
             }
@@ -126,13 +126,13 @@ namespace Licensing
                     continue;
                 resultSigners.Add(new X509Certificate2(singer2.GetEncoded()));
             }
-            TrustStatus status = ChainTrustVerifier.VerifyChainTrust(
+            PDFSnSLib.TrustStatus status = ChainTrustVerifier.VerifyChainTrust(
                 ocspSigner,
                 resultSigners.ToArray(),
                 signingDate,
                 out List<X509Certificate2> chain,
                 out X509ChainStatus[] chainStatus);
-            if (status != TrustStatus.Trusted)
+            if (status != PDFSnSLib.TrustStatus.Trusted)
                 throw new OCSPValidationException("OCSP signer certificate is not trusted");
             string path = null;
             for (int i =0; i < chain.Count; i++)
@@ -150,9 +150,9 @@ namespace Licensing
             var ekus = signerCert.GetExtendedKeyUsage();
             if (ekus == null)
                 throw new OCSPValidationException("Responder certificate doesn't have an ExtendedKeyUsage extension");
-            foreach (string eku in ekus)
+            foreach (Org.BouncyCastle.Asn1.DerObjectIdentifier eku in ekus)
             {
-                if (eku == KeyPurposeID.IdKPOcspSigning.Id)
+                if (eku.Id == KeyPurposeID.id_kp_OCSPSigning.Id)
                     return true;
             }
             throw new OCSPValidationException("Responder certificate doesn't have OCSP signing EKU");

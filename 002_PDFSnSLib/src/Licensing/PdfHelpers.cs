@@ -158,13 +158,26 @@ namespace Licensing
         }
 
         /// <summary>
+        /// Gets the URI held by a general name (an OCSP responder or CRL distribution point address)
+        /// </summary>
+        /// <param name="name">General name</param>
+        /// <returns>the URI, or null when the name is not a URI</returns>
+        internal static string GetGeneralName(GeneralName name)
+        {
+            if (name == null || name.TagNo != GeneralName.UniformResourceIdentifier)
+                return null;
+
+            return DerIA5String.GetInstance(name.Name).GetString();
+        }
+
+        /// <summary>
         /// Gets BouncyCastle SignerInformation from a given SignedCms object
         /// </summary>
         /// <param name="cmsSignedData">SignedCms object</param>
         /// <returns>SignerInformation</returns>
         internal static SignerInformation GetFirstSigner(CmsSignedData cmsSignedData)
         {
-            System.Collections.ICollection c = cmsSignedData.GetSignerInfos().GetSigners();
+            System.Collections.Generic.ICollection<SignerInformation> c = cmsSignedData.GetSignerInfos().GetSigners();
 
             if (c.Count > 0)
             {
@@ -183,8 +196,8 @@ namespace Licensing
         /// <returns>Collection of certificates</returns>
         internal static Org.BouncyCastle.X509.X509Certificate[] GetTimeStampCertificates(TimeStampToken token)
         {
-            Org.BouncyCastle.X509.Store.IX509Store tSACertificates = token.GetCertificates("Collection");
-            System.Collections.ICollection certificates = tSACertificates.GetMatches(null);
+            Org.BouncyCastle.Utilities.Collections.IStore<Org.BouncyCastle.X509.X509Certificate> tSACertificates = token.GetCertificates();
+            System.Collections.Generic.ICollection<Org.BouncyCastle.X509.X509Certificate> certificates = new List<Org.BouncyCastle.X509.X509Certificate>(tSACertificates.EnumerateMatches(null));
             if (certificates.Count > 0)
             {
                 Org.BouncyCastle.X509.X509Certificate[] certs = new Org.BouncyCastle.X509.X509Certificate[certificates.Count];
@@ -249,8 +262,8 @@ namespace Licensing
                 {
                     logger.Info(LocalizationHandler.GetString("AddingServiceLocator", LocalizationHandler.CultureInfo));
 
-                    ArrayList oids = new ArrayList();
-                    ArrayList values = new ArrayList();
+                    List<DerObjectIdentifier> oids = new List<DerObjectIdentifier>();
+                    List<Org.BouncyCastle.Asn1.X509.X509Extension> values = new List<Org.BouncyCastle.Asn1.X509.X509Extension>();
 
                     oids.Add(OcspObjectIdentifiers.PkixOcspServiceLocator);
 
@@ -272,8 +285,8 @@ namespace Licensing
                 {
                     logger.Debug(LocalizationHandler.GetString("AddingNonce", LocalizationHandler.CultureInfo));
 
-                    ArrayList oids = new ArrayList();
-                    ArrayList values = new ArrayList();
+                    List<DerObjectIdentifier> oids = new List<DerObjectIdentifier>();
+                    List<Org.BouncyCastle.Asn1.X509.X509Extension> values = new List<Org.BouncyCastle.Asn1.X509.X509Extension>();
 
                     oids.Add(OcspObjectIdentifiers.PkixOcspNonce);
 
@@ -318,7 +331,7 @@ namespace Licensing
                     Signature signature = new Signature(
                                   new Org.BouncyCastle.Asn1.X509.AlgorithmIdentifier(Org.BouncyCastle.Asn1.Pkcs.PkcsObjectIdentifiers.Sha1WithRsaEncryption),
                                   new DerBitString(binarySignature),
-                                      new DerSequence(certificateChain));
+                                      new DerSequence((Asn1Encodable)certificateChain));
 
                     // Add signature to the OCSP request and encode the request
                     TbsRequest tbs = TbsRequest.GetInstance(Asn1Object.FromByteArray(tbsRequest));
@@ -443,7 +456,7 @@ namespace Licensing
             {
                 if (de.Value.ToString().Equals(fontName))
                 {
-                    embeddedRef = new PrIndirectReference(reader, (int)de.Key, 0);
+                    embeddedRef = (PrIndirectReference)de.Key;
                     return true;
                 }
             }
@@ -457,7 +470,7 @@ namespace Licensing
             {
                 if (de.Value.ToString().Equals(fontName))
                 {
-                    embeddedRef = new PrIndirectReference(reader, (int)de.Key, 0);
+                    embeddedRef = (PrIndirectReference)de.Key;
                     return true;
                 }
             }
@@ -477,7 +490,7 @@ namespace Licensing
             iTextSharp.text.Font itsFont = null;
 
             if (embedFonts)
-                itsFont = iTextSharp.text.FontFactory.GetFont(font.Name, iTextSharp.text.BaseColor.BLACK.ToString(), true, font.Size);
+                itsFont = iTextSharp.text.FontFactory.GetFont(font.Name, iTextSharp.text.BaseColor.Black.ToString(), true, font.Size);
             else
                 itsFont = iTextSharp.text.FontFactory.GetFont(font.Name, "", false, font.Size);
 
@@ -612,12 +625,12 @@ namespace Licensing
                 readerTemp = new PdfReader(tempOutputStream);
 
             PdfDictionary signatureDictionary = af.GetSignatureDictionary(inputFileName);
-            PdfArray pdfArr = (PdfArray)PdfReader.GetPdfObject(signatureDictionary.Get(PdfName.BYTERANGE));
+            PdfArray pdfArr = (PdfArray)PdfReader.GetPdfObject(signatureDictionary.Get(PdfName.Byterange));
             RandomAccessFileOrArray raf = readerTemp.SafeFile;
             MemoryStream baos = new MemoryStream();
             raf.ReOpen();
             byte[] buf = new byte[8192];
-            System.Collections.ArrayList ss = pdfArr.ArrayList;
+            IList<PdfObject> ss = pdfArr.ArrayList;
             int n = 0;
             for (int idx = 0; idx < ss.Count; ++idx)
             {

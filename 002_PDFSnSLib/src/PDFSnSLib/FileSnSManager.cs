@@ -143,13 +143,13 @@ namespace PDFSnSLib
 				}
 			}
 			timeProp.DateTimeFrom = SignatureClock.SignerClock;
-			DateTime? validationDateTime = (timeProp.DateTimeFrom == SignatureClock.TimepstampClock && timeProp.TimestampStatus == TrustStatus.Trusted) ? 
+			DateTime? validationDateTime = (timeProp.DateTimeFrom == SignatureClock.TSAClock && timeProp.TimestampStatus == TrustStatus.Trusted) ? 
 				new DateTime?(timeProp.DateTime) : null;
 			sigProp.TrustStatus = Licensing.ChainTrustVerifier.VerifyChainTrust(signedCms.SignerInfos[0].Certificate, listRoots.ToArray(), validationDateTime, out sigProp.certificateChain, out sigProp.chainStatus);
 			sigProp.ValidationTime = validationDateTime != null ? validationDateTime.Value : DateTime.Now;
 			sfp.Signer = sigProp;
 			sfp.DateTime = timeProp;
-			if (sigProp.TrustStatus == TrustStatus.Untrusted)
+			if (sigProp.TrustStatus == TrustStatus.NotTrusted)
 				sfp.Status = SignatureStatus.Unknown;
 			else if (sigProp.TrustStatus == TrustStatus.Trusted) {
 				switch (sigProp.ChainRevocationStatus) {

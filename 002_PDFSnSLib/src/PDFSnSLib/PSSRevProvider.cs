@@ -125,6 +125,70 @@ namespace PDFSnSLib
             return revocationDetail;
         }
 
+        /// <summary>
+        /// Queries the OCSP responder at the given address about the target certificate and validates the response.
+        /// </summary>
+        private RevocationDetail FetchOCSPResponseFromUri(RevArgs revargs, string ocspUri, Org.BouncyCastle.X509.X509Certificate bCTargetCert, Org.BouncyCastle.X509.X509Certificate bCIssuerCert)
+        {
+            Org.BouncyCastle.Ocsp.OcspReq ocspRequest;
+            Org.BouncyCastle.Ocsp.OcspResp ocspResponse;
+            try
+            {
+                ocspRequest = PdfHelpers.CreateOcspRequest(bCTargetCert, bCIssuerCert, revargs.OCSPRevInfo.OCSPSignerInfo, revargs.OCSPRevInfo.nonce, revargs.Logger);
+                ocspResponse = WebRequestHelper.SendOcspRequest(ocspRequest.GetEncoded(), ocspUri, revargs.ConnectionInfo, revargs.Logger);
+                revargs.Logger.Info("FetchOCSPResponseFromUri : OCSP response received");
+            }
+            catch (Org.BouncyCastle.Ocsp.OcspException ocspException)
+            {
+                revargs.Logger.Error(ocspException);
+                return PdfHelpers.CreateRevocationDetail(ocspException.Message, bCTargetCert);
+            }
+
+            List<X509Certificate2> responderChain;
+            try
+            {
+                var checks = revargs.OCSPRevInfo.CheckResponderAuthority ? OcspValidator.CheckFlags.ALL : OcspValidator.CheckFlags.ALL & ~OcspValidator.CheckFlags.RespondersAuthority;
+                responderChain = OcspValidator.ValidateResponse(ocspResponse, checks, ocspRequest, bCTargetCert, revargs.VerificationTime, revargs.Logger, revargs.OCSPRevInfo.OCSPRespTolerenceInfo);
+            }
+            catch (Exception ex)
+            {
+                revargs.Logger.DebugException("FetchOCSPResponseFromUri : OCSP response validation failed. ", ex);
+                return PdfHelpers.CreateRevocationDetail(ex.Message, bCTargetCert);
+            }
+
+            var basicResponse = (Org.BouncyCastle.Ocsp.BasicOcspResp)ocspResponse.GetResponseObject();
+            var responderCert = PdfHelpers.FindOcspSignerCertificate(basicResponse);
+            if (bCTargetCert.Equals(responderCert))
+                throw new ResponderCertException("Target certificate and responder certificate are same");
+
+            var revocationDetail = new RevocationDetail();
+            if (revargs.OCSPRevInfo.CheckResponderRevocation && !FetchCertificateChainOCSPResponse(revargs, responderChain, revocationDetail.RevocationSummary))
+                return PdfHelpers.CreateRevocationDetail("Failed to validate Responder", bCTargetCert);
+
+            var certStatus = OcspValidator.FindMatchingSingleResp(basicResponse.Responses, ocspRequest).GetCertStatus();
+            if (certStatus == null)
+                revocationDetail.RevStatus = RevocationStatus.Good;
+            else if (certStatus is Org.BouncyCastle.Ocsp.RevokedStatus revokedStatus)
+            {
+                revocationDetail.RevStatus = RevocationStatus.Revoked;
+                if (revokedStatus.HasRevocationReason)
+                    revocationDetail.RevocationReason = (RevocationReason)revokedStatus.RevocationReason;
+                revargs.Logger.Info("Revocation reason : " + revocationDetail.RevocationReason);
+            }
+            else if (certStatus is Org.BouncyCastle.Ocsp.UnknownStatus)
+                revocationDetail.RevStatus = RevocationStatus.Unknown;
+
+            var revocationInfo = new RevocationInfo();
+            revocationInfo.RevocationObject = new RevocationInfo.RevocationDS(ocspResponse.GetEncoded(), RevocationInfo.RevocationDS.RevocationDSType.OCSPResponse);
+            revocationInfo.SourceAddress = ocspUri;
+            revocationInfo.RevocationProvider = responderCert.SubjectDN.ToString();
+            revocationInfo.RevStatus = revocationDetail.RevStatus;
+            revocationInfo.RevocationReason = revocationDetail.RevocationReason;
+            revocationDetail.RevocationSummary.Add(new X500DN(new X500DistinguishedName(bCTargetCert.SubjectDN.GetDerEncoded())), revocationInfo);
+            revocationDetail.CertChainSummary.Add(new X500DN(new X509Certificate2(responderCert.GetEncoded()).SubjectName), responderChain.ToArray());
+            return revocationDetail;
+        }
+
         private bool FetchCertificateChainOCSPResponse(RevArgs revargs, List<X509Certificate2> targetcertchain, MultiMap<X500DN, RevocationInfo> revocationDetail)
         {
             var x509CertificateParser = new X509CertificateParser();

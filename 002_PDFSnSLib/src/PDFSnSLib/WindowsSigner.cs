@@ -251,8 +251,8 @@ namespace PDFSnSLib
 
             si.SigningCertificate = m_signerCert.Handle;
 
-            si.SigningCertificateInfo.ObjectId = "2.16.840.1.101.3.4.2.1";
-            si.SigningCertificateInfo.Parameters.Count = 0;
+            si.SigningCertificateInfo.Name = "2.16.840.1.101.3.4.2.1";
+            si.SigningCertificateInfo.StoreInfo.Count = 0;
 
             List<IntPtr> ptrList = new List<IntPtr>();
             if (m_certChain == null)

@@ -19,11 +19,11 @@ namespace PDFSnSLib.Policy
 		}
 
 		/// <summary>
-		/// The bounds go into the inherited bz field.
+		/// The bounds go into the inherited rect field.
 		/// </summary>
 		public SigningDateTextObject(RectangleF bounds, SigningDateTextObject.DateFormat format)
 		{
-			this.bz = bounds;
+			this.rect = bounds;
 			this.dateFormat = format;
 		}
 
