@@ -82,9 +82,9 @@ namespace Licensing
             {
                 this.fpuControlWord = LicenseManager._controlfp(0, 0);
             }
-            catch (DllNotFoundException)
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
             {
-                // No msvcrt (Mono on Linux): the FPU control word has no meaning there
+                // No msvcrt _controlfp (Mono on Linux): the FPU control word has no meaning there
             }
         }
         internal void LoadSerialNumbers()

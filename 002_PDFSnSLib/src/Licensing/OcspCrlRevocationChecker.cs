@@ -24,7 +24,7 @@ namespace Licensing
             arg.Logger.Info(StringLookup.auh("ミ"));
             RevocationDetail revocationDetail1 = this.CheckPrimary(arg);
             RevocationStatus item = revocationDetail1.RevStatus;
-            if (item == RevocationStatus.Unknown)
+            if (item == RevocationStatus.NotSet)
             {
                 arg.Logger.Info(StringLookup.auh("ム"));
                 Logger logger1 = arg.Logger;
@@ -75,7 +75,7 @@ namespace Licensing
                 args1.IssuerCert = ((item + 1) != chainCerts.Count) ? chainCerts[item + 1] : chainCerts[item];
                 RevocationDetail detail1 = this.CheckRevocation(args1);
                 RevocationStatus item2 = detail1.RevStatus;
-                if (item2 == RevocationStatus.Unknown)
+                if (item2 == RevocationStatus.NotSet)
                 {
                     return false;
                 }
@@ -118,7 +118,7 @@ namespace Licensing
                 string text1 = PdfHelpers.GetGeneralName(description1.AccessLocation);
                 detail1 = this.aqf(arg, text1, certificate1, certificate2);
                 RevocationStatus item1 = detail1.RevStatus;
-                if (item1 != RevocationStatus.Unknown)
+                if (item1 != RevocationStatus.NotSet)
                 {
                     break;
                 }
@@ -216,7 +216,7 @@ namespace Licensing
                 arg.Logger.Debug(StringLookup.auh(""), exception1);
             }
             RevocationDetail detail2 = detail1;
-            if ((detail2 != null) && (detail2.RevStatus == RevocationStatus.Unknown))
+            if ((detail2 != null) && (detail2.RevStatus == RevocationStatus.NotSet))
             {
                 arg.Logger.Info(StringLookup.auh(""));
                 arg.Logger.Info(StringLookup.auh(""), true);
