@@ -1092,6 +1092,12 @@ namespace PDFSnSLib
                             Sign(stamper, s, fileSignatureField as FilledSignatureField, -1, s.Connection, s.Logger);
 
                             TMPOutput = OutputMemoryStream.ToArray();
+
+                            // The next field is signed on this revision, as on the visible path.
+                            TMPReader.Close();
+                            TMPReader = s.Credentials as PasswordCredentials != null
+                                ? new PdfReader(TMPOutput, Encoding.ASCII.GetBytes(((PasswordCredentials)s.Credentials).OwnerPassword))
+                                : new PdfReader(TMPOutput);
                         }
                     }
 
