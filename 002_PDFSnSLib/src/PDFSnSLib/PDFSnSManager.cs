@@ -383,7 +383,7 @@ namespace PDFSnSLib
         /// <param name="time"></param>
         /// <param name="format"></param>
         /// <returns></returns>
-        private static string PDFDateToString(DateTime time, SigningDateTextObject.DateFormat format) {
+        public static string PDFDateToString(DateTime time, SigningDateTextObject.DateFormat format) {
             switch (format) {
                 case PDFSnSLib.Policy.SigningDateTextObject.DateFormat.DATE_TIME_ZONE_EU:
                 return time.ToString("dd/MM/yyyy hh:mm:ss K", System.Globalization.DateTimeFormatInfo.InvariantInfo);
