@@ -1323,8 +1323,14 @@ namespace PDFSnSLib
                         page = writer.GetImportedPage(reader, i);
                         rotation = reader.GetPageRotation(i);
 
-                        if (rotation == 90 || rotation == 270) {
+                        if (rotation == 90) {
                             cb.AddTemplate(page, 0, -1f, 1f, 0, 0, reader.GetPageSizeWithRotation(i).Height);
+                        }
+                        else if (rotation == 270) {
+                            cb.AddTemplate(page, 0, 1f, -1f, 0, reader.GetPageSizeWithRotation(i).Width, 0);
+                        }
+                        else if (rotation == 180) {
+                            cb.AddTemplate(page, -1f, 0, 0, -1f, reader.GetPageSizeWithRotation(i).Width, reader.GetPageSizeWithRotation(i).Height);
                         }
                         else {
                             cb.AddTemplate(page, 1f, 0, 0, 1f, 0, 0);
