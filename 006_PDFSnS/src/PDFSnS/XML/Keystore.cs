@@ -60,4 +60,27 @@ namespace PDFSnS.XML
             }
         }
     }
+
+    [Serializable]
+    [XmlRoot(Namespace = "", IsNullable = false)]
+    [DesignerCategory("code")]
+    [XmlTypeAttribute(AnonymousType = true)]
+    [DebuggerStepThrough]
+    [GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    public class PFXDetails
+    {
+    }
+
+    [Serializable]
+    [XmlTypeAttribute(AnonymousType = true)]
+    [GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    public enum KeystoreType
+    {
+        /// <remarks/>
+        Windows,
+        /// <remarks/>
+        PFX,
+        /// <remarks/>
+        SmartCard,
+    }
 }

@@ -9,6 +9,7 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.CodeDom.Compiler;
 using PDFSnS;
+using PDFSnSLib;
 
 namespace PDFSnS.XML
 {

@@ -146,4 +146,29 @@ namespace PDFSnS.XML
             }
         }
     }
+
+    [Serializable]
+    [XmlRoot(Namespace = "", IsNullable = false)]
+    [DesignerCategory("code")]
+    [XmlTypeAttribute(AnonymousType = true)]
+    [DebuggerStepThrough]
+    [GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    public class RecipientList
+    {
+        private List[] listField;
+
+        /// <remarks/>
+        [XmlElement("List")]
+        public List[] List
+        {
+            get
+            {
+                return this.listField;
+            }
+            set
+            {
+                this.listField = value;
+            }
+        }
+    }
 }

@@ -115,4 +115,34 @@ namespace PDFSnS.XML
             }
         }
     }
+
+    [Serializable]
+    [XmlRoot(Namespace = "", IsNullable = false)]
+    [DesignerCategory("code")]
+    [XmlTypeAttribute(AnonymousType = true)]
+    [DebuggerStepThrough]
+    [GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    public class Subject_O
+    {
+    }
+
+    [Serializable]
+    [XmlRoot(Namespace = "", IsNullable = false)]
+    [DesignerCategory("code")]
+    [XmlTypeAttribute(AnonymousType = true)]
+    [DebuggerStepThrough]
+    [GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    public class Subject_DN
+    {
+    }
+
+    [Serializable]
+    [XmlRoot(Namespace = "", IsNullable = false)]
+    [DesignerCategory("code")]
+    [XmlTypeAttribute(AnonymousType = true)]
+    [DebuggerStepThrough]
+    [GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    public class Subject_OU
+    {
+    }
 }

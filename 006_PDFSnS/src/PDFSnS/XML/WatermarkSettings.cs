@@ -333,5 +333,152 @@ namespace PDFSnS.XML
         }
     }
 
+    /// <remarks/>
+    [SerializableAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(AnonymousType = true)]
+    [XmlRootAttribute(Namespace = "", IsNullable = false)]
+    [DebuggerStepThrough]
+    [GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    public class WatermarkContent
+    {
+        private string textField;
+
+        private string imageNameField;
+
+        private Font fontField;
+
+        private bool useTextField;
+
+        /// <remarks/>
+        public string Text
+        {
+            get
+            {
+                return this.textField;
+            }
+            set
+            {
+                this.textField = value;
+            }
+        }
+
+        /// <remarks/>
+        public string ImageName
+        {
+            get
+            {
+                return this.imageNameField;
+            }
+            set
+            {
+                this.imageNameField = value;
+            }
+        }
+
+        /// <remarks/>
+        public Font Font
+        {
+            get
+            {
+                return this.fontField;
+            }
+            set
+            {
+                this.fontField = value;
+            }
+        }
+
+        /// <remarks/>
+        [XmlAttributeAttribute()]
+        public bool UseText
+        {
+            get
+            {
+                return this.useTextField;
+            }
+            set
+            {
+                this.useTextField = value;
+            }
+        }
+    }
+
+    /// <remarks/>
+    [SerializableAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(AnonymousType = true)]
+    [XmlRootAttribute(Namespace = "", IsNullable = false)]
+    [DebuggerStepThrough]
+    [GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    public class WatermarkAppearance
+    {
+        private int opacityField;
+
+        private WatermarkLocation locationField;
+
+        /// <remarks/>
+        [XmlAttributeAttribute()]
+        public int Opacity
+        {
+            get
+            {
+                return this.opacityField;
+            }
+            set
+            {
+                this.opacityField = value;
+            }
+        }
+
+        /// <remarks/>
+        [XmlAttributeAttribute()]
+        public WatermarkLocation Location
+        {
+            get
+            {
+                return this.locationField;
+            }
+            set
+            {
+                this.locationField = value;
+            }
+        }
+    }
+
+    /// <remarks/>
+    [SerializableAttribute()]
+    [XmlTypeAttribute(AnonymousType = true)]
+    [GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    public enum WatermarkLocation
+    {
+        /// <remarks/>
+        Above,
+        /// <remarks/>
+        Below,
+    }
+
+    /// <remarks/>
+    [SerializableAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(AnonymousType = true)]
+    [XmlRootAttribute(Namespace = "", IsNullable = false)]
+    [DebuggerStepThrough]
+    [GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    public class PositionScaleFormat
+    {
+    }
+
+    /// <remarks/>
+    [SerializableAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(AnonymousType = true)]
+    [XmlRootAttribute(Namespace = "", IsNullable = false)]
+    [DebuggerStepThrough]
+    [GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    public class WatermarkVerticalDistance
+    {
+    }
+
     #endregion
 }
