@@ -3,7 +3,7 @@ namespace Helpers.Signing
     using PDFSnSLib;
     using System.Runtime.CompilerServices;
 
-    internal struct SignatureLayout
+    public struct SignatureLayout
     {
         public SignatureAppearance signatureAppearance;
         public SignaturePosition signaturePosition;

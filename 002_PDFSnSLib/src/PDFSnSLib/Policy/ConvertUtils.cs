@@ -1,15 +1,16 @@
 using System;
 using System.Collections.Generic;
 using PDFSnSLib;
+using PDFSnS.XML;
 using PDFSnSLib.XML;
 
-using SSC;
 using System.Drawing.Imaging;
 using System.Drawing;
 using System.IO;
 using Helpers.Signing;
 using System.Security.Cryptography.X509Certificates;
 using Font = System.Drawing.Font;
+using Size = System.Drawing.Size;
 
 namespace PDFSnSLib.Policy
 {
@@ -44,7 +45,7 @@ namespace PDFSnSLib.Policy
         /// </summary>
         /// <param name="preferences">The preferences.</param>
         /// <returns></returns>
-        private static PDFSnSPolicy ToPolicy(PDFSnSPreferences preferences, OperationType type )
+        internal static PDFSnSPolicy ToPolicy(PDFSnSPreferences preferences, OperationType type, bool immediate = false)
         {
             var policy = new PDFSnSPolicy();
 
@@ -61,7 +62,7 @@ namespace PDFSnSLib.Policy
             if (isSign)
                 policy.Signing = ToSigningInfo(
                     preferences.SigningSettings, 
-                    preferences.MiscSettings.InstantOperation
+                    preferences.MiscSettings.InstantOperation || immediate
                 );
 
             return policy;
@@ -247,7 +248,7 @@ namespace PDFSnSLib.Policy
 
                 switch (apiVerification.VerifySigAt)
                 {
-                    case SigVerificationVerifySigAt.EmbeddedTimestamp:
+                    case SigVerificationVerifySigAt.timestamp_ts___or___signing_time__sigtime__if_timestamp_could_not_be_verified:
                         verifyc.VerifySignatureAt = SignatureVerificationTime.TimeStamp;
                         break;
                     case SigVerificationVerifySigAt.LocalTime:
@@ -340,7 +341,7 @@ namespace PDFSnSLib.Policy
                 var spec = BuildNewFieldPlacement(wdoSignatureSetting);
                 fields.Add(new FilledSignatureField(spec.signatureAppearance, spec.signaturePosition));
             }
-            else if (wdoSignatureSetting.Signature.SignatureField.Type == SignatureFieldType.ExistingField)
+            else if (wdoSignatureSetting.Signature.SignatureField.Type == SignatureFieldType.ExistingForms)
             {
                 foreach (SignExistingField field in wdoSignatureSetting.Signature.SignatureField.SignExistingFields)
                 {
@@ -494,7 +495,7 @@ namespace PDFSnSLib.Policy
             };
             switch (signOnPages.PageType)
             {
-                case PageType.All:
+                case PageType.AllPages:
                     position.Page = SignaturePosition.PageType.All;
                     break;
                 case PageType.First:
@@ -503,7 +504,7 @@ namespace PDFSnSLib.Policy
                 case PageType.Last:
                     position.Page = SignaturePosition.PageType.Last;
                     break;
-                case PageType.any:
+                case PageType.Others:
                     position.Page = SignaturePosition.PageType.Any;
                     string[] pageNosString = signOnPages.PageNos.Split(',');
                     List<int> intPageNos = new List<int>();
@@ -525,26 +526,26 @@ namespace PDFSnSLib.Policy
             var position = new SignaturePosition();
             switch (name)
             {
-                case FixedSignatureName.TopLeft:
+                case FixedSignatureName.TOP_LEFT:
                     position.Position = SignaturePosition.DefaultSignaturePosition.TopLeft;
                     break;
-                case FixedSignatureName.TopRight:
+                case FixedSignatureName.TOP_RIGHT:
                     position.Position = SignaturePosition.DefaultSignaturePosition.TopRight;
                     break;
-                case FixedSignatureName.Center:
+                case FixedSignatureName.CENTER:
                     position.Position = SignaturePosition.DefaultSignaturePosition.Center;
                     break;
-                case FixedSignatureName.BottomRight:
+                case FixedSignatureName.BOTTOM_RIGHT:
                     position.Position = SignaturePosition.DefaultSignaturePosition.BottomRight;
                     break;
-                case FixedSignatureName.BottomLeft:
+                case FixedSignatureName.BOTTOM_LEFT:
                     position.Position = SignaturePosition.DefaultSignaturePosition.BottomLeft;
                     break;
             }
 
             switch (signOnPages.PageType)
             {
-                case PageType.All:
+                case PageType.AllPages:
                     position.Page = SignaturePosition.PageType.All;
                     break;
                 case PageType.First:
@@ -553,7 +554,7 @@ namespace PDFSnSLib.Policy
                 case PageType.Last:
                     position.Page = SignaturePosition.PageType.Last;
                     break;
-                case PageType.any:
+                case PageType.Others:
                     position.Page = SignaturePosition.PageType.Any;
                     string[] pageNosString = signOnPages.PageNos.Split(',');
                     List<int> intPageNos = new List<int>();
@@ -570,7 +571,7 @@ namespace PDFSnSLib.Policy
             return position;
         }
 
-        private static SignatureAppearance GetSignatureAppearance(string name, List<XML.SignatureAppearance> appearances)
+        private static SignatureAppearance GetSignatureAppearance(string name, List<PDFSnS.XML.SignatureAppearance> appearances)
         {
             SignatureAppearance appearanceInfo = null;
             foreach (var appearance in appearances)
@@ -621,7 +622,7 @@ namespace PDFSnSLib.Policy
             return appearanceInfo;
         }
 
-        private static SigningDateTextObject GetSigningDateField(XML.Field wdoField)
+        private static SigningDateTextObject GetSigningDateField(PDFSnS.XML.Field wdoField)
         {
             if (wdoField.Position == null || !wdoField.Visible)
                 return null;
@@ -679,7 +680,7 @@ namespace PDFSnSLib.Policy
             return signDateField;
         }
 
-        private static ImageObject GetImageField(XML.Field wdoField)
+        private static ImageObject GetImageField(PDFSnS.XML.Field wdoField)
         {
             if (wdoField.Position == null || !wdoField.Visible)
                 return null;
@@ -729,7 +730,7 @@ namespace PDFSnSLib.Policy
             return imageField;
         }
 
-        private static TextObject GetTextField(XML.Field wdoField)
+        private static TextObject GetTextField(PDFSnS.XML.Field wdoField)
         {
             if (wdoField.Position == null || !wdoField.Visible)
                 return null;
@@ -823,7 +824,7 @@ namespace PDFSnSLib.Policy
         /// </summary>
         /// <param name="apiSigner">The API signer.</param>
         /// <returns></returns>
-        private static Signer ToSigner(XML.Signer apiSigner)
+        private static Signer ToSigner(PDFSnS.XML.Signer apiSigner)
         {
             // only the Windows keystore is supported.
 
@@ -869,11 +870,11 @@ namespace PDFSnSLib.Policy
                 sealing = new SealingInfo();
                 switch (apiSealing.Mechanism)
                 {
-                    case SealingSettingsMechanism.Certificate:
+                    case SealingSettingsMechanism.CERTIFICATE_BASED:
                         sealing.Sealer = ToCertificateBasedSealer(apiSealing.CertificateBased);
                         break;
 
-                    case SealingSettingsMechanism.Password:
+                    case SealingSettingsMechanism.PASSWORD_BASED:
                         sealing.Sealer = ToPasswordBasedSealer(apiSealing.PasswordBased);
                         break;
                 }
@@ -895,7 +896,7 @@ namespace PDFSnSLib.Policy
             CertificateBasedSealer cert = null;
             if (apiCert != null)
             {
-                EncryptionAlgorithm encryptionAlgo = apiCert.Algorithm == "RC4" ? EncryptionAlgorithm.RC4_128Bit : EncryptionAlgorithm.AES_128Bit;
+                EncryptionAlgorithm encryptionAlgo = apiCert.Algorithm == "RC4" ? EncryptionAlgorithm.RC4_128 : EncryptionAlgorithm.AES_128;
                 string recipientList = apiCert.RecipientLists;
                 CertificateBased tmp = apiCert;
                 var apiRecipients = GetRecipients(recipientList, tmp.RecipientList);
@@ -911,12 +912,12 @@ namespace PDFSnSLib.Policy
         /// <param name="recipientLists">The comma-separated names of the recipient lists required.</param>
         /// <param name="allLists">All the recipient lists maintained in the XML.</param>
         /// <returns>gets the recipients from the stated recipient lists.</returns>
-        private static List<PDFSnSLib.XML.Recipient> GetRecipients(string recipientLists, PDFSnSLib.XML.RecipientList allLists)
+        private static List<PDFSnS.XML.Recipient> GetRecipients(string recipientLists, PDFSnS.XML.RecipientList allLists)
         {
-            var recipients = new List<PDFSnSLib.XML.Recipient>();
+            var recipients = new List<PDFSnS.XML.Recipient>();
             foreach (var recpList in recipientLists.Split(','))
             {
-                foreach (PDFSnSLib.XML.List list in allLists.List)
+                foreach (PDFSnS.XML.List list in allLists.List)
                 {
                     if (list.Name != recpList)
                         continue;
@@ -933,7 +934,7 @@ namespace PDFSnSLib.Policy
         /// </summary>
         /// <param name="apiRecipients">The API recipients.</param>
         /// <returns></returns>
-        private static Recipient[] ToRecipients(List<PDFSnSLib.XML.Recipient> apiRecipients)
+        private static Recipient[] ToRecipients(List<PDFSnS.XML.Recipient> apiRecipients)
         {
             var recipients = new List<Recipient>();
             foreach (var apiRecp in apiRecipients)
@@ -956,7 +957,7 @@ namespace PDFSnSLib.Policy
             while (apiPassword != null)
             {
                 password = new PasswordBasedSealer();
-                password.EncryptionAlgorithm = apiPassword.Algorithm == "RC4" ? EncryptionAlgorithm.RC4_128Bit: EncryptionAlgorithm.AES_128Bit;
+                password.EncryptionAlgorithm = apiPassword.Algorithm == "RC4" ? EncryptionAlgorithm.RC4_128: EncryptionAlgorithm.AES_128;
                 if (apiPassword.OpenPassword != null && apiPassword.OpenPassword.Enabled == true)
                     password.OpenPassword = apiPassword.OpenPassword.Value;
                 if (apiPassword.Permissions.Enabled == true)
@@ -974,7 +975,7 @@ namespace PDFSnSLib.Policy
         /// </summary>
         /// <param name="apiPermission">The API permission.</param>
         /// <returns></returns>
-        private static Permissions ToPermissions(XML.Permission apiPermission)
+        private static Permissions ToPermissions(PDFSnS.XML.Permission apiPermission)
         {
             Permissions permission = null;
             while (apiPermission != null)

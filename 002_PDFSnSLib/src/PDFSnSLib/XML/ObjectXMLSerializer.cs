@@ -7,7 +7,7 @@ using System.IO.IsolatedStorage;
 
 namespace PDFSnSLib.XML
 {
-	static class ObjectXMLSerializer<T> where T:class
+	public static class ObjectXMLSerializer<T> where T:class
 	{
 		private static FileStream CreateFileStream(IsolatedStorageFile isolatedStorageFile, string fileName)
 		{
