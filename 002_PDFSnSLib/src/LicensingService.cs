@@ -11,7 +11,7 @@ using System.Xml.Serialization;
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
 [System.Web.Services.WebServiceBindingAttribute(Name="LicensingServiceSoap", Namespace="http://tempuri.org/")]
-internal partial class LicensingService : System.Web.Services.Protocols.SoapHttpClientProtocol {
+public partial class LicensingService : System.Web.Services.Protocols.SoapHttpClientProtocol {
     
     private System.Threading.SendOrPostCallback InitiateDeactivationProcessOperationCompleted;
     

@@ -187,9 +187,24 @@ namespace SSCProt
         USAGE_LIMIT_REACHED_IN_WARN_PERIOD = 1179,
     }
 
+    public delegate void OnAttemptReleaseCPEventHandler(string releaseCPAuthRequestCode, out string inputActivationCode);
+
+    public delegate void OnAttemptDeactivateEventHandler(out bool allowDeactivate);
+
     /// <summary>The protector. Every call fails: nothing is ever licensed through it.</summary>
     public class SSCProtectorClass
     {
+        // Never raised: the stand-in asks nothing before it refuses.
+        public event OnAttemptReleaseCPEventHandler OnAttemptReleaseCP;
+
+        public event OnAttemptDeactivateEventHandler OnAttemptDeactivate;
+
+        /// <summary>Opens and validates the licence file; no licence file is ever made or read here.</summary>
+        public void ValidateLicenseFile(string licenseFileName, string password, string authorizationCodePassword, int fingerPrintOptions, out int returnCode)
+        {
+            returnCode = (int)RETURNCODES.CP_MISSING_MACHINE_LICENSE_FILE;
+        }
+
         public void GetAllSerialNumbers(out string serialNumbers)
         {
             serialNumbers = string.Empty;
@@ -222,13 +237,49 @@ namespace SSCProt
             returnCode = (int)RETURNCODES.CP_INVALID_SERIAL_NO;
         }
 
+        public void RequestActivation(int authorizationId, out string authorizationCode, out int returnCode)
+        {
+            authorizationCode = string.Empty;
+            returnCode = (int)RETURNCODES.GENERAL_ACTIVATION_ERROR;
+        }
+
+        public void SNCheckInBySN(string serialNumber, out int returnCode)
+        {
+            returnCode = (int)RETURNCODES.CP_NO_SERIAL_NO;
+        }
+
+        public void ReturnCodeToMessage(int returnCode, out string message)
+        {
+            message = ((RETURNCODES)returnCode).ToString();
+        }
+
+        /// <summary>No expiry date: the date parts are 0 and the flag is false.</summary>
+        public void GetExpireDate(out int year, out int month, out int day, out int hour, out int minute, out bool isSet)
+        {
+            year = month = day = hour = minute = 0;
+            isSet = false;
+        }
+
+        public void GetExpirePeriodDate(out int year, out int month, out int day, out int hour, out int minute, out bool isSet)
+        {
+            year = month = day = hour = minute = 0;
+            isSet = false;
+        }
+
+        /// <summary>No trial: a period of 0 days.</summary>
+        public void GetExpirePeriodDuration(out int limit, out int unit)
+        {
+            limit = unit = 0;
+        }
+
         public void SetCheckPointURL(string url)
         {
         }
 
         public void SetProxyServerInfo(bool useProxy, string host, int port, bool authenticate, string userName, string password, out bool proxySet)
         {
-            proxySet = false;
+            // The settings are taken; every activation still fails.
+            proxySet = true;
         }
 
         public void GetUDString(int index, out string value)

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using PDFSnSBizRules;
 
 namespace PDFSnSLib
 {
@@ -13,7 +14,7 @@ namespace PDFSnSLib
         {
             ConfigureProxy,
             ManualActivation,
-            None
+            Exit
         }
 
         private PDFSnSLicenseManager.LicenseOperation _Operation;
@@ -78,7 +79,7 @@ namespace PDFSnSLib
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            _DialogAction = Action.None;
+            _DialogAction = Action.Exit;
             DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.Close();
         }
@@ -174,7 +175,7 @@ namespace PDFSnSLib
             this.lblConfigureProxy.Name = "lblConfigureProxy";
             this.lblConfigureProxy.Size = new System.Drawing.Size(486, 40);
             this.lblConfigureProxy.TabIndex = 2;
-            this.lblConfigureProxy.Text = resources.GetString("lblConfigureProxy.Text");
+            this.lblConfigureProxy.Text = "If your Internet connection is via a proxy machine then configure the proxy settings by pressing the Configure Proxy Settings button below.  Ensure you restart PDF Sign&&Seal after configuring these settings.";
             // 
             // lblManualActivation
             // 

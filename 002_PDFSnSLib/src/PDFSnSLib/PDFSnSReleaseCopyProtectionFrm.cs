@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
+using PDFSnSBizRules;
 namespace PDFSnSLib
 {
 	internal class PDFSnSReleaseCopyProtectionFrm : Form
@@ -273,7 +274,7 @@ namespace PDFSnSLib
 			// stays open.
 			base.Visible = false;
 			// LicenseManager must be assigned before this click.
-			if (this._licenseManager.RegistorLicense("sample-user"))
+			if (this._licenseManager.RegisterProduct())
 			{
 				base.DialogResult = DialogResult.OK;
 				base.Close();
@@ -308,7 +309,7 @@ namespace PDFSnSLib
 		private void imgActivate_Click(object sender, EventArgs e)
 		{
 			base.Visible = false;
-			if (this._licenseManager.RegistorLicense("sample-user"))
+			if (this._licenseManager.RegisterProduct())
 			{
 				base.DialogResult = DialogResult.OK;
 				base.Close();

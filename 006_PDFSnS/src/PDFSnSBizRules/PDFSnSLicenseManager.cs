@@ -15,6 +15,8 @@ using System.Security.Permissions;
 using NLog.Targets;
 using NLog;
 using NLog.Config;
+using PDFSnSLib;
+using PDFSnSLib.Policy;
 
 namespace PDFSnSBizRules
 {
@@ -133,11 +135,22 @@ namespace PDFSnSBizRules
 
             // _controlfp with both arguments 0 reads the floating-point control word without
             // changing it. The value is kept in DefaultCW.
-            DefaultCW = _controlfp(0, 0);
+            try
+            {
+                DefaultCW = _controlfp(0, 0);
+            }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+            {
+                // No msvcrt _controlfp (Mono on Linux): DefaultCW stays 0 and is never restored.
+            }
+
+            SSCP = new SSCProtectorClass();
+            SSCP.OnAttemptReleaseCP += SSCP_OnAttemptReleaseCP;
+            SSCP.OnAttemptDeactivate += SSCP_OnAttemptDeactivate;
 
             XmlSerializer connection_setiings_xml_ser = new XmlSerializer(typeof(ConnectionSettings));
             XmlDocument doc = new XmlDocument();
-            doc.Load(PDFSnS.PDFUtils.PDFSnSAppDataPath + @"Configurations\PSSPreferences.xml");
+            doc.Load(PDFUtils.PDFSnSAppDataPath + @"Configurations\PSSPreferences.xml");
 
             // Preferences must exist and contain a ConnectionSettings node, or construction
             // throws.
@@ -1102,7 +1115,7 @@ namespace PDFSnSBizRules
         {
             XmlSerializer connection_setiings_xml_ser = new XmlSerializer(typeof(ConnectionSettings));
             XmlDocument doc = new XmlDocument();
-            doc.Load(PDFSnS.PDFUtils.PDFSnSAppDataPath + @"Configurations\PSSPreferences.xml");
+            doc.Load(PDFUtils.PDFSnSAppDataPath + @"Configurations\PSSPreferences.xml");
 
             _connection_settings = (ConnectionSettings)connection_setiings_xml_ser.Deserialize(new XmlNodeReader(doc.SelectSingleNode("/PDFSnSPreferences/ConnectionSettings")));
 
@@ -1469,6 +1482,39 @@ namespace PDFSnSBizRules
             // return-code handling.
             _showGUI = showDialogs;
             return ValidateLicense();
+        }
+
+        /// <summary>
+        /// Opens the license file and lets HandleReturnCode decide: true for an activated license,
+        /// or for a trial the user goes on with; false, or a localized exception, otherwise. A call
+        /// made while a validation is still running (from one of its dialogs) returns false.
+        /// </summary>
+        public bool ValidateLicense()
+        {
+            if (_validating)
+                return false;
+            _validating = true;
+            try
+            {
+                _logger.Info("Validating the license file.");
+                _LicenseOperation = LicenseOperation.Validating;
+
+                int return_code = -1;
+                s_MTXLicenseManager.WaitOne();
+                SSCP.ValidateLicenseFile(MainLicenseFileName, MainLicenseFilePassword, GlobalAuthorizationCodePassword, FingerPrintOptionsCode, out return_code);
+                s_MTXLicenseManager.ReleaseMutex();
+
+                // The protector may change the floating-point control word: the saved exception
+                // masks and rounding mode (_MCW_EM | _MCW_RC) are put back.
+                if (DefaultCW != 0)
+                    _controlfp(DefaultCW, 0x8031F);
+
+                return HandleReturnCode(return_code);
+            }
+            finally
+            {
+                _validating = false;
+            }
         }
 
         /// <summary>
