@@ -386,7 +386,7 @@ namespace PDFSnS
                 MessageBox.Show(_language_mgr["MDI_CHILD_LBL_SIGNING_ERROR"] + ex.Message,
                     PDFSnSUtils.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 _logger.DebugException("Exception occurred while performing signing operation", ex);
-                historyItem.Status = HistoryItem.PDFSnSActionStatus.Failed;
+                historyItem.Status = HistoryItem.PDFSnSActionStatus.Failure;
                 return false;
             }
             _logger.Debug("Starting signing operation on file: " + InputPath);
@@ -404,7 +404,7 @@ namespace PDFSnS
             ShowProgressBar(_language_mgr["MDI_CHILD_LBL_SIGNING_PROGRESS"]);
             if (bOperationSuccess == false)
             {
-                historyItem.Status = HistoryItem.PDFSnSActionStatus.Failed;
+                historyItem.Status = HistoryItem.PDFSnSActionStatus.Failure;
                 return false;
             }
             _logger.Debug("Successfully signed");
@@ -635,7 +635,7 @@ namespace PDFSnS
                 MessageBox.Show(LanguageMgr["MDI_CHILD_MSG_BOX_SIGNING_ERROR"] + ex.Message,
                     PDFSnSUtils.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 _logger.DebugException("Exception occurred while performing signing operation", ex);
-                historyItem.Status = HistoryItem.PDFSnSActionStatus.Failed;
+                historyItem.Status = HistoryItem.PDFSnSActionStatus.Failure;
                 return false;
             }
             PDFSnSPolicy policy;
@@ -664,7 +664,7 @@ namespace PDFSnS
                 MessageBox.Show(_language_mgr["MDI_CHILD_LBL_SIGNING_ERROR"] + ex.Message,
                     PDFSnSUtils.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 _logger.DebugException("Exception occurred while performing signing operation", ex);
-                historyItem.Status = HistoryItem.PDFSnSActionStatus.Failed;
+                historyItem.Status = HistoryItem.PDFSnSActionStatus.Failure;
                 return false;
             }
 
@@ -679,7 +679,7 @@ namespace PDFSnS
             ShowProgressBar(_language_mgr["MDI_CHILD_LBL_SIGNING_PROGRESS"]);
             if (bOperationSuccess == false)
             {
-                historyItem.Status = HistoryItem.PDFSnSActionStatus.Failed;
+                historyItem.Status = HistoryItem.PDFSnSActionStatus.Failure;
                 return false;
             }
             _logger.Debug("Successfully created the signature");

@@ -55,7 +55,7 @@ namespace PDFSnS
                     _logger.Info("Instant Operation is enable");
                     // If the instant settings are incomplete for sealing this document, the call
                     // returns false and no operation is attempted.
-                    if (!InstantSigningManger.CheckForIntstantOperation(Operation.SEAL, PreferencesSingleton.Instance.Preferences, _pdf_document.NumberOfPages))
+                    if (!InstantSigningManger.CheckForIntstantOperation(Operation.Seal, PreferencesSingleton.Instance.Preferences, _pdf_document.NumberOfPages))
                     {
                         _logger.Info("Instant Operation is enable but Instant settings are not set");
                         return false;
@@ -161,12 +161,12 @@ namespace PDFSnS
 
                 // The policy snapshot is taken from the preferences at this point. Later changes
                 // to preferences do not affect this run.
-                PDFSnSPolicy policy = PDFSnSBizRules.ConvertUtils.ToPolicy(PreferencesSingleton.Instance.Preferences, Operation.SEAL, false);
+                PDFSnSPolicy policy = PDFSnSBizRules.ConvertUtils.ToPolicy(PreferencesSingleton.Instance.Preferences, Operation.Seal, false);
                 _logger.Info("Successfully constructed policy object from the sealing setting");
                 policy.Logger = _logger;
                 policy.VerificationID = PDFSnSUtils.PSSVerificationID;
 
-                historyItem.Action = HistoryItem.PDFSnSAction.SEAL;
+                historyItem.Action = HistoryItem.PDFSnSAction.Seal;
                 historyItem.FileName = Path.GetFileName(InputPath);
                 historyItem.FilePath = InputPath;
                 historyItem.OperationTime = DateTime.Now;
@@ -220,13 +220,13 @@ namespace PDFSnS
 
                 if (!bOperationSuccess)
                 {
-                    historyItem.Status = HistoryItem.PDFSnSActionStatus.ERROR;
+                    historyItem.Status = HistoryItem.PDFSnSActionStatus.Failure;
                     return false;
                 }
 
                 // Sealing involves no signer, so the history shows N/A.
                 historyItem.SignerName = "N/A";
-                historyItem.Status = HistoryItem.PDFSnSActionStatus.SUCCESS;
+                historyItem.Status = HistoryItem.PDFSnSActionStatus.Success;
 
                 
                 if (!string.IsNullOrEmpty(OutputPath))
@@ -238,7 +238,7 @@ namespace PDFSnS
             {
                 MessageBox.Show(LanguageMgr["MDI_CHILD_MSG_BOX_SEALING_ERROR"] + ex.Message, PDFSnSUtils.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 _logger.DebugException("Exception occurred while performing sealing operation", ex);
-                historyItem.Status = HistoryItem.PDFSnSActionStatus.ERROR;
+                historyItem.Status = HistoryItem.PDFSnSActionStatus.Failure;
                 bFlag = false;
                 // After a failure the viewer shows the document again, so the display does not
                 // stay on the progress state.
@@ -361,7 +361,7 @@ namespace PDFSnS
             {
                 if (PreferencesSingleton.Instance.Preferences.MiscSettings.InstantOperation)
                 {
-                    if (!InstantSigningManger.CheckForIntstantOperation(Operation.SIGN_SEAL, PreferencesSingleton.Instance.Preferences, _pdf_document.NumberOfPages))
+                    if (!InstantSigningManger.CheckForIntstantOperation(Operation.SignNSeal, PreferencesSingleton.Instance.Preferences, _pdf_document.NumberOfPages))
                     {
                         return false;
                     }
@@ -493,7 +493,7 @@ namespace PDFSnS
                 // The conversion is told this is not a validation call before building the policy
                 // for a real operation.
                 ConvertUtils.isValidationCall = false;
-                PDFSnSPolicy policy = PDFSnSBizRules.ConvertUtils.ToPolicy(PreferencesSingleton.Instance.Preferences, Operation.SIGN_SEAL, false);
+                PDFSnSPolicy policy = PDFSnSBizRules.ConvertUtils.ToPolicy(PreferencesSingleton.Instance.Preferences, Operation.SignNSeal, false);
                 _logger.Info("Policy settings loaded successfully");
                 policy.Logger = _logger;
                 // The trial flag is set on the policy after conversion, so it does not depend on
@@ -501,7 +501,7 @@ namespace PDFSnS
                 policy.Signing.IsTrial = IsTrial;
                 policy.VerificationID = PDFSnSUtils.PSSVerificationID;
 
-                historyItem.Action = HistoryItem.PDFSnSAction.SIGN_AND_SEAL;
+                historyItem.Action = HistoryItem.PDFSnSAction.SignAndSeal;
                 historyItem.FileName = Path.GetFileName(InputPath);
                 historyItem.FilePath = InputPath;
                 historyItem.OperationTime = DateTime.Now;
@@ -558,7 +558,7 @@ namespace PDFSnS
 
                 if (!bOperationSuccess)
                 {
-                    historyItem.Status = HistoryItem.PDFSnSActionStatus.ERROR;
+                    historyItem.Status = HistoryItem.PDFSnSActionStatus.Failure;
                     return false;
                 }
 
@@ -568,7 +568,7 @@ namespace PDFSnS
 
                 historyItem.SignerName = cert.GetNameInfo(X509NameType.SimpleName, false);
 
-                historyItem.Status = HistoryItem.PDFSnSActionStatus.SUCCESS;
+                historyItem.Status = HistoryItem.PDFSnSActionStatus.Success;
 
                 _logger.Info("Successfully performed Sign&Seal operation");
             }
@@ -576,7 +576,7 @@ namespace PDFSnS
             {
                 MessageBox.Show(LanguageMgr["MDI_CHILD_MSG_BOX_SIGN_SEAL_ERROR"] + ex.Message, PDFSnSUtils.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 _logger.DebugException("Exception occurred while performing Sign&Seal operation", ex);
-                historyItem.Status = HistoryItem.PDFSnSActionStatus.ERROR;
+                historyItem.Status = HistoryItem.PDFSnSActionStatus.Failure;
                 bFlag = false;
                 pnlPDFViewer.ShowDocument();
             }

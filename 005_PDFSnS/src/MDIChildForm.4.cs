@@ -328,7 +328,7 @@ namespace PDFSnS
                 }
 
                 HistoryItem historyItem = new HistoryItem();
-                historyItem.Action = HistoryItem.PDFSnSAction.Signing;
+                historyItem.Action = HistoryItem.PDFSnSAction.Sign;
                 historyItem.FileName = Path.GetFileName(targetName);
                 historyItem.FilePath = targetName;
                 var signer =
@@ -338,7 +338,7 @@ namespace PDFSnS
                 historyItem.OperationTime = DateTime.Now;
 
                 ConvertUtils.isValidationCall = false;
-                PDFSnSPolicy policy = ConvertUtils.ToPolicy(PreferencesSingleton.Instance.Preferences, Operation.Signing, false);
+                PDFSnSPolicy policy = ConvertUtils.ToPolicy(PreferencesSingleton.Instance.Preferences, Operation.Sign, false);
                 policy.Logger = _logger;
                 policy.Signing.IsTrial = mainForm.LicenseMgr.IsEvaluation;
                 policy.Credentials = GetCredentials();
@@ -384,7 +384,7 @@ namespace PDFSnS
                 }
                 else
                 {
-                    historyItem.Status = HistoryItem.PDFSnSActionStatus.FailToSign;
+                    historyItem.Status = HistoryItem.PDFSnSActionStatus.Failure;
                     mainForm.SaveHistoryItem(historyItem);
                 }
                 mainForm.Mainfrm_MdiChildActivate(null, null);

@@ -110,7 +110,7 @@ namespace PDFSnS
                     case (HistoryItem.PDFSnSAction.Seal):
                         _lstHistory.Items[serialNo - 1].SubItems.Add(PLM["HV_LBL_LST_SEAL"]);
                         break;
-                    case (HistoryItem.PDFSnSAction.SignAndPDF417):
+                    case (HistoryItem.PDFSnSAction.SignAndSeal):
                         _lstHistory.Items[serialNo - 1].SubItems.Add(PLM["HV_LBL_LST_SIGN_N_SEAL"]);
                         break;
                 }

@@ -365,7 +365,7 @@ namespace PSSManager.Model
             {
                 // Loading history items for further storing into that.
                 items = History.Load (PDFUtils.PDFSnSAppDataPath + "History\\History_2007.xml");
-                newitem.Action = HistoryItem.PDFSnSAction.Signed;
+                newitem.Action = HistoryItem.PDFSnSAction.Sign;
                 string szPDFToSign = item.PdfFilePath;
                 string szSignedPDF = _sOutputPDF;
 
@@ -569,7 +569,7 @@ namespace PSSManager.Model
                 try
                 {
                     // Storing history save in history file/database.
-                    newitem.Status = HistoryItem.PDFSnSActionStatus.Error;
+                    newitem.Status = HistoryItem.PDFSnSActionStatus.Failure;
                     items.Add (newitem);
                     if (PreferencesSingleton.Instance.Preferences.MiscSettings.MaintainActionHistory)
                     {
@@ -598,7 +598,7 @@ namespace PSSManager.Model
             {
                 // Loading history items for further storing into that.
                 items = History.Load (PDFUtils.PDFSnSAppDataPath + "History\\History_2007.xml");
-                newitem.Action = HistoryItem.PDFSnSAction.Sealed;
+                newitem.Action = HistoryItem.PDFSnSAction.Seal;
                 string szPDFToSeal = item.PdfFilePath;
                 string szSealedPDF = _sOutputPDF;
 
@@ -684,7 +684,7 @@ namespace PSSManager.Model
                 try
                 {
                     // save history item.
-                    newitem.Status = HistoryItem.PDFSnSActionStatus.Error;
+                    newitem.Status = HistoryItem.PDFSnSActionStatus.Failure;
                     items.Add (newitem);
                     if (PreferencesSingleton.Instance.Preferences.MiscSettings.MaintainActionHistory)
                     {
@@ -714,7 +714,7 @@ namespace PSSManager.Model
             {
                 // Loading history items for further storing into that.
                 items = History.Load (PDFUtils.PDFSnSAppDataPath + "History\\History_2007.xml");
-                newitem.Action = HistoryItem.PDFSnSAction.SignedSealed;
+                newitem.Action = HistoryItem.PDFSnSAction.SignAndSeal;
                 string szPDFToSignSeal = item.PdfFilePath;
                 string szSignedSealedPDF = _sOutputPDF;
                 // Set name of the signed and sealed pdf if it the name is set to append with postfix.
@@ -879,7 +879,7 @@ namespace PSSManager.Model
                 try
                 {
                     //Save history item.
-                    newitem.Status = HistoryItem.PDFSnSActionStatus.Error;
+                    newitem.Status = HistoryItem.PDFSnSActionStatus.Failure;
                     items.Add (newitem);
                     if (PreferencesSingleton.Instance.Preferences.MiscSettings.MaintainActionHistory)
                     {
