@@ -53,6 +53,7 @@ namespace PDFSnS.Tests
             string config = Path.Combine(_folder, "none.dat");
             Thread run = new Thread(() => RunMain(config));
             run.SetApartmentState(ApartmentState.STA);
+            run.IsBackground = true;
             run.Start();
 
             Form message = null;
