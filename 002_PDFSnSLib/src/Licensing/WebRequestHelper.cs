@@ -114,7 +114,7 @@ namespace Licensing {
             HttpWebRequest con = (HttpWebRequest) HttpWebRequest.Create(timestampingAuthority.Address);
 
             con.Method = "POST";
-            con.ContentType = "application/ocsp-request";
+            con.ContentType = "application/timestamp-query";
             con.ContentLength = tsqData.Length;
             ServicePointManager.Expect100Continue = false;
             if (connectionInfo != null)

@@ -731,10 +731,10 @@ namespace PDFSnSLib
 
             logger.Debug("");
 
-            if (signing.Signer.SignedAttributes.ContainsKey(""))
-                signing.Signer.SignedAttributes[""] = data.GetEncoded();
+            if (signing.Signer.SignedAttributes.ContainsKey(PDFSnSSigner.AdobeProprietaryOID))
+                signing.Signer.SignedAttributes[PDFSnSSigner.AdobeProprietaryOID] = data.GetEncoded();
             else
-                signing.Signer.SignedAttributes.Add("", data.GetEncoded());
+                signing.Signer.SignedAttributes.Add(PDFSnSSigner.AdobeProprietaryOID, data.GetEncoded());
         }
 
         /// <summary>

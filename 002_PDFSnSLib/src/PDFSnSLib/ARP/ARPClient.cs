@@ -102,7 +102,7 @@ namespace PDFSnSLib.ARP
 
                 using (BinaryReader br = new BinaryReader(stream))
                 {
-                    byte[] resBytes = br.ReadBytes(32665);
+                    byte[] resBytes = Licensing.PdfHelpers.ReadAllBytes(br.BaseStream);
                     return App.Revocation.ARPCodec.Decode(resBytes);
                 }
             }
