@@ -30,7 +30,6 @@ namespace PDFSnS.Tests
     /// </summary>
     public sealed class RevocationPki : IDisposable
     {
-        private static readonly SecureRandom Random = new SecureRandom();
         public const string Good = "PDFSnS Revocation Good", Revoked = "PDFSnS Revocation Revoked", Unanswered = "PDFSnS Revocation Unanswered", Stamped = "PDFSnS Revocation Stamped";
 
         public readonly TestAuthority Authority;
@@ -43,102 +42,34 @@ namespace PDFSnS.Tests
 
         public RevocationPki()
         {
-            AsymmetricCipherKeyPair caKey = NewKey();
-            Authority = new TestAuthority(Issue("CN=PDFSnS Revocation CA", caKey.Public, "CN=PDFSnS Revocation CA", caKey.Private, true, null, null, null), caKey.Private);
+            AsymmetricCipherKeyPair caKey = TestPki.NewKey();
+            Authority = new TestAuthority(TestPki.Issue("CN=PDFSnS Revocation CA", caKey.Public, "CN=PDFSnS Revocation CA", caKey.Private, true), caKey.Private);
             Tsa = (TimestampServer)new TimestampServer(Authority).Start();
             Ocsp = (OcspResponder)new OcspResponder(Authority).Start();
             Crl = (CrlServer)new CrlServer(Authority).Start();
             Arp = new ArpServer(Authority).Start();
             Silent.Start();
 
-            Remove(StoreName.My, "PDFSnS Revocation");
-            Remove(StoreName.Root, "PDFSnS Revocation CA");
-            X509Store root = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
-            root.Open(OpenFlags.ReadWrite);
-            root.Add(new X509Certificate2(Authority.Certificate.GetEncoded()));
-            root.Close();
+            TestPki.Remove(StoreName.My, "PDFSnS Revocation");
+            TestPki.Trust(Authority.Certificate);
             Install(Good, Ocsp.Url, Crl.Url, false);
             Install(Revoked, Ocsp.Url, Crl.Url, true);
             Install(Unanswered, SilentUrl, SilentUrl, false);
             Install(Stamped, Ocsp.Url, Crl.Url, false, Tsa.Url);
             // Like a CA in use, it has revoked many others: its CRL is some 40 KB
             for (int i = 0; i < 1000; i++)
-                Authority.Revoked.Add(new BigInteger(64, Random));
+                Authority.Revoked.Add(new BigInteger(64, TestPki.Random));
         }
 
         private void Install(string name, string ocspUrl, string crlUrl, bool revoked, string tsaUrl = null)
         {
-            // Mono's store now and then keeps a private key that it can't read back (a few in a hundred): such a signer is made anew
-            for (int attempt = 0; attempt < 5 && !Usable(name); attempt++)
+            TestPki.Install(name, key =>
             {
-                Remove(StoreName.My, name);
-                AsymmetricCipherKeyPair key = NewKey();
-                Org.BouncyCastle.X509.X509Certificate cert = Issue("CN=" + name, key.Public, Authority.Certificate.SubjectDN.ToString(), Authority.Key, false, ocspUrl, crlUrl, tsaUrl);
+                Org.BouncyCastle.X509.X509Certificate cert = TestPki.Issue("CN=" + name, key.Public, Authority.Certificate.SubjectDN.ToString(), Authority.Key, false, ocspUrl, crlUrl, tsaUrl);
                 if (revoked)
                     Authority.Revoked.Add(cert.SerialNumber);
-                Pkcs12Store pfx = new Pkcs12StoreBuilder().SetUseDerEncoding(true).Build();
-                pfx.SetKeyEntry("signer", new AsymmetricKeyEntry(key.Private), new[] { new X509CertificateEntry(cert) });
-                string path = Path.Combine(Path.GetTempPath(), "pdfsns-revocation.pfx");
-                using (FileStream stream = new FileStream(path, FileMode.Create))
-                    pfx.Save(stream, "test".ToCharArray(), Random);
-                Process.Start(new ProcessStartInfo("certmgr", "-add -c -p test My \"" + path + "\"") { UseShellExecute = false, RedirectStandardOutput = true }).WaitForExit();
-            }
-        }
-
-        private static bool Usable(string name)
-        {
-            X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
-            store.Open(OpenFlags.ReadOnly);
-            X509Certificate2Collection found = store.Certificates.Find(X509FindType.FindBySubjectName, name, false);
-            store.Close();
-            try
-            {
-                return found.Count == 1 && ((System.Security.Cryptography.RSA)found[0].PrivateKey).ExportParameters(true).D != null;
-            }
-            catch (Exception)
-            {
-                return false;
-            }
-        }
-
-        private static void Remove(StoreName name, string subject)
-        {
-            X509Store store = new X509Store(name, StoreLocation.CurrentUser);
-            store.Open(OpenFlags.ReadWrite);
-            store.RemoveRange(store.Certificates.Find(X509FindType.FindBySubjectName, subject, false));
-            store.Close();
-        }
-
-        private static AsymmetricCipherKeyPair NewKey()
-        {
-            RsaKeyPairGenerator generator = new RsaKeyPairGenerator();
-            generator.Init(new KeyGenerationParameters(Random, 2048));
-            return generator.GenerateKeyPair();
-        }
-
-        private static Org.BouncyCastle.X509.X509Certificate Issue(string subject, AsymmetricKeyParameter key, string issuer, AsymmetricKeyParameter issuerKey, bool ca, string ocspUrl, string crlUrl, string tsaUrl)
-        {
-            Org.BouncyCastle.X509.X509V3CertificateGenerator generator = new Org.BouncyCastle.X509.X509V3CertificateGenerator();
-            generator.SetSerialNumber(BigInteger.ProbablePrime(64, Random));
-            generator.SetSubjectDN(new X509Name(subject));
-            generator.SetIssuerDN(new X509Name(issuer));
-            generator.SetNotBefore(DateTime.UtcNow.AddDays(-1));
-            generator.SetNotAfter(DateTime.UtcNow.AddYears(1));
-            generator.SetPublicKey(key);
-            generator.AddExtension(X509Extensions.BasicConstraints, true, new BasicConstraints(ca));
-            generator.AddExtension(X509Extensions.KeyUsage, true, new KeyUsage(ca
-                ? KeyUsage.KeyCertSign | KeyUsage.CrlSign
-                : KeyUsage.DigitalSignature | KeyUsage.NonRepudiation | KeyUsage.KeyEncipherment));
-            if (ocspUrl != null)
-            {
-                generator.AddExtension(X509Extensions.AuthorityInfoAccess, false, new AuthorityInformationAccess(
-                    new AccessDescription(AccessDescription.IdADOcsp, new GeneralName(GeneralName.UniformResourceIdentifier, ocspUrl))));
-                generator.AddExtension(X509Extensions.CrlDistributionPoints, false, new CrlDistPoint(new[] { new DistributionPoint(
-                    new DistributionPointName(new GeneralNames(new GeneralName(GeneralName.UniformResourceIdentifier, crlUrl))), null, null) }));
-            }
-            if (tsaUrl != null)
-                generator.AddExtension("1.2.840.113583.1.1.9.1", false, new DerSequence(new DerInteger(1), new GeneralName(GeneralName.UniformResourceIdentifier, tsaUrl)));
-            return generator.Generate(new Asn1SignatureFactory("SHA256WITHRSA", issuerKey, Random));
+                return cert;
+            });
         }
 
         public void Dispose()

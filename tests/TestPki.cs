@@ -20,41 +20,21 @@ namespace PDFSnS.Tests
     /// <summary>A test CA and signer, installed in the current user's stores, and test PDFs.</summary>
     public static class TestPki
     {
-        private static readonly SecureRandom Random = new SecureRandom();
-        private static AsymmetricCipherKeyPair caKey;
-        private static Org.BouncyCastle.X509.X509Certificate caCert;
+        public static readonly SecureRandom Random = new SecureRandom();
 
         public const string SignerName = "PDFSnS Test Signer";
 
-        /// <summary>The signer's certificate with its private key; the CA is trusted.</summary>
-        public static X509Certificate2 Signer { get; private set; }
-
         static TestPki()
         {
-            caKey = NewKey();
-            caCert = Issue("CN=PDFSnS Test CA", caKey, "CN=PDFSnS Test CA", caKey.Private, true);
-            AsymmetricCipherKeyPair signerKey = NewKey();
-            Org.BouncyCastle.X509.X509Certificate signerCert = Issue("CN=" + SignerName, signerKey, "CN=PDFSnS Test CA", caKey.Private, false);
-
-            Pkcs12Store pfx = new Pkcs12StoreBuilder().SetUseDerEncoding(true).Build();
-            pfx.SetKeyEntry("signer", new AsymmetricKeyEntry(signerKey.Private), new[] { new X509CertificateEntry(signerCert) });
-            string pfxPath = Path.Combine(Path.GetTempPath(), "pdfsns-signer.pfx");
-            using (FileStream stream = new FileStream(pfxPath, FileMode.Create))
-                pfx.Save(stream, "test".ToCharArray(), Random);
-            Signer = new X509Certificate2(pfxPath, "test", X509KeyStorageFlags.Exportable);
-
+            AsymmetricCipherKeyPair caKey = NewKey();
+            Org.BouncyCastle.X509.X509Certificate caCert = Issue("CN=PDFSnS Test CA", caKey.Public, "CN=PDFSnS Test CA", caKey.Private, true);
             Remove(StoreName.My, SignerName);
-            Remove(StoreName.Root, "PDFSnS Test CA");
-            // Mono keeps a store certificate's private key only when its certificate manager adds it.
-            Process.Start(new ProcessStartInfo("certmgr", "-add -c -p test My \"" + pfxPath + "\"") { UseShellExecute = false, RedirectStandardOutput = true }).WaitForExit();
-            X509Store root = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
-            root.Open(OpenFlags.ReadWrite);
-            root.Add(new X509Certificate2(caCert.GetEncoded()));
-            root.Close();
+            Trust(caCert);
+            Install(SignerName, key => Issue("CN=" + SignerName, key.Public, "CN=PDFSnS Test CA", caKey.Private, false));
         }
 
         /// <summary>Takes out what earlier runs left in a store.</summary>
-        private static void Remove(StoreName name, string subject)
+        public static void Remove(StoreName name, string subject)
         {
             X509Store store = new X509Store(name, StoreLocation.CurrentUser);
             store.Open(OpenFlags.ReadWrite);
@@ -62,14 +42,62 @@ namespace PDFSnS.Tests
             store.Close();
         }
 
-        private static AsymmetricCipherKeyPair NewKey()
+        /// <summary>Makes a CA trusted, in place of what earlier runs left under its name.</summary>
+        public static void Trust(Org.BouncyCastle.X509.X509Certificate ca)
+        {
+            Remove(StoreName.Root, ca.SubjectDN.GetValueList(X509Name.CN)[0].ToString());
+            X509Store root = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
+            root.Open(OpenFlags.ReadWrite);
+            root.Add(new X509Certificate2(ca.GetEncoded()));
+            root.Close();
+        }
+
+        /// <summary>
+        /// Puts a signer with its private key into the current user's My store, as Mono's certificate manager
+        /// adds a PFX. Mono's store now and then keeps a private key that it can't read back (a few in a
+        /// hundred): such a signer is made anew.
+        /// </summary>
+        public static void Install(string name, Func<AsymmetricCipherKeyPair, Org.BouncyCastle.X509.X509Certificate> issue)
+        {
+            for (int attempt = 0; attempt < 5 && !Usable(name); attempt++)
+            {
+                Remove(StoreName.My, name);
+                AsymmetricCipherKeyPair key = NewKey();
+                Pkcs12Store pfx = new Pkcs12StoreBuilder().SetUseDerEncoding(true).Build();
+                pfx.SetKeyEntry("signer", new AsymmetricKeyEntry(key.Private), new[] { new X509CertificateEntry(issue(key)) });
+                string path = Path.Combine(Path.GetTempPath(), "pdfsns-signer.pfx");
+                using (FileStream stream = new FileStream(path, FileMode.Create))
+                    pfx.Save(stream, "test".ToCharArray(), Random);
+                Process.Start(new ProcessStartInfo("certmgr", "-add -c -p test My \"" + path + "\"") { UseShellExecute = false, RedirectStandardOutput = true }).WaitForExit();
+            }
+        }
+
+        private static bool Usable(string name)
+        {
+            X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadOnly);
+            X509Certificate2Collection found = store.Certificates.Find(X509FindType.FindBySubjectName, name, false);
+            store.Close();
+            try
+            {
+                return found.Count == 1 && ((System.Security.Cryptography.RSA)found[0].PrivateKey).ExportParameters(true).D != null;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        public static AsymmetricCipherKeyPair NewKey()
         {
             RsaKeyPairGenerator generator = new RsaKeyPairGenerator();
             generator.Init(new KeyGenerationParameters(Random, 2048));
             return generator.GenerateKeyPair();
         }
 
-        private static Org.BouncyCastle.X509.X509Certificate Issue(string subject, AsymmetricCipherKeyPair key, string issuer, AsymmetricKeyParameter issuerKey, bool ca)
+        /// <summary>A certificate; its AIA, CRL distribution point and Adobe timestamp extensions point at the URLs given.</summary>
+        public static Org.BouncyCastle.X509.X509Certificate Issue(string subject, AsymmetricKeyParameter key, string issuer, AsymmetricKeyParameter issuerKey, bool ca,
+            string ocspUrl = null, string crlUrl = null, string tsaUrl = null)
         {
             X509V3CertificateGenerator generator = new X509V3CertificateGenerator();
             generator.SetSerialNumber(BigInteger.ProbablePrime(64, Random));
@@ -77,11 +105,20 @@ namespace PDFSnS.Tests
             generator.SetIssuerDN(new X509Name(issuer));
             generator.SetNotBefore(DateTime.UtcNow.AddDays(-1));
             generator.SetNotAfter(DateTime.UtcNow.AddYears(1));
-            generator.SetPublicKey(key.Public);
+            generator.SetPublicKey(key);
             generator.AddExtension(X509Extensions.BasicConstraints, true, new BasicConstraints(ca));
             generator.AddExtension(X509Extensions.KeyUsage, true, new KeyUsage(ca
                 ? KeyUsage.KeyCertSign | KeyUsage.CrlSign
                 : KeyUsage.DigitalSignature | KeyUsage.NonRepudiation | KeyUsage.KeyEncipherment));
+            if (ocspUrl != null)
+            {
+                generator.AddExtension(X509Extensions.AuthorityInfoAccess, false, new AuthorityInformationAccess(
+                    new AccessDescription(AccessDescription.IdADOcsp, new GeneralName(GeneralName.UniformResourceIdentifier, ocspUrl))));
+                generator.AddExtension(X509Extensions.CrlDistributionPoints, false, new CrlDistPoint(new[] { new DistributionPoint(
+                    new DistributionPointName(new GeneralNames(new GeneralName(GeneralName.UniformResourceIdentifier, crlUrl))), null, null) }));
+            }
+            if (tsaUrl != null)
+                generator.AddExtension("1.2.840.113583.1.1.9.1", false, new Org.BouncyCastle.Asn1.DerSequence(new Org.BouncyCastle.Asn1.DerInteger(1), new GeneralName(GeneralName.UniformResourceIdentifier, tsaUrl)));
             return generator.Generate(new Asn1SignatureFactory("SHA256WITHRSA", issuerKey, Random));
         }
 
