@@ -6,7 +6,6 @@ using System.IO;
 using System.Security.Permissions;
 using System.Windows.Forms;
 
-using PDFSnS.PDFSnSException;
 
 namespace PDFSnS
 {

@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using PDFSnS.Properties;
 using PDFSnSBizRules;
-using PDFSnSBizRules.StampedValidation;
 
 #endregion
 

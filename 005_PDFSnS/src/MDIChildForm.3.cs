@@ -8,14 +8,12 @@ using System.ComponentModel;
 using System.Security.Cryptography.X509Certificates;
 using System.Xml.Serialization;
 using DevComponents.DotNetBar;
-using Microsoft.Ink;
 using NLog;
 
 using PDFSnS.XML;
 using PDFSnSBizRules;
 using PDFSnSLib;
 
-using ADSS;
 
 namespace PDFSnS
 {

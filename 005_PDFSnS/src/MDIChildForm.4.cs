@@ -6,14 +6,10 @@ using System.IO;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using NLog;
-using PDFSnS.CertificationPolicyEditor.UILogic;
-using PDFSnS.ExportToAnyFormat;
-using PDFSnS.PostSigningActions.UILogic;
 using PDFSnS.Properties;
 using PDFSnS.XML;
 using PDFSnSBizRules;
 using PDFSnSLib;
-using PDFSnSLib.QuickForms.UILogic;
 using Stamp = PDFSnS.XML.Stamp;
 
 namespace PDFSnS

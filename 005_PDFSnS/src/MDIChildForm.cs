@@ -14,12 +14,9 @@ using System.Collections.Generic;
 
 using iTextSharp.text.pdf;
 using iTextSharp.xmp;
-using ES.IDValidation;
 using DevComponents.AdvTree;
 using DevComponents.Editors.Rich.Commands;
-using ADSSClientAPI;
 
-using PDFSnSLib.Sign2;
 
 namespace PDFSnS
 {
@@ -111,21 +108,10 @@ namespace PDFSnS
 
         #region member variables
 
-        /// <summary>
-        /// The page number is nullable, so handlers must cope with a null value as well as a real
-        /// page number.
-        /// </summary>
-        public delegate void PageChanged(int? newCurrentPageNo, EventArgs e);
         public event PageChanged OnPageChanged;
 
-        /// <summary>
-        /// Handlers receive the renderer and open mode rather than a page number, so they can
-        /// redraw against the document's current rendering.
-        /// </summary>
-        public delegate void VisiblePageChangedEventHandler(PDFRenderer pdfRenderer, PDFpOpenMode openMode);
         public event VisiblePageChangedEventHandler OnVisiblePageChanged;
 
-        public delegate void AutoHideChangedEventHandler();
         public event AutoHideChangedEventHandler OnAutoHideChanged;
         
         protected PDFSnSLib.PdfDocument _pdf_document;

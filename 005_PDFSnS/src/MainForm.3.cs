@@ -13,10 +13,7 @@ using DevComponents.DotNetBar.Controls;
 
 using System.Management;
 
-using PDFSnS.Interface;
 
-using EmbeddedSigVeri;
-using PDFSnSDevApp;
 using NLog;
 
 namespace PDFSnS

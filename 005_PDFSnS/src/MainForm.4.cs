@@ -3,25 +3,9 @@ using System.Windows.Forms;
 using System.IO;
 using System.Drawing;
 
-using PDFNetCLS;
-using PDFNetCLS.Exceptions;
-using ADSSClientAPI;
-using ADSSClientAPI.ws1;
 
-using PDFSnS.Resources;
-using PDFSnSUtils;
-using PDFSnSUtils.Resources;
-using DeviceIntegration;
-using DeviceIntegration.ImageManipulation;
 using PDFSnSLib;
-using PDFSnSLib.Server;
-using PDFSnSLib.AdobeInternalService;
-using PDFSnSLib.AdobeInternalService.Requests;
 using PDFSnSBizRules;
-using PDFSnSLib.Server.Misc;
-using PDFSnSLib.ImportExport.Fields;
-using PDFSnSLib.ImportExport;
-using PDFSnSLib.SignatureValidation;
 
 using PDFSnS.MelvoraIntegration;
 using System.ComponentModel;
@@ -29,9 +13,6 @@ using System.ComponentModel;
 using DevComponents.DotNetBar;
 using System.Net.NetworkInformation;
 using System.Management;
-using PDFSnSLib.Utils;
-using PDFSnS.Utils.Update;
-using PDFSnSLib.PDFSnSPasswordSecurity;
 using DevComponents.DotNetBar.Rendering;
 
 namespace PDFSnS

@@ -22,22 +22,13 @@ using DevComponents.Editors.DateTimeAdv;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar.Ribbon;
-using PDFSnS.Data;
-using PDFSnS.Source;
-using PDFSnS.Source.Imaging;
 using System.Net.Sockets;
 using PdfDocument = PDFSnSLib.PdfDocument;
 using System.Drawing.Text;
-using PDFSnS.Source.Distribution;
 using System.Resources;
-using PDFSnS.Source.TaskTypes;
 using System.ComponentModel.Design;
 using System.IO.Compression;
-using ICSharpCode.SharpZipLib;
-using PDFSnS.Source.UserControls;
 using PDFSnSBizRules;
-using PDFSnS.Source.Management;
-using PDFSnSLib.PDFAnnotations;
 
 namespace PDFSnS
 {

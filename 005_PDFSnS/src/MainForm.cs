@@ -14,7 +14,6 @@ using System.Drawing.Imaging;
 using PDFSnSLib;
 using System.Security.Cryptography;
 using iTextSharp.text.pdf;
-using Ink = Microsoft.Ink;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Authentication;
 using NLog;

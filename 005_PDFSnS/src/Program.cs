@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using PDFSnSLib;
 using System.Resources;
-using PDFSnSLib.Graph;
 
 using PDFSnSBizRules;
 using SingleInstance;

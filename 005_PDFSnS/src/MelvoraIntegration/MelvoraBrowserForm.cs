@@ -5,7 +5,6 @@ using System.Threading;
 using System.Windows.Forms;
 using PDFSnS.MelvoraIntegration.MelvoraTransactions;
 using PDFSnS.MelvoraIntegration;
-using PDFSnS.ADSS;
 using NLog;
 using NLog.Config;
 using NLog.Targets;

@@ -6,7 +6,6 @@ using Com.Dallanix.ADSS.Client.API.GoSign.Protocol;
 using Com.Dallanix.ADSS.Client.API.Multipart;
 using Com.Dallanix.ADSS.Client.API.Util;
 using NLog;
-using PDFSnS.MelvoraLib.Utils;
 
 namespace PDFSnS.MelvoraIntegration.MelvoraTransactions
 {
