@@ -18,6 +18,7 @@ using DevComponents.DotNetBar.Controls;
 using NLog;
 using NLog.Config;
 using NLog.Targets;
+using PDFSnS.MelvoraIntegration;
 
 namespace PDFSnS
 {
@@ -362,6 +363,43 @@ namespace PDFSnS
                 this.btnDocProperties.Enabled = true;
                 this.EnableSignatureVerification();
             }
+        }
+
+        /// <summary>Shows or hides the status bar's progress bar without a text.</summary>
+        public void ShowProgressBar(Boolean show)
+        {
+            ShowProgressBar(show, null);
+        }
+
+        /// <summary>Shows the progress window with a text, over this window, while a document is fetched.</summary>
+        public void ShowProgressBar(String text)
+        {
+            _progressBar.LabelText = text;
+            if (!_progressBar.Visible)
+                _progressBar.Show(this);
+        }
+
+        /// <summary>Hides the progress window.</summary>
+        public void ShowProgressBar()
+        {
+            _progressBar.Hide();
+        }
+
+        /// <summary>The window of a shared document; the collaboration browser opens it here.</summary>
+        public Form OpenMelvoraPdf(byte[] pdfBytes, MelvoraDocumentInformation docInfo, SettingsToRestore restoreVals)
+        {
+            throw new NotImplementedException("issue 14");
+        }
+
+        /// <summary>A child other than a document (the collaboration browser) closes: the window resets as a closed tab does.</summary>
+        public void OnMdiChildClose()
+        {
+            tabStrpMain_TabItemClose(this, null);
+        }
+
+        private void SetSuperToolTip(System.ComponentModel.IComponent component, string headerText, string bodyText)
+        {
+            SetSuperToolTip(new System.ComponentModel.IComponent[] { component }, headerText, bodyText);
         }
         #endregion Constructor   
         #region Private functions

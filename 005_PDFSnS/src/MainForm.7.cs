@@ -721,5 +721,72 @@ namespace PDFSnS
             PreferencesSingleton.Instance.Preferences.Version = "6.0.0";
             PreferencesSingleton.Instance.Save();
         }
+
+        // The steps from 6.0.0 to 6.2.0 change no setting that this code reads: each moves the version on.
+        private void UpdatePreference5()
+        {
+            PreferencesSingleton.Instance.Preferences.Version = "6.0.2";
+            PreferencesSingleton.Instance.Save();
+        }
+
+        private void UpdatePreference6()
+        {
+            PreferencesSingleton.Instance.Preferences.Version = "6.1.0";
+            PreferencesSingleton.Instance.Save();
+        }
+
+        private void UpdatePreference7()
+        {
+            PreferencesSingleton.Instance.Preferences.Version = PreferenceVersion;
+            PreferencesSingleton.Instance.Save();
+        }
+
+        /// <summary>
+        /// Fullscreen shows only the documents: the ribbon, the status bar and the tab strip are
+        /// hidden, and each document hides its side bars.
+        /// </summary>
+        private void ToggleFullscreen(bool fullscreen)
+        {
+            if (fullscreen == bFullscreenMode)
+                return;
+            bFullscreenMode = fullscreen;
+            if (fullscreen)
+            {
+                OldTabSize = tabStrpMain.Size;
+                OldTabPosition = tabStrpMain.Location;
+                formState.Maximize(this);
+            }
+            else
+            {
+                formState.Restore(this);
+                tabStrpMain.Size = OldTabSize;
+                tabStrpMain.Location = OldTabPosition;
+            }
+            ribbonMain.Visible = statusBar.Visible = tabStrpMain.Visible = !fullscreen;
+            foreach (Form child in MdiChildren)
+                if (child is MDIChildForm)
+                    ((MDIChildForm)child).UpdateForFullscreen(fullscreen);
+        }
+
+        /// <summary>Runs the background operations of the main window: the preferences upgrade at load.</summary>
+        private void PSSOperationWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        {
+            if (((PSSOperationsParam)e.Argument).Operation == PSSOperation.UpgradePreference)
+                UpdatePreferenceFile();
+        }
+
+        /// <summary>Validates the licence through the licence manager while the window starts.</summary>
+        private void LicenseValidationWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        {
+            try
+            {
+                e.Result = _license_mgr.ValidateLicense();
+            }
+            catch (Exception ex)
+            {
+                _logger.DebugException("License validation failed", ex);
+                e.Result = false;
+            }
+        }
 	}
 }
