@@ -68,7 +68,16 @@ namespace PSSStartup
         {
             Console.WriteLine("ive started");
 
-            SetConsoleCtrlHandler(new HandlerRoutine(ConsoleCtrlCheck), true);
+            try
+            {
+                SetConsoleCtrlHandler(new HandlerRoutine(ConsoleCtrlCheck), true);
+            }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+            {
+                // Without Kernel32 (Mono on Linux) the console reports Ctrl+C and Ctrl+Break itself.
+                Console.CancelKeyPress += (sender, e) => e.Cancel = ConsoleCtrlCheck(
+                    e.SpecialKey == ConsoleSpecialKey.ControlBreak ? CtrlTypes.CTRL_BREAK_EVENT : CtrlTypes.CTRL_C_EVENT);
+            }
 
             Threaded threaded = new Threaded();
             
