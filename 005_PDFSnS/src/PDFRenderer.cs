@@ -224,7 +224,7 @@ namespace PDFSnS
 			data.Add("Title", sb.ToString());
 
 			// Get the bookmark color
-			Color color = Color.FromArgb((int)FPDFDoc.FPDFBookmark_GetColorRef(bookmark));
+			Color color = ColorTranslator.FromWin32((int)FPDFDoc.FPDFBookmark_GetColorRef(bookmark));
 			data.Add("Color", color);
 
 			uint fontStyle = FPDFDoc.FPDFBookmark_GetFontStyle(bookmark);
@@ -601,11 +601,11 @@ namespace PDFSnS
 
 			try
 			{
-				byte[] buf = new byte[10];
+				byte[] buf = new byte[(FPDFText.FPDFText_CountChars(pdfPage) + 1) * 2];
 
-				FPDFText.FPDFText_GetText(pdfPage, 1, 5, buf);
+				FPDFText.FPDFText_GetText(pdfPage, 0, buf.Length / 2 - 1, buf);
 
-				return System.Text.Encoding.ASCII.GetString(buf);         
+				return System.Text.Encoding.Unicode.GetString(buf).TrimEnd('\0');         
 			}
 			catch (PDFRenderingException ex)
 			{
@@ -805,7 +805,7 @@ namespace PDFSnS
 				int Xdpi = FPDFView.GetDeviceCaps(dc, (int)FPDFView.DeviceCap.LOGPIXELSX);
 				int Ydpi = FPDFView.GetDeviceCaps(dc, (int)FPDFView.DeviceCap.LOGPIXELSY);
 
-				return new SizeF((int)page_width / 63f * Xdpi, (float)page_height / 63f * Ydpi);
+				return new SizeF((int)page_width / 72f * Xdpi, (float)page_height / 72f * Ydpi);
 			}
 			finally
 			{
