@@ -5,6 +5,7 @@ using System.Drawing.Text;
 using System.IO;
 using System.Security.Permissions;
 using System.Windows.Forms;
+using PDFSnSBizRules;
 
 
 namespace PDFSnS

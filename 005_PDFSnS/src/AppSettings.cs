@@ -226,8 +226,15 @@ namespace PDFSnS
             string backFile = PDFSnSUtils.PDFSnSAppDataPath + @"Configurations\AppSettingsBackup.xml";
             string configurationFile = PDFSnSUtils.PDFSnSAppDataPath + @"Configurations\AppSettings.xml";
 
-            // Overwrites the current settings file; a missing backup throws out of the catch
-            // block.
+            // On the first run the data folder has no backup yet: the one that ships beside the
+            // program is put there.
+            if (!File.Exists(backFile))
+            {
+                Directory.CreateDirectory(PDFSnSUtils.PDFSnSAppDataPath + "Configurations");
+                File.Copy(AppDomain.CurrentDomain.BaseDirectory + @"Configurations\AppSettingsBackup.xml", backFile);
+            }
+
+            // Overwrites the current settings file.
             File.Copy(backFile, configurationFile, true);
 
             this.ParseAppSettings(configurationFile);

@@ -3,12 +3,16 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.IO;
+using System.IO.Pipes;
+using System.Threading;
 
 namespace PDFSnS
 {
     /// <summary>
     /// Passes file names to another window through WM_COPYDATA, using a length-prefixed binary
-    /// format that both ends share.
+    /// format that both ends share. Where WM_COPYDATA does not pass between processes (Mono on
+    /// Unix), the same bytes go through a named pipe that the receiving window listens on, and
+    /// reach its WndProc as a WM_COPYDATA message of its own process.
     /// </summary>
     internal class CopyData
     {
@@ -19,6 +23,19 @@ namespace PDFSnS
             public IntPtr dwData;
             public int cbData;
             public IntPtr lpData;
+        }
+
+        /// <summary>
+        /// The pipe of the instance that runs for this user.
+        /// </summary>
+        internal static string ChannelName
+        {
+            get { return PDFSnSUtils.ApplicationName + "." + Environment.UserName; }
+        }
+
+        private static bool IsUnix
+        {
+            get { return Environment.OSVersion.Platform == PlatformID.Unix; }
         }
 
         [DllImport("user32", CharSet = CharSet.Auto)]
@@ -71,7 +88,18 @@ namespace PDFSnS
 
                 // SendMessage blocks until the receiver handles the message, which is why the
                 // buffer may be freed right after.
-                SendMessage(windowHandle, WM_COPYDATA, 0, ref cds);
+                if (IsUnix)
+                {
+                    using (NamedPipeClientStream pipe = new NamedPipeClientStream(".", ChannelName, PipeDirection.Out))
+                    {
+                        pipe.Connect(5000);
+                        pipe.Write(bytes, 0, mySize);
+                    }
+                }
+                else
+                {
+                    SendMessage(windowHandle, WM_COPYDATA, 0, ref cds);
+                }
                 Marshal.FreeCoTaskMem(pnt);
             }
 
@@ -80,6 +108,54 @@ namespace PDFSnS
             // Always returns false; the outcome of the send is not reported.
             return result;
         }
+        /// <summary>
+        /// Where the names come through the pipe, the window takes them on its own thread, one
+        /// sender after the other, for as long as the program runs.
+        /// </summary>
+        internal static void Listen(Form window)
+        {
+            if (!IsUnix)
+            {
+                return;
+            }
+            Thread listener = new Thread(delegate()
+            {
+                while (true)
+                {
+                    using (NamedPipeServerStream pipe = new NamedPipeServerStream(ChannelName, PipeDirection.In))
+                    {
+                        pipe.WaitForConnection();
+                        MemoryStream received = new MemoryStream();
+                        pipe.CopyTo(received);
+                        byte[] bytes = received.ToArray();
+                        window.BeginInvoke((MethodInvoker)delegate { Deliver(window, bytes); });
+                    }
+                }
+            });
+            listener.IsBackground = true;
+            listener.Start();
+        }
+
+        /// <summary>
+        /// Hands the bytes to the window's WndProc as the WM_COPYDATA message that SendMessage
+        /// would have delivered.
+        /// </summary>
+        private static void Deliver(Form window, byte[] bytes)
+        {
+            COPYDATASTRUCT cds = new COPYDATASTRUCT();
+            cds.cbData = bytes.Length;
+            cds.lpData = Marshal.AllocCoTaskMem(bytes.Length);
+            Marshal.Copy(bytes, 0, cds.lpData, bytes.Length);
+            IntPtr lParam = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(COPYDATASTRUCT)));
+            Marshal.StructureToPtr(cds, lParam, false);
+
+            Message m = Message.Create(window.Handle, WM_COPYDATA, IntPtr.Zero, lParam);
+            window.WindowTarget.OnMessage(ref m);
+
+            Marshal.FreeCoTaskMem(lParam);
+            Marshal.FreeCoTaskMem(cds.lpData);
+        }
+
         public static string[] DeserializeMessage(ref Message m)
         {
             COPYDATASTRUCT cds;

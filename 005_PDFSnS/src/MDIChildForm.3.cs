@@ -13,6 +13,7 @@ using NLog;
 using PDFSnS.XML;
 using PDFSnSBizRules;
 using PDFSnSLib;
+using Recipient = PDFSnS.XML.Recipient;
 
 
 namespace PDFSnS

@@ -8,8 +8,6 @@ namespace PDFSnS
 
     using NLog;
 
-    using ADSS.PSS.BasicOperations.PDFSigning;
-    using ADSS.PSS.Operations.Core;
 
     using DevComponents.AdvTree;
     using DevComponents.DotNetBar;

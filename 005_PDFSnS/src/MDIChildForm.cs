@@ -13,7 +13,6 @@ using iTextSharp.text;
 using System.Collections.Generic;
 
 using iTextSharp.text.pdf;
-using iTextSharp.xmp;
 using DevComponents.AdvTree;
 using DevComponents.Editors.Rich.Commands;
 

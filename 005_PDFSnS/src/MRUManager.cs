@@ -1,3 +1,4 @@
+using System.IO;
 using System.Text;
 using System.Xml;
 using System.Collections.Specialized;
@@ -15,12 +16,16 @@ namespace PDFSnS
         }
 
         /// <summary>
-        /// Items come back in file order. Elements outside &lt;MRU&gt; are skipped. A missing or
-        /// malformed file makes the reader throw.
+        /// Items come back in file order. Elements outside &lt;MRU&gt; are skipped. A missing file
+        /// (before the first list is saved) gives no items; a malformed one makes the reader throw.
         /// </summary>
         public StringCollection Load(string MRUFileName)
         {
             StringCollection MRUItems = new StringCollection();
+            if (!File.Exists(MRUFileName))
+            {
+                return MRUItems;
+            }
             XmlReaderSettings xmlReaderSetting = new System.Xml.XmlReaderSettings();
             xmlReaderSetting.IgnoreWhitespace = true;
             XmlReader xmlReader = XmlReader.Create(MRUFileName, xmlReaderSetting);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Drawing;
+using Size = System.Drawing.Size;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using DevComponents.DotNetBar;

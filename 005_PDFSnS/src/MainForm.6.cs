@@ -17,6 +17,7 @@ namespace PDFSnS
     using DevComponents.DotNetBar.Rendering;
     using System.Collections.Specialized;
     using PDFSnS.MelvoraIntegration;
+    using PDFSnSBizRules;
     #endregion
 
     /// <summary>

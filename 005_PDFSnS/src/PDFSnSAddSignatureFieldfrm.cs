@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using PDFSnS.XML;
 using PDFSnSLib;
+using SignatureAppearance = PDFSnS.XML.SignatureAppearance;
 
 namespace PDFSnS {
   public partial class PDFSnSAddSignatureFieldfrm : Form {

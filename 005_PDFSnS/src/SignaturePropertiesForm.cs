@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using PDFSnSLib;
 
 using PDFSnS.XML;
+using TrustStatus = PDFSnSLib.TrustStatus;
 
 #endregion
 

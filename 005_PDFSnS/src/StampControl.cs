@@ -5,6 +5,8 @@ using System.IO;
 using System.Windows.Forms;
 using PDFSnSLib;
 using PDFSnS.XML;
+using DevComponents.DotNetBar;
+using Size = System.Drawing.Size;
 
 namespace PDFSnS
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using PDFSnS.XML;
 using System.Drawing;
+using Size = System.Drawing.Size;
 using System.IO;
 
 namespace PDFSnS.PreferedSigAppearance

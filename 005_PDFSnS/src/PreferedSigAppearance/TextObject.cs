@@ -3,6 +3,7 @@ namespace PDFSnS.PreferedSigAppearance
     using System;
     using System.ComponentModel;
     using System.Drawing;
+    using Size = System.Drawing.Size;
     using System.Windows.Forms;
     using PDFSnS.XML;
 

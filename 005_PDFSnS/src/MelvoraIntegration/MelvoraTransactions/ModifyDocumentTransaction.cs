@@ -176,11 +176,11 @@ namespace PDFSnS.MelvoraIntegration.MelvoraTransactions
                 resultMajor = _response.GetResultMajor();
                 // The request counts as accepted only when ResultMajor equals "SUCCESS", ignoring
                 // case; a null ResultMajor means not accepted.
-                _accepted = (resultMajor != null && resultMajor.Equals("SUCCESS", System.StringComparison.InvariantCultureIgnoreCase));
+                _resultMajor = (resultMajor != null && resultMajor.Equals("SUCCESS", System.StringComparison.InvariantCultureIgnoreCase));
                 resultMinor = _response.GetResultMinor();
                 // ResultMinor holding "TRUE", ignoring case, is what allows a negotiate request;
                 // any other value, or null, disallows it.
-                _negotiateRequestAllowed = (resultMinor != null && resultMinor.Equals("TRUE", System.StringComparison.InvariantCultureIgnoreCase));
+                _resultMinor = (resultMinor != null && resultMinor.Equals("TRUE", System.StringComparison.InvariantCultureIgnoreCase));
 
                 receiveFilename = _createLogFileName(_docId, "Modify", "Response");
                 File.WriteAllText(PDFSnSUtils.MelvoraLogDirectoryPath() + receiveFilename,((GoSignMessage)_response).ToXML().OuterXml);

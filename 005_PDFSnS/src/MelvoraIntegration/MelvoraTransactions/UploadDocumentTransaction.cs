@@ -175,12 +175,12 @@ namespace PDFSnS.MelvoraIntegration.MelvoraTransactions
                 string resultMajor = _response.GetResultMajor();
                 // Any major result other than SUCCESS, ignoring case, including null, counts as a
                 // failed upload.
-                result = (resultMajor != null && resultMajor.Equals("SUCCESS", StringComparison.InvariantCultureIgnoreCase));
+                _resultMajor = (resultMajor != null && resultMajor.Equals("SUCCESS", StringComparison.InvariantCultureIgnoreCase));
 
                 string resultMinor = _response.GetResultMinor();
                 // A minor result of TRUE, ignoring case, marks the signature as qualified; null or
                 // any other value means not qualified.
-                sigValQualified = (resultMinor != null && resultMinor.Equals("TRUE", StringComparison.InvariantCultureIgnoreCase));
+                _resultMinor = (resultMinor != null && resultMinor.Equals("TRUE", StringComparison.InvariantCultureIgnoreCase));
 
 
                 string responseLogFileName = _createLogFileName(_docId, "Upload", "Response");

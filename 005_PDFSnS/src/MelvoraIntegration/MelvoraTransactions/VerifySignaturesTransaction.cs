@@ -195,15 +195,15 @@ namespace PDFSnS.MelvoraIntegration.MelvoraTransactions
                 // This nullable operator is to avoid .equals in the conditional statement. The reason 
                 // for this is possiblity that the following statement evaluates to "null"
                 major = (major == null ? "" : major);
-                this._isSuccess = major.Equals("SUCCESS", StringComparison.InvariantCultureIgnoreCase);
+                this._resultMajor = major.Equals("SUCCESS", StringComparison.InvariantCultureIgnoreCase);
 
                 string minor = _response.GetResultMinor();
                 minor = (minor == null ? "" : minor);
-                this._isMinorTrue = minor.Equals("TRUE", StringComparison.InvariantCultureIgnoreCase);
+                this._resultMinor = minor.Equals("TRUE", StringComparison.InvariantCultureIgnoreCase);
 
                 // Results are parsed only on SUCCESS; otherwise SigVerifyInfoList keeps its
                 // previous value, null on a fresh transaction.
-                if (_isSuccess)
+                if (_resultMajor)
                 {
                     parseVerifyResponse(_response.ToXML().OuterXml);
                 }
