@@ -607,7 +607,7 @@ namespace PDFSnS
             pos.Pages = blankSig.Pages;
             // The placement is always the current page and centred, whatever the control held
             // before.
-            pos.Page = SignaturePosition.PageType.CurrentPage;
+            pos.Page = SignaturePosition.PageType.Any;
             pos.Position = SignaturePosition.DefaultSignaturePosition.Center;
             esf.Position=blankSig.PositionInfo = pos;
 

@@ -791,7 +791,7 @@ namespace PDFSnS
             policy.Credentials = GetCredentials();
             policy.VerificationID = PDFSnSUtils.PSSVerificationID;
 
-            _PDFSignatures = PDFSnSLib.PDFSnSManager.Verify(PdfDocument.Filename, policy, PreferencesSingleton.Instance.Preferences.SigningSettings.PDFSignatureSettings.DefaultHashAlgorithm);
+            _PDFSignatures = PDFSnSLib.PDFSnSManager.Verify(PdfDocument.Filename, policy);
         }
 
         /// <summary>

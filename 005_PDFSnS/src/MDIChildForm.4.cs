@@ -200,7 +200,7 @@ namespace PDFSnS
         /// </summary>
         protected bool Permission()
         {
-            if (_pdf_document.EncryptionType != PdfDocument.EncryptType.none && ((_pdf_document.Permissions & 256) == 0) 
+            if (_pdf_document.EncryptionType != PdfDocument.EncryptType.NotEncrypted && ((_pdf_document.Permissions & 256) == 0) 
                 && ((_pdf_document.Permissions & 32) == 0) && ((_pdf_document.Permissions & 8) == 0))
             {
                 MessageBox.Show(LanguageMgr["MDI_CHILD_MSG_BOX_CERTIFY_RES"], PDFSnSUtils.ApplicationName, MessageBoxButtons.OK,
@@ -236,7 +236,7 @@ namespace PDFSnS
                 return;
             }
 
-            if (_pdf_document.EncryptionType != PdfDocument.EncryptType.none && ((_pdf_document.Permissions & 256) == 0) 
+            if (_pdf_document.EncryptionType != PdfDocument.EncryptType.NotEncrypted && ((_pdf_document.Permissions & 256) == 0) 
                 && ((_pdf_document.Permissions & 32) == 0) && ((_pdf_document.Permissions & 8) == 0))
             {
                 MessageBox.Show(LanguageMgr["MDI_CHILD_MSG_BOX_CERTIFY_RES"], PDFSnSUtils.ApplicationName, MessageBoxButtons.OK,
@@ -275,7 +275,7 @@ namespace PDFSnS
             if (PdfDocument.HasSignatures)
                 oDigitalSignatureForm.AllowCertify = !PdfDocument.HasSignatures;
             else if (certifyLevel == PdfDocument.CertifyLevel.FormFilling
-                     || certifyLevel == PdfDocument.CertifyLevel.FormFillingAndSigning
+                     || certifyLevel == PdfDocument.CertifyLevel.FormFillingAndAnnotations
                      || certifyLevel == PdfDocument.CertifyLevel.NotCertified)
                 oDigitalSignatureForm.AllowCertify = true;
             else
@@ -580,7 +580,7 @@ namespace PDFSnS
                                                                       {
                                                                           Rect = BlankSigBounds,
                                                                           Pages = PageNumbers,
-                                                                          Page = SignaturePosition.PageType.Custom,
+                                                                          Page = SignaturePosition.PageType.Any,
                                                                           Position =
                                                                               SignaturePosition.
                                                                               DefaultSignaturePosition.
@@ -878,7 +878,7 @@ namespace PDFSnS
                             policy.Credentials = string.IsNullOrEmpty(pdfDocument.Password) ? null : new PasswordCredentials(pdfDocument.Password);
                             policy.VerificationID = PDFSnSUtils.PSSVerificationID;
 
-                            SignatureFieldProperties signature = PDFSnSManager.Verify(pdfDocument.Filename, sigAdapter.SignatureName, policy, PreferencesSingleton.Instance.Preferences.SigningSettings.PDFSignatureSettings.DefaultHashAlgorithm);
+                            SignatureFieldProperties signature = PDFSnSManager.Verify(pdfDocument.Filename, sigAdapter.SignatureName, policy);
 
                             sigAdapter.StatusImage = GetSignatureStatusIcon(signature);
 
@@ -898,23 +898,23 @@ namespace PDFSnS
 
 
         /// <summary>
-        /// Maps a verification result to a list icon. For Signed, the exclamation tick means the
+        /// Maps a verification result to a list icon. For Valid, the exclamation tick means the
         /// document was changed after signing while the signed revision itself was not. Any other
-        /// Signed case gets the full tick. Unlisted statuses fall to the question mark.
+        /// Valid case gets the full tick. Unlisted statuses fall to the question mark.
         /// </summary>
         protected Image GetSignatureStatusIcon(SignatureFieldProperties signatureFieldProperties)
         {
             Image StatusImage;
             switch (signatureFieldProperties.Status)
             {
-                case SignatureStatus.Blank:
+                case SignatureStatus.Certified:
                     StatusImage = Resources.ribbon_32x32;
                     break;
-                case SignatureStatus.MajorProblem:
-                case SignatureStatus.NotSigned:
+                case SignatureStatus.Invalid:
+                case SignatureStatus.Revoked:
                     StatusImage = Resources.cross_32x32;
                     break;
-                case SignatureStatus.Signed:
+                case SignatureStatus.Valid:
                     var document = signatureFieldProperties.Document;
                     if (document.DocumentModified && !document.RevisionModified)
                     {

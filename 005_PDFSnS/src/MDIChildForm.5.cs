@@ -505,9 +505,7 @@ namespace PDFSnS
             policy.VerificationID = PDFSnSUtils.PSSVerificationID;
             policy.Credentials = GetCredentials();
 
-            return PDFSnSManager.Verify(PdfDocument.Filename, signatureName, policy,
-                                        PreferencesSingleton.Instance.Preferences.SigningSettings.
-                                            PDFSignatureSettings.DefaultHashAlgorithm);
+            return PDFSnSManager.Verify(PdfDocument.Filename, signatureName, policy);
         }
 
         /// <summary>

@@ -111,18 +111,18 @@ namespace PDFSnS
       
       // The checks below test the standard PDF user-access permission bits: 4 print, 8 modify, 16
       // extract, 32 annotate, 256 fill in forms, 2048 high-quality print.
-      bool bEncrytped = p2PdfView.PdfDocument.EncryptionType != PdfDocument.EncryptType.e_none;
+      bool bEncrytped = p2PdfView.PdfDocument.EncryptionType != PdfDocument.EncryptType.NotEncrypted;
 
       if (bEncrytped)
       {
         // && binds tighter than ||, so this reads as (no fill-in AND no modify AND no annotate) OR
-        // rc4_aes encryption OR a no-changes certification. Any one of the last two disables
+        // password encryption OR a no-changes certification. Any one of the last two disables
         // signing, whatever the permission bits say.
         if ((p2PdfView.PdfDocument.Permissions & 256) == 0   // fill in forms
           && (p2PdfView.PdfDocument.Permissions & 8) == 0    // modify contents
           && (p2PdfView.PdfDocument.Permissions & 32) == 0 || // add annotations
-          (p2PdfView.PdfDocument.EncryptionType == PdfDocument.EncryptType.e_rc4_aes ||
-          p2PdfView.PdfDocument.CertificationLevel == PdfDocument.CertifyLevel.e_docmdp_no_changes))
+          (p2PdfView.PdfDocument.EncryptionType == PdfDocument.EncryptType.PasswordEncrypted ||
+          p2PdfView.PdfDocument.CertificationLevel == PdfDocument.CertifyLevel.NoChangesAllowed))
         {
           btnSigField.Enabled = btnAddSigField.Enabled = false;
           btnSign.Enabled = false;
@@ -180,7 +180,7 @@ namespace PDFSnS
         PdfDocument.CertifyLevel level = p2PdfView.PdfDocument.CertificationLevel;
         switch (level)
         {
-          case PdfDocument.CertifyLevel.e_docmdp_no_changes:
+          case PdfDocument.CertifyLevel.NoChangesAllowed:
             btnSign.Enabled = false;
             btnSeal.Enabled = false;
             btnOneClickSign.Enabled = false;
@@ -209,7 +209,7 @@ namespace PDFSnS
             btnRotateLeft.Enabled = false;
             btnRotateRight.Enabled = false;
             break;
-          case PdfDocument.CertifyLevel.e_docmdp_limited_changes:
+          case PdfDocument.CertifyLevel.FormFilling:
             btnSign.Enabled = p2PdfView.PdfDocument.HasBlankSignatureFields;
             btnOneClickSign.Enabled = false;
             btnSeal.Enabled = false;
@@ -236,7 +236,7 @@ namespace PDFSnS
             btnRotateLeft.Enabled = false;
             btnRotateRight.Enabled = false;
             break;
-          case PdfDocument.CertifyLevel.e_docmdp_unrestricted:
+          case PdfDocument.CertifyLevel.FormFillingAndAnnotations:
             btnSign.Enabled = p2PdfView.PdfDocument.HasBlankSignatureFields;
             btnOneClickSign.Enabled = false;
             btnSeal.Enabled = false;

@@ -85,16 +85,16 @@ namespace PDFSnS
             sbZoomSlider.Enabled = true;
 
             // Set menu disability for encripted pdf documents
-            bool IsEncrypted = mdiMelvoraChild.PdfDocument.EncryptionType != PdfDocument.EncryptType.None;
+            bool IsEncrypted = mdiMelvoraChild.PdfDocument.EncryptionType != PdfDocument.EncryptType.NotEncrypted;
             // Check whether the pdf document is encrepted
             if (IsEncrypted)
             {
                 // For 40 and 128 bit encription if no change-attachments and no change editing and no fill-filling permissions then disable signature field,
                 // sign and free text commenting buttons                                                    
                 if ((mdiMelvoraChild.PdfDocument.Permissions & 256) == 0 && (mdiMelvoraChild.PdfDocument.Permissions & 32) == 0 &&
-                        (mdiMelvoraChild.PdfDocument.Permissions & 8) == 0 || mdiMelvoraChild.PdfDocument.EncryptionType == PdfDocument.EncryptType.AES256 || mdiMelvoraChild.PdfDocument.CertificationLevel == PdfDocument.CertifyLevel.NoChangesAllowed)
+                        (mdiMelvoraChild.PdfDocument.Permissions & 8) == 0 || mdiMelvoraChild.PdfDocument.EncryptionType == PdfDocument.EncryptType.PasswordEncrypted || mdiMelvoraChild.PdfDocument.CertificationLevel == PdfDocument.CertifyLevel.NoChangesAllowed)
                 {
-                    // && binds tighter than ||, so AES256 encryption or a NoChangesAllowed
+                    // && binds tighter than ||, so password encryption or a NoChangesAllowed
                     // certification disables signing on its own. The three permission bits only
                     // matter for the other encryption types. Per the PDF permission flags, 8 is
                     // modify contents, 32 is annotations and form filling, and 256 is form
@@ -196,7 +196,7 @@ namespace PDFSnS
                         break;
                     // New signature fields cannot be added, so Sign is offered only when blank
                     // signature fields already exist to fill.
-                    case PdfDocument.CertifyLevel.AllowsFormField:
+                    case PdfDocument.CertifyLevel.FormFilling:
 
                         btnSign.Enabled = mdiMelvoraChild.PdfDocument.HasBlankSignatureFields;
                         btnOneClickSign.Enabled = false;
@@ -224,7 +224,7 @@ namespace PDFSnS
 
                     // Unlike the case above, annotation and form-field tools keep their earlier
                     // state. Only watermark and rotation are blocked.
-                    case PdfDocument.CertifyLevel.AllowsFormFillInAndSign:
+                    case PdfDocument.CertifyLevel.FormFillingAndAnnotations:
                         btnSign.Enabled = mdiMelvoraChild.PdfDocument.HasBlankSignatureFields;
                         btnOneClickSign.Enabled = false;
                         btnSeal.Enabled = false;

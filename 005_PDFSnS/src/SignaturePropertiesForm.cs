@@ -190,15 +190,15 @@ namespace PDFSnS
         {
             switch (policyCheckingResult)
             {
-                case PolicyCheckingResult.SignerNotInEndEntity:
+                case PolicyCheckingResult.SignerNotEndEntity:
                     return PLM["CV_EXTENSION_CHECKING_RULE_SIGNER_NOT_IN_ENDENTITY"];
-                case PolicyCheckingResult.NonRepudiationInEndEntity:
+                case PolicyCheckingResult.NonRepudiationUsageNotInEndEntity:
                     return PLM["CV_EXTENSION_CHECKING_RULE_NON_REPUDATION_NOT_IN_ENDENTITY"];
-                case PolicyCheckingResult.DigitalSignatureInEndEntity:
+                case PolicyCheckingResult.DigitalSignatureUsageNotInEndEntity:
                     return PLM["CV_EXTENSION_CHECKING_RULE_DIGITALSIGNATURE_NOT_IN_END_ENTITY"];
-                case PolicyCheckingResult.KeyCertSignUsedInCA:
+                case PolicyCheckingResult.KeyCertSignUsageNotInCA:
                     return PLM["CV_EXTENSION_CHECKING_RULE_KEY_CERT_USAGE_NOT_IN_CA"];
-                case PolicyCheckingResult.InAcceptableCertificatePolicy:
+                case PolicyCheckingResult.CertificatePolicyNotAcceptable:
                     return PLM["CV_EXTENSION_CHECKING_CERTIFICATE_POLICY_NOT_ACCEPTABLE"];
                 case PolicyCheckingResult.UnknownCriticalExtension:
                     return PLM["CV_EXTENSION_CHECKING_RULE_UNKNOWN_CRITICAL_EXTENSION"];
@@ -238,7 +238,7 @@ namespace PDFSnS
                     // their designer defaults.
                     switch (signer.ChainRevocationStatus)
                     {
-                        case RevocationStatus.GoodTrusted:
+                        case RevocationStatus.Good:
                             pbSignerRevocationStatus.Image = PDFSnS.Properties.Resources.small_tick_16x16;
                             lblSignerRevocationStatus.Text = PLM["FRM_SIG_PROP_TAB_SIGNER_LBL_SIGNER_REV_STATUS_VALID"];
                             pbSignerIdentity.Image = PDFSnS.Properties.Resources.small_tick_16x16;
@@ -272,11 +272,11 @@ namespace PDFSnS
                 {
                     // The last non-Valid result in enumeration order wins. If all results are
                     // Valid or there are none, the label ends up empty.
-                    PolicyCheckingResult policyCheckingResult = PolicyCheckingResult.Valid;
+                    PolicyCheckingResult policyCheckingResult = PolicyCheckingResult.Successful;
 
                     foreach (PolicyCheckingResult result in signer.PolicyCheckingResults)
                     {
-                        if (result != PolicyCheckingResult.Valid)
+                        if (result != PolicyCheckingResult.Successful)
                             policyCheckingResult = result;
                     }
 
@@ -311,13 +311,13 @@ namespace PDFSnS
             lblDateTime.Text = PLM["FRM_SIG_PROP_TAB_DT_LBL_DATE_TIME_SIGNER_COMPUTER"];
             txtDateTime.Text = PDFSnSUtils.FromDateToString(date.DateTime);
 
-            if (date.DateTimeFrom == SignatureClock.Timestamp)
+            if (date.DateTimeFrom == SignatureClock.TSAClock)
             {
 
                 // An untrusted timestamp, or a TSA chain whose revocation status is anything but
-                // GoodTrusted, hides the date. The not-available text then also reaches the
+                // Good, hides the date. The not-available text then also reaches the
                 // summary's date box.
-                if (date.TimestampStatus == TrustStatus.NotTrusted || date.TSAChainRevocationStatus != RevocationStatus.GoodTrusted)
+                if (date.TimestampStatus == TrustStatus.NotTrusted || date.TSAChainRevocationStatus != RevocationStatus.Good)
                 {
                     pbDateTime.Image = PDFSnS.Properties.Resources.note;
                     lblDateTime.Text = PLM["FRM_SIG_PROP_TAB_DT_LBL_DATE_TIME_TS_NOT_VERIFIED"];
@@ -353,7 +353,7 @@ namespace PDFSnS
         {
             switch (_signature.Status)
             {
-                case SignatureStatus.SP:
+                case SignatureStatus.Certified:
                     pbValiditySignature.Image = PDFSnS.Properties.Resources.ribbon_32x32;
                     lblValiditySignature.Text = PLM["FRM_SIG_PROP_SIGNATURE_CERTIFYING_VALID"];
                     break;
@@ -385,7 +385,7 @@ namespace PDFSnS
                     // A certification allowing no changes is broken once any later revision
                     // exists. For example, TotalRevisions of 2 counts as altered. This overwrites
                     // the Document tab's status, which the summary copies below.
-                    if (document.CertifyLevel == CertifyLevel.No_Changes_Allowed && document.TotalRevisions > 1)
+                    if (document.CertifyLevel == CertifyLevel.NoChangesAllowed && document.TotalRevisions > 1)
                     {
                         pbValiditySignature.Image = PDFSnS.Properties.Resources.cross_32x32;
                         lblValiditySignature.Text = PLM["FRM_SIG_PROP_SIGNATURE_CERTIFYING_INVALID"];
@@ -399,8 +399,8 @@ namespace PDFSnS
                     }
 
                     break;
-                // Unlisted statuses fall through to the same question-mark display as UNKNOWN.
-                case SignatureStatus.UNKNOWN:
+                // Unlisted statuses fall through to the same question-mark display as Unknown.
+                case SignatureStatus.Unknown:
                 default:
                     pbValiditySignature.Image = PDFSnS.Properties.Resources.question_mark_32x32;
                     lblValiditySignature.Text = PLM["FRM_SIG_PROP_SIGNATURE_VALIDITY_UNKNOWN"];
@@ -485,7 +485,7 @@ namespace PDFSnS
             // signer's computer.
             bool verifySigAtFromTimeStamp = _preferences.SigningSettings.PDFSignatureSettings.SigVerification.VerifySigAt == SigVerificationVerifySigAt.timestamp_ts___or___signing_time__sigtime__if_timestamp_could_not_be_verified;
 
-            dlg.DateTimeFrom = date.TimestampStatus == TrustStatus.Trusted && verifySigAtFromTimeStamp ? date.DateTimeFrom : SignatureClock.SigningTimeComputer;
+            dlg.DateTimeFrom = date.TimestampStatus == TrustStatus.Trusted && verifySigAtFromTimeStamp ? date.DateTimeFrom : SignatureClock.SignerClock;
 
             dlg.RevocationDetailFrom = signer.RevocationDetailFrom;
             dlg.RevDetails = signer.RevocationDetails;
@@ -527,7 +527,7 @@ namespace PDFSnS
 
             // The TSA chain is always presented against the signer computer's clock, regardless of
             // preferences.
-            dlg.DateTimeFrom = SignatureClock.SigningTimeComputer;
+            dlg.DateTimeFrom = SignatureClock.SignerClock;
             dlg.DateTime = date.ValidationTime;
 
             dlg.RevocationDetailFrom = date.TSARevocationDetailFrom;
