@@ -196,6 +196,8 @@ namespace PDFSnS
             this.superTooltipSigField = new DevComponents.DotNetBar.SuperTooltip();
             this.PSSOperationWorker = new System.ComponentModel.BackgroundWorker();
             this.LicenseValidationWorker = new System.ComponentModel.BackgroundWorker();
+            this.PSSOperationWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.PSSOperationWorker_DoWork);
+            this.LicenseValidationWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.LicenseValidationWorker_DoWork);
             this.buttonCut = new DevComponents.DotNetBar.ButtonItem();
             this.buttonCopy = new DevComponents.DotNetBar.ButtonItem();
             this.buttonItem55 = new DevComponents.DotNetBar.ButtonItem();
