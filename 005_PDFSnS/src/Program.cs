@@ -103,6 +103,11 @@ namespace PDFSnS
         {
             String pdfSnSProcName = "PDF Sign&Seal";
 
+            // This program runs under the splash's name itself, so a process of that name is this
+            // one or the running instance, never the splash.
+            if (Process.GetCurrentProcess().ProcessName == pdfSnSProcName)
+                return;
+
             Process[] proc_array = Process.GetProcessesByName(pdfSnSProcName);
             // Only the first matching process is killed; the loop stops after one.
             foreach (var proc in proc_array)
