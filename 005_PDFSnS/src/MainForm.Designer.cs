@@ -1258,7 +1258,6 @@ namespace PDFSnS
             // 
             // office2007StartButton1
             // 
-            this.office2007StartButton1.AutoExpandOnClick = true;
             this.office2007StartButton1.CanCustomize = false;
             this.office2007StartButton1.Name = "office2007StartButton1";
             this.office2007StartButton1.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] {
@@ -1600,7 +1599,6 @@ namespace PDFSnS
             // 
             // tabStrpMain
             // 
-            this.tabStrpMain.CloseButtonVisible = true;
             this.tabStrpMain.Dock = System.Windows.Forms.DockStyle.Top;
             this.tabStrpMain.Location = new System.Drawing.Point(0, 154);
             this.tabStrpMain.MdiForm = this;
