@@ -116,7 +116,7 @@ namespace PDFSnS.Tests
             using (FileStream stream = new FileStream(sealedPath, FileMode.Create))
                 PdfEncryptor.Encrypt(new PdfReader(TestPki.MakePdf(_folder)), stream, true, "open", "owner", PdfWriter.ALLOW_PRINTING);
 
-            Assert.Throws<InvalidPasswordException>(() => new PDFSnSLib.PdfDocument(sealedPath, "wrong"));
+            Assert.Throws<PDFSnSLib.InvalidPasswordException>(() => new PDFSnSLib.PdfDocument(sealedPath, "wrong"));
             Assert.Equal(1, new PDFSnSLib.PdfDocument(sealedPath, "open").NumberOfPages);
         }
     }

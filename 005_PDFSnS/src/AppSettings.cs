@@ -231,7 +231,7 @@ namespace PDFSnS
             if (!File.Exists(backFile))
             {
                 Directory.CreateDirectory(PDFSnSUtils.PDFSnSAppDataPath + "Configurations");
-                File.Copy(AppDomain.CurrentDomain.BaseDirectory + @"Configurations\AppSettingsBackup.xml", backFile);
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Configurations", "AppSettingsBackup.xml"), backFile);
             }
 
             // Overwrites the current settings file.

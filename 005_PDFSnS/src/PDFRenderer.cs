@@ -3,6 +3,7 @@ using System.Text;
 using System.Drawing;
 using System.Collections;
 using System.Drawing.Imaging;
+using PDFSnSLib;
 
 namespace PDFSnS
 {

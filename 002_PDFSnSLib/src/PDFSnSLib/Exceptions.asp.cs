@@ -24,6 +24,8 @@ namespace PDFSnSLib
     public class InvalidPdfException : ApplicationException
     {
         public InvalidPdfException() : base("The file is not a valid PDF document.") { }
+        public InvalidPdfException(string message, Exception inner) : base(message, inner) { }
+        public InvalidPdfException(string message) : base(message) { }
     }
 
     #endregion

@@ -62,16 +62,20 @@ namespace SingleInstance
         }
 
         /// <summary>
-        /// The first idle moment comes after the main window is shown: its handle is written to the
+        /// At the first idle moment after the main window is shown, its handle is written to the
         /// lock file, and the window starts taking the file names of later starts.
         /// </summary>
         private static void PublishMainWindow(object sender, EventArgs e)
         {
-            if (Application.OpenForms.Count == 0)
+            // The first-launch dialogs open before the main window is shown: wait for the main window.
+            Form mainWindow = null;
+            foreach (Form form in Application.OpenForms)
+                if (form is MainForm && form.Visible)
+                    mainWindow = form;
+            if (mainWindow == null)
                 return;
             Application.Idle -= PublishMainWindow;
 
-            Form mainWindow = Application.OpenForms[0];
             _lockFile.Position = HandleOffset;
             BinaryWriter writer = new BinaryWriter(_lockFile);
             writer.Write(mainWindow.Handle.ToInt64());
