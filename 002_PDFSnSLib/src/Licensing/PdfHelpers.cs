@@ -490,7 +490,7 @@ namespace Licensing
             iTextSharp.text.Font itsFont = null;
 
             if (embedFonts)
-                itsFont = iTextSharp.text.FontFactory.GetFont(font.Name, iTextSharp.text.BaseColor.Black.ToString(), true, font.Size);
+                itsFont = iTextSharp.text.FontFactory.GetFont(font.Name, "", true, font.Size);
             else
                 itsFont = iTextSharp.text.FontFactory.GetFont(font.Name, "", false, font.Size);
 

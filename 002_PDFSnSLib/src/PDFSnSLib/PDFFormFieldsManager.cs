@@ -599,7 +599,7 @@ namespace PDFSnSLib
                             field = TheAcroFields.GetNewTextFieldFromField(FieldName);
                             if (field == null) break;
                             tempField = new ExtendedFormField();
-                            tempField.Type = FildType.ComboBox;
+                            tempField.Type = FildType.ListBox;
 
                             if (((TextField)field).Choices != null)
                             {
@@ -663,7 +663,7 @@ namespace PDFSnSLib
                                 fieldsList.Add(tempField);
                             }
 
-                            break;
+                            continue;
                         }
                     default: break;
                 }
@@ -705,6 +705,7 @@ namespace PDFSnSLib
 
                 if (field.TextColor != null && tempField is ExtendedFormField) ((ExtendedFormField)tempField).ForeColor = System.Drawing.Color.FromArgb(field.TextColor.ToArgb());
 
+                tempField.Name = FieldName;
                 tempField.Visible = (field.Visibility == TextField.VISIBLE || field.Visibility == TextField.VISIBLE_BUT_DOES_NOT_PRINT);
                 tempField.Value = TheAcroFields.GetField(FieldName);
 
@@ -1163,7 +1164,7 @@ namespace PDFSnSLib
                             var fields = new object[actions[0].Fields.Count];
                             for (int fieldIndex = 0; fieldIndex < actions[0].Fields.Count; fieldIndex++)
                             {
-                                fields[fieldIndex] = actions[0].Fields[fieldIndex];
+                                fields[fieldIndex] = actions[0].Fields[fieldIndex].ToString();
                             }
                             NewField.Action = PdfAction.CreateSubmitForm(actions[0].URI, fields, PdfAction.SUBMIT_XFDF);
                         }
@@ -1496,6 +1497,7 @@ namespace PDFSnSLib
                     if (List.Length > 0)
                     {
                         NewField.Text = string.IsNullOrEmpty((string)ComboFld.SelectedItem) ? List[0] : (string)ComboFld.SelectedItem;
+                        NewField.ChoiceSelection = Array.IndexOf(List, NewField.Text);
                     }
 
                     switch (ComboFld.TextAlign)
