@@ -31,7 +31,7 @@ namespace PDFSnS.Tests
             FileSnSPolicy policy = new FileSnSPolicy { Logger = LogManager.GetLogger("test"), Signing = new SigningInfo() };
             policy.Signing.Signer = new WindowsSigner(TestPki.SignerName);
             policy.Signing.Signatures = new List<SignatureField> { new FilledSignatureField { SigningAlgorithm = SignatureAlgorithms.SHA256withRSAEncryption } };
-            policy.Sealing = new SealingInfo { Sealer = new CertificateBasedSealer(EncryptionAlgorithm.AES_256, new[] { new Recipient(TestPki.Signer) }) };
+            policy.Sealing = new SealingInfo { Sealer = new CertificateBasedSealer(EncryptionAlgorithm.AES_256, new[] { new Recipient(new WindowsSigner(TestPki.SignerName).SignerCert) }) };
             return policy;
         }
 
