@@ -517,7 +517,7 @@ namespace PSSManager.Model
 
                         // The policy is narrowed to this single page before each Sign call. This
                         // also overwrites the Position shared with the matched field.
-                        policy.Signing.Signatures [0].Position.Page = SignaturePosition.PageType.Pages;
+                        policy.Signing.Signatures [0].Position.Page = SignaturePosition.PageType.Any;
                         policy.Signing.Signatures [0].Position.Pages = new int[] { pg };
 
                         _logger.Info ("Actually signing PDF " + pdfToSign + " to " + szSignedPDF + " location.");
@@ -841,7 +841,7 @@ namespace PSSManager.Model
                         }
                     }
 
-                    policy.Signing.Signatures [0].Position.Page = SignaturePosition.PageType.Pages;
+                    policy.Signing.Signatures [0].Position.Page = SignaturePosition.PageType.Any;
                     // All selected pages go to a single SignSeal call, not one pass per page.
                     policy.Signing.Signatures [0].Position.Pages = posPages;
                 }
