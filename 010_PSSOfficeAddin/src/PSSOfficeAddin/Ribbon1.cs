@@ -21,6 +21,7 @@ namespace PSSOfficeAddin
     /// COM entry point for the add-in. Office finds it by this Guid and ProgId, so changing either
     /// breaks the existing registration.
     /// </summary>
+    [ComVisible(true)]
     [GuidAttribute("F050C7AA-67B2-455C-BB6A-5DEC51E53E92"), ProgId("PSSOfficeAddin.Connect")]
     public class Connect : Extensibility.IDTExtensibility2, IRibbonExtensibility
     {
@@ -65,8 +66,8 @@ namespace PSSOfficeAddin
             // Archives the log daily, numbers archives by date and sequence, and keeps at most
             // three.
             fileTarget.ArchiveFileName = "${specialfolder:ApplicationData}/Dallanix/PDF Sign&Seal/Logs/OfficeAddin{#}.log";
-            fileTarget.ArchiveEvery = NLog.Targets.FileTarget.ArchiveEveryMode.Day;
-            fileTarget.ArchiveNumbering = NLog.Targets.FileTarget.ArchiveNumberingMode.DateAndSequence;
+            fileTarget.ArchiveEvery = NLog.Targets.FileArchivePeriod.Day;
+            fileTarget.ArchiveNumbering = NLog.Targets.ArchiveNumberingMode.DateAndSequence;
             fileTarget.MaxArchiveFiles = 3;
             LoggingRule rule2 = new LoggingRule("*", LogLevel.Debug, fileTarget);
             _config.LoggingRules.Add(rule2);
@@ -284,8 +285,8 @@ namespace PSSOfficeAddin
                     // property.
                     wordApp.ActivePrinter = _ourPrinterName;
                     Document doc =  wordApp.ActiveDocument;
-                    wordApp.ActivePrinter = ""; //reset it back to default.
                     doc.PrintOut(ref oTrue, ref oFalse, ref range, ref oMissing, ref oMissing, ref oMissing, ref item, ref start, ref end, ref pages, ref oFalse, ref oTrue, ref oMissing, ref oFalse, ref oMissing, ref oMissing, ref oMissing, ref oMissing);
+                    wordApp.ActivePrinter = ""; //reset it back to default.
                 }
                 catch (Exception ex)
                 {

@@ -1,0 +1,27 @@
+// Stand-in for Extensibility.dll (the IDTExtensibility2 interface that Office calls on a COM
+// add-in), with the members that 010's Connect implements.
+using System;
+
+namespace Extensibility
+{
+    public enum ext_ConnectMode
+    {
+        ext_cm_AfterStartup = 0,
+        ext_cm_Startup = 1
+    }
+
+    public enum ext_DisconnectMode
+    {
+        ext_dm_HostShutdown = 0,
+        ext_dm_UserClosed = 1
+    }
+
+    public interface IDTExtensibility2
+    {
+        void OnConnection(object Application, ext_ConnectMode ConnectMode, object AddInInst, ref Array custom);
+        void OnDisconnection(ext_DisconnectMode RemoveMode, ref Array custom);
+        void OnAddInsUpdate(ref Array custom);
+        void OnStartupComplete(ref Array custom);
+        void OnBeginShutdown(ref Array custom);
+    }
+}
