@@ -22,12 +22,14 @@ namespace PDFSnS.Tests
     {
         private readonly string _home = Path.Combine(Path.GetTempPath(), "pss-home-" + Guid.NewGuid().ToString("N"));
         private readonly string _data = PDFUtils.PDFSnSAppDataPath.Replace('\\', '/').TrimEnd('/');
+        private readonly string _backup;
 
         public MainProgramTests()
         {
             Directory.CreateDirectory(_home);
+            _backup = _data + ".test-backup-" + Path.GetFileName(_home);
             if (Directory.Exists(_data))
-                Directory.Move(_data, _data + ".test-backup");
+                Directory.Move(_data, _backup);
         }
 
         public void Dispose()
@@ -35,8 +37,8 @@ namespace PDFSnS.Tests
             Directory.Delete(_home, true);
             if (Directory.Exists(_data))
                 Directory.Delete(_data, true);
-            if (Directory.Exists(_data + ".test-backup"))
-                Directory.Move(_data + ".test-backup", _data);
+            if (Directory.Exists(_backup))
+                Directory.Move(_backup, _data);
         }
 
         private string Configurations
