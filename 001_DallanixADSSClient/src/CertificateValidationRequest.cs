@@ -103,6 +103,7 @@ namespace Dallanix.ADSS.Client
                 document = new XmlDocument();
                 document.XmlResolver = null;
                 document.Load(reader);
+                webResponse.Close();
 
                 // Assumes the envelope holds Header then Body, so child 1 is Body and its first
                 // child names the reply type. Whitespace is dropped while reading, so blank text
@@ -434,8 +435,7 @@ namespace Dallanix.ADSS.Client
                 for (int i = 0; i < myKeyUsageList.Count; i++)
                 {
                     VerifyCertificateRequest.WriteStartElement("vas", "KeyUsage", null);
-                    // The list items are cast to string; a non-string item throws here.
-                    VerifyCertificateRequest.WriteString((string)myKeyUsageList[i]);
+                    VerifyCertificateRequest.WriteString(myKeyUsageList[i].ToString());
                     VerifyCertificateRequest.WriteEndElement();
                 }
 
@@ -521,7 +521,7 @@ namespace Dallanix.ADSS.Client
                     for (int i = 0; i < myCertInfo.GetRespondWithValues().Count; i++)
                     {
                         VerifyCertificateRequest.WriteStartElement("vas", "RespondWith", null);
-                        VerifyCertificateRequest.WriteString(GetStringFromRespondWithEnum((ADSSUtils.RespondWithEnum)certRespWith[i]));
+                        VerifyCertificateRequest.WriteString((string)certRespWith[i]);
                         VerifyCertificateRequest.WriteEndElement();
                     }
                 }

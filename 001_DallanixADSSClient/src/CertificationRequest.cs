@@ -259,6 +259,7 @@ namespace Dallanix.ADSS.Client
                 XmlDocument document = new XmlDocument();
                 document.XmlResolver = null;
                 document.Load(txtReader);
+                myWebResponse.Close();
 
                 String respType = document.DocumentElement.ChildNodes.Item(1).ChildNodes.Item(0).Name;
                 switch (respType)

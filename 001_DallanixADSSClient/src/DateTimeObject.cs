@@ -21,10 +21,9 @@ namespace Dallanix.ADSS.Client
 		#endregion Properties
 		#region Functions
 		/// <summary>
-		/// The only constructor is private, so no code outside this class can create an instance;
-		/// the value starts at local time, not UTC.
+		/// The value starts at local time, not UTC.
 		/// </summary>
-		private DateTimeObject()
+		public DateTimeObject()
 		{
 			//Initalize to current Date and Time
 			_dateTime=DateTime.Now;

@@ -125,6 +125,7 @@ namespace Dallanix.ADSS.Client
 			textReader.WhitespaceHandling=WhitespaceHandling.None;
 			XmlDocument doc=new XmlDocument();
 			doc.Load(textReader);
+			response.Close();
 			// Expects SOAP Envelope with Header as child 0 and Body as child 1, and reads the
 			// first element inside Body. Whitespace nodes are dropped above so these indexes are
 			// not shifted by text nodes.

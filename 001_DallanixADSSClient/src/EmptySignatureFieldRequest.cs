@@ -188,6 +188,7 @@ namespace Dallanix.ADSS.Client
 			//	load document from xml text reader
 			System.Xml.XmlDocument _document = new System.Xml.XmlDocument(); 
 			_document.Load(reader);
+			HttpResponse.Close();
 
 			// The reply is expected to be Envelope with Header as child 0 and Body as child 1; the
 			// first child of Body names the result. A missing Header or a leading comment shifts

@@ -132,6 +132,7 @@ namespace Dallanix.ADSS.Client
 			//	load document from xml text reader
 			System.Xml.XmlDocument _document = new System.Xml.XmlDocument(); 
 			_document.Load(reader);
+			HttpResponse.Close();
 
 			// Whitespace is stripped so that ChildNodes index 1 is the Body; its first child is
 			// taken as the response element.

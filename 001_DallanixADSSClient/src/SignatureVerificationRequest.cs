@@ -61,10 +61,7 @@ namespace Dallanix.ADSS.Client
 			}
 			set
 			{
-				string temp = "<![CDATA[";
-				temp += value;
-				temp += "]]>";
-				m_xmlContents = temp;
+				m_xmlContents = value;
 			}
 		}
 
@@ -223,7 +220,7 @@ namespace Dallanix.ADSS.Client
 				_webrequest.ContentType = "text/xml";
                 string _xmlRequestStr = Generate();
                 // ContentLength must be set before the request stream is opened.
-                _webrequest.ContentLength = _xmlRequestStr.Length;
+                _webrequest.ContentLength = Encoding.UTF8.GetByteCount(_xmlRequestStr);
 				StreamWriter _requestStream = new StreamWriter(_webrequest.GetRequestStream());
                 _requestStream.Write(_xmlRequestStr);
 				// Closing the writer flushes the body and closes the request stream. GetResponse
@@ -240,6 +237,7 @@ namespace Dallanix.ADSS.Client
 				_reader.XmlResolver = null;
 				XmlDocument _document = new XmlDocument();
 				_document.Load(_reader);
+				_webresponse.Close();
 				string _tagname = _document.DocumentElement.ChildNodes.Item(1).ChildNodes.Item(0).Name;
 				VerificationResponse _verificationResponse = null;
 				switch (_tagname)
@@ -327,7 +325,7 @@ namespace Dallanix.ADSS.Client
 					else if (ContentsType == ContentTypeEnum.XML && XmlContents != "")
 					{
 						_stream.WriteStartElement("vas", "XML", null);
-						_stream.WriteString(XmlContents);
+						_stream.WriteCData(XmlContents);
 						_stream.WriteEndElement(); 
 					}
 					_stream.WriteEndElement(); 
@@ -455,9 +453,7 @@ namespace Dallanix.ADSS.Client
 				VerifySignatureRequest.WriteStartElement("vas", "SignQualityRequirements", null);
 				for (int i=0 ; i < GetKeyUsageList().Count ; i++ )
 				{
-					// Items in the key usage list are cast to string, so adding anything else
-					// fails here at generation time.
-					string _temp = (string)GetKeyUsageList()[i];
+					string _temp = GetStringFromKeyUsageEnum((KeyUsageEnum)GetKeyUsageList()[i]);
 					VerifySignatureRequest.WriteStartElement("vas", "KeyUsage", null);
 					VerifySignatureRequest.WriteString(_temp);
 					VerifySignatureRequest.WriteEndElement();

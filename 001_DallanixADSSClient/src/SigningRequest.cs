@@ -148,6 +148,7 @@ namespace Dallanix.ADSS.Client
 			reader.WhitespaceHandling = WhitespaceHandling.None;
 			XmlDocument assemblyResponse = new XmlDocument();
 			assemblyResponse.Load(reader);
+			res.Close();
 
 			// Takes the first child of the second child of the envelope root, which assumes the
 			// Header comes before the Body with no whitespace nodes between them. Any other layout
