@@ -48,6 +48,14 @@ namespace PDFSnS.Tests
         }
 
         [Fact]
+        public void ListTablets_GivesThePluggedInTablet()
+        {
+            WacomTablets tablet = (WacomTablets)Assert.Single(new STUTabletControl().listTablets(0));
+
+            Assert.Equal(new[] { 0x056a, 0x00a2, 0x1234 }, new[] { tablet.VendorId, tablet.ProductId, tablet.Uid });
+        }
+
+        [Fact]
         public void StopCapture_WhileDisconnected_IsTheControlsError()
         {
             STUTabletControl tablet = new STUTabletControl();

@@ -15,6 +15,8 @@ public static class Program
     public static void Main(string[] args)
     {
         STUTabletControl tablet = new STUTabletControl();
+        foreach (STUTablet.DataObject.WacomTablets found in tablet.listTablets(0))
+            Console.WriteLine("tablet: vendor " + found.VendorId + ", product " + found.ProductId + ", uid " + found.Uid);
         tablet.EnsureConnected();
         Console.WriteLine("connected: " + tablet.GetModel() + ", sensor " + tablet.capabilities.MaxX + "x" + tablet.capabilities.MaxY +
             ", screen " + tablet.capabilities.LCDWidth + "x" + tablet.capabilities.LCDHeight);

@@ -362,13 +362,13 @@ namespace STUTablet
 			int count;
 			int structSize = Marshal.SizeOf(t);
 			IntPtr intPtr = listDevices(1, 0, device_id);
-			if (intPtr.ToInt32() == 0)
+			if (intPtr.ToInt64() == 0)
 				return dArr;
 
 			for (count = 0; count < t2_len; count++)
 			{
 				// Three ints make each entry 12 bytes, so entry 3 starts at base + 36.
-				IntPtr ip = new IntPtr(intPtr.ToInt32() + structSize * count);
+				IntPtr ip = new IntPtr(intPtr.ToInt64() + structSize * count);
 				t = (WACOMTABLET)Marshal.PtrToStructure(ip, typeof(WACOMTABLET));
 				WacomTablets d = new WacomTablets();
 				d.ProductId = t.productid;
