@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 using DevComponents.AdvTree;
 using PDFSnS.XML;
@@ -27,32 +28,73 @@ namespace PDFSnS
 
         public void SetLanguageSpecificData()
         {
-            throw new NotImplementedException("issue 8");
+            dockConBookMarks.Text = LanguageMgr["CF_DOCK_PANEL_BOOKMARKS"];
+            dockConSignatures.Text = LanguageMgr["CF_DOCK_PANEL_SIGNATURES"] + " (" + lstSignatures.Items.Count + ")";
         }
 
+        /// <summary>
+        /// Lists the document's filled signature fields by name, before they are verified.
+        /// </summary>
         protected virtual void PopulateSignatureNames()
         {
-            throw new NotImplementedException("issue 8");
+            lstSignatures.BeginUpdate();
+            lstSignatures.Items.Clear();
+            foreach (FilledSignatureField field in PdfDocument.SignatureFields.OfType<FilledSignatureField>())
+            {
+                ListViewItem item = new ListViewItem(string.Empty);
+                item.Name = field.Name;
+                item.SubItems.Add(field.SignedBy);
+                item.SubItems.Add(field.Time.ToString());
+                lstSignatures.Items.Add(item);
+            }
+            lstSignatures.EndUpdate();
+            UpdateList();
         }
 
+        /// <summary>
+        /// Lists the document's blank signature fields by name.
+        /// </summary>
         protected virtual void PopulateBlankSignatureFields()
         {
-            throw new NotImplementedException("issue 8");
+            tvBlankSigFields.Nodes.Clear();
+            foreach (SignatureField field in PdfDocument.SignatureFields)
+                if (!(field is FilledSignatureField))
+                    tvBlankSigFields.Nodes.Add(new TreeNode(field.Name) { Name = field.Name, Tag = field.Name });
         }
 
+        /// <summary>
+        /// Lists the document's comments (its annotations other than links) under a node per page.
+        /// </summary>
         protected virtual void PopulateCommentsPane(CommentsGrouper.GroupingStyle groupingStyle)
         {
-            throw new NotImplementedException("issue 8");
+            advtreeComments.Nodes.Clear();
+            if (PdfDocument.Annotations == null)
+                return;
+            foreach (IGrouping<int, PdfAnnotation> page in PdfDocument.Annotations.Where(a => !(a is LinkAnnotation)).GroupBy(a => a.PageNo).OrderBy(g => g.Key))
+            {
+                Node pageNode = new Node(LanguageMgr["MF_RB_BTN_PAGE"] + " " + page.Key);
+                foreach (PdfAnnotation annotation in page)
+                    pageNode.Nodes.Add(new Node(annotation.Contents ?? annotation.SubType) { Tag = annotation });
+                advtreeComments.Nodes.Add(pageNode);
+            }
         }
 
         protected virtual void bars_DockChanged(object sender, EventArgs e)
         {
-            throw new NotImplementedException("issue 8");
+            DockThumbnails = !barThumbnails.AutoHide;
+            DockSignatures = !barSignatures.AutoHide;
         }
 
+        /// <summary>
+        /// Releases the document's renderers when the window closes.
+        /// </summary>
         protected virtual void MDIChildfrm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            throw new NotImplementedException("issue 8");
+            FormClosingCanceled = false;
+            if (_pdf_renderer != null)
+                _pdf_renderer.Dispose();
+            if (lstThumbnails.PDFRenderer != null)
+                lstThumbnails.PDFRenderer.Dispose();
         }
 
         #endregion
@@ -109,9 +151,12 @@ namespace PDFSnS
             throw new NotImplementedException("issue 9");
         }
 
+        /// <summary>
+        /// Shows the number of listed signatures in the pane's caption.
+        /// </summary>
         protected virtual void UpdateList()
         {
-            throw new NotImplementedException("issue 9");
+            dockConSignatures.Text = LanguageMgr["CF_DOCK_PANEL_SIGNATURES"] + " (" + lstSignatures.Items.Count + ")";
         }
 
         protected virtual void PSSOperationsWorker_DoWork(object sender, DoWorkEventArgs e)

@@ -640,7 +640,7 @@ namespace PDFSnS
 
 					return _Load_Page(pageNo);
 				}
-				else if (_file_name.Length < 0)
+				else if (_file_name != null && _file_name.Length > 0)
 				{
 					FPDFView.FPDF_CloseDocument(pdf_doc);
 					pdf_doc = IntPtr.Zero;

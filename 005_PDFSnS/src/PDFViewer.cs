@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Printing;
+using System.Linq;
+using Size = System.Drawing.Size;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using PDFSnS.XML;
@@ -10,8 +13,8 @@ namespace PDFSnS
 {
     /// <summary>
     /// The page view of a document window: one panel per page, with the document's annotations and
-    /// form fields as controls on them. Declared for its callers; issue 8 (viewing PDFs)
-    /// completes it.
+    /// form fields as controls on them; each page panel paints the page as PDFRenderer renders it
+    /// at the zoom.
     /// </summary>
     public class PDFViewer : Panel
     {
@@ -71,64 +74,302 @@ namespace PDFSnS
 
         public bool CreateButtonClicked { get; set; }
 
-        public void ShowDocument()
+        /// <summary>
+        /// The scale of the pages: 1 + the zoom that MDIChildForm passes (an offset from 100 %).
+        /// </summary>
+        private float _scale = 1f;
+
+        /// <summary>
+        /// Each page's rendering at its panel's size, made when the panel is first painted.
+        /// </summary>
+        private Image[] _pageImages;
+
+        private const int PageGap = 10;
+
+        public PDFViewer()
         {
-            throw new NotImplementedException("issue 8");
+            AutoScroll = true;
+            DoubleBuffered = true;
         }
 
+        private MDIChildForm ChildForm
+        {
+            get { return FindForm() as MDIChildForm; }
+        }
+
+        /// <summary>
+        /// Makes one panel per page of the renderer's document, laid out at the current zoom, and
+        /// shows the current page.
+        /// </summary>
+        public void ShowDocument()
+        {
+            if (PDFRenderer == null)
+                return;
+            SuspendLayout();
+            if (_pnlPages != null)
+                foreach (PanelEx old in _pnlPages)
+                {
+                    Controls.Remove(old);
+                    old.Dispose();
+                }
+            int count = PDFRenderer.PageCount;
+            _pnlPages = new PanelEx[count];
+            _defaultRectPages = new RectangleF[count];
+            _pageImages = new Image[count];
+            for (int i = 0; i < count; i++)
+            {
+                SizeF size = PDFRenderer.GetPageSize(i);
+                _defaultRectPages[i] = new RectangleF(0, 0, size.Width, size.Height);
+                PanelEx page = new PanelEx();
+                page.Tag = i;
+                page.BackColor = Color.White;
+                page.Paint += Page_Paint;
+                _pnlPages[i] = page;
+                Controls.Add(page);
+            }
+            LoadAnnotations();
+            LayoutPages();
+            ResumeLayout();
+            if (currentPage >= count)
+                currentPage = Math.Max(0, count - 1);
+            ShowPage(currentPage);
+        }
+
+        /// <summary>
+        /// Sizes and places the page panels for the current zoom, one under the other, centred.
+        /// </summary>
+        private void LayoutPages()
+        {
+            if (_pnlPages == null)
+                return;
+            AutoScrollPosition = new Point(0, 0);
+            int width = 0;
+            Size[] sizes = new Size[_pnlPages.Length];
+            for (int i = 0; i < _pnlPages.Length; i++)
+            {
+                // At 100 % a point of the page is a pixel (the zoom that MDIChildForm.GetZoomFactor
+                // picks to fit a page in the screen's width counts so).
+                sizes[i] = new Size(Math.Max(1, (int)(_defaultRectPages[i].Width * _scale)), Math.Max(1, (int)(_defaultRectPages[i].Height * _scale)));
+                width = Math.Max(width, sizes[i].Width);
+            }
+            int top = PageGap;
+            for (int i = 0; i < _pnlPages.Length; i++)
+            {
+                if (_pageImages[i] != null && _pageImages[i].Size != sizes[i])
+                {
+                    _pageImages[i].Dispose();
+                    _pageImages[i] = null;
+                }
+                int left = Math.Max(PageGap, (Math.Max(ClientSize.Width, width + 2 * PageGap) - sizes[i].Width) / 2);
+                _pnlPages[i].Bounds = new Rectangle(left, top, sizes[i].Width, sizes[i].Height);
+                PlaceAnnotationControls(_pnlPages[i]);
+                top += sizes[i].Height + PageGap;
+            }
+            AutoScrollMinSize = new Size(width + 2 * PageGap, top);
+        }
+
+        private void Page_Paint(object sender, PaintEventArgs e)
+        {
+            PanelEx page = (PanelEx)sender;
+            int i = (int)page.Tag;
+            if (_pageImages == null || i >= _pageImages.Length || PDFRenderer == null)
+                return;
+            if (_pageImages[i] == null)
+                _pageImages[i] = PDFRenderer.RenderPage(i, page.ClientSize);
+            e.Graphics.DrawImage(_pageImages[i], 0, 0, _pageImages[i].Width, _pageImages[i].Height);
+        }
+
+        /// <summary>
+        /// Scrolls the page with the given index (from 0) to the top of the view.
+        /// </summary>
         public void ShowPage(int pageIndex)
         {
-            throw new NotImplementedException("issue 8");
+            if (_pnlPages == null || pageIndex < 0 || pageIndex >= _pnlPages.Length)
+                return;
+            currentPage = pageIndex;
+            AutoScrollPosition = new Point(-AutoScrollPosition.X, _pnlPages[pageIndex].Top - AutoScrollPosition.Y - PageGap);
         }
 
         public void ZoomIn(float zoom)
         {
-            throw new NotImplementedException("issue 8");
+            SetZoom(zoom);
         }
 
         public void ZoomOut(float zoom)
         {
-            throw new NotImplementedException("issue 8");
+            SetZoom(zoom);
         }
 
+        private void SetZoom(float zoom)
+        {
+            _scale = Math.Max(0.1f, 1 + zoom);
+            zoomFactor = zoom * 100;
+            int page = currentPage;
+            LayoutPages();
+            ShowPage(page);
+            Invalidate(true);
+        }
+
+        protected override void OnScroll(ScrollEventArgs se)
+        {
+            base.OnScroll(se);
+            UpdateCurrentPage();
+        }
+
+        protected override void OnMouseWheel(MouseEventArgs e)
+        {
+            base.OnMouseWheel(e);
+            UpdateCurrentPage();
+        }
+
+        protected override void OnResize(EventArgs eventargs)
+        {
+            base.OnResize(eventargs);
+            if (_pnlPages != null && PDFRenderer != null)
+            {
+                int page = currentPage;
+                LayoutPages();
+                ShowPage(page);
+            }
+        }
+
+        /// <summary>
+        /// Takes the page at the top of the view as the current page and tells the listeners when it
+        /// changed.
+        /// </summary>
+        private void UpdateCurrentPage()
+        {
+            if (_pnlPages == null)
+                return;
+            for (int i = 0; i < _pnlPages.Length; i++)
+            {
+                if (_pnlPages[i].Bottom > ClientSize.Height / 3 || i == _pnlPages.Length - 1)
+                {
+                    if (i != currentPage)
+                    {
+                        currentPage = i;
+                        if (PageChangedEventHandler != null)
+                            PageChangedEventHandler(i);
+                    }
+                    return;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Puts the document's link annotations on their pages as LinkControls. The other
+        /// annotations and the form fields are drawn by the stamp, comment and form-field
+        /// parts of the program.
+        /// </summary>
         public void LoadAnnotations()
         {
-            throw new NotImplementedException("issue 8");
+            if (_pnlPages == null || PdfDocument == null || PdfDocument.Annotations == null)
+                return;
+            foreach (PanelEx page in _pnlPages)
+                foreach (LinkControl old in new List<Control>(page.Controls.Cast<Control>()).OfType<LinkControl>())
+                {
+                    page.Controls.Remove(old);
+                    old.Dispose();
+                }
+            foreach (PdfAnnotation annotation in PdfDocument.Annotations)
+            {
+                LinkAnnotation link = annotation as LinkAnnotation;
+                if (link == null || link.PageNo < 1 || link.PageNo > _pnlPages.Length)
+                    continue;
+                LinkControl control = new LinkControl();
+                control.Tag = link;
+                control.Cursor = Cursors.Hand;
+                MDIChildForm child = ChildForm;
+                if (child != null)
+                    control.MouseClick += child.linkControl_MouseClick;
+                _pnlPages[link.PageNo - 1].Controls.Add(control);
+            }
+            foreach (PanelEx page in _pnlPages)
+                PlaceAnnotationControls(page);
         }
 
+        private void PlaceAnnotationControls(PanelEx page)
+        {
+            foreach (Control control in page.Controls)
+            {
+                PdfAnnotation annotation = control.Tag as PdfAnnotation;
+                if (annotation != null)
+                    control.Bounds = GetSizeAccordingToZoomFactor(annotation.Bounds, _defaultRectPages[(int)page.Tag], page);
+            }
+        }
+
+        /// <summary>
+        /// Shows the annotations anew from the document.
+        /// </summary>
         public void UpateAnots()
         {
-            throw new NotImplementedException("issue 8");
+            LoadAnnotations();
         }
 
         public void SetHandToolCursor()
         {
-            throw new NotImplementedException("issue 8");
+            Cursor = Cursors.Default;
         }
 
+        /// <summary>
+        /// Prints the document's pages through the print dialog, each page fitted to the printable
+        /// area.
+        /// </summary>
         public void PrintPDFDocument()
         {
-            throw new NotImplementedException("issue 8");
+            using (PrintDocument document = new PrintDocument())
+            using (PrintDialog dialog = new PrintDialog())
+            {
+                document.DocumentName = PDFRenderer.FileName;
+                dialog.Document = document;
+                dialog.AllowSomePages = true;
+                dialog.PrinterSettings.MinimumPage = 1;
+                dialog.PrinterSettings.MaximumPage = PDFRenderer.PageCount;
+                dialog.PrinterSettings.FromPage = 1;
+                dialog.PrinterSettings.ToPage = PDFRenderer.PageCount;
+                if (dialog.ShowDialog(this) != DialogResult.OK)
+                    return;
+                int page = dialog.PrinterSettings.PrintRange == PrintRange.SomePages ? dialog.PrinterSettings.FromPage - 1 : 0;
+                int last = dialog.PrinterSettings.PrintRange == PrintRange.SomePages ? dialog.PrinterSettings.ToPage - 1 : PDFRenderer.PageCount - 1;
+                document.PrintPage += delegate(object sender, PrintPageEventArgs e)
+                {
+                    Rectangle area = e.MarginBounds;
+                    SizeF size = PDFRenderer.GetPageSize(page);
+                    float fit = Math.Min(area.Width / size.Width, area.Height / size.Height);
+                    Size target = new Size((int)(size.Width * fit), (int)(size.Height * fit));
+                    using (Image image = PDFRenderer.RenderPage(page, new Size(target.Width * 2, target.Height * 2)))
+                        e.Graphics.DrawImage(image, new Rectangle(area.Location, target));
+                    page++;
+                    e.HasMorePages = page <= last;
+                };
+                document.Print();
+            }
         }
 
         public string GetCurrentPageText()
         {
-            throw new NotImplementedException("issue 8");
+            return PDFRenderer.GetText(currentPage);
         }
 
         public void HighlightFormFields(bool highlight)
         {
-            throw new NotImplementedException("issue 8");
+            if (_pnlPages == null)
+                return;
+            foreach (PanelEx page in _pnlPages)
+                foreach (Control control in page.Controls)
+                    if (control is TextBoxControl || control is ListBoxControl || control is ComboBoxControl
+                        || control is CheckBoxControl || control is RadioButtonControl || control is ButtonControl)
+                        control.BackColor = highlight ? FormFieldHighlightColor : FormFieldDefaultBackColor;
         }
 
         public void SignatureVerified(SignatureFieldProperties signature)
         {
-            throw new NotImplementedException("issue 8");
+            throw new NotImplementedException("issue 9");
         }
 
         public void SignaturesVerified(List<SignatureFieldProperties> signatures)
         {
-            throw new NotImplementedException("issue 8");
+            throw new NotImplementedException("issue 9");
         }
 
         /// <summary>
@@ -137,22 +378,33 @@ namespace PDFSnS
         /// </summary>
         public Rectangle GetSizeAccordingToZoomFactor(RectangleF rect, RectangleF defaultPageRect, PanelEx page)
         {
-            throw new NotImplementedException("issue 8");
+            float x = page.Width / defaultPageRect.Width;
+            float y = page.Height / defaultPageRect.Height;
+            return Rectangle.Round(new RectangleF(rect.X * x, rect.Y * y, rect.Width * x, rect.Height * y));
         }
 
         public Control GetAnnotationControl(PdfAnnotation annotation)
         {
-            throw new NotImplementedException("issue 8");
+            if (_pnlPages != null)
+                foreach (PanelEx page in _pnlPages)
+                    foreach (Control control in page.Controls)
+                    {
+                        MarkupAnnotationControl markup = control as MarkupAnnotationControl;
+                        if (control.Tag == annotation || (markup != null && markup.Annotation == annotation))
+                            return control;
+                    }
+            return null;
         }
 
         public void RemoveAnnotationControl(Control annotationControl)
         {
-            throw new NotImplementedException("issue 8");
+            if (annotationControl != null && annotationControl.Parent != null)
+                annotationControl.Parent.Controls.Remove(annotationControl);
         }
 
         public void AddInkStamp()
         {
-            throw new NotImplementedException("issue 8");
+            throw new NotImplementedException("issue 10");
         }
     }
 }

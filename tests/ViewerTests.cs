@@ -1,0 +1,262 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using iTextSharp.text.pdf;
+using PDFSnS;
+using PDFSnSBizRules;
+using Xunit;
+
+namespace PDFSnS.Tests
+{
+    /// <summary>
+    /// The main program's viewing jobs: a PDF opened in the running window shows as a tab of its
+    /// pages. It runs on an empty data folder (the user's own is put aside meanwhile).
+    /// </summary>
+    public class ViewerTests : IDisposable, IClassFixture<ViewerTests.DataFolder>
+    {
+        /// <summary>Puts the user's data folder aside for the class's tests, and back after them.</summary>
+        public class DataFolder : IDisposable
+        {
+            private readonly string _data = PDFUtils.PDFSnSAppDataPath.Replace('\\', '/').TrimEnd('/');
+
+            public DataFolder()
+            {
+                if (Directory.Exists(_data))
+                    Directory.Move(_data, _data + ".test-backup");
+            }
+
+            public void Dispose()
+            {
+                if (Directory.Exists(_data))
+                    Directory.Delete(_data, true);
+                if (Directory.Exists(_data + ".test-backup"))
+                    Directory.Move(_data + ".test-backup", _data);
+            }
+        }
+
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        private readonly string _data = PDFUtils.PDFSnSAppDataPath.Replace('\\', '/').TrimEnd('/');
+        // Out of the temp folder, which the program takes for never-saved documents.
+        private readonly string _dir;
+        private readonly MainForm _window;
+        private readonly Queue<string> _passwords = new Queue<string>();
+        private readonly List<string> _dialogs = new List<string>();
+        private DialogResult _answer = DialogResult.OK;
+
+        public ViewerTests()
+        {
+            _dir = Path.Combine(_data, "test-files");
+            Directory.CreateDirectory(_dir);
+            Directory.CreateDirectory(Path.Combine(_data, "Configurations"));
+            File.WriteAllText(Path.Combine(_data, "Configurations", "AppSettings.xml"),
+                "<AppSettings><ShowAddTestCert>false</ShowAddTestCert><FirstLaunch>false</FirstLaunch></AppSettings>");
+            Application.Idle += Answer;
+            _window = new MainForm(new StringBuilder());
+            _window.PdfFiles = new string[0];
+            _window.Show();
+            WaitFor(() => _window.Visible && MDIChildForm.LicenseValidated);
+        }
+
+        public void Dispose()
+        {
+            _window.Close();
+            Application.Idle -= Answer;
+            Directory.Delete(_dir, true);
+        }
+
+        /// <summary>Answers the modal dialogs as a user would: a password from the queue, else _answer.</summary>
+        private void Answer(object sender, EventArgs e)
+        {
+            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is MainForm)).ToList())
+            {
+                _dialogs.Add(dialog.GetType().Name + ":" + dialog.Text + ":" + string.Join("|", dialog.GetType().GetFields(Any).Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(dialog))));
+                PDFSnSPasswordfrm password = dialog as PDFSnSPasswordfrm;
+                if (password != null)
+                {
+                    password.Password = _passwords.Count > 0 ? _passwords.Dequeue() : null;
+                    dialog.DialogResult = password.Password == null ? DialogResult.Cancel : DialogResult.OK;
+                }
+                else
+                    dialog.DialogResult = _answer;
+            }
+        }
+
+        private static void WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 300 && !condition(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            Assert.True(condition());
+        }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, Any).GetValue(o);
+        }
+
+        private void Call(string handler)
+        {
+            typeof(MainForm).GetMethod(handler, Any).Invoke(_window, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>Opens the file as the Open button does once its dialog has chosen it.</summary>
+        private MDIChildForm Open(string path)
+        {
+            typeof(MainForm).GetMethod("_openPDF", Any).Invoke(_window, new object[] { path });
+            MDIChildForm child = _window.MdiChildren.OfType<MDIChildForm>().SingleOrDefault();
+            Assert.True(child != null || _dialogs.Count > 0, "no tab, no message");
+            if (child != null)
+                WaitFor(() => child.PdfDocument != null);
+            return child;
+        }
+
+        /// <summary>A PDF of three pages with a bookmark to page 3, a link on page 1 to page 2, and a password if given.</summary>
+        private string MakePdf(string password = null)
+        {
+            string plain = TestPki.MakePdf(_dir, 3);
+            string path = Path.Combine(_dir, Guid.NewGuid().ToString("N") + ".pdf");
+            PdfReader reader = new PdfReader(plain);
+            using (FileStream stream = new FileStream(path, FileMode.Create))
+            {
+                PdfStamper stamper = new PdfStamper(reader, stream);
+                if (password != null)
+                    stamper.SetEncryption(true, password, "owner", PdfWriter.AllowPrinting);
+                var bookmark = new System.util.NullValueDictionary<string, object>();
+                bookmark["Title"] = "Third";
+                bookmark["Action"] = "GoTo";
+                bookmark["Page"] = "3 Fit";
+                stamper.Outlines = new List<System.util.INullValueDictionary<string, object>> { bookmark };
+                stamper.AddAnnotation(iTextSharp.text.pdf.PdfAnnotation.CreateLink(stamper.Writer, new iTextSharp.text.Rectangle(50, 700, 250, 750),
+                    iTextSharp.text.pdf.PdfAnnotation.HighlightInvert, 2, new PdfDestination(PdfDestination.FIT)), 1);
+                stamper.Close();
+            }
+            reader.Close();
+            return path;
+        }
+
+        [Fact]
+        public void Open_ShowsATabOfTheRenderedPages_WithThumbnailsAndBookmarks()
+        {
+            MDIChildForm child = Open(MakePdf());
+
+            Assert.True(_dialogs.Count == 0, string.Join("\n", _dialogs));
+            PDFViewer viewer = Field<PDFViewer>(child, "pnlPDFViewer");
+            Assert.Equal(3, viewer._pnlPages.Length);
+            Assert.Equal(3, Field<PDFThumbnailViewer>(child, "lstThumbnails").Items.Count);
+            Assert.Equal("Third", Field<TreeView>(child, "tvBookMarks").Nodes[0].Text);
+            // A4 at the zoom that fits the screen's width, drawn from the renderer's image.
+            Assert.Equal((int)(595 * (1 + child.Zoom)), viewer._pnlPages[0].Width);
+            using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(viewer._pnlPages[0].Width, viewer._pnlPages[0].Height))
+            {
+                viewer._pnlPages[0].DrawToBitmap(shot, new System.Drawing.Rectangle(0, 0, shot.Width, shot.Height));
+                Assert.Contains(Enumerable.Range(0, 100 * 100).Select(p => shot.GetPixel(4 * (p % 100), 2 * (p / 100)).R), r => r < 128);
+            }
+        }
+
+        [Fact]
+        public void PageNavigation_NextAndBookmark_GoToTheirPages()
+        {
+            MDIChildForm child = Open(MakePdf());
+            PDFViewer viewer = Field<PDFViewer>(child, "pnlPDFViewer");
+
+            Call("btnNext_Click");
+            Assert.Equal(1, child.CurrentPage);
+            Assert.Equal(1, viewer.currentPage);
+
+            TreeView bookmarks = Field<TreeView>(child, "tvBookMarks");
+            bookmarks.SelectedNode = bookmarks.Nodes[0];
+            Assert.Equal(2, child.CurrentPage);
+            Assert.True(viewer._pnlPages[2].Top <= 10);
+        }
+
+        [Fact]
+        public void ZoomIn_GrowsThePagesBy25Percent()
+        {
+            MDIChildForm child = Open(MakePdf());
+            PDFViewer viewer = Field<PDFViewer>(child, "pnlPDFViewer");
+            int width = viewer._pnlPages[0].Width;
+            int percent = Field<SliderItem>(_window, "sbZoomSlider").Value;
+
+            Call("btnZoomIn_Click");
+
+            Assert.Equal(percent + 25, Field<SliderItem>(_window, "sbZoomSlider").Value);
+            Assert.InRange(viewer._pnlPages[0].Width * percent / (percent + 25), width - 2, width + 2);
+        }
+
+        [Fact]
+        public void PageText_AndExportAsImages()
+        {
+            MDIChildForm child = Open(MakePdf());
+            string text = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "CurrentPageText.txt");
+            string before = File.Exists(text) ? File.ReadAllText(text) : null;
+            try
+            {
+                child.GetCurrentPageText();
+                Assert.Contains("Hello page 1", File.ReadAllText(text));
+            }
+            finally
+            {
+                if (before == null)
+                    File.Delete(text);
+                else
+                    File.WriteAllText(text, before);
+            }
+
+            string images = Path.Combine(_dir, "images");
+            Directory.CreateDirectory(images);
+            child.ExportPdfToImages(images);
+            WaitFor(() => Directory.GetFiles(images, "*.jpg").Length == 3);
+        }
+
+        [Fact]
+        public void SaveAs_WritesTheDocument_AndCloseRemovesTheTab()
+        {
+            MDIChildForm child = Open(MakePdf());
+            string copy = Path.Combine(_dir, "copy.pdf");
+
+            child.SaveFormFields(copy);
+            Assert.Equal(3, new PdfReader(copy).NumberOfPages);
+
+            Call("btnSave_Click");
+            Assert.True(_dialogs.Count == 0, string.Join("\n", _dialogs));
+            Assert.Same(child, _window.ActiveMdiChild);
+            Assert.Equal(3, Field<PDFViewer>(child, "pnlPDFViewer")._pnlPages.Length);
+
+            child.Close();
+            Assert.Empty(_window.MdiChildren);
+        }
+
+        [Fact]
+        public void Print_CancelledDialog_PrintsNothing()
+        {
+            MDIChildForm child = Open(MakePdf());
+            _answer = DialogResult.Cancel;
+
+            Assert.True(child.PrintPDFFile());
+            Assert.Contains(_dialogs, d => d.StartsWith("DialogForm:Print"));
+        }
+
+        [Fact]
+        public void Mistakes_NotAPdf_IsRefused_AndAWrongPasswordIsAskedAgain()
+        {
+            string text = Path.Combine(_dir, "text.pdf");
+            File.WriteAllText(text, "not a PDF");
+            Assert.Null(Open(text));
+            Assert.NotEmpty(_dialogs);
+
+            _passwords.Enqueue("wrong");
+            _passwords.Enqueue("secret");
+            MDIChildForm child = Open(MakePdf("secret"));
+            Assert.Equal(3, Field<PDFViewer>(child, "pnlPDFViewer")._pnlPages.Length);
+            Assert.Equal(2, _dialogs.Count(d => d.StartsWith("PDFSnSPasswordfrm")));
+        }
+    }
+}
