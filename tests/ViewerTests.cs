@@ -56,6 +56,10 @@ namespace PDFSnS.Tests
             Directory.CreateDirectory(Path.Combine(_data, "Configurations"));
             File.WriteAllText(Path.Combine(_data, "Configurations", "AppSettings.xml"),
                 "<AppSettings><ShowAddTestCert>false</ShowAddTestCert><FirstLaunch>false</FirstLaunch></AppSettings>");
+            // The preferences as their first load in this process copied them (an earlier test may have removed them).
+            string preferences = Path.Combine(_data, "Configurations", "PSSPreferences.xml");
+            if (!File.Exists(preferences))
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PSSPreferences.xml"), preferences);
             Application.Idle += Answer;
             _window = new MainForm(new StringBuilder());
             _window.PdfFiles = new string[0];
