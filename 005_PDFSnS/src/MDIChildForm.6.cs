@@ -114,7 +114,7 @@ namespace PDFSnS
         /// </summary>
         protected virtual PDFCredentials GetCredentials()
         {
-            throw new NotImplementedException("issue 9");
+            return string.IsNullOrEmpty(PdfDocument.Password) ? null : new PasswordCredentials(PdfDocument.Password);
         }
 
         /// <summary>
@@ -126,9 +126,22 @@ namespace PDFSnS
             throw new NotImplementedException("issue 9");
         }
 
+        /// <summary>
+        /// Whether another program holds the file open (it can't be opened for writing alone).
+        /// </summary>
         protected virtual bool FileInUse(string fileName)
         {
-            throw new NotImplementedException("issue 9");
+            if (!System.IO.File.Exists(fileName))
+                return false;
+            try
+            {
+                using (new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None))
+                    return false;
+            }
+            catch (System.IO.IOException)
+            {
+                return true;
+            }
         }
 
         public bool OneClickSign(out string outPDFName, out string outPDFVersionedName, out HistoryItem historyItem, bool isTrial, SignatureAppearance appearance)
