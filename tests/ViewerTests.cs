@@ -122,7 +122,7 @@ namespace PDFSnS.Tests
             return child;
         }
 
-        /// <summary>A PDF of three pages with a bookmark to page 3, a link on page 1 to page 2, and a password if given.</summary>
+        /// <summary>A PDF of three pages with a bookmark to page 3, and a password if given.</summary>
         private string MakePdf(string password = null)
         {
             string plain = TestPki.MakePdf(_dir, 3);
@@ -138,8 +138,6 @@ namespace PDFSnS.Tests
                 bookmark["Action"] = "GoTo";
                 bookmark["Page"] = "3 Fit";
                 stamper.Outlines = new List<System.util.INullValueDictionary<string, object>> { bookmark };
-                stamper.AddAnnotation(iTextSharp.text.pdf.PdfAnnotation.CreateLink(stamper.Writer, new iTextSharp.text.Rectangle(50, 700, 250, 750),
-                    iTextSharp.text.pdf.PdfAnnotation.HighlightInvert, 2, new PdfDestination(PdfDestination.FIT)), 1);
                 stamper.Close();
             }
             reader.Close();
