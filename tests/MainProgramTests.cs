@@ -13,6 +13,28 @@ using Xunit;
 
 namespace PDFSnS.Tests
 {
+    /// <summary>Puts the user's data folder aside, under a name of its own, while tests run the program in this process.</summary>
+    public sealed class UserDataFolder : IDisposable
+    {
+        public readonly string Folder = PDFUtils.PDFSnSAppDataPath.Replace('\\', '/').TrimEnd('/');
+        private readonly string _backup;
+
+        public UserDataFolder()
+        {
+            _backup = Folder + ".test-backup-" + Guid.NewGuid().ToString("N");
+            if (Directory.Exists(Folder))
+                Directory.Move(Folder, _backup);
+        }
+
+        public void Dispose()
+        {
+            if (Directory.Exists(Folder))
+                Directory.Delete(Folder, true);
+            if (Directory.Exists(_backup))
+                Directory.Move(_backup, Folder);
+        }
+    }
+
     /// <summary>
     /// The main program's start. In this process it runs on an empty data folder (the user's own is
     /// put aside meanwhile); started programs get a data folder of their own (Mono reads
@@ -21,29 +43,22 @@ namespace PDFSnS.Tests
     public class MainProgramTests : IDisposable
     {
         private readonly string _home = Path.Combine(Path.GetTempPath(), "pss-home-" + Guid.NewGuid().ToString("N"));
-        private readonly string _data = PDFUtils.PDFSnSAppDataPath.Replace('\\', '/').TrimEnd('/');
-        private readonly string _backup;
+        private readonly UserDataFolder _userData = new UserDataFolder();
 
         public MainProgramTests()
         {
             Directory.CreateDirectory(_home);
-            _backup = _data + ".test-backup-" + Path.GetFileName(_home);
-            if (Directory.Exists(_data))
-                Directory.Move(_data, _backup);
         }
 
         public void Dispose()
         {
             Directory.Delete(_home, true);
-            if (Directory.Exists(_data))
-                Directory.Delete(_data, true);
-            if (Directory.Exists(_backup))
-                Directory.Move(_backup, _data);
+            _userData.Dispose();
         }
 
         private string Configurations
         {
-            get { return Path.Combine(_data, "Configurations"); }
+            get { return Path.Combine(_userData.Folder, "Configurations"); }
         }
 
         /// <summary>Pumps the window's messages until the condition holds.</summary>

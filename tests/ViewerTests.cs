@@ -18,28 +18,9 @@ namespace PDFSnS.Tests
     /// The main program's viewing jobs: a PDF opened in the running window shows as a tab of its
     /// pages. It runs on an empty data folder (the user's own is put aside meanwhile).
     /// </summary>
-    public class ViewerTests : IDisposable, IClassFixture<ViewerTests.DataFolder>
+    public class ViewerTests : IDisposable, IClassFixture<UserDataFolder>
     {
         /// <summary>Puts the user's data folder aside for the class's tests, and back after them.</summary>
-        public class DataFolder : IDisposable
-        {
-            private readonly string _data = PDFUtils.PDFSnSAppDataPath.Replace('\\', '/').TrimEnd('/');
-
-            public DataFolder()
-            {
-                if (Directory.Exists(_data))
-                    Directory.Move(_data, _data + ".test-backup");
-            }
-
-            public void Dispose()
-            {
-                if (Directory.Exists(_data))
-                    Directory.Delete(_data, true);
-                if (Directory.Exists(_data + ".test-backup"))
-                    Directory.Move(_data + ".test-backup", _data);
-            }
-        }
-
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private readonly string _data = PDFUtils.PDFSnSAppDataPath.Replace('\\', '/').TrimEnd('/');
         // Out of the temp folder, which the program takes for never-saved documents.
