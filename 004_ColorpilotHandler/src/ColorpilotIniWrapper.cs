@@ -1,5 +1,6 @@
 using System;
 using IniParser;
+using IniParser.Model;
 
 namespace ColorpilotHandler {
     /// <summary>
