@@ -11,12 +11,12 @@ namespace ColorpilotHandler
 	{
 		public static string GetPSSManagerPath()
 		{
-			string pssManagerPath = Path.Combine(PDFUtils.InstallPath, "Bin\\PDFSnSManager.exe");
+			string pssManagerPath = Path.Combine(PDFUtils.InstallPath, "Bin", "PDFSnSManager.exe");
 			string mgrPath = null;
 			// The Bin location is preferred; the PDFManager path is returned without checking that
 			// it exists.
 			if(!File.Exists(pssManagerPath)) {
-				mgrPath = Path.Combine(PDFUtils.InstallPath, "PDFManager\\PDFSnSManager.exe");	
+				mgrPath = Path.Combine(PDFUtils.InstallPath, "PDFManager", "PDFSnSManager.exe");	
 			}
 			else {
 				mgrPath = pssManagerPath;

@@ -1,0 +1,96 @@
+using System;
+using System.CodeDom.Compiler;
+using System.IO;
+using System.Threading;
+using Microsoft.CSharp;
+using PDFSnSBizRules;
+using PSSManagerSDK.ColorpilotHandler;
+using Xunit;
+
+namespace PDFSnS.Tests
+{
+    public class ColorpilotHandlerTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "cph-" + Guid.NewGuid().ToString("N"));
+
+        public ColorpilotHandlerTests()
+        {
+            Directory.CreateDirectory(_folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(_folder, true);
+        }
+
+        private static void RunMain(params string[] args)
+        {
+            typeof(ColorpilotHandler.PathManager).Assembly.EntryPoint.Invoke(null, new object[] { args });
+        }
+
+        /// <summary>A print job's .ini as the printer writes it, with its PDF.</summary>
+        private string MakeJob(string documentName)
+        {
+            string pdf = TestPki.MakePdf(_folder);
+            string ini = Path.Combine(_folder, "job.ini");
+            File.WriteAllLines(ini, new[] { "[PDF]", "Count=1", "File0=" + pdf, "[Document]", "Name=" + documentName, "UserName=tester", "Pages=1" });
+            return ini;
+        }
+
+        [Fact]
+        public void Main_RenamesThePdfAfterItsDocumentAndReportsItToTheWaitingManager()
+        {
+            string ini = MakeJob("Microsoft Word - Report.docx");
+            PrintJobInfo received = null;
+            Thread manager = new Thread(() => received = new NamedPipeWrapper().WaitForPrintingToFinish());
+            manager.IsBackground = true;
+            manager.Start();
+            Thread.Sleep(500);
+
+            RunMain(ini);
+
+            Assert.True(manager.Join(10000));
+            Assert.True(received.ConversionStatus);
+            Assert.Equal(Path.Combine(_folder, "Report.pdf"), received.PdfFilePath);
+            Assert.True(File.Exists(received.PdfFilePath));
+            Assert.False(File.Exists(ini));
+        }
+
+        [Fact]
+        public void Main_NoManagerListening_WritesTheFileStoreAndStartsTheManagerWithTheConfiguredCode()
+        {
+            RunMain(Path.Combine(_folder, "none.ini"));   // a job .ini that doesn't exist: nothing happens
+
+            // A stand-in manager where the handler looks for it: it writes down its arguments.
+            string bin = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Bin");
+            string record = Path.Combine(bin, "args.txt");
+            Directory.CreateDirectory(bin);
+            File.Delete(record);
+            CompilerResults built = new CSharpCodeProvider().CompileAssemblyFromSource(
+                new CompilerParameters { GenerateExecutable = true, OutputAssembly = Path.Combine(bin, "PDFSnSManager.exe") },
+                "class P { static void Main(string[] a) { System.IO.File.WriteAllLines(System.AppDomain.CurrentDomain.BaseDirectory + \"args.txt\", a); } }");
+            Assert.False(built.Errors.HasErrors);
+            Directory.CreateDirectory(PDFUtils.PDFSnSAppDataPath + "Temp");
+            string name = "Printed-" + Guid.NewGuid().ToString("N");
+            string expected = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), name + ".pdf");
+            string sign = AscConverterSettings.Instance["SignPDF"];
+            AscConverterSettings.Instance["SignPDF"] = "1";
+            try
+            {
+                RunMain(MakeJob(name + ".docx"));
+
+                for (int i = 0; i < 200 && !File.Exists(record); i++)
+                    Thread.Sleep(100);
+                Assert.Equal(new[] { PDFUtils.PDFSnSAppDataPath + @"Temp\FileStore.dat", "2" }, File.ReadAllLines(record));
+                Assert.Equal(new[] { "1", expected }, File.ReadAllLines(PDFUtils.PDFSnSAppDataPath + @"Temp\FileStore.dat"));
+                Assert.True(File.Exists(expected));
+            }
+            finally
+            {
+                AscConverterSettings.Instance["SignPDF"] = sign;
+                File.Delete(expected);
+                Directory.Delete(bin, true);
+            }
+        }
+    }
+}
