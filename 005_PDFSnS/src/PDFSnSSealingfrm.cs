@@ -10,6 +10,17 @@ namespace PDFSnS
     /// </summary>
     public class PDFSnSSealingfrm : Form
     {
+        public PDFSnSSealingfrm()
+        {
+        }
+
+        public PDFSnSSealingfrm(bool sealMultiplePDFs)
+        {
+            SealMultiplePDFs = sealMultiplePDFs;
+        }
+
+        public bool SealMultiplePDFs { get; set; }
+
         public SealingSettings sealingSettings { get; set; }
 
         public string DestLocation { get; set; }

@@ -27,6 +27,10 @@ namespace PDFSnS
 
         public bool IsSignNSeal { get; set; }
 
+        public bool SignMultiplePDFs { get; set; }
+
+        public string FileName { get; set; }
+
         public bool AllowCertify { get; set; }
 
         public PdfDocument.CertifyLevel CertifyLevel { get; set; }

@@ -9,12 +9,12 @@ using System.IO;
 
 namespace Microsoft.Office.Interop.Excel
 {
-    public class Application
+    public partial class Application
     {
         public Workbook ActiveWorkbook { get; internal set; }
     }
 
-    public class Workbook
+    public partial class Workbook
     {
         public Workbook(Application application, string fullName, string sheetName)
         {
@@ -28,7 +28,7 @@ namespace Microsoft.Office.Interop.Excel
         public object ActiveSheet { get; private set; }
     }
 
-    public class Worksheet
+    public partial class Worksheet
     {
         private readonly Workbook _workbook;
 

@@ -11,12 +11,12 @@ using Microsoft.Office.Core;
 
 namespace Microsoft.Office.Interop.PowerPoint
 {
-    public class Application
+    public partial class Application
     {
         public Presentation ActivePresentation { get; internal set; }
     }
 
-    public class Presentation
+    public partial class Presentation
     {
         public Presentation(Application application, string fullName)
         {

@@ -24,7 +24,7 @@ namespace Microsoft.Office.Interop.Word
         wdPrintAllPages = 0
     }
 
-    public class Application
+    public partial class Application
     {
         private Document _activeDocument;
 
@@ -47,7 +47,7 @@ namespace Microsoft.Office.Interop.Word
         }
     }
 
-    public class Document
+    public partial class Document
     {
         private readonly Application _application;
 

@@ -10,7 +10,7 @@ using OfficePowerPoint = Microsoft.Office.Interop.PowerPoint;
 using PDFSnSBizRules;
 #endregion
 
-namespace OblaFen
+namespace PSSManager
 {
     /// <summary>
     /// Converts documents by printing them. Each method returns false only when an exception was

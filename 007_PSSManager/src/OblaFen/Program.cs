@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using OblaFenSDK;
+using PSSManagerSDK;
 using System.Threading;
 
 namespace OblaFen
@@ -44,7 +44,7 @@ namespace OblaFen
             List<string> strInputFiles = new List<string>();
             
             String FileStoreInCommandLine = null;
-            SELRABEXOperationCodes cCodes = null;
+            PSSOperationCodes cCodes = null;
             bool bIsFromUnc = false;
             
             // The first argument picks the form. argv[1] is read as the operation codes in all
@@ -55,7 +55,7 @@ namespace OblaFen
                 FileStoreInCommandLine = PDFSnSBizRules.PDFUtils.PDFSnSAppDataPath + "Temp" + @"\" + "FileStore.dat";
                 // "true" or "false" only selects this branch. The file list is then read from the
                 // fixed FileStore.dat under the app data Temp folder.
-                cCodes = new SELRABEXOperationCodes(argv[1], true);
+                cCodes = new PSSOperationCodes(argv[1], true);
             }
             else if (FirstArg.Equals("UNCODE_FORMAT_FILEPATH", StringComparison.OrdinalIgnoreCase))
             {
@@ -65,13 +65,13 @@ namespace OblaFen
                     strInputFiles.Add(argv[index]);
                 }
                 bIsFromUnc = true;
-                cCodes = new SELRABEXOperationCodes(argv[1], false);
+                cCodes = new PSSOperationCodes(argv[1], false);
             }
             else
             {
                 // Otherwise the first argument is itself the file-store path.
                 FileStoreInCommandLine = argv[0];
-                cCodes = new SELRABEXOperationCodes(argv[1], false);
+                cCodes = new PSSOperationCodes(argv[1], false);
             }
 
           
@@ -90,7 +90,7 @@ namespace OblaFen
                 fromshell = true;
             }
 
-            OblaFen.Controller.OperationsController ctrlOperations = new OblaFen.Controller.OperationsController();
+            PSSManager.Controller.OperationsController ctrlOperations = new PSSManager.Controller.OperationsController();
 
 
             if (!bIsFromUnc)

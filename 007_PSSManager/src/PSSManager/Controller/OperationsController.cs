@@ -118,7 +118,7 @@ namespace PSSManager.Controller
 				};
 
 				// The setting chooses the post-processor, which then wraps the conversion.
-				bPostProcessWithPSS = EvberaConverterSettings.Instance.GetBooleanValue("PostProcessorPSS");
+				bPostProcessWithPSS = AscConverterSettings.Instance.GetBooleanValue("PostProcessorPSS");
 
 				if (bPostProcessWithPSS)
 				{

@@ -132,7 +132,7 @@ namespace PSSManager.Model
 
 				bool bSuccess = false;
 
-				currentPrinter = _setDefaultPrinter(EvberaConverterSettings.Instance["PrinterName"]);
+				currentPrinter = _setDefaultPrinter(AscConverterSettings.Instance["PrinterName"]);
 
 				_logger.Info("Old default printer saved: " + currentPrinter);
 

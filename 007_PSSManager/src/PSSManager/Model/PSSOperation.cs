@@ -521,8 +521,7 @@ namespace PSSManager.Model
                         policy.Signing.Signatures [0].Position.Pages = new int[] { pg };
 
                         _logger.Info ("Actually signing PDF " + pdfToSign + " to " + szSignedPDF + " location.");
-                        PDFSnSManager.Sign(pdfToSign, szSignedPDF, policy,
-                            PreferencesSingleton.Instance.Preferences.SigningSettings.PDFSignatureSettings.DefaultHashAlgorithm);
+                        PDFSnSManager.Sign(pdfToSign, szSignedPDF, policy);
                         // The field name is cleared so the next page matches its own field or gets
                         // a new one, rather than reusing this page's name.
                         policy.Signing.Signatures [0].Name = null;
@@ -533,9 +532,7 @@ namespace PSSManager.Model
                 {
                     // With no position, the library decides placement and Sign is called once.
                     _logger.Info ("no signature position specified, so signing normally");
-                    PDFSnSManager.Sign(szPDFToSign, szSignedPDF, policy,
-                        PreferencesSingleton.Instance.Preferences.SigningSettings.PDFSignatureSettings.DefaultHashAlgorithm
-                        );
+                    PDFSnSManager.Sign(szPDFToSign, szSignedPDF, policy);
                 }
 
                 X509Certificate2 cert = PDFUtils.ToCert (
@@ -849,8 +846,7 @@ namespace PSSManager.Model
                 // The SHA1 default is again stored in the shared preferences.
                 if (PreferencesSingleton.Instance.Preferences.SigningSettings.PDFSignatureSettings.DefaultHashAlgorithm == null)
                     PreferencesSingleton.Instance.Preferences.SigningSettings.PDFSignatureSettings.DefaultHashAlgorithm = "SHA1";
-                PDFSnSManager.SignSeal(szPDFToSignSeal, szSignedSealedPDF, policy,
-                    PreferencesSingleton.Instance.Preferences.SigningSettings.PDFSignatureSettings.DefaultHashAlgorithm);
+                PDFSnSManager.SignSeal(szPDFToSignSeal, szSignedSealedPDF, policy);
 
                 _logger.Info ("Saving history item.");
                 X509Certificate2 cert = PDFUtils.ToCert (
@@ -924,11 +920,11 @@ namespace PSSManager.Model
                 _logger.Info("Files to be signed: " + count);
 
                 #region --- Perform File Sign/Encryption on the selected documents ---
-                PDFSnSBizRules.FileSignSeal.FileSigningForm form;
+                PDFSnS.FileSigningForm form;
                 try
                 {
                     form =
-                    new PDFSnSBizRules.FileSignSeal.FileSigningForm(_logger);
+                    new PDFSnS.FileSigningForm(_logger);
                     _logger.Info("File Sign&Encrypt form created successfully");
                 }
                 catch (Exception ex)
@@ -942,13 +938,13 @@ namespace PSSManager.Model
                 if (_operations.FileSign)
                 {
                     _logger.Info("Operation to perform: " + _operations.FileSign);
-                    form.SignOperation = PDFSnSBizRules.FileSignSeal.SigningOption.NormalSigning;
+                    form.SignOperation = PDFSnS.SigningOption.NormalSigning;
                     _logger.Info("Sign");
                 }
                 else if (_operations.FileSignNEncrypt)
                 {
                     _logger.Info("Operation to perform: " + _operations.FileSignNEncrypt);
-                    form.SignOperation = PDFSnSBizRules.FileSignSeal.SigningOption.SignAndEncrypt;
+                    form.SignOperation = PDFSnS.SigningOption.SignAndEncrypt;
                     _logger.Info("Sign & Encrypt");
                 }
                 else

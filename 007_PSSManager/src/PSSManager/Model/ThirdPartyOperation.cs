@@ -51,8 +51,8 @@ namespace PSSManager.Model
 			{
 				CurrentOperationState = OperationStates.InProgress;
 				_logger.Info("\nCalling 3rd Party Application for post processing.\n");
-				string thirdPartyApp = EvberaConverterSettings.Instance["3rdPartyApplication"];
-				String cmdlineargs = EvberaConverterSettings.Instance["3rdPartyAppCmdlineArgs"];
+				string thirdPartyApp = AscConverterSettings.Instance["3rdPartyApplication"];
+				String cmdlineargs = AscConverterSettings.Instance["3rdPartyAppCmdlineArgs"];
 				// An empty program name aborts before any process starts, and subscribers are
 				// still notified.
 				if(thirdPartyApp.Length <= 0)

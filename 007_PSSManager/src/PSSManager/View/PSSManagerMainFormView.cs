@@ -13,8 +13,6 @@ using PSSManagerSDK.Util;
 
 namespace PSSManager.View
 {
-    public enum Occasion { PDFConversion, Default, Signing, Sealing, SignSealing, FinishedSuccessfully }
-
     public partial class PSSManagerMainFormView : Form, IDocumentStoreView
     {
         private DocumentStore _documentStore;
