@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using PDFSnSBizRules;
 using PDFSnSLib;
@@ -16,6 +17,7 @@ namespace PSSManager.View
         private ComboBox cmbPages = new ComboBox();
         private Button btnOK = new Button();
         private Button btnCancel = new Button();
+        private int _pageCount;
 
         /// <summary>The field as entered; set when the form closes with OK.</summary>
         public EmptySignatureField EmptySignatureField { get; private set; }
@@ -28,6 +30,7 @@ namespace PSSManager.View
             StartPosition = FormStartPosition.CenterScreen;
             ClientSize = new System.Drawing.Size(300, 130);
 
+            _pageCount = PDFUtils.GetPageCount(pdf);
             txtName.Text = "Signature - " + (PDFUtils.EnumerateSignatureFields(pdf).Count + 1);
             cmbPosition.DropDownStyle = ComboBoxStyle.DropDownList;
             foreach (SignaturePosition.DefaultSignaturePosition p in Enum.GetValues(typeof(SignaturePosition.DefaultSignaturePosition)))
@@ -63,8 +66,15 @@ namespace PSSManager.View
         {
             EmptySignatureField field = new EmptySignatureField();
             field.Name = txtName.Text;
-            field.Position = new SignaturePosition((SignaturePosition.PageType)cmbPages.SelectedItem, new int[0]);
-            field.Position.Position = (SignaturePosition.DefaultSignaturePosition)cmbPosition.SelectedItem;
+            // A field of 150 x 50 points at the chosen place, on the chosen pages of this document.
+            field.Position = new SignaturePosition((SignaturePosition.DefaultSignaturePosition)cmbPosition.SelectedItem, new System.Drawing.RectangleF(0, 0, 150, 50));
+            field.Position.Page = (SignaturePosition.PageType)cmbPages.SelectedItem;
+            if (field.Position.Page == SignaturePosition.PageType.First)
+                field.Position.Pages = new int[] { 1 };
+            else if (field.Position.Page == SignaturePosition.PageType.Last)
+                field.Position.Pages = new int[] { _pageCount };
+            else
+                field.Position.Pages = Enumerable.Range(1, _pageCount).ToArray();
             EmptySignatureField = field;
             DialogResult = DialogResult.OK;
         }

@@ -1,0 +1,89 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using EXControls;
+using PDFSnSBizRules;
+using Xunit;
+
+namespace PDFSnS.Tests
+{
+    public class PSSManagerTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "pssm-" + Guid.NewGuid().ToString("N"));
+        private readonly string _postProcessor = AscConverterSettings.Instance["PostProcessorPSS"];
+
+        public PSSManagerTests()
+        {
+            Directory.CreateDirectory(_folder);
+            AscConverterSettings.Instance["PostProcessorPSS"] = "1";
+        }
+
+        public void Dispose()
+        {
+            AscConverterSettings.Instance["PostProcessorPSS"] = _postProcessor;
+            Directory.Delete(_folder, true);
+        }
+
+        /// <summary>Starts the manager on two new PDFs listed in a FileStore.dat, on its own UI thread.</summary>
+        private Thread Start(string code, out string[] pdfs)
+        {
+            pdfs = new[] { TestPki.MakePdf(_folder), TestPki.MakePdf(_folder) };
+            string store = Path.Combine(_folder, "FileStore.dat");
+            File.WriteAllLines(store, new[] { "2", pdfs[0], pdfs[1] });
+            Thread run = new Thread(() => typeof(EXListView).Assembly.EntryPoint.Invoke(null, new object[] { new[] { store, code } }));
+            run.SetApartmentState(ApartmentState.STA);
+            run.IsBackground = true;
+            run.Start();
+            return run;
+        }
+
+        private static T WaitFor<T>(Func<T> find) where T : class
+        {
+            for (int i = 0; i < 300; i++)
+            {
+                T found = find();
+                if (found != null) return found;
+                Thread.Sleep(100);
+            }
+            throw new TimeoutException();
+        }
+
+        private static Form OpenForm(string typeName)
+        {
+            return WaitFor(() => Application.OpenForms.Cast<Form>().ToList().FirstOrDefault(f => f.GetType().Name == typeName));
+        }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        [Fact]
+        public void Main_AddBlankField_AddsItToEachPdfListsThemAsDoneAndDoneCloses()
+        {
+            TestPki.Licensed();
+            string[] pdfs;
+            Thread run = Start("32", out pdfs);
+
+            Form input = OpenForm("EmptySignatureFieldInputForm");
+            input.Invoke((MethodInvoker)(() => ((Button)input.AcceptButton).PerformClick()));
+
+            Form view = OpenForm("PSSManagerMainFormView");
+            EXListView list = Field<EXListView>(view, "exListView1");
+            WaitFor(() => (string)view.Invoke((Func<string>)(() =>
+                list.Items.Count == 2 && list.Items.Cast<ListViewItem>().All(i => i.SubItems[1].Text == "Success") ? "done" : null)));
+            Assert.Equal(new[] { Path.GetFileName(pdfs[0]), Path.GetFileName(pdfs[1]) },
+                (string[])view.Invoke((Func<string[]>)(() => list.Items.Cast<ListViewItem>().Select(i => i.SubItems[3].Text).ToArray())));
+
+            Button done = Field<Button>(view, "btnDone");
+            WaitFor(() => (string)view.Invoke((Func<string>)(() => done.Enabled ? "enabled" : null)));
+            view.Invoke((MethodInvoker)(() => done.PerformClick()));
+            Assert.True(run.Join(10000));
+            foreach (string pdf in pdfs)
+                Assert.Equal("Signature - 1", PDFUtils.EnumerateSignatureFields(pdf).Single().Name);
+        }
+    }
+}
