@@ -9,6 +9,31 @@ using Xunit;
 
 namespace PDFSnS.Tests
 {
+    /// <summary>
+    /// AscConverter.xml as the programs read it: written before the settings are first read (they
+    /// keep the path they found then), the earlier file put back afterwards; and the logging that
+    /// the programs set up in code is switched off again, so that it writes no more files.
+    /// </summary>
+    internal sealed class ConverterSettingsFile : IDisposable
+    {
+        private readonly string _path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/AscConverter/AscConverter.xml";
+        private readonly string _saved;
+
+        public ConverterSettingsFile(string key, string value)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(_path));
+            _saved = File.Exists(_path) ? File.ReadAllText(_path) : null;
+            File.WriteAllText(_path, "<Options><entry key=\"" + key + "\">" + value + "</entry></Options>");
+            AscConverterSettings.Instance.ReloadSettings();
+        }
+
+        public void Dispose()
+        {
+            if (_saved == null) File.Delete(_path); else File.WriteAllText(_path, _saved);
+            NLog.LogManager.Configuration = null;
+        }
+    }
+
     public class ColorpilotHandlerTests : IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "cph-" + Guid.NewGuid().ToString("N"));
@@ -20,6 +45,7 @@ namespace PDFSnS.Tests
 
         public void Dispose()
         {
+            NLog.LogManager.Configuration = null;
             Directory.Delete(_folder, true);
         }
 
@@ -73,8 +99,7 @@ namespace PDFSnS.Tests
             Directory.CreateDirectory(PDFUtils.PDFSnSAppDataPath + "Temp");
             string name = "Printed-" + Guid.NewGuid().ToString("N");
             string expected = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), name + ".pdf");
-            string sign = AscConverterSettings.Instance["SignPDF"];
-            AscConverterSettings.Instance["SignPDF"] = "1";
+            using (new ConverterSettingsFile("SignPDF", "1"))
             try
             {
                 RunMain(MakeJob(name + ".docx"));
@@ -87,8 +112,8 @@ namespace PDFSnS.Tests
             }
             finally
             {
-                AscConverterSettings.Instance["SignPDF"] = sign;
                 File.Delete(expected);
+                File.Delete(PDFUtils.PDFSnSAppDataPath + @"Temp\FileStore.dat");
                 Directory.Delete(bin, true);
             }
         }

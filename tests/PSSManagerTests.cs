@@ -13,17 +13,16 @@ namespace PDFSnS.Tests
     public class PSSManagerTests : IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "pssm-" + Guid.NewGuid().ToString("N"));
-        private readonly string _postProcessor = AscConverterSettings.Instance["PostProcessorPSS"];
+        private readonly ConverterSettingsFile _settings = new ConverterSettingsFile("PostProcessorPSS", "1");
 
         public PSSManagerTests()
         {
             Directory.CreateDirectory(_folder);
-            AscConverterSettings.Instance["PostProcessorPSS"] = "1";
         }
 
         public void Dispose()
         {
-            AscConverterSettings.Instance["PostProcessorPSS"] = _postProcessor;
+            _settings.Dispose();
             Directory.Delete(_folder, true);
         }
 
@@ -33,7 +32,21 @@ namespace PDFSnS.Tests
             pdfs = new[] { TestPki.MakePdf(_folder), TestPki.MakePdf(_folder) };
             string store = Path.Combine(_folder, "FileStore.dat");
             File.WriteAllLines(store, new[] { "2", pdfs[0], pdfs[1] });
-            Thread run = new Thread(() => typeof(EXListView).Assembly.EntryPoint.Invoke(null, new object[] { new[] { store, code } }));
+            return Run(store, code);
+        }
+
+        /// <summary>
+        /// Runs the manager's Main on its own UI thread. Each run is a process of its own in use: here
+        /// each gets a fresh single-instance mutex, so that one run's leaves none behind for the next.
+        /// </summary>
+        private static Thread Run(params string[] args)
+        {
+            Thread run = new Thread(() =>
+            {
+                typeof(EXListView).Assembly.GetType("OblaFen.Program").GetField("mutex", BindingFlags.Static | BindingFlags.NonPublic)
+                    .SetValue(null, new Mutex(true, Guid.NewGuid().ToString()));
+                typeof(EXListView).Assembly.EntryPoint.Invoke(null, new object[] { args });
+            });
             run.SetApartmentState(ApartmentState.STA);
             run.IsBackground = true;
             run.Start();
@@ -48,7 +61,7 @@ namespace PDFSnS.Tests
                 if (found != null) return found;
                 Thread.Sleep(100);
             }
-            throw new TimeoutException();
+            throw new TimeoutException(string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().FullName)));
         }
 
         private static Form OpenForm(string typeName)
@@ -84,6 +97,36 @@ namespace PDFSnS.Tests
             Assert.True(run.Join(10000));
             foreach (string pdf in pdfs)
                 Assert.Equal("Signature - 1", PDFUtils.EnumerateSignatureFields(pdf).Single().Name);
+        }
+    
+        [Fact]
+        public void Main_Sign_StopsAtTheLicenceCheckWithTheProgramsMessage_AndAMissingFileStoreDoesNothing()
+        {
+            Assert.True(Run(Path.Combine(_folder, "none.dat"), "2").Join(10000));
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.GetType().Name == "PSSManagerMainFormView");
+
+            string[] pdfs;
+            Thread run = Start("2", out pdfs);
+            Form view = OpenForm("PSSManagerMainFormView");
+            Button done = Field<Button>(view, "btnDone");
+            string text = "";
+            WaitFor(() =>
+            {
+                // The messages on the way are read and closed, until the run lets Done be pressed.
+                foreach (Form message in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    text += (string)message.Invoke((Func<string>)(() =>
+                    {
+                        string t = (string)message.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(message);
+                        message.Close();
+                        return t + "|";
+                    }));
+                return (string)view.Invoke((Func<string>)(() => done.Enabled ? "enabled" : null));
+            });
+            view.Invoke((MethodInvoker)(() => done.PerformClick()));
+            Assert.True(run.Join(10000));
+            Assert.Contains("License validation failed.", text);
+            foreach (string pdf in pdfs)
+                Assert.Empty(PDFUtils.EnumerateSignatureFields(pdf));
         }
     }
 }
