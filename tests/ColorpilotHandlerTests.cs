@@ -1,7 +1,9 @@
 using System;
 using System.CodeDom.Compiler;
 using System.IO;
+using System.Linq;
 using System.Threading;
+using System.Xml.Linq;
 using Microsoft.CSharp;
 using PDFSnSBizRules;
 using PSSManagerSDK.ColorpilotHandler;
@@ -19,12 +21,26 @@ namespace PDFSnS.Tests
         private readonly string _path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/AscConverter/AscConverter.xml";
         private readonly string _saved;
 
-        public ConverterSettingsFile(string key, string value)
+        /// <param name="entries">key, value, key, value, ...</param>
+        public ConverterSettingsFile(params string[] entries)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(_path));
             _saved = File.Exists(_path) ? File.ReadAllText(_path) : null;
-            File.WriteAllText(_path, "<Options><entry key=\"" + key + "\">" + value + "</entry></Options>");
+            XElement options = new XElement("Options");
+            for (int i = 0; i < entries.Length; i += 2)
+                options.Add(new XElement("entry", new XAttribute("key", entries[i]), entries[i + 1]));
+            options.Save(_path);
             AscConverterSettings.Instance.ReloadSettings();
+        }
+
+        /// <summary>A program that writes its arguments, one a line, into a new file beside itself.</summary>
+        public static void CompileRecorder(string exe)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(exe));
+            CompilerResults built = new CSharpCodeProvider().CompileAssemblyFromSource(
+                new CompilerParameters { GenerateExecutable = true, OutputAssembly = exe },
+                "class P { static void Main(string[] a) { System.IO.File.WriteAllLines(System.AppDomain.CurrentDomain.BaseDirectory + System.Guid.NewGuid() + \".args\", a); } }");
+            Assert.False(built.Errors.HasErrors);
         }
 
         public void Dispose()
@@ -89,13 +105,7 @@ namespace PDFSnS.Tests
 
             // A stand-in manager where the handler looks for it: it writes down its arguments.
             string bin = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Bin");
-            string record = Path.Combine(bin, "args.txt");
-            Directory.CreateDirectory(bin);
-            File.Delete(record);
-            CompilerResults built = new CSharpCodeProvider().CompileAssemblyFromSource(
-                new CompilerParameters { GenerateExecutable = true, OutputAssembly = Path.Combine(bin, "PDFSnSManager.exe") },
-                "class P { static void Main(string[] a) { System.IO.File.WriteAllLines(System.AppDomain.CurrentDomain.BaseDirectory + \"args.txt\", a); } }");
-            Assert.False(built.Errors.HasErrors);
+            ConverterSettingsFile.CompileRecorder(Path.Combine(bin, "PDFSnSManager.exe"));
             Directory.CreateDirectory(PDFUtils.PDFSnSAppDataPath + "Temp");
             string name = "Printed-" + Guid.NewGuid().ToString("N");
             string expected = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), name + ".pdf");
@@ -104,9 +114,10 @@ namespace PDFSnS.Tests
             {
                 RunMain(MakeJob(name + ".docx"));
 
-                for (int i = 0; i < 200 && !File.Exists(record); i++)
+                for (int i = 0; i < 200 && Directory.GetFiles(bin, "*.args").Length == 0; i++)
                     Thread.Sleep(100);
-                Assert.Equal(new[] { PDFUtils.PDFSnSAppDataPath + @"Temp\FileStore.dat", "2" }, File.ReadAllLines(record));
+                Thread.Sleep(200);
+                Assert.Equal(new[] { PDFUtils.PDFSnSAppDataPath + @"Temp\FileStore.dat", "2" }, File.ReadAllLines(Directory.GetFiles(bin, "*.args").Single()));
                 Assert.Equal(new[] { "1", expected }, File.ReadAllLines(PDFUtils.PDFSnSAppDataPath + @"Temp\FileStore.dat"));
                 Assert.True(File.Exists(expected));
             }

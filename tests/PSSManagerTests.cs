@@ -13,7 +13,7 @@ namespace PDFSnS.Tests
     public class PSSManagerTests : IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "pssm-" + Guid.NewGuid().ToString("N"));
-        private readonly ConverterSettingsFile _settings = new ConverterSettingsFile("PostProcessorPSS", "1");
+        private ConverterSettingsFile _settings = new ConverterSettingsFile("PostProcessorPSS", "1");
 
         public PSSManagerTests()
         {
@@ -127,6 +127,27 @@ namespace PDFSnS.Tests
             Assert.Contains("License validation failed.", text);
             foreach (string pdf in pdfs)
                 Assert.Empty(PDFUtils.EnumerateSignatureFields(pdf));
+        }
+    
+        [Fact]
+        public void Main_ThirdPartyPostProcessor_IsStartedOnEachPdf()
+        {
+            string app = Path.Combine(_folder, "app", "Record.exe");
+            ConverterSettingsFile.CompileRecorder(app);
+            _settings.Dispose();
+            _settings = new ConverterSettingsFile("PostProcessorPSS", "0", "3rdPartyApplication", app, "3rdPartyAppCmdlineArgs", "/print %PDF%");
+            string[] pdfs;
+            Thread run = Start("2", out pdfs);
+
+            Form view = OpenForm("PSSManagerMainFormView");
+            Button done = Field<Button>(view, "btnDone");
+            WaitFor(() => (string)view.Invoke((Func<string>)(() => done.Enabled && view.Text == "Finished" ? "finished" : null)));
+            view.Invoke((MethodInvoker)(() => done.PerformClick()));
+            Assert.True(run.Join(10000));
+            WaitFor(() => Directory.GetFiles(Path.GetDirectoryName(app), "*.args").Length == 2 ? "both" : null);
+            Thread.Sleep(200);
+            Assert.Equal(pdfs.Select(p => "/print|" + p).OrderBy(x => x),
+                Directory.GetFiles(Path.GetDirectoryName(app), "*.args").Select(f => string.Join("|", File.ReadAllLines(f))).OrderBy(x => x));
         }
     }
 }
