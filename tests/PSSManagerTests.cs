@@ -149,5 +149,36 @@ namespace PDFSnS.Tests
             Assert.Equal(pdfs.Select(p => "/print|" + p).OrderBy(x => x),
                 Directory.GetFiles(Path.GetDirectoryName(app), "*.args").Select(f => string.Join("|", File.ReadAllLines(f))).OrderBy(x => x));
         }
+    
+        [Fact]
+        public void Main_Email_PutsEachPdfIntoAMailOfItsOwn()
+        {
+            string outbox = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Outlook", "Outbox");
+            Directory.CreateDirectory(outbox);
+            string[] before = Directory.GetDirectories(outbox);
+            string[] pdfs;
+            Thread run = Start("16", out pdfs);
+
+            Form view = OpenForm("PSSManagerMainFormView");
+            Button done = Field<Button>(view, "btnDone");
+            WaitFor(() =>
+            {
+                foreach (Form message in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    message.Invoke((MethodInvoker)message.Close);
+                return (string)view.Invoke((Func<string>)(() => done.Enabled ? "enabled" : null));
+            });
+            view.Invoke((MethodInvoker)(() => done.PerformClick()));
+            Assert.True(run.Join(10000));
+            string[] mails = Directory.GetDirectories(outbox).Except(before).ToArray();
+            try
+            {
+                Assert.Equal(pdfs.Select(p => "Subject: " + Path.GetFileName(p)).OrderBy(x => x),
+                    mails.Select(m => File.ReadAllLines(Path.Combine(m, "message.txt"))[1]).OrderBy(x => x));
+            }
+            finally
+            {
+                foreach (string m in mails) Directory.Delete(m, true);
+            }
+        }
     }
 }
