@@ -1,0 +1,184 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using EXControls;
+using PDFSnSBizRules;
+using Xunit;
+
+namespace PDFSnS.Tests
+{
+    public class PSSManagerTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "pssm-" + Guid.NewGuid().ToString("N"));
+        private ConverterSettingsFile _settings = new ConverterSettingsFile("PostProcessorPSS", "1");
+
+        public PSSManagerTests()
+        {
+            Directory.CreateDirectory(_folder);
+        }
+
+        public void Dispose()
+        {
+            _settings.Dispose();
+            Directory.Delete(_folder, true);
+        }
+
+        /// <summary>Starts the manager on two new PDFs listed in a FileStore.dat, on its own UI thread.</summary>
+        private Thread Start(string code, out string[] pdfs)
+        {
+            pdfs = new[] { TestPki.MakePdf(_folder), TestPki.MakePdf(_folder) };
+            string store = Path.Combine(_folder, "FileStore.dat");
+            File.WriteAllLines(store, new[] { "2", pdfs[0], pdfs[1] });
+            return Run(store, code);
+        }
+
+        /// <summary>
+        /// Runs the manager's Main on its own UI thread. Each run is a process of its own in use: here
+        /// each gets a fresh single-instance mutex, so that one run's leaves none behind for the next.
+        /// </summary>
+        private static Thread Run(params string[] args)
+        {
+            Thread run = new Thread(() =>
+            {
+                typeof(EXListView).Assembly.GetType("OblaFen.Program").GetField("mutex", BindingFlags.Static | BindingFlags.NonPublic)
+                    .SetValue(null, new Mutex(true, Guid.NewGuid().ToString()));
+                typeof(EXListView).Assembly.EntryPoint.Invoke(null, new object[] { args });
+            });
+            run.SetApartmentState(ApartmentState.STA);
+            run.IsBackground = true;
+            run.Start();
+            return run;
+        }
+
+        private static T WaitFor<T>(Func<T> find) where T : class
+        {
+            for (int i = 0; i < 300; i++)
+            {
+                T found = find();
+                if (found != null) return found;
+                Thread.Sleep(100);
+            }
+            throw new TimeoutException(string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().FullName)));
+        }
+
+        private static Form OpenForm(string typeName)
+        {
+            return WaitFor(() => Application.OpenForms.Cast<Form>().ToList().FirstOrDefault(f => f.GetType().Name == typeName));
+        }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        [Fact]
+        public void Main_AddBlankField_AddsItToEachPdfListsThemAsDoneAndDoneCloses()
+        {
+            TestPki.Licensed();
+            string[] pdfs;
+            Thread run = Start("32", out pdfs);
+
+            Form input = OpenForm("EmptySignatureFieldInputForm");
+            input.Invoke((MethodInvoker)(() => ((Button)input.AcceptButton).PerformClick()));
+
+            Form view = OpenForm("PSSManagerMainFormView");
+            EXListView list = Field<EXListView>(view, "exListView1");
+            WaitFor(() => (string)view.Invoke((Func<string>)(() =>
+                list.Items.Count == 2 && list.Items.Cast<ListViewItem>().All(i => i.SubItems[1].Text == "Success") ? "done" : null)));
+            Assert.Equal(new[] { Path.GetFileName(pdfs[0]), Path.GetFileName(pdfs[1]) },
+                (string[])view.Invoke((Func<string[]>)(() => list.Items.Cast<ListViewItem>().Select(i => i.SubItems[3].Text).ToArray())));
+
+            Button done = Field<Button>(view, "btnDone");
+            WaitFor(() => (string)view.Invoke((Func<string>)(() => done.Enabled ? "enabled" : null)));
+            view.Invoke((MethodInvoker)(() => done.PerformClick()));
+            Assert.True(run.Join(10000));
+            foreach (string pdf in pdfs)
+                Assert.Equal("Signature - 1", PDFUtils.EnumerateSignatureFields(pdf).Single().Name);
+        }
+    
+        [Fact]
+        public void Main_Sign_StopsAtTheLicenceCheckWithTheProgramsMessage_AndAMissingFileStoreDoesNothing()
+        {
+            Assert.True(Run(Path.Combine(_folder, "none.dat"), "2").Join(10000));
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.GetType().Name == "PSSManagerMainFormView");
+
+            string[] pdfs;
+            Thread run = Start("2", out pdfs);
+            Form view = OpenForm("PSSManagerMainFormView");
+            Button done = Field<Button>(view, "btnDone");
+            string text = "";
+            WaitFor(() =>
+            {
+                // The messages on the way are read and closed, until the run lets Done be pressed.
+                foreach (Form message in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    text += (string)message.Invoke((Func<string>)(() =>
+                    {
+                        string t = (string)message.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(message);
+                        message.Close();
+                        return t + "|";
+                    }));
+                return (string)view.Invoke((Func<string>)(() => done.Enabled ? "enabled" : null));
+            });
+            view.Invoke((MethodInvoker)(() => done.PerformClick()));
+            Assert.True(run.Join(10000));
+            Assert.Contains("License validation failed.", text);
+            foreach (string pdf in pdfs)
+                Assert.Empty(PDFUtils.EnumerateSignatureFields(pdf));
+        }
+    
+        [Fact]
+        public void Main_ThirdPartyPostProcessor_IsStartedOnEachPdf()
+        {
+            string app = Path.Combine(_folder, "app", "Record.exe");
+            ConverterSettingsFile.CompileRecorder(app);
+            _settings.Dispose();
+            _settings = new ConverterSettingsFile("PostProcessorPSS", "0", "3rdPartyApplication", app, "3rdPartyAppCmdlineArgs", "/print %PDF%");
+            string[] pdfs;
+            Thread run = Start("2", out pdfs);
+
+            Form view = OpenForm("PSSManagerMainFormView");
+            Button done = Field<Button>(view, "btnDone");
+            WaitFor(() => (string)view.Invoke((Func<string>)(() => done.Enabled && view.Text == "Finished" ? "finished" : null)));
+            view.Invoke((MethodInvoker)(() => done.PerformClick()));
+            Assert.True(run.Join(10000));
+            WaitFor(() => Directory.GetFiles(Path.GetDirectoryName(app), "*.args").Length == 2 ? "both" : null);
+            Thread.Sleep(200);
+            Assert.Equal(pdfs.Select(p => "/print|" + p).OrderBy(x => x),
+                Directory.GetFiles(Path.GetDirectoryName(app), "*.args").Select(f => string.Join("|", File.ReadAllLines(f))).OrderBy(x => x));
+        }
+    
+        [Fact]
+        public void Main_Email_PutsEachPdfIntoAMailOfItsOwn()
+        {
+            string outbox = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Outlook", "Outbox");
+            Directory.CreateDirectory(outbox);
+            string[] before = Directory.GetDirectories(outbox);
+            string[] pdfs;
+            Thread run = Start("16", out pdfs);
+
+            Form view = OpenForm("PSSManagerMainFormView");
+            Button done = Field<Button>(view, "btnDone");
+            WaitFor(() =>
+            {
+                foreach (Form message in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    message.Invoke((MethodInvoker)message.Close);
+                return (string)view.Invoke((Func<string>)(() => done.Enabled ? "enabled" : null));
+            });
+            view.Invoke((MethodInvoker)(() => done.PerformClick()));
+            Assert.True(run.Join(10000));
+            string[] mails = Directory.GetDirectories(outbox).Except(before).ToArray();
+            try
+            {
+                Assert.Equal(pdfs.Select(p => "Subject: " + Path.GetFileName(p)).OrderBy(x => x),
+                    mails.Select(m => File.ReadAllLines(Path.Combine(m, "message.txt"))[1]).OrderBy(x => x));
+            }
+            finally
+            {
+                foreach (string m in mails) Directory.Delete(m, true);
+            }
+        }
+    }
+}
