@@ -13,7 +13,10 @@ using Xunit;
 
 namespace PDFSnS.Tests
 {
-    /// <summary>Puts the user's data folder aside, under a name of its own, while tests run the program in this process.</summary>
+    /// <summary>
+    /// Puts the user's data folder aside, under a name of its own, while tests run the program in this
+    /// process, and gives it its own logging set-up back.
+    /// </summary>
     public sealed class UserDataFolder : IDisposable
     {
         public readonly string Folder = PDFUtils.PDFSnSAppDataPath.Replace('\\', '/').TrimEnd('/');
@@ -21,6 +24,8 @@ namespace PDFSnS.Tests
 
         public UserDataFolder()
         {
+            // The program's own logging set-up, as at its start (other tests' code replaces it).
+            NLog.LogManager.Configuration = new NLog.Config.XmlLoggingConfiguration(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NLog.config"));
             _backup = Folder + ".test-backup-" + Guid.NewGuid().ToString("N");
             if (Directory.Exists(Folder))
                 Directory.Move(Folder, _backup);
