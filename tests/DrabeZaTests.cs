@@ -58,22 +58,33 @@ namespace PDFSnS.Tests
             byte[] content = new byte[100000];
             new Random(1).NextBytes(content);
             var listener = new HttpListener();
-            int port = new Random().Next(20000, 30000);
+            System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
             var server = new Thread(() =>
             {
-                HttpListenerContext context = listener.GetContext();
-                context.Response.ContentLength64 = content.Length;
-                context.Response.OutputStream.Write(content, 0, content.Length);
-                context.Response.Close();
+                try
+                {
+                    HttpListenerContext context = listener.GetContext();
+                    context.Response.ContentLength64 = content.Length;
+                    context.Response.OutputStream.Write(content, 0, content.Length);
+                    context.Response.Close();
+                }
+                catch (HttpListenerException)
+                {
+                    // Stopped without a request: the assertion below reports it.
+                }
             });
             server.Start();
 
             string path;
             bool downloaded = InstallationManager.Download(out path, "http://127.0.0.1:" + port + "/setup-" + port + ".exe");
-            server.Join();
+            bool served = server.Join(30000);
             listener.Stop();
+            Assert.True(served);
 
             Assert.True(downloaded);
             Assert.Equal(content, File.ReadAllBytes(path));

@@ -32,9 +32,9 @@ namespace DrabeZa
             _client.DownloadFileCompleted += Client_DownloadFileCompleted;
         }
 
-        protected override void OnLoad(EventArgs e)
+        protected override void OnShown(EventArgs e)
         {
-            base.OnLoad(e);
+            base.OnShown(e);
             _client.DownloadFileAsync(new Uri(_url), DestinationPath);
         }
 
