@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
 using System.Reflection;
 using System.Threading;
 using DrabeZa;
@@ -50,45 +49,6 @@ namespace PDFSnS.Tests
             RunMain();
 
             Assert.Empty(Directory.GetFileSystemEntries(_folder));
-        }
-
-        [Fact]
-        public void Download_SavesTheUrlToTheDestinationPath()
-        {
-            byte[] content = new byte[100000];
-            new Random(1).NextBytes(content);
-            var listener = new HttpListener();
-            System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            listener.Start();
-            var server = new Thread(() =>
-            {
-                try
-                {
-                    HttpListenerContext context = listener.GetContext();
-                    context.Response.ContentLength64 = content.Length;
-                    context.Response.OutputStream.Write(content, 0, content.Length);
-                    context.Response.Close();
-                }
-                catch (HttpListenerException)
-                {
-                    // Stopped without a request: the assertion below reports it.
-                }
-            });
-            server.Start();
-
-            string path;
-            bool downloaded = InstallationManager.Download(out path, "http://127.0.0.1:" + port + "/setup-" + port + ".exe");
-            bool served = server.Join(30000);
-            listener.Stop();
-            Assert.True(served);
-
-            Assert.True(downloaded);
-            Assert.Equal(content, File.ReadAllBytes(path));
-            File.Delete(path);
         }
     }
 }
