@@ -66,7 +66,7 @@ namespace PDFSnS.Tests
 
         private static Form OpenForm(string typeName)
         {
-            return WaitFor(() => Application.OpenForms.Cast<Form>().ToList().FirstOrDefault(f => f.GetType().Name == typeName));
+            return WaitFor(() => Application.OpenForms.Cast<Form>().ToList().FirstOrDefault(f => f.GetType().Name == typeName && f.IsHandleCreated));
         }
 
         private static T Field<T>(object o, string name)
