@@ -1,8 +1,10 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevComponents.AdvTree;
+using DevComponents.DotNetBar;
 using PDFSnS.XML;
 using PDFSnSBizRules;
 using PDFSnSLib;
@@ -63,19 +65,21 @@ namespace PDFSnS
         }
 
         /// <summary>
-        /// Lists the document's comments (its annotations other than links) under a node per page.
+        /// Lists the document's comments (its annotations other than links) under a node per group:
+        /// per page, date, author or type.
         /// </summary>
         protected virtual void PopulateCommentsPane(CommentsGrouper.GroupingStyle groupingStyle)
         {
             advtreeComments.Nodes.Clear();
+            tsbtnDelete.Enabled = false;
             if (PdfDocument.Annotations == null)
                 return;
-            foreach (IGrouping<int, PdfAnnotation> page in PdfDocument.Annotations.Where(a => !(a is LinkAnnotation)).GroupBy(a => a.PageNo).OrderBy(g => g.Key))
+            foreach (IGrouping<string, PdfAnnotation> group in CommentsGrouper.Group(PdfDocument.Annotations.Where(a => !(a is LinkAnnotation)), groupingStyle))
             {
-                Node pageNode = new Node(LanguageMgr["MF_RB_BTN_PAGE"] + " " + page.Key);
-                foreach (PdfAnnotation annotation in page)
-                    pageNode.Nodes.Add(new Node(annotation.Contents ?? annotation.SubType) { Tag = annotation });
-                advtreeComments.Nodes.Add(pageNode);
+                Node groupNode = new Node(group.Key);
+                foreach (PdfAnnotation annotation in group)
+                    groupNode.Nodes.Add(new Node(annotation.Contents ?? annotation.SubType) { Tag = annotation });
+                advtreeComments.Nodes.Add(groupNode);
             }
         }
 
@@ -241,49 +245,151 @@ namespace PDFSnS
 
         #region Comments pane (issue 10)
 
+        /// <summary>
+        /// The grouping that the pane's Group By menu chose last.
+        /// </summary>
+        private CommentsGrouper.GroupingStyle _commentsGrouping = CommentsGrouper.GroupingStyle.ByPage;
+
+        /// <summary>
+        /// A comment picked in the pane can be deleted; its page is shown.
+        /// </summary>
         protected virtual void advtreeComments_AfterNodeSelect(object sender, AdvTreeNodeEventArgs e)
         {
-            throw new NotImplementedException("issue 10");
+            PdfAnnotation annotation = e.Node == null ? null : e.Node.Tag as PdfAnnotation;
+            tsbtnDelete.Enabled = annotation != null;
+            if (annotation != null && annotation.PageNo - 1 != CurrentPage)
+            {
+                CurrentPage = annotation.PageNo - 1;
+                pnlPDFViewer.ShowPage(CurrentPage);
+            }
         }
 
         protected virtual void advtreeComments_AfterNodeDeselect(object sender, AdvTreeNodeEventArgs e)
         {
-            throw new NotImplementedException("issue 10");
+            tsbtnDelete.Enabled = false;
         }
 
+        /// <summary>
+        /// A click on a comment opens its popup note on the page.
+        /// </summary>
         protected virtual void advtreeComments_NodeClick(object sender, TreeNodeMouseEventArgs e)
         {
-            throw new NotImplementedException("issue 10");
+            PdfAnnotation annotation = e.Node == null ? null : e.Node.Tag as PdfAnnotation;
+            MarkupAnnotationControl control = annotation == null ? null : pnlPDFViewer.GetAnnotationControl(annotation) as MarkupAnnotationControl;
+            if (control == null || control.PopupNote == null)
+                return;
+            control.PopupNote.Location = new System.Drawing.Point(control.Location.X, control.Location.Y + control.Size.Height);
+            control.PopupNote.Show();
+            control.PopupNote.BringToFront();
         }
 
         protected virtual void tsbtnExpandAll_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException("issue 10");
+            advtreeComments.ExpandAll();
         }
 
         protected virtual void tsbtnCollapseAll_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException("issue 10");
+            foreach (Node node in advtreeComments.Nodes)
+                node.Expanded = false;
         }
 
         protected virtual void tsmiDate_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException("issue 10");
+            GroupComments(CommentsGrouper.GroupingStyle.ByDate);
         }
 
         protected virtual void tsmiAuthor_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException("issue 10");
+            GroupComments(CommentsGrouper.GroupingStyle.ByAuthor);
         }
 
         protected virtual void tsmiPage_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException("issue 10");
+            GroupComments(CommentsGrouper.GroupingStyle.ByPage);
         }
 
         protected virtual void tsmiType_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException("issue 10");
+            GroupComments(CommentsGrouper.GroupingStyle.ByType);
+        }
+
+        private void GroupComments(CommentsGrouper.GroupingStyle groupingStyle)
+        {
+            _commentsGrouping = groupingStyle;
+            tsmiDate.Checked = groupingStyle == CommentsGrouper.GroupingStyle.ByDate;
+            tsmiAuthor.Checked = groupingStyle == CommentsGrouper.GroupingStyle.ByAuthor;
+            tsmiPage.Checked = groupingStyle == CommentsGrouper.GroupingStyle.ByPage;
+            tsmiType.Checked = groupingStyle == CommentsGrouper.GroupingStyle.ByType;
+            PopulateCommentsPane(groupingStyle);
+            advtreeComments.ExpandAll();
+        }
+
+        /// <summary>
+        /// A click on a page while a sticky note, a stamp or a file attachment is chosen puts it
+        /// there: the annotation joins the document (written when it is saved) and the comments
+        /// pane; then the hand tool is back. A file attachment first asks for the file.
+        /// </summary>
+        internal virtual void PnlPDFViewer_PageClicked(PanelEx page, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left || !(pnlPDFViewer.StickyNoteClicked || pnlPDFViewer.StampClicked || pnlPDFViewer.FileAttachmentClicked))
+                return;
+            int pageIndex = (int)page.Tag;
+            RectangleF defaultRect = pnlPDFViewer._defaultRectPages[pageIndex];
+            MarkupAnnotationControl control;
+            if (pnlPDFViewer.StampClicked)
+            {
+                control = new StampControl(pnlPDFViewer.ClickedStamp, pageIndex + 1);
+                control.Location = e.Location;
+            }
+            else
+            {
+                MarkupAnnotation annotation;
+                System.Drawing.Image icon;
+                if (pnlPDFViewer.StickyNoteClicked)
+                {
+                    annotation = new MarkupAnnotation("Text");
+                    annotation.Subject = LanguageMgr["MF_RB_BTN_STICKY_NOTE"];
+                    annotation.Contents = string.Empty;
+                    icon = Properties.Resources.note;
+                }
+                else
+                {
+                    string file;
+                    using (OpenFileDialog dialog = new OpenFileDialog())
+                    {
+                        if (dialog.ShowDialog(this) != DialogResult.OK)
+                        {
+                            SetHandToolCursor();
+                            return;
+                        }
+                        file = dialog.FileName;
+                    }
+                    FileAttachmentAnnotation attachment = new FileAttachmentAnnotation("FileAttachment");
+                    attachment.Filename = System.IO.Path.GetFileName(file);
+                    attachment.FileBytes = System.IO.File.ReadAllBytes(file);
+                    attachment.Subject = LanguageMgr["MF_RB_BTN_ATTACH_FILE"];
+                    attachment.Contents = attachment.Filename;
+                    annotation = attachment;
+                    icon = Properties.Resources.attachment_32x32;
+                }
+                annotation.Author = SystemInformation.UserName;
+                annotation.ModificationDate = DateTime.Now;
+                annotation.PageNo = pageIndex + 1;
+                Rectangle at = PDFSnSUtils.GetBoundsAccordingToZoomFactor(new Rectangle(e.Location, System.Drawing.Size.Empty), defaultRect, page);
+                annotation.Bounds = new RectangleF(at.X, at.Y, 32, 32);
+                control = new MarkupAnnotationControl(annotation, icon);
+                control.Bounds = pnlPDFViewer.GetSizeAccordingToZoomFactor(annotation.Bounds, defaultRect, page);
+            }
+            page.Controls.Add(control);
+            control.BringToFront();
+            // The control's bounds on the zoomed page, in the page's own coordinates.
+            control.Annotation.Bounds = PDFSnSUtils.GetBoundsAccordingToZoomFactor(control.Bounds, defaultRect, page);
+            control.Tag = control.Annotation;
+            PdfDocument.Annotations.Add(control.Annotation);
+            PdfDocument.IsDocumentEdited = true;
+            SetHandToolCursor();
+            PopulateCommentsPane(_commentsGrouping);
         }
 
         #endregion

@@ -124,6 +124,7 @@ namespace PDFSnS
                 page.Tag = i;
                 page.BackColor = Color.White;
                 page.Paint += Page_Paint;
+                page.MouseClick += (sender, e) => { if (ChildForm != null) ChildForm.PnlPDFViewer_PageClicked((PanelEx)sender, e); };
                 _pnlPages[i] = page;
                 Controls.Add(page);
             }
