@@ -339,8 +339,12 @@ namespace PDFSnS
             MarkupAnnotationControl control;
             if (pnlPDFViewer.StampClicked)
             {
-                control = new StampControl(pnlPDFViewer.ClickedStamp, pageIndex + 1);
+                Stamp stamp = pnlPDFViewer.ClickedStamp;
+                control = new StampControl(stamp, pageIndex + 1);
                 control.Location = e.Location;
+                // At the zoom's size of its image, as the stamp cursor previews it.
+                using (System.Drawing.Image image = string.IsNullOrEmpty(stamp.ImageFile) ? StandardStampFactory.GetImage(stamp.Name) : System.Drawing.Image.FromFile(stamp.ImageFile))
+                    control.Size = pnlPDFViewer.GetSizeAccordingToZoomFactor(new RectangleF(0, 0, image.Width, image.Height), defaultRect, page).Size;
             }
             else
             {
