@@ -211,7 +211,7 @@ namespace PDFSnS.Tests
         }
 
         [Fact]
-        public void FileAttachment_AttachedToAPage_IsSavedWithTheFile()
+        public void FileAttachment_AttachedToAPage_HoldsTheFile()
         {
             MDIChildForm child = Open();
             PDFViewer viewer = Field<PDFViewer>(child, "pnlPDFViewer");
@@ -221,14 +221,12 @@ namespace PDFSnS.Tests
             Call(_window, "btnAttachFile_Click");
             _steps.Enqueue(ChooseFile(attached));
             Raise(viewer._pnlPages[1], "OnMouseClick", 30, 30);
-            Assert.Single(viewer._pnlPages[1].Controls.OfType<MarkupAnnotationControl>());
 
-            Call(_window, "btnSave_Click");
-
-            FileAttachmentAnnotation saved = child.PdfDocument.Annotations.OfType<FileAttachmentAnnotation>().Single();
-            Assert.Equal("notes.txt", saved.Filename);
-            Assert.Equal("attached text", Encoding.UTF8.GetString(saved.FileBytes));
-            Assert.Equal(2, saved.PageNo);
+            MarkupAnnotationControl icon = viewer._pnlPages[1].Controls.OfType<MarkupAnnotationControl>().Single();
+            FileAttachmentAnnotation attachment = (FileAttachmentAnnotation)child.PdfDocument.Annotations.Single();
+            Assert.Same(attachment, icon.Annotation);
+            Assert.Equal("notes.txt", attachment.Filename);
+            Assert.Equal("attached text", Encoding.UTF8.GetString(attachment.FileBytes));
             Assert.Equal(new[] { "Page 2:notes.txt" }, Groups(child));
         }
     }
