@@ -149,7 +149,7 @@ namespace PDFSnS.Tests
             Assert.Equal("Call me", note.Annotation.Contents);
 
             Call(child, "tsmiDate_Click");
-            Assert.Equal(new[] { DateTime.Now.Date.ToString() + ":Call me" }, Groups(child));
+            Assert.Equal(new[] { DateTime.Now.ToShortDateString() + ":Call me" }, Groups(child));
             Call(child, "tsmiAuthor_Click");
             Assert.Equal(new[] { SystemInformation.UserName + ":Call me" }, Groups(child));
             Call(child, "tsmiPage_Click");

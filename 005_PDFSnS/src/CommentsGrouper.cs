@@ -26,7 +26,7 @@ namespace PDFSnS
             switch (groupingStyle)
             {
                 case GroupingStyle.ByDate:
-                    return comments.OrderBy(a => a.ModificationDate).GroupBy(a => PDFSnSUtils.FromDateToString(a.ModificationDate.Date));
+                    return comments.OrderBy(a => a.ModificationDate).GroupBy(a => a.ModificationDate.ToShortDateString());
                 case GroupingStyle.ByAuthor:
                     return comments.GroupBy(a => Author(a)).OrderBy(g => g.Key);
                 case GroupingStyle.ByType:
