@@ -261,6 +261,7 @@ namespace PDFSnS
             {
                 CurrentPage = annotation.PageNo - 1;
                 pnlPDFViewer.ShowPage(CurrentPage);
+                r();
             }
         }
 
