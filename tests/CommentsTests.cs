@@ -70,14 +70,14 @@ namespace PDFSnS.Tests
                 dialog.DialogResult = DialogResult.OK;
         }
 
-        private static void WaitFor(Func<bool> condition)
+        private void WaitFor(Func<bool> condition)
         {
             for (int i = 0; i < 300 && !condition(); i++)
             {
                 Application.DoEvents();
                 Thread.Sleep(50);
             }
-            Assert.True(condition());
+            Assert.True(condition(), string.Join("\n", _dialogs));
         }
 
         private static T Field<T>(object o, string name)
