@@ -20,14 +20,6 @@ namespace PDFSnS.Tests
     /// </summary>
     public class ViewerTests : IDisposable, IClassFixture<UserDataFolder>
     {
-        /// <summary>Puts the user's data folder aside for the class's tests, and back after them.</summary>
-        /// <summary>
-        /// After some other tests in the same run, opening a document now and then fails (the load worker
-        /// reports an error; not yet understood: PDFium is not thread-safe and the thumbnails render on a
-        /// worker). Run them alone: dotnet test --filter ViewerTests after removing the Skip.
-        /// </summary>
-        private const string Flaky = "issue 8: opening a document fails now and then after other tests in the same run";
-
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private readonly string _data = PDFUtils.PDFSnSAppDataPath.Replace('\\', '/').TrimEnd('/');
         // Out of the temp folder, which the program takes for never-saved documents.
@@ -106,7 +98,10 @@ namespace PDFSnS.Tests
             MDIChildForm child = _window.MdiChildren.OfType<MDIChildForm>().SingleOrDefault();
             Assert.True(child != null || _dialogs.Count > 0, "no tab, no message");
             if (child != null)
-                WaitFor(() => child.PdfDocument != null);
+            {
+                for (int i = 0; i < 300 && child.PdfDocument == null; i++) { Application.DoEvents(); Thread.Sleep(50); }
+                Assert.True(child.PdfDocument != null, string.Join("\n", _dialogs));
+            }
             return child;
         }
 
@@ -132,7 +127,7 @@ namespace PDFSnS.Tests
             return path;
         }
 
-        [Fact(Skip = Flaky)]
+        [Fact]
         public void Open_ShowsATabOfTheRenderedPages_WithThumbnailsAndBookmarks()
         {
             MDIChildForm child = Open(MakePdf());
@@ -151,7 +146,7 @@ namespace PDFSnS.Tests
             }
         }
 
-        [Fact(Skip = Flaky)]
+        [Fact]
         public void PageNavigation_NextAndBookmark_GoToTheirPages()
         {
             MDIChildForm child = Open(MakePdf());
@@ -167,7 +162,7 @@ namespace PDFSnS.Tests
             Assert.True(viewer._pnlPages[2].Top <= 10);
         }
 
-        [Fact(Skip = Flaky)]
+        [Fact]
         public void ZoomIn_GrowsThePagesBy25Percent()
         {
             MDIChildForm child = Open(MakePdf());
@@ -181,7 +176,7 @@ namespace PDFSnS.Tests
             Assert.InRange(viewer._pnlPages[0].Width * percent / (percent + 25), width - 2, width + 2);
         }
 
-        [Fact(Skip = Flaky)]
+        [Fact]
         public void PageText_AndExportAsImages()
         {
             MDIChildForm child = Open(MakePdf());
@@ -206,7 +201,7 @@ namespace PDFSnS.Tests
             WaitFor(() => Directory.GetFiles(images, "*.jpg").Length == 3);
         }
 
-        [Fact(Skip = Flaky)]
+        [Fact]
         public void SaveAs_WritesTheDocument_AndCloseRemovesTheTab()
         {
             MDIChildForm child = Open(MakePdf());
@@ -224,7 +219,7 @@ namespace PDFSnS.Tests
             Assert.Empty(_window.MdiChildren);
         }
 
-        [Fact(Skip = Flaky)]
+        [Fact]
         public void Print_CancelledDialog_PrintsNothing()
         {
             MDIChildForm child = Open(MakePdf());
@@ -234,7 +229,7 @@ namespace PDFSnS.Tests
             Assert.Contains(_dialogs, d => d.StartsWith("DialogForm:Print"));
         }
 
-        [Fact(Skip = Flaky)]
+        [Fact]
         public void Mistakes_NotAPdf_IsRefused_AndAWrongPasswordIsAskedAgain()
         {
             string text = Path.Combine(_dir, "text.pdf");
