@@ -174,12 +174,14 @@ namespace PDFSnS
 
         protected virtual void PSSOperationsWorker_DoWork(object sender, DoWorkEventArgs e)
         {
+            if (DoEditOperation((PSSOperationsParam)e.Argument))
+                return;
             throw new NotImplementedException("issue 9");
         }
 
         protected virtual void PSSOperationsWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            throw new NotImplementedException("issue 9");
+            EditOperationCompleted(e);
         }
 
         protected virtual void verifyPdfOnlineWorker_DoWork(object sender, DoWorkEventArgs e)

@@ -194,7 +194,9 @@ namespace PDFSnS
         /// </summary>
         public static Rectangle GetBoundsAccordingToZoomFactor(Rectangle bounds, RectangleF defaultPageRect, PanelEx page)
         {
-            throw new NotImplementedException("issue 10");
+            float x = defaultPageRect.Width / page.Width;
+            float y = defaultPageRect.Height / page.Height;
+            return Rectangle.Round(new RectangleF(bounds.X * x, bounds.Y * y, bounds.Width * x, bounds.Height * y));
         }
     }
 }

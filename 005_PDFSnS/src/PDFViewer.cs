@@ -16,7 +16,7 @@ namespace PDFSnS
     /// form fields as controls on them; each page panel paints the page as PDFRenderer renders it
     /// at the zoom.
     /// </summary>
-    public class PDFViewer : Panel
+    public partial class PDFViewer : Panel
     {
         public delegate void PageChanged(int pageNumber);
 
