@@ -36,6 +36,7 @@ namespace PDFSnS
         private ComboBox cmbOpacity;
         private Label lblLocation;
         private ComboBox cmbLocation;
+        private Panel pnlPages;
         private RadioButton rbAllPages;
         private RadioButton rbPages;
         private NumericUpDown numFromPage;
@@ -78,6 +79,7 @@ namespace PDFSnS
             cmbOpacity = new ComboBox();
             lblLocation = new Label();
             cmbLocation = new ComboBox();
+            pnlPages = new Panel();
             rbAllPages = new RadioButton();
             rbPages = new RadioButton();
             numFromPage = new NumericUpDown();
@@ -112,14 +114,17 @@ namespace PDFSnS
             lblLocation.Bounds = new Rectangle(12, 198, 110, 20);
             cmbLocation.Bounds = new Rectangle(130, 194, 182, 21);
             cmbLocation.DropDownStyle = ComboBoxStyle.DropDownList;
-            rbAllPages.Bounds = new Rectangle(12, 236, 300, 20);
+            // The page choices are a radio group of their own.
+            pnlPages.Bounds = new Rectangle(12, 230, 300, 60);
+            pnlPages.Controls.AddRange(new Control[] { rbAllPages, rbPages, numFromPage, lblToPage, numToPage });
+            rbAllPages.Bounds = new Rectangle(0, 6, 300, 20);
             rbAllPages.Checked = true;
-            rbPages.Bounds = new Rectangle(12, 262, 110, 20);
+            rbPages.Bounds = new Rectangle(0, 32, 110, 20);
             rbPages.CheckedChanged += Setting_Changed;
-            numFromPage.Bounds = new Rectangle(130, 262, 60, 20);
+            numFromPage.Bounds = new Rectangle(118, 32, 60, 20);
             numFromPage.Minimum = 1;
-            lblToPage.Bounds = new Rectangle(196, 264, 50, 20);
-            numToPage.Bounds = new Rectangle(252, 262, 60, 20);
+            lblToPage.Bounds = new Rectangle(184, 34, 50, 20);
+            numToPage.Bounds = new Rectangle(240, 32, 60, 20);
             numToPage.Minimum = 1;
             pbPreview.Location = new Point(330, 12);
             pbPreview.BorderStyle = BorderStyle.FixedSingle;
@@ -137,7 +142,7 @@ namespace PDFSnS
             CancelButton = btnCancel;
             ClientSize = new Size(630, 421);
             Controls.AddRange(new Control[] { rbText, txtText, btnFont, btnColor, rbImage, txtImage, btnBrowse, lblOpacity, cmbOpacity,
-                lblLocation, cmbLocation, rbAllPages, rbPages, numFromPage, lblToPage, numToPage, pbPreview, btnOk, btnCancel });
+                lblLocation, cmbLocation, pnlPages, pbPreview, btnOk, btnCancel });
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;
