@@ -140,7 +140,7 @@ namespace PDFSnS.Tests
                 Call(tools[i]);
                 Drag(page, 200, 30 + 60 * i, 330, 70 + 60 * i);
             }
-            Assert.Equal(7, Field<PDFViewer>(child, "pnlPDFViewer").FormManager.FieldNames.Count);
+            Assert.Equal(9, Field<PDFViewer>(child, "pnlPDFViewer").FormManager.FieldNames.Count);
 
             TestPki.Licensed();
             Call("btnSave_Click");

@@ -131,7 +131,13 @@ namespace PDFSnS
                 rect.Size = small ? new Size(15, 15) : CreateListBoxClicked || CreateSigFieldClicked ? new Size(150, 60) : new Size(150, 20);
 
             if (FormManager == null)
+            {
                 FormManager = new FormFieldsManager();
+                // The document's own field names are taken: drawn fields get other names.
+                if (PdfDocument != null)
+                    foreach (Control documentField in PdfDocument.FormFields.Values.SelectMany(f => f))
+                        FormManager.FieldNames[documentField.Name] = documentField.Name;
+            }
             int pageNumber = (int)page.Tag + 1;
             Control field;
             if (CreateTextFieldClicked)
