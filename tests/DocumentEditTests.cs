@@ -210,6 +210,29 @@ namespace PDFSnS.Tests
         }
 
         [Fact]
+        public void Watermark_AnImage_IsDrawnFromTheChosenFile()
+        {
+            string path = TestPki.MakePdf(_dir, 1);
+            string image = Path.Combine(_dir, "mark.png");
+            using (Bitmap bitmap = new Bitmap(20, 20))
+                bitmap.Save(image, System.Drawing.Imaging.ImageFormat.Png);
+            Open(path);
+            _answers[typeof(WatermarkFrom)] = dialog =>
+            {
+                // As the Browse button's file dialog leaves it.
+                Field<TextBox>(dialog, "txtImage").Text = image;
+                typeof(WatermarkFrom).GetField("_image", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(dialog, Image.FromFile(image));
+                Field<RadioButton>(dialog, "rbImage").Checked = true;
+                Click(dialog, "btnOk");
+            };
+
+            Call("btnWatermark_Click");
+
+            Assert.True(_dialogs.Count == 1, string.Join("\n", _dialogs));
+            Assert.Contains("Do", Encoding.ASCII.GetString(new PdfReader(path).GetPageContent(1)));
+        }
+
+        [Fact]
         public void Rotate_RightThenLeft_TurnsThePages()
         {
             string path = TestPki.MakePdf(_dir, 2);

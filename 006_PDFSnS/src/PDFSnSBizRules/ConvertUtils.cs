@@ -45,7 +45,11 @@ namespace PDFSnSBizRules
 
         public static WatermarkInfo ToWatermarkInfo(WatermarkSetting watermark)
         {
-            return PolicyConvert.CreateWatermarkInfo(watermark);
+            WatermarkInfo info = PolicyConvert.CreateWatermarkInfo(watermark);
+            // The API's conversion looks for the image in its html workspace; the program's setting holds the image's own path.
+            if (info != null && info.IsImage)
+                info.ImagePath = watermark.Content.ImageName;
+            return info;
         }
 
         public static List<ARPServerInfo> ToARPServerInfo(ARPServer[] servers)
