@@ -251,26 +251,22 @@ namespace PDFSnS.Tests
             MDIChildForm guide = _window.MdiChildren.OfType<MDIChildForm>().Single();
             Assert.EndsWith("PDF Sign&Seal User Guide.pdf", guide.PDFRenderer.FileName);
 
-            // Mono's shell execute runs a link as a program found on PATH (else a desktop's
-            // xdg-open): a stand-in browser stands there under the feedback link's name.
-            string browser = Path.Combine(_dir, "http:", "www.dallanix.example", "feedback");
+            // A stand-in browser: the desktop's link opener (xdg-open) on PATH.
             string opened = Path.Combine(_dir, "opened.txt");
-            Directory.CreateDirectory(Path.GetDirectoryName(browser));
-            File.WriteAllText(browser, "#!/bin/sh\necho \"$0\" > \"" + opened + "\"\n");
-            System.Diagnostics.Process.Start("chmod", "+x \"" + browser + "\"").WaitForExit();
+            File.WriteAllText(Path.Combine(_dir, "xdg-open"), "#!/bin/sh\necho \"$1\" > \"" + opened + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(_dir, "xdg-open") + "\"").WaitForExit();
             string path = Environment.GetEnvironmentVariable("PATH");
             Environment.SetEnvironmentVariable("PATH", _dir + ":" + path);
             try
             {
                 Call("btnFeedBack_Click");
-                WaitFor(() => File.Exists(opened));
+                WaitFor(() => File.Exists(opened) && File.ReadAllText(opened).Trim() == BrandingInfo.Instance.FeedBack);
             }
             finally
             {
                 Environment.SetEnvironmentVariable("PATH", path);
             }
             Assert.Empty(_messages);
-            Assert.Contains(BrandingInfo.Instance.FeedBack.Substring("http://".Length), File.ReadAllText(opened));
         }
     }
 }

@@ -564,8 +564,12 @@ namespace PDFSnS
         private void VisitLink(string Link)
         {
             // Process.Start hands the link to the shell. Its exceptions reach the caller, and the
-            // feedback and ordering handlers catch them.
-            System.Diagnostics.Process.Start(Link);
+            // feedback and ordering handlers catch them. Mono's shell does not pass a link on to
+            // the desktop's opener, so there the link goes to xdg-open.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                System.Diagnostics.Process.Start("xdg-open", "\"" + Link + "\"");
+            else
+                System.Diagnostics.Process.Start(Link);
         }
 
         #endregion get Free Cert Link

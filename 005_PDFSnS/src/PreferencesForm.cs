@@ -129,7 +129,7 @@ namespace PDFSnS
             this.tabPreferences.Location = new System.Drawing.Point(6, 6);
             this.tabPreferences.Name = "tabPreferences";
             this.tabPreferences.SelectedIndex = 0;
-            this.tabPreferences.Size = new System.Drawing.Size(704, 424);
+            this.tabPreferences.Size = new System.Drawing.Size(704, 470);
             this.tabPreferences.TabIndex = 0;
             // 
             // tabSigning
@@ -222,7 +222,7 @@ namespace PDFSnS
             // 
             this.btnOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.btnOk.Location = new System.Drawing.Point(554, 438);
+            this.btnOk.Location = new System.Drawing.Point(554, 484);
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(75, 23);
             this.btnOk.TabIndex = 1;
@@ -232,7 +232,7 @@ namespace PDFSnS
             // 
             this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnCancel.Location = new System.Drawing.Point(635, 438);
+            this.btnCancel.Location = new System.Drawing.Point(635, 484);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(75, 23);
             this.btnCancel.TabIndex = 2;
@@ -243,7 +243,7 @@ namespace PDFSnS
             this.CancelButton = this.btnCancel;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(716, 467);
+            this.ClientSize = new System.Drawing.Size(716, 513);
             this.Controls.Add(this.tabPreferences);
             this.Controls.Add(this.btnOk);
             this.Controls.Add(this.btnCancel);
