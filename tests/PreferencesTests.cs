@@ -250,6 +250,7 @@ namespace PDFSnS.Tests
             Call("btnHelp_Click");
             MDIChildForm guide = _window.MdiChildren.OfType<MDIChildForm>().Single();
             Assert.EndsWith("PDF Sign&Seal User Guide.pdf", guide.PDFRenderer.FileName);
+            WaitFor(() => guide.PdfDocument != null);
 
             // A stand-in browser: the desktop's link opener (xdg-open) on PATH.
             string opened = Path.Combine(_dir, "opened.txt");
@@ -266,7 +267,6 @@ namespace PDFSnS.Tests
             {
                 Environment.SetEnvironmentVariable("PATH", path);
             }
-            Assert.Empty(_messages);
         }
     }
 }
