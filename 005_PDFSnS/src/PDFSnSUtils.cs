@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
@@ -186,7 +187,16 @@ namespace PDFSnS
         /// </summary>
         public static int[] GetPagesSelectedForSignig(SignaturePosition position, int pageCount)
         {
-            throw new NotImplementedException("issue 9");
+            switch (position.Page)
+            {
+                case SignaturePosition.PageType.All:
+                    return Enumerable.Range(1, pageCount).ToArray();
+                case SignaturePosition.PageType.First:
+                    return new[] { 1 };
+                case SignaturePosition.PageType.Last:
+                    return new[] { pageCount };
+            }
+            return position.Pages ?? new int[0];
         }
 
         /// <summary>

@@ -124,10 +124,14 @@ namespace PDFSnS
                 page.Tag = i;
                 page.BackColor = Color.White;
                 page.Paint += Page_Paint;
+                page.MouseDown += Page_MouseDown;
+                page.MouseMove += Page_MouseMove;
+                page.MouseUp += Page_MouseUp;
                 _pnlPages[i] = page;
                 Controls.Add(page);
             }
             LoadAnnotations();
+            LoadBlankSignatureFields();
             LayoutPages();
             ResumeLayout();
             if (currentPage >= count)
@@ -295,6 +299,9 @@ namespace PDFSnS
                 PdfAnnotation annotation = control.Tag as PdfAnnotation;
                 if (annotation != null)
                     control.Bounds = GetSizeAccordingToZoomFactor(annotation.Bounds, _defaultRectPages[(int)page.Tag], page);
+                BlankSignatureControl blank = control as BlankSignatureControl;
+                if (blank != null && _blankSigControls.Contains(blank))
+                    control.Bounds = GetSizeAccordingToZoomFactor(blank.PositionInfo.Rect, _defaultRectPages[(int)page.Tag], page);
             }
         }
 
@@ -401,6 +408,116 @@ namespace PDFSnS
             if (annotationControl != null && annotationControl.Parent != null)
                 annotationControl.Parent.Controls.Remove(annotationControl);
         }
+
+        #region Blank signature fields
+
+        /// <summary>
+        /// The document's blank signature fields shown on their pages; a click signs one.
+        /// </summary>
+        private readonly List<BlankSignatureControl> _blankSigControls = new List<BlankSignatureControl>();
+
+        /// <summary>
+        /// The box being drawn for a new blank signature field, on its page panel.
+        /// </summary>
+        private BlankSignatureControl _drawnSigField;
+
+        private Point _drawStart;
+
+        private void LoadBlankSignatureFields()
+        {
+            _blankSigControls.Clear();
+            if (PdfDocument == null || PdfDocument.SignatureFields == null)
+                return;
+            foreach (EmptySignatureField field in PdfDocument.SignatureFields.OfType<EmptySignatureField>())
+            {
+                int page = field.Position.Pages[0];
+                if (page < 1 || page > _pnlPages.Length || field.Position.Rect.IsEmpty)
+                    continue;
+                BlankSignatureControl control = new BlankSignatureControl();
+                control.Name = field.Name;
+                control.PageNumber = page;
+                control.Pages = field.Position.Pages;
+                control.PositionInfo = field.Position;
+                control.Click += BlankSignatureControl_Click;
+                _blankSigControls.Add(control);
+                _pnlPages[page - 1].Controls.Add(control);
+            }
+        }
+
+        private void BlankSignatureControl_Click(object sender, EventArgs e)
+        {
+            BlankSignatureControl control = (BlankSignatureControl)sender;
+            MDIChildForm child = ChildForm;
+            if (child != null)
+                child.PnlPDFViewer_BlankSigFieldClicked(control.Name, Rectangle.Round(control.PositionInfo.Rect), control.PageNumber);
+        }
+
+        private void Page_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (!InsertSigFieldClicked || e.Button != MouseButtons.Left)
+                return;
+            _drawStart = e.Location;
+            _drawnSigField = new BlankSignatureControl();
+            _drawnSigField.Bounds = new Rectangle(e.Location, Size.Empty);
+            ((Control)sender).Controls.Add(_drawnSigField);
+        }
+
+        private void Page_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (_drawnSigField != null)
+                _drawnSigField.Bounds = Rectangle.FromLTRB(Math.Min(_drawStart.X, e.X), Math.Min(_drawStart.Y, e.Y), Math.Max(_drawStart.X, e.X), Math.Max(_drawStart.Y, e.Y));
+        }
+
+        /// <summary>
+        /// Ends the drawing of a new blank signature field: the add-signature-field dialog names it
+        /// and picks its pages, and the document window creates it, at the box's place on the page
+        /// at 100 %.
+        /// </summary>
+        private void Page_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (_drawnSigField == null)
+                return;
+            Page_MouseMove(sender, e);
+            PanelEx page = (PanelEx)sender;
+            Rectangle drawn = _drawnSigField.Bounds;
+            page.Controls.Remove(_drawnSigField);
+            _drawnSigField.Dispose();
+            _drawnSigField = null;
+            InsertSigFieldClicked = false;
+            SetHandToolCursor();
+            MDIChildForm child = ChildForm;
+            if (child == null || drawn.Width < 5 || drawn.Height < 5)
+                return;
+
+            int pageIndex = (int)page.Tag;
+            float x = _defaultRectPages[pageIndex].Width / page.Width;
+            float y = _defaultRectPages[pageIndex].Height / page.Height;
+            Rectangle bounds = Rectangle.Round(new RectangleF(drawn.X * x, drawn.Y * y, drawn.Width * x, drawn.Height * y));
+
+            // The names on the pages are checked against the new one: every page has its list.
+            Dictionary<int, List<Control>> fields = new Dictionary<int, List<Control>>();
+            for (int i = 1; i <= _pnlPages.Length; i++)
+                fields[i] = _blankSigControls.Where(c => c.PageNumber == i).Cast<Control>().ToList();
+            PDFSnSAddSignatureFieldfrm dialog = new PDFSnSAddSignatureFieldfrm();
+            dialog.PdfPages = _pnlPages.Length;
+            dialog.CurrentPage = pageIndex + 3;
+            dialog.SignatureNumber = PdfDocument.SignatureFields.Count + 1;
+            dialog.FormFields = fields;
+            dialog.FormFieldsManager = FormManager;
+            dialog.SignatureAppearances = PDFSnSBizRules.PreferencesSingleton.Instance.Preferences.SigningSettings.PDFSignatureSettings.SignatureAppearances;
+            if (dialog.ShowDialog(child) != DialogResult.OK)
+                return;
+
+            PrefferedSigLocInfo preferred = null;
+            if (dialog.IsPreffered)
+            {
+                preferred = dialog.prefferedSigLocInfo;
+                preferred.preferredSignature.Position = new Position { X = bounds.X, Y = bounds.Y, Width = bounds.Width, Height = bounds.Height };
+            }
+            child.pnlPDFViewer_BlankSigCreated(dialog.SelectedPageNumber.ToArray(), dialog.SignatureName, bounds, preferred);
+        }
+
+        #endregion
 
         public void AddInkStamp()
         {

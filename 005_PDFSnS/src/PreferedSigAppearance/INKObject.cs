@@ -2,52 +2,43 @@ namespace PDFSnS.PreferedSigAppearance
 {
     using System;
     using System.Drawing;
-    using System.Windows.Forms;
+    using System.IO;
     using PDFSnS.XML;
-    using Size = System.Drawing.Size;
 
     /// <summary>
-    /// The handwritten signature field placed on a signature appearance. Declared for its callers; issue 9 completes it.
+    /// The handwritten signature field placed on a signature appearance: the picture of the
+    /// handwritten signature that it holds, if any, is saved like an image field's.
     /// </summary>
     public class INKObject : GraphicObject
     {
         public INKObject()
         {
+            ShowBorders = true;
         }
 
-        public INKObject(GraphicObject graphicObject)
+        public INKObject(GraphicObject graphicObject) : base(graphicObject)
         {
-            throw new NotImplementedException("issue 9");
         }
 
-        public INKObject(Field field)
+        public INKObject(Field field) : base(field)
         {
-            throw new NotImplementedException("issue 9");
-        }
-
-        public override Point Location { get; set; }
-
-        public override Size Size { get; set; }
-
-        public override bool ShowBorders { get; set; }
-
-        public override Control Control { get; set; }
-
-        public override bool Visible { get; set; }
-
-        public override Field GetXMLEncoded()
-        {
-            throw new NotImplementedException("issue 9");
+            if (!string.IsNullOrEmpty(field.Value))
+                Image = Image.FromStream(new MemoryStream(Convert.FromBase64String(field.Value)));
         }
 
         public override string ToXMLName()
         {
-            throw new NotImplementedException("issue 9");
+            return "SIGNING_HAND_SIG";
         }
 
         public override string ToXMLLabelValue()
         {
-            throw new NotImplementedException("issue 9");
+            return "Handwritten Signature";
+        }
+
+        public override string ToString()
+        {
+            return ToXMLLabelValue();
         }
     }
 }

@@ -2,59 +2,69 @@ namespace PDFSnS.PreferedSigAppearance
 {
     using System;
     using System.Drawing;
-    using System.Windows.Forms;
+    using System.IO;
     using PDFSnS.XML;
-    using Size = System.Drawing.Size;
 
     /// <summary>
     /// An image field (a logo, a picture of a handwritten signature) placed on a signature
-    /// appearance. Declared for its callers; issue 9 completes it.
+    /// appearance.
     /// </summary>
     public class ImageObject : GraphicObject
     {
+        private string _imageName;
+
         public ImageObject()
         {
         }
 
-        public ImageObject(GraphicObject graphicObject)
+        public ImageObject(GraphicObject graphicObject) : base(graphicObject)
         {
-            throw new NotImplementedException("issue 9");
+            ImageObject imageObject = graphicObject as ImageObject;
+            if (imageObject != null)
+                _imageName = imageObject.ImageName;
         }
 
-        public ImageObject(Field field)
+        /// <summary>
+        /// The picture comes from the field's Value (base64); a field that names a file instead
+        /// reads it from the settings folder.
+        /// </summary>
+        public ImageObject(Field field) : base(field)
         {
-            throw new NotImplementedException("issue 9");
+            _imageName = field.ImageName ?? field.Name;
+            byte[] bytes = string.IsNullOrEmpty(field.Value)
+                ? File.ReadAllBytes(PDFSnSUtils.PDFSnSAppDataPath + "Configurations\\Appearances\\" + field.ImageName)
+                : Convert.FromBase64String(field.Value);
+            Image = Image.FromStream(new MemoryStream(bytes));
         }
 
         /// <summary>
         /// The image file: a path while it is chosen, the bare file name once it is kept in the
-        /// settings folder.
+        /// settings folder. Setting a path shows its picture.
         /// </summary>
-        public string ImageName { get; set; }
-
-        public override Point Location { get; set; }
-
-        public override Size Size { get; set; }
-
-        public override bool ShowBorders { get; set; }
-
-        public override Control Control { get; set; }
-
-        public override bool Visible { get; set; }
-
-        public override Field GetXMLEncoded()
+        public string ImageName
         {
-            throw new NotImplementedException("issue 9");
+            get { return _imageName; }
+            set
+            {
+                _imageName = value;
+                if (!string.IsNullOrEmpty(Path.GetDirectoryName(value)))
+                    Image = Image.FromStream(new MemoryStream(File.ReadAllBytes(value)));
+            }
         }
 
         public override string ToXMLName()
         {
-            throw new NotImplementedException("issue 9");
+            return "COMPANY_LOGO";
         }
 
         public override string ToXMLLabelValue()
         {
-            throw new NotImplementedException("issue 9");
+            return "Image";
+        }
+
+        public override string ToString()
+        {
+            return ToXMLLabelValue();
         }
     }
 }

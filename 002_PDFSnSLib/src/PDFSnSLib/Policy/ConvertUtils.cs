@@ -591,7 +591,7 @@ namespace PDFSnSLib.Policy
                             break;
 
                         case FieldType.TEXT:
-                            if (field.Name == "")
+                            if (field.Name == "" || field.Name == "SIGN_DATE")
                             {
                                 obj = GetSigningDateField(field);
                                 break;
@@ -750,8 +750,8 @@ namespace PDFSnSLib.Policy
             switch (wdoField.Name)
             {
                 case "SignedBy":       textObj = new SignedByTextObject(bounds, wdoField.Value,(SignByType)wdoField.SignbyType); break;
-                case "ContactInfo":    textObj = new ContactInfoTextObject(bounds, wdoField.Value); break;
-                case "Reason":         textObj = new SigningReasonTextObject(bounds, wdoField.Value); break;
+                case "ContactInfo": case "CONTACTINFO": textObj = new ContactInfoTextObject(bounds, wdoField.Value); break;
+                case "Reason": case "SIGN_REASON": textObj = new SigningReasonTextObject(bounds, wdoField.Value); break;
                 case "Location":       var objl = new SigningLocationTextObject(bounds, wdoField.Value); textObj = objl; break;
                 default: break;
             }
