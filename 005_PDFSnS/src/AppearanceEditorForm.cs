@@ -175,6 +175,16 @@ namespace PDFSnS
             SelectObject(null);
         }
 
+        /// <summary>
+        /// Takes the fields off the canvas: a field's control on a closed dialog would read as
+        /// hidden when the appearance is saved.
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            pnlCanvas.Controls.Clear();
+            base.OnFormClosed(e);
+        }
+
         private void btnOk_Click(object sender, EventArgs e)
         {
             // Appearances are found by their name, so one is needed.
