@@ -33,6 +33,7 @@ namespace PDFSnS.Tests
         private readonly HashSet<Form> _answered = new HashSet<Form>();
         /// <summary>What the user does in a dialog of the type; the others are cancelled.</summary>
         private readonly Dictionary<Type, Action<Form>> _user = new Dictionary<Type, Action<Form>>();
+        private readonly SynchronizationContext _context;
 
         public AppearanceTests()
         {
@@ -44,6 +45,10 @@ namespace PDFSnS.Tests
             string preferences = Path.Combine(_data, "Configurations", "PSSPreferences.xml");
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PSSPreferences.xml"), preferences, true);
             PreferencesSingleton.Instance.Load();
+            // The workers' completions come back to this thread's message loop, as in the program (xunit's own
+            // context would hand them to the thread pool).
+            _context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Application.Idle += Answer;
             _window = new MainForm(new StringBuilder());
             _window.PdfFiles = new string[0];
@@ -55,6 +60,7 @@ namespace PDFSnS.Tests
         {
             _window.Close();
             Application.Idle -= Answer;
+            SynchronizationContext.SetSynchronizationContext(_context);
             Directory.Delete(_dir, true);
         }
 
@@ -186,7 +192,7 @@ namespace PDFSnS.Tests
                 Assert.Equal(DialogResult.None, field.DialogResult);
                 Assert.NotEmpty(Field<ErrorProvider>(field, "errSignatureFieldName").GetError(Field<TextBox>(field, "txtSignatureFieldName")));
             }
-            field.Close();
+            field.Dispose();
 
             AppearanceEditorForm editor = new AppearanceEditorForm();
             editor.Show();

@@ -51,7 +51,7 @@ namespace PDFSnS
             errName = new ErrorProvider();
 
             Label lblName = new Label { Text = PLM["AE_LBL_NAME"], Location = new Point(12, 15), AutoSize = true };
-            txtName = new TextBox { Location = new Point(110, 12), Width = 250 };
+            txtName = new TextBox { Location = new Point(130, 12), Width = 250 };
             pnlCanvas = new Panel { Location = new Point(12, 80), BackColor = Color.White, BorderStyle = BorderStyle.FixedSingle, AutoScroll = false };
             pnlCanvas.MouseDown += delegate { SelectObject(null); };
             pgProperties = new PropertyGrid { Location = new Point(440, 12), Size = new Size(268, 360), ToolbarVisible = false };
@@ -89,9 +89,10 @@ namespace PDFSnS
 
         private void ShowObject(ApperanceObject obj)
         {
+            // The text fields build their shown text (label, value, date) when it is read.
             TextObject text = obj as TextObject;
             if (text != null)
-                text.Text = text.Text;
+                _ = text.Text;
             obj.Control.Tag = obj;
             obj.Control.Cursor = Cursors.SizeAll;
             obj.Control.MouseDown += Object_MouseDown;
@@ -122,10 +123,9 @@ namespace PDFSnS
 
         private void pgProperties_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
         {
-            // The text fields rebuild their shown text (label, value, date) when it is read.
             TextObject text = _selected as TextObject;
             if (text != null)
-                text.Text = text.Text;
+                _ = text.Text;
             if (_selected == null)
                 pnlCanvas.ClientSize = SignatureAppearance.Size;
         }
