@@ -163,7 +163,11 @@ namespace PDFSnS
         private void AddImage(string fileName)
         {
             Directory.CreateDirectory(PDFSnSUtils.PDFSnSAppDataPath + "Configurations\\Appearances");
-            AddObject(new ImageObject { ImageName = fileName });
+            ImageObject image = new ImageObject { ImageName = fileName };
+            // The picture's own size, made smaller to fit on the appearance.
+            float scale = Math.Min(1f, Math.Min((float)pnlCanvas.ClientSize.Width / image.Image.Width, (float)pnlCanvas.ClientSize.Height / image.Image.Height));
+            image.Size = new Size(Math.Max(1, (int)(image.Image.Width * scale)), Math.Max(1, (int)(image.Image.Height * scale)));
+            AddObject(image);
         }
 
         private void btnRemove_Click(object sender, EventArgs e)
