@@ -21,6 +21,7 @@ namespace PDFSnS.Tests
     /// </summary>
     public class DocumentEditTests : IDisposable, IClassFixture<UserDataFolder>
     {
+        private readonly SynchronizationContext _context;
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private readonly string _data = PDFUtils.PDFSnSAppDataPath.Replace('\\', '/').TrimEnd('/');
         // Out of the temp folder, which the program takes for never-saved documents.
@@ -40,6 +41,10 @@ namespace PDFSnS.Tests
             string preferences = Path.Combine(_data, "Configurations", "PSSPreferences.xml");
             if (!File.Exists(preferences))
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PSSPreferences.xml"), preferences);
+            // The workers' completions come back to this thread's message loop, as in the program (xunit's own
+            // context would hand them to the thread pool).
+            _context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Application.Idle += Answer;
             _window = new MainForm(new StringBuilder());
             _window.PdfFiles = new string[0];
@@ -51,6 +56,7 @@ namespace PDFSnS.Tests
         {
             _window.Close();
             Application.Idle -= Answer;
+            SynchronizationContext.SetSynchronizationContext(_context);
             Directory.Delete(_dir, true);
         }
 

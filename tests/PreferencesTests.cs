@@ -19,6 +19,7 @@ namespace PDFSnS.Tests
     /// </summary>
     public class PreferencesTests : IDisposable
     {
+        private readonly SynchronizationContext _context;
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private readonly UserDataFolder _userData = new UserDataFolder();
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "pss-prefs-" + Guid.NewGuid().ToString("N"));
@@ -30,6 +31,10 @@ namespace PDFSnS.Tests
         public PreferencesTests()
         {
             Directory.CreateDirectory(_dir);
+            // The workers' completions come back to this thread's message loop, as in the program (xunit's own
+            // context would hand them to the thread pool).
+            _context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Application.Idle += Answer;
         }
 
@@ -38,6 +43,7 @@ namespace PDFSnS.Tests
             if (_window != null)
                 _window.Close();
             Application.Idle -= Answer;
+            SynchronizationContext.SetSynchronizationContext(_context);
             Directory.Delete(_dir, true);
             _userData.Dispose();
         }
