@@ -389,7 +389,29 @@ namespace PDFSnS
         /// <summary>The window of a shared document; the collaboration browser opens it here.</summary>
         public Form OpenMelvoraPdf(byte[] pdfBytes, MelvoraDocumentInformation docInfo, SettingsToRestore restoreVals)
         {
-            throw new NotImplementedException("issue 14");
+            try
+            {
+                MDIMelvoraChildForm child = new MDIMelvoraChildForm(pdfBytes, docInfo, restoreVals);
+                child.Size = new Size(this.ClientSize.Width, this.Size.Height - ribbonMain.Height - statusBar.Height + 4);
+                child.WindowState = FormWindowState.Maximized;
+                child.MdiParent = this;
+                child.DockSignatures = chkSignature.Checked;
+                child.DockThumbnails = chkThumbnails.Checked;
+                child.DockBookmarks = chkBookmarks.Checked;
+                child.VisiblePageChanged += new MDIChildForm.VisiblePageChangedEventHandler(MyPDFSnSChildfrm_ThumbnailSelectionChanged);
+                child.PageChangedEventHandler += new MDIChildForm.PageChanged(childFrm_PageChangedEventHandler);
+                child.AutoHideChanged += new MDIChildForm.AutoHideChangedEventHandler(mdiChildfrm_AutoHideChanged);
+                child.Show();
+                child.UseCurrentZoomFactor = true;
+                RecalcLayoutRibbonsBars();
+                return child;
+            }
+            catch (Exception ex)
+            {
+                _logger.DebugException("Opening a shared document failed", ex);
+                MessageBox.Show(ex.Message, PDFSnSUtils.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return null;
+            }
         }
 
         /// <summary>A child other than a document (the collaboration browser) closes: the window resets as a closed tab does.</summary>

@@ -4,7 +4,7 @@
 // "GoSignRequest"/"GoSignResponse"; the document travels beside it as the part "Document", never
 // inside the XML. The schema is this stand-in's own (the callers fix only the response's
 // ResultMajor/ResultMinor/ResultMessage and SignatureVerifyInfo):
-//   <GoSignRequest Type=".." WorkflowId=".." RequestId="..">
+//   <GoSignRequest Type=".." WorkflowId=".." RequestId="..">          (Parse reads it back: the server's side)
 //     <DocumentInfo Id=".." Type="PDF"/>*  <ResponseItem>..</ResponseItem>*  <SigningParameters/>?
 //     <BlankField ../>*  <Signature/>*
 //   </GoSignRequest>
@@ -37,8 +37,8 @@ namespace Com.Dallanix.ADSS.Client.API.GoSign
 
     public class GoSignRequest : GoSignMessage
     {
-        private readonly string _type;
-        private readonly string _workflowId;
+        private string _type;
+        private string _workflowId;
         private string _requestId;
         private readonly List<string[]> _documentInfos = new List<string[]>();
         private readonly List<string> _responseItems = new List<string>();
@@ -87,11 +87,46 @@ namespace Com.Dallanix.ADSS.Client.API.GoSign
             return doc;
         }
 
-        /// <summary>The client only builds requests; reading one back is left to issue 14.</summary>
+        /// <summary>
+        /// Reads a GoSignRequest document (the request's "GoSignRequest" part) back into this
+        /// request, as the handler receives it: everything ToXML writes.
+        /// </summary>
         public override void Parse(byte[] xml)
         {
-            throw new NotImplementedException("issue 14");
+            if (xml == null)
+                throw new ArgumentNullException("xml", "The request has no GoSignRequest part.");
+            XmlDocument doc = new XmlDocument();
+            doc.Load(new MemoryStream(xml));
+            XmlElement root = doc.DocumentElement;
+            if (root.Name != "GoSignRequest")
+                throw new XmlException("Not a GoSignRequest: " + root.Name);
+            _type = root.HasAttribute("Type") ? root.GetAttribute("Type") : null;
+            _workflowId = root.HasAttribute("WorkflowId") ? root.GetAttribute("WorkflowId") : null;
+            _requestId = root.HasAttribute("RequestId") ? root.GetAttribute("RequestId") : null;
+            foreach (XmlNode child in root.ChildNodes)
+            {
+                XmlElement e = child as XmlElement;
+                if (e == null)
+                    continue;
+                switch (e.Name)
+                {
+                    case "DocumentInfo": _documentInfos.Add(new string[] { e.GetAttribute("Id"), e.GetAttribute("Type") }); break;
+                    case "ResponseItem": _responseItems.Add(e.InnerText); break;
+                    case "SigningParameters": _signingParameters = new SigningParameters(); break;
+                    case "BlankField": _blankFields.Add(BlankField.ReadFrom(e)); break;
+                    case "Signature": _signatures.Add(new Signature()); break;
+                }
+            }
         }
+
+        // Read by the handler after Parse.
+        public string GetRequestType() { return _type; }
+        public string GetWorkflowId() { return _workflowId; }
+        public string GetRequestId() { return _requestId; }
+        /// <summary>The ids of the DocumentInfo elements, in order.</summary>
+        public List<string> GetDocumentIds() { return _documentInfos.ConvertAll(i => i[0]); }
+        public List<string> GetResponseItems() { return _responseItems; }
+        public List<BlankField> GetBlankFields() { return _blankFields; }
     }
 
     public class GoSignResponse : GoSignMessage

@@ -119,7 +119,7 @@ namespace Com.Dallanix.ADSS.Client.API.Multipart
             byte[] endOfHeaders = { 13, 10, 13, 10 };
             // The first delimiter may open the body without a CRLF before it: search from -2.
             int pos = IndexOf(body, delimiter, 0, true);
-            while (pos >= 0)
+            while (pos != -1)
             {
                 int after = pos + delimiter.Length;
                 if (after + 1 < body.Length && body[after] == '-' && body[after + 1] == '-')

@@ -31,6 +31,15 @@ namespace Com.Dallanix.ADSS.Client.API.GoSign.Protocol
             U.SetAttribute(e, "EmailAddress", _emailAddress);
             e.SetAttribute("Created", XmlConvert.ToString(_created));
         }
+
+        internal static Contact ReadFrom(XmlElement e)
+        {
+            Contact c = new Contact();
+            c._name = e.HasAttribute("Name") ? e.GetAttribute("Name") : null;
+            c._emailAddress = e.HasAttribute("EmailAddress") ? e.GetAttribute("EmailAddress") : null;
+            c._created = e.GetAttribute("Created") == "true";
+            return c;
+        }
     }
 
     /// <summary>A group of signers: &lt;Group Name=".."&gt;&lt;Contact/&gt;...&lt;/Group&gt;, contacts in e-mail order.</summary>
@@ -40,8 +49,10 @@ namespace Com.Dallanix.ADSS.Client.API.GoSign.Protocol
         private Hashtable _contacts;
 
         public void SetName(string name) { _name = name; }
+        public string GetName() { return _name; }
         /// <summary>Contacts keyed by e-mail address; null for none.</summary>
         public void SetContacts(Hashtable contacts) { _contacts = contacts; }
+        public Hashtable GetContacts() { return _contacts; }
 
         internal void WriteTo(XmlNode parent)
         {
@@ -55,6 +66,22 @@ namespace Com.Dallanix.ADSS.Client.API.GoSign.Protocol
             keys.Sort(System.StringComparer.Ordinal);
             foreach (string key in keys)
                 ((Contact)_contacts[key]).WriteTo(e);
+        }
+
+        internal static Group ReadFrom(XmlElement e)
+        {
+            Group g = new Group();
+            g._name = e.HasAttribute("Name") ? e.GetAttribute("Name") : null;
+            foreach (XmlNode child in e.ChildNodes)
+            {
+                if (child.Name != "Contact")
+                    continue;
+                Contact c = Contact.ReadFrom((XmlElement)child);
+                if (g._contacts == null)
+                    g._contacts = new Hashtable();
+                g._contacts[c.GetEmailAddress() ?? ""] = c;
+            }
+            return g;
         }
     }
 
@@ -79,6 +106,11 @@ namespace Com.Dallanix.ADSS.Client.API.GoSign.Protocol
         public void SetPageNo(int pageNo) { _pageNo = pageNo; }
         /// <summary>Contact or Group objects; null entries are skipped.</summary>
         public void SetSignedBy(ArrayList signedBy) { _signedBy = signedBy; }
+        public string GetName() { return _name; }
+        public int GetOrder() { return _order; }
+        public int GetPageNo() { return _pageNo; }
+        /// <summary>Contact or Group objects; null when not set.</summary>
+        public ArrayList GetSignedBy() { return _signedBy; }
 
         internal void WriteTo(XmlNode parent)
         {
@@ -101,6 +133,39 @@ namespace Com.Dallanix.ADSS.Client.API.GoSign.Protocol
                 else if (o is Group)
                     ((Group)o).WriteTo(signedBy);
             }
+        }
+
+        internal static BlankField ReadFrom(XmlElement e)
+        {
+            BlankField f = new BlankField();
+            f._name = e.HasAttribute("Name") ? e.GetAttribute("Name") : null;
+            f._order = Int(e, "Order");
+            f._created = e.GetAttribute("Created") == "true";
+            f._x = Int(e, "X");
+            f._y = Int(e, "Y");
+            f._width = Int(e, "Width");
+            f._height = Int(e, "Height");
+            f._pageNo = Int(e, "PageNo");
+            foreach (XmlNode child in e.ChildNodes)
+            {
+                if (child.Name != "SignedBy")
+                    continue;
+                f._signedBy = new ArrayList();
+                foreach (XmlNode signer in child.ChildNodes)
+                {
+                    if (signer.Name == "Contact")
+                        f._signedBy.Add(Contact.ReadFrom((XmlElement)signer));
+                    else if (signer.Name == "Group")
+                        f._signedBy.Add(Group.ReadFrom((XmlElement)signer));
+                }
+            }
+            return f;
+        }
+
+        private static int Int(XmlElement e, string name)
+        {
+            int value;
+            return int.TryParse(e.GetAttribute(name), NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : 0;
         }
     }
 
@@ -132,6 +197,9 @@ namespace Com.Dallanix.ADSS.Client.API.GoSign.Protocol
         private string _id, _assertionStatus, _keyUsages, _validFrom, _validTo, _issuerName;
 
         public SignatureVerifyInfo(string id) { _id = id; }
+
+        public string GetId() { return _id; }
+        public string GetAssertionStatus() { return _assertionStatus; }
 
         public void SetAssertionStatus(string assertionStatus) { _assertionStatus = assertionStatus; }
         public void SetKeyUsages(string keyUsages) { _keyUsages = keyUsages; }

@@ -78,6 +78,8 @@ namespace PDFSnS.MelvoraIntegration
 
             // A new form has not reached the Inbox or Share page yet.
             _currentWebPagePointer = CurrentWebPagePointer.None;
+            if (!BrowserEngineAvailable)
+                BuildLoginPanel();
             _logger.Debug("MelvoraBrowserForm constructor finished successfully.");
         }
 
@@ -244,6 +246,12 @@ namespace PDFSnS.MelvoraIntegration
         /// </summary>
         internal void GotoURLAsync(string url, string progressString)
         {
+            // Without a browser engine no page can show: the inbox list is read anew instead.
+            if (!BrowserEngineAvailable)
+            {
+                RefreshInbox();
+                return;
+            }
             Thread thread = new Thread(
                 () =>
                 {
@@ -472,6 +480,218 @@ namespace PDFSnS.MelvoraIntegration
         {
             GotoURL(MelvoraURLManager.LoginURLAbsolute);
         }
+
+        #region Without a browser engine
+
+        // Mono's WebBrowser has no engine on Linux: it shows nothing and raises no navigation
+        // events. There the form shows a panel of its own in its place: the login fields, then the
+        // inbox's documents. It reaches what the pages reach: the session cookie (from the login
+        // page's reply), the workflow file, and an inbox document opened through the same
+        // DownloadDocumentTransaction as a click on an inbox row.
+        private Panel _panel;
+        private TextBox _txtUser, _txtPassword;
+        private Label _lblMessage;
+        private ListBox _lstInbox;
+        private Button _btnLogin, _btnOpen, _btnLogout;
+        private readonly System.Collections.Generic.List<string> _inboxDocumentIds = new System.Collections.Generic.List<string>();
+
+        /// <summary>False under Mono, whose WebBrowser can't show the server's pages.</summary>
+        public static bool BrowserEngineAvailable
+        {
+            get { return Type.GetType("Mono.Runtime") == null; }
+        }
+
+        /// <summary>The ids of the documents that the inbox page lists, in its order.</summary>
+        public System.Collections.Generic.List<string> InboxDocumentIds
+        {
+            get { return _inboxDocumentIds; }
+        }
+
+        /// <summary>What the login panel says: the server's or the program's message after a failure.</summary>
+        public string Message
+        {
+            get { return _lblMessage == null ? null : _lblMessage.Text; }
+        }
+
+        private void BuildLoginPanel()
+        {
+            webBrowser1.Visible = false;
+            _panel = new Panel { Dock = DockStyle.Fill };
+            _txtUser = new TextBox();
+            _txtPassword = new TextBox { UseSystemPasswordChar = true };
+            _btnLogin = new Button { Text = PLM["MF_COLLAB_BTN_LOGIN"] };
+            _btnOpen = new Button { Text = PLM["MELVORA_BROW_BTN_OPEN"] };
+            _btnLogout = new Button { Text = PLM["MELVORA_BROW_BTN_LOGOUT"] };
+            _lblMessage = new Label { AutoSize = true, ForeColor = System.Drawing.Color.DarkRed };
+            _lstInbox = new ListBox();
+            Label lblUser = new Label { Text = PLM["MELVORA_BROW_LBL_EMAIL"], AutoSize = true };
+            Label lblPassword = new Label { Text = PLM["MELVORA_BROW_LBL_PASSWORD"], AutoSize = true };
+            lblUser.Location = new System.Drawing.Point(20, 23);
+            lblPassword.Location = new System.Drawing.Point(20, 53);
+            _txtUser.SetBounds(130, 20, 250, 20);
+            _txtPassword.SetBounds(130, 50, 250, 20);
+            _btnLogin.SetBounds(130, 80, 100, 25);
+            _btnLogout.SetBounds(400, 20, 100, 25);
+            _lblMessage.Location = new System.Drawing.Point(20, 115);
+            _lstInbox.SetBounds(20, 140, 480, 250);
+            _btnOpen.SetBounds(400, 395, 100, 25);
+            _btnLogin.Click += delegate { Login(_txtUser.Text, _txtPassword.Text); };
+            _btnOpen.Click += delegate
+            {
+                if (_lstInbox.SelectedIndex >= 0)
+                    OpenInboxDocument(_inboxDocumentIds[_lstInbox.SelectedIndex]);
+            };
+            _lstInbox.DoubleClick += delegate
+            {
+                if (_lstInbox.SelectedIndex >= 0)
+                    OpenInboxDocument(_inboxDocumentIds[_lstInbox.SelectedIndex]);
+            };
+            _btnLogout.Click += delegate { Logout(); };
+            _panel.Controls.AddRange(new Control[] { lblUser, _txtUser, lblPassword, _txtPassword, _btnLogin, _btnLogout, _lblMessage, _lstInbox, _btnOpen });
+            Controls.Add(_panel);
+            _panel.BringToFront();
+            ShowLoggedIn(false);
+        }
+
+        private void ShowLoggedIn(bool loggedIn)
+        {
+            if (_panel == null)
+                return;
+            _txtUser.Enabled = _txtPassword.Enabled = _btnLogin.Enabled = !loggedIn;
+            _lstInbox.Visible = _btnOpen.Visible = _btnLogout.Visible = loggedIn;
+        }
+
+        /// <summary>
+        /// Logs in as the login page does (its form posted with UserName and Password): reaching the
+        /// inbox is success, as in webBrowser1_Navigated. Then the session cookie and the workflow
+        /// file are taken and the inbox's documents listed. False, with Message set, on failure.
+        /// </summary>
+        public bool Login(string userName, string password)
+        {
+            _lblMessage.Text = "";
+            try
+            {
+                CookieContainer cookies = new CookieContainer();
+                string login = MelvoraURLManager.LoginURLAbsolute + "?UserAgent=PSS-Agent";
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(login);
+                request.CookieContainer = cookies;
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                byte[] form = Encoding.UTF8.GetBytes("UserName=" + Uri.EscapeDataString(userName ?? "") + "&Password=" + Uri.EscapeDataString(password ?? ""));
+                using (Stream s = request.GetRequestStream())
+                    s.Write(form, 0, form.Length);
+                string page;
+                Uri reached;
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                {
+                    page = reader.ReadToEnd();
+                    reached = response.ResponseUri;
+                }
+                if (!reached.AbsolutePath.Contains("Inbox.aspx"))
+                {
+                    _logger.Debug("Login unsuccessful.");
+                    _lblMessage.Text = System.Text.RegularExpressions.Regex.Replace(page, "<[^>]*>", " ").Trim().Split(new[] { "  " }, StringSplitOptions.RemoveEmptyEntries)[0];
+                    return false;
+                }
+                _logger.Debug("Login successful.");
+                _currentWebPagePointer = CurrentWebPagePointer.Inbox;
+                Cookie session = cookies.GetCookies(reached)["ASP.NET_SessionId"];
+                sessionCookie = session == null ? null : session.Value;
+                if (string.IsNullOrEmpty(sessionCookie))
+                {
+                    _lblMessage.Text = "No session cookie available.";
+                    return false;
+                }
+                this.DownloadWorkflowFile();
+                ListInbox(page);
+                ShowLoggedIn(true);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                _logger.Debug("Login failed: " + ex.Message);
+                _lblMessage.Text = PLM["MELVORA_MSG_NO_ANSWER"] + " " + ex.Message;
+                return false;
+            }
+        }
+
+        // Each inbox row's document id is the text between the nearest ':' and ')' before its link,
+        // as webBrowser1_Navigating reads it.
+        private void ListInbox(string page)
+        {
+            _inboxDocumentIds.Clear();
+            _lstInbox.Items.Clear();
+            int link = page.IndexOf("__doPostBack('gridInbox$ctl00");
+            while (link >= 0)
+            {
+                int close = page.LastIndexOf(')', link);
+                int colon = close < 0 ? -1 : page.LastIndexOf(':', close);
+                if (colon >= 0)
+                {
+                    _inboxDocumentIds.Add(page.Substring(colon + 1, close - colon - 1));
+                    int cell = page.LastIndexOf('>', colon);
+                    _lstInbox.Items.Add(page.Substring(cell + 1, close + 1 - cell - 1));
+                }
+                link = page.IndexOf("__doPostBack('gridInbox$ctl00", link + 1);
+            }
+        }
+
+        private void RefreshInbox()
+        {
+            if (string.IsNullOrEmpty(sessionCookie) || _lstInbox == null)
+                return;
+            try
+            {
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(MelvoraURLManager.InboxURLAbsolute);
+                AddSessionCookieToWebRequest(request);
+                using (WebResponse response = request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                    ListInbox(reader.ReadToEnd());
+            }
+            catch (Exception ex)
+            {
+                _lblMessage.Text = PLM["MELVORA_MSG_NO_ANSWER"] + " " + ex.Message;
+            }
+        }
+
+        /// <summary>Opens an inbox document as a click on its row does: downloaded, then shown in a tab.</summary>
+        public void OpenInboxDocument(string docId)
+        {
+            if (_melvoraPdfForm != null)
+                _melvoraPdfForm.Close();
+            _currentDocId = docId;
+            DownloadDocumentTransaction trans = new DownloadDocumentTransaction(_logger, _currentDocId);
+            trans.SessionCookie = sessionCookie;
+            trans.SendReceiveFinished += downloadDocumentFinished;
+            trans.SendReceive(true);
+            if (this.MdiParent is MainForm)
+                (this.MdiParent as MainForm).ShowProgressBar(PLM["MELVORA_BROW_PROG_MSG_DOWNLOAD"]);
+        }
+
+        /// <summary>Ends the session on the server (its logout page) and shows the login fields again.</summary>
+        public void Logout()
+        {
+            try
+            {
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(MelvoraURLManager.LoginURLAbsolute.Replace("Login.aspx", "Logout.aspx"));
+                AddSessionCookieToWebRequest(request);
+                request.GetResponse().Close();
+            }
+            catch (Exception ex)
+            {
+                _logger.Debug("Logout failed: " + ex.Message);
+            }
+            if (_melvoraPdfForm != null)
+                _melvoraPdfForm.Close();
+            sessionCookie = null;
+            _inboxDocumentIds.Clear();
+            if (_lstInbox != null)
+                _lstInbox.Items.Clear();
+            ShowLoggedIn(false);
+        }
+
+        #endregion
 
         public static void OpenInDefaultBrowser(string pathOrUrl)
         {

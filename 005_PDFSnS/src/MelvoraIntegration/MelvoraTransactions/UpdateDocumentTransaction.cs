@@ -21,8 +21,6 @@ namespace PDFSnS.MelvoraIntegration.MelvoraTransactions
         string _workflowId;
         List<BlankField> _blankFields;
         string _sessionCookie;
-        bool _resultMajor;
-        bool _resultMinor;
         string _errorDescription;
 
         public List<BlankField> BlankFields
