@@ -60,7 +60,7 @@ namespace PDFSnS.Tests
             for (int i = 0; i < 100 && message == null; i++)
             {
                 Thread.Sleep(100);
-                message = Application.OpenForms.Cast<Form>().FirstOrDefault();
+                message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().DeclaringType == typeof(MessageBox));
             }
             Assert.NotNull(message);
             message.Invoke(new Action(message.Close));

@@ -120,6 +120,9 @@ namespace PDFSnS.Tests
             // The program's logging set-up, which the browser form's constructor replaced (the window's start needs its file target).
             LogManager.Configuration = new NLog.Config.XmlLoggingConfiguration(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NLog.config"));
             MainForm window = new MainForm(new StringBuilder()) { PdfFiles = new string[0] };
+            // The load worker's completion comes back to this thread's message loop, as in the program.
+            SynchronizationContext context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             try
             {
                 window.Show();
@@ -147,6 +150,7 @@ namespace PDFSnS.Tests
             }
             finally
             {
+                SynchronizationContext.SetSynchronizationContext(context);
                 window.Close();
             }
         }
