@@ -31,6 +31,7 @@ namespace PDFSnS.Tests
         private readonly MainForm _window;
         private readonly Queue<Action<Form>> _steps = new Queue<Action<Form>>();
         private readonly List<string> _dialogs = new List<string>();
+        private readonly SynchronizationContext _context;
 
         public CommentsTests()
         {
@@ -43,6 +44,9 @@ namespace PDFSnS.Tests
             if (!File.Exists(preferences))
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PSSPreferences.xml"), preferences);
             PreferencesSingleton.Instance.Load();
+            // The workers' completions come back to this thread's message loop, as in the program.
+            _context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Application.Idle += Answer;
             _window = new MainForm(new StringBuilder());
             _window.PdfFiles = new string[0];
@@ -54,6 +58,7 @@ namespace PDFSnS.Tests
         {
             _window.Close();
             Application.Idle -= Answer;
+            SynchronizationContext.SetSynchronizationContext(_context);
             Directory.Delete(_dir, true);
         }
 
