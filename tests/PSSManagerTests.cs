@@ -5,7 +5,10 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using EXControls;
+using PDFSnS.XML;
 using PDFSnSBizRules;
+using PSSManager.Model;
+using PSSManager.View;
 using Xunit;
 
 namespace PDFSnS.Tests
@@ -74,6 +77,95 @@ namespace PDFSnS.Tests
             return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
         }
 
+        /// <summary>Reads and closes the message boxes that are open; their texts, each followed by '|'.</summary>
+        private static string CloseMessages()
+        {
+            string text = "";
+            foreach (Form message in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                text += (string)message.Invoke((Func<string>)(() =>
+                {
+                    string t = (string)message.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(message);
+                    message.Close();
+                    return t + "|";
+                }));
+            return text;
+        }
+
+        /// <summary>
+        /// Sign, seal, and sign and seal, each on two PDFs, with the saved preferences (instant
+        /// operation). The desktop licence check in front of them (PSSOperation.execute calls
+        /// LicenseManagerWrapper.ValidateLicense on every run, which asks the protector anew) keeps no
+        /// state that would let a later run pass, so the test begins behind it: it runs the steps that
+        /// execute takes once the check has passed (a full licence: not trial, not expired), on the
+        /// program's progress window (which hides itself while signing or sealing).
+        /// </summary>
+        [Fact]
+        public void BehindTheLicenceCheck_SignSealAndSignAndSeal_EachPdfIsDoneAndListed()
+        {
+            TestPki.Licensed();
+            PDFSnSPreferences preferences = PreferencesSingleton.Instance.Preferences;
+            preferences.MiscSettings.InstantOperation = true;
+            preferences.MiscSettings.MaintainActionHistory = false;
+            preferences.FileSettings.PostFix = new PostFix { Enabled = true, Value = "-done" };
+            preferences.SigningSettings.Signer.DefaultSignerAlias.Value = new PDFSnSLib.WindowsSigner(TestPki.SignerName).SignerCert.Thumbprint;
+            // The shipped appearance's text fields (SIGN_REASON, SIGN_DATE) are names that the
+            // library's policy conversion doesn't know (it throws): they are hidden here.
+            foreach (Field field in preferences.SigningSettings.PDFSignatureSettings.SignatureAppearances.Appearances[0].Fields)
+                field.Visible = false;
+            preferences.SealingSettings.PasswordBased.OpenPassword = new OpenPassword { Enabled = true, Value = "open" };
+            try
+            {
+                foreach (string code in new[] { "2", "4", "6" })
+                {
+                    string[] pdfs = { TestPki.MakePdf(_folder), TestPki.MakePdf(_folder) };
+                    DocumentStore store = new DocumentStore(pdfs.ToList());
+                    Form view = null;
+                    Thread ui = new Thread(() => { view = new PSSManagerMainFormView(store); Application.Run(view); });
+                    ui.SetApartmentState(ApartmentState.STA);
+                    ui.IsBackground = true;
+                    ui.Start();
+                    WaitFor(() => view != null && view.IsHandleCreated ? view : null);
+
+                    Type type = typeof(EXListView).Assembly.GetType("PSSManager.Model.PSSOperation");
+                    object operation = Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null,
+                        new object[] { store, null, view, new PSSManagerSDK.PSSOperationCodes(code, false) }, null);
+                    Func<string, object, object> step = (name, item) => type.GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(operation, new[] { item });
+                    type.GetField("_multiplePdfs", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(operation, true);
+                    Thread run = new Thread(() =>
+                    {
+                        bool initialized = false;
+                        foreach (DocumentItem item in store)
+                        {
+                            initialized = initialized || (bool)step("_initializePSSForOperations", item);
+                            step("manageProcess", item);
+                        }
+                    });
+                    run.IsBackground = true;
+                    run.Start();
+                    string messages = "";
+                    WaitFor(() => { messages += CloseMessages(); return run.Join(100) ? "done" : null; });
+                    Assert.Equal("", messages);
+
+                    // The window hides itself while signing or sealing; the items it lists are done.
+                    Assert.False((bool)view.Invoke((Func<bool>)(() => view.Visible)));
+                    Assert.All(store.Cast<DocumentItem>(), item => Assert.Equal(DocumentStates.Success, item.State));
+                    view.Invoke((MethodInvoker)view.Close);
+                    Assert.True(ui.Join(10000));
+                    foreach (string pdf in pdfs)
+                    {
+                        string output = Path.ChangeExtension(pdf, null) + "-done.pdf";
+                        PDFSnSLib.PdfDocument done = new PDFSnSLib.PdfDocument(output, "open");
+                        Assert.Equal(code != "4", done.HasSignatures);
+                        Assert.Equal(code != "2", done.EncryptionType != PDFSnSLib.PdfDocument.EncryptType.NotEncrypted);
+                    }
+                }
+            }
+            finally
+            {
+                PreferencesSingleton.Instance.Load();
+            }
+        }
+
         [Fact]
         public void Main_AddBlankField_AddsItToEachPdfListsThemAsDoneAndDoneCloses()
         {
@@ -113,13 +205,7 @@ namespace PDFSnS.Tests
             WaitFor(() =>
             {
                 // The messages on the way are read and closed, until the run lets Done be pressed.
-                foreach (Form message in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    text += (string)message.Invoke((Func<string>)(() =>
-                    {
-                        string t = (string)message.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(message);
-                        message.Close();
-                        return t + "|";
-                    }));
+                text += CloseMessages();
                 return (string)view.Invoke((Func<string>)(() => done.Enabled ? "enabled" : null));
             });
             view.Invoke((MethodInvoker)(() => done.PerformClick()));
