@@ -215,6 +215,28 @@ namespace PDFSnS.Tests
                 Assert.Empty(PDFUtils.EnumerateSignatureFields(pdf));
         }
     
+        /// <summary>
+        /// Convert a Word file, then sign it. Under Mono the run stops at the check for the PDF
+        /// printer (a Windows printer driver, not among Mono's printers): what follows needs Windows
+        /// (README); the stand-in printing, 004 and the pipe are tested in ColorpilotHandlerTests.
+        /// </summary>
+        [Fact]
+        public void Main_ConvertThenSign_UnderMonoStopsAtThePrinterCheck()
+        {
+            _settings.Dispose();
+            _settings = new ConverterSettingsFile("PostProcessorPSS", "1", "PrinterName", "PDF Sign&Seal Make");
+            string doc = Path.Combine(_folder, "Letter.docx");
+            File.WriteAllText(doc, "Dear reader");
+            string store = Path.Combine(_folder, "FileStore.dat");
+            File.WriteAllLines(store, new[] { "1", doc });
+            Thread run = Run(store, "2");
+
+            string text = "";
+            WaitFor(() => { text += CloseMessages(); return run.Join(100) ? "ended" : null; });
+            Assert.StartsWith("Printer not installed. Please make sure the printer is installed, then try again.|", text);
+            Assert.False(File.Exists(Path.ChangeExtension(doc, "pdf")));
+        }
+
         [Fact]
         public void Main_ThirdPartyPostProcessor_IsStartedOnEachPdf()
         {

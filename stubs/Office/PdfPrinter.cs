@@ -4,8 +4,10 @@
 // name and text (more pages if the text is long), and beside it <same name>.ini, the job file in
 // the format that 004's ColorpilotIniWrapper reads ([PDF] Count, File0; [Document] Name,
 // UserName, Pages). It does not start 004 on the job file as the real driver does. An empty
-// printer name is the system's default (paper) printer: nothing is written.
+// printer name is the system's default printer (PrinterSettings; none under Mono without
+// printers, and then nothing is written).
 using System;
+using System.Drawing.Printing;
 using System.IO;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
@@ -17,6 +19,8 @@ namespace Microsoft.Office
         /// <summary>Prints one job; returns the PDF's path, or null for no PDF printer.</summary>
         internal static string Print(string printerName, string documentName, string text)
         {
+            if (String.IsNullOrEmpty(printerName))
+                printerName = new PrinterSettings().PrinterName;
             if (String.IsNullOrEmpty(printerName))
                 return null;
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), printerName, "Output");
