@@ -131,13 +131,21 @@ namespace PDFSnS.Tests
                         new object[] { store, null, view, new PSSManagerSDK.PSSOperationCodes(code, false) }, null);
                     Func<string, object, object> step = (name, item) => type.GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(operation, new[] { item });
                     type.GetField("_multiplePdfs", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(operation, true);
+                    Exception failed = null;
                     Thread run = new Thread(() =>
                     {
                         bool initialized = false;
-                        foreach (DocumentItem item in store)
+                        try
                         {
-                            initialized = initialized || (bool)step("_initializePSSForOperations", item);
-                            step("manageProcess", item);
+                            foreach (DocumentItem item in store)
+                            {
+                                initialized = initialized || (bool)step("_initializePSSForOperations", item);
+                                step("manageProcess", item);
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            failed = ex;
                         }
                     });
                     run.IsBackground = true;
@@ -145,6 +153,7 @@ namespace PDFSnS.Tests
                     string messages = "";
                     WaitFor(() => { messages += CloseMessages(); return run.Join(100) ? "done" : null; });
                     Assert.Equal("", messages);
+                    Assert.Null(failed);
 
                     // The window hides itself while signing or sealing; the items it lists are done.
                     Assert.False((bool)view.Invoke((Func<bool>)(() => view.Visible)));
