@@ -108,10 +108,6 @@ namespace PDFSnS.Tests
             preferences.MiscSettings.MaintainActionHistory = false;
             preferences.FileSettings.PostFix = new PostFix { Enabled = true, Value = "-done" };
             preferences.SigningSettings.Signer.DefaultSignerAlias.Value = new PDFSnSLib.WindowsSigner(TestPki.SignerName).SignerCert.Thumbprint;
-            // The shipped appearance's text fields (SIGN_REASON, SIGN_DATE) are names that the
-            // library's policy conversion doesn't know (it throws): they are hidden here.
-            foreach (Field field in preferences.SigningSettings.PDFSignatureSettings.SignatureAppearances.Appearances[0].Fields)
-                field.Visible = false;
             preferences.SealingSettings.PasswordBased.OpenPassword = new OpenPassword { Enabled = true, Value = "open" };
             try
             {

@@ -20,14 +20,7 @@ namespace PDFSnS.Tests
     /// </summary>
     public class ViewerTests : IDisposable, IClassFixture<UserDataFolder>
     {
-        /// <summary>Puts the user's data folder aside for the class's tests, and back after them.</summary>
-        /// <summary>
-        /// After some other tests in the same run, opening a document now and then fails (the load worker
-        /// reports an error; not yet understood: PDFium is not thread-safe and the thumbnails render on a
-        /// worker). Run them alone: dotnet test --filter ViewerTests after removing the Skip.
-        /// </summary>
-        private const string Flaky = "issue 8: opening a document fails now and then after other tests in the same run";
-
+        private readonly SynchronizationContext _context;
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private readonly string _data = PDFUtils.PDFSnSAppDataPath.Replace('\\', '/').TrimEnd('/');
         // Out of the temp folder, which the program takes for never-saved documents.
@@ -48,6 +41,10 @@ namespace PDFSnS.Tests
             string preferences = Path.Combine(_data, "Configurations", "PSSPreferences.xml");
             if (!File.Exists(preferences))
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PSSPreferences.xml"), preferences);
+            // The workers' completions come back to this thread's message loop, as in the program (xunit's own
+            // context would hand them to the thread pool).
+            _context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Application.Idle += Answer;
             _window = new MainForm(new StringBuilder());
             _window.PdfFiles = new string[0];
@@ -59,6 +56,7 @@ namespace PDFSnS.Tests
         {
             _window.Close();
             Application.Idle -= Answer;
+            SynchronizationContext.SetSynchronizationContext(_context);
             Directory.Delete(_dir, true);
         }
 
@@ -106,7 +104,10 @@ namespace PDFSnS.Tests
             MDIChildForm child = _window.MdiChildren.OfType<MDIChildForm>().SingleOrDefault();
             Assert.True(child != null || _dialogs.Count > 0, "no tab, no message");
             if (child != null)
-                WaitFor(() => child.PdfDocument != null);
+            {
+                for (int i = 0; i < 300 && child.PdfDocument == null; i++) { Application.DoEvents(); Thread.Sleep(50); }
+                Assert.True(child.PdfDocument != null, string.Join("\n", _dialogs));
+            }
             return child;
         }
 
@@ -132,7 +133,7 @@ namespace PDFSnS.Tests
             return path;
         }
 
-        [Fact(Skip = Flaky)]
+        [Fact]
         public void Open_ShowsATabOfTheRenderedPages_WithThumbnailsAndBookmarks()
         {
             MDIChildForm child = Open(MakePdf());
@@ -151,7 +152,7 @@ namespace PDFSnS.Tests
             }
         }
 
-        [Fact(Skip = Flaky)]
+        [Fact]
         public void PageNavigation_NextAndBookmark_GoToTheirPages()
         {
             MDIChildForm child = Open(MakePdf());
@@ -167,7 +168,7 @@ namespace PDFSnS.Tests
             Assert.True(viewer._pnlPages[2].Top <= 10);
         }
 
-        [Fact(Skip = Flaky)]
+        [Fact]
         public void ZoomIn_GrowsThePagesBy25Percent()
         {
             MDIChildForm child = Open(MakePdf());
@@ -181,7 +182,7 @@ namespace PDFSnS.Tests
             Assert.InRange(viewer._pnlPages[0].Width * percent / (percent + 25), width - 2, width + 2);
         }
 
-        [Fact(Skip = Flaky)]
+        [Fact]
         public void PageText_AndExportAsImages()
         {
             MDIChildForm child = Open(MakePdf());
@@ -206,7 +207,7 @@ namespace PDFSnS.Tests
             WaitFor(() => Directory.GetFiles(images, "*.jpg").Length == 3);
         }
 
-        [Fact(Skip = Flaky)]
+        [Fact]
         public void SaveAs_WritesTheDocument_AndCloseRemovesTheTab()
         {
             MDIChildForm child = Open(MakePdf());
@@ -224,7 +225,7 @@ namespace PDFSnS.Tests
             Assert.Empty(_window.MdiChildren);
         }
 
-        [Fact(Skip = Flaky)]
+        [Fact]
         public void Print_CancelledDialog_PrintsNothing()
         {
             MDIChildForm child = Open(MakePdf());
@@ -234,7 +235,7 @@ namespace PDFSnS.Tests
             Assert.Contains(_dialogs, d => d.StartsWith("DialogForm:Print"));
         }
 
-        [Fact(Skip = Flaky)]
+        [Fact]
         public void Mistakes_NotAPdf_IsRefused_AndAWrongPasswordIsAskedAgain()
         {
             string text = Path.Combine(_dir, "text.pdf");
