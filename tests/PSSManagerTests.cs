@@ -100,7 +100,7 @@ namespace PDFSnS.Tests
         /// program's progress window (which hides itself while signing or sealing).
         /// </summary>
         [Fact]
-        public void BehindTheLicenceCheck_SignSealAndSignAndSeal_EachPdfIsDoneAndListed()
+        public void BehindTheLicenceCheck_SignSealAndSignAndSeal_EachPdfIsDone()
         {
             TestPki.Licensed();
             PDFSnSPreferences preferences = PreferencesSingleton.Instance.Preferences;
