@@ -65,10 +65,11 @@ namespace PSSUpgradeDownloader
         #region Events
         private void PSSUpgradeDownloadProgressForm_Load(object sender, EventArgs e)
         {
-            _logger.Info("Upgrade download URL: " + Convert.ToBase64String(PDFSnSBizRules.EncryptUtils.Encrypt(_UpgradeDownloadUrl)));
+            _logger.Info("Upgrade download URL: " + Convert.ToBase64String(PDFSnSLib.Policy.EncryptUtils.Encrypt(_UpgradeDownloadUrl)));
 
             _DestinationPath = PDFSnSBizRules.PDFUtils.InstallPath + "\\Upgrade\\" + System.IO.Path.GetFileName(_UpgradeDownloadUrl);
             _logger.Info("Upgrade to be download at: " + _DestinationPath);
+            System.IO.Directory.CreateDirectory(PDFSnSBizRules.PDFUtils.InstallPath + "\\Upgrade");
 
             _WebClient = new WebClient();
             _WebClient.DownloadFileCompleted += new AsyncCompletedEventHandler(Completed);
