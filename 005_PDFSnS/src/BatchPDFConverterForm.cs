@@ -11,6 +11,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using Microsoft.Win32;
 using PDFSnS.Properties;
 using PDFSnSBizRules;
 
@@ -122,7 +123,8 @@ namespace PDFSnS
 				try
 				{
 					string destPath = PDFSnSBizRules.PDFUtils.PDFSnSAppDataPath + @"Temp\FileStore.dat";
-					FileStream fs = new FileStream(destPath, FileMode.Truncate, FileAccess.Write, FileShare.Read);
+					Directory.CreateDirectory(PDFSnSBizRules.PDFUtils.PDFSnSAppDataPath + "Temp");
+					FileStream fs = new FileStream(destPath, FileMode.Create, FileAccess.Write, FileShare.Read);
 					StreamWriter m_streamWriter = new StreamWriter(fs);
 					try
 					{
@@ -530,16 +532,14 @@ namespace PDFSnS
 		}
 
 		/// <summary>
-		/// Verbs lists the shell verbs registered for the file's type. A missing file returns
+		/// ShellVerbs lists the shell verbs registered for the file's type. A missing file returns
 		/// false.
 		/// </summary>
 		public static bool DoesFileSupportPrinttoVerb(string filePath)
 		{
-			ProcessStartInfo psi = new ProcessStartInfo(filePath);
-
 			if (File.Exists(filePath))
 			{
-				foreach (string verb in psi.Verbs)
+				foreach (string verb in ShellVerbs(Path.GetExtension(filePath)))
 				{
 					if (verb.Equals("printto", StringComparison.InvariantCultureIgnoreCase))
 					{
@@ -549,6 +549,20 @@ namespace PDFSnS
 			}
 
 			return false;
+		}
+
+		/// <summary>
+		/// The verbs under HKCR\&lt;type&gt;\shell, the type being the default value of HKCR\&lt;extension&gt;:
+		/// what ProcessStartInfo.Verbs reads on Windows (Mono lists none).
+		/// </summary>
+		private static string[] ShellVerbs(string extension)
+		{
+			using (RegistryKey ext = Registry.ClassesRoot.OpenSubKey(extension))
+			{
+				string fileType = ext == null ? null : ext.GetValue("") as string;
+				using (RegistryKey shell = string.IsNullOrEmpty(fileType) ? null : Registry.ClassesRoot.OpenSubKey(fileType + @"\shell"))
+					return shell == null ? new string[0] : shell.GetSubKeyNames();
+			}
 		}
 
 		#region MUIStd

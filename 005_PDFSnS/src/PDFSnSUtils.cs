@@ -167,9 +167,9 @@ namespace PDFSnS
         /// </summary>
         public static string PSSManagerPath()
         {
-            string pssManagerPath = Path.Combine(InstallPath, "Bin\\PDFSnSManager.exe");
+            string pssManagerPath = Path.Combine(InstallPath, "Bin", "PDFSnSManager.exe");
             if (!File.Exists(pssManagerPath))
-                pssManagerPath = Path.Combine(InstallPath, "PDFManager\\PDFSnSManager.exe");
+                pssManagerPath = Path.Combine(InstallPath, "PDFManager", "PDFSnSManager.exe");
             return pssManagerPath;
         }
 
