@@ -79,9 +79,15 @@ namespace PDFSnS.Tests
                 // The downloader waits on its install offer: ended here, found by the download URL it was given.
                 foreach (Process process in Process.GetProcesses())
                 {
-                    string cmdline = "/proc/" + process.Id + "/cmdline";
-                    if (File.Exists(cmdline) && File.ReadAllText(cmdline).Contains("127.0.0.1:" + server.Port + "/download/"))
-                        process.Kill();
+                    try
+                    {
+                        if (File.ReadAllText("/proc/" + process.Id + "/cmdline").Contains("127.0.0.1:" + server.Port + "/download/"))
+                            process.Kill();
+                    }
+                    catch (Exception)
+                    {
+                        // gone meanwhile, or not ours to read
+                    }
                 }
                 File.Delete(zip);
             }
