@@ -30,6 +30,7 @@ namespace PDFSnS.Tests
         public void Dispose()
         {
             Application.Idle -= Answer;
+            PreferencesSingleton.Instance.Preferences.SoftwareUpdateService.Link = "";
         }
 
         /// <summary>Answers as a user would: Download on the offered upgrade, OK on a message; the check's own window closes itself.</summary>
