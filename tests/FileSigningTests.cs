@@ -22,6 +22,7 @@ namespace PDFSnS.Tests
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "pss-files-" + Guid.NewGuid().ToString("N"));
         private readonly MainForm _window;
+        private readonly SynchronizationContext _context;
         private readonly HashSet<Form> _answered = new HashSet<Form>();
         /// <summary>What the dialogs showed: their type, then their string fields, labels and list items.</summary>
         private readonly List<string> _dialogs = new List<string>();
@@ -34,7 +35,13 @@ namespace PDFSnS.Tests
             string data = PDFUtils.PDFSnSAppDataPath.Replace('\\', '/');
             Directory.CreateDirectory(data + "Configurations");
             File.WriteAllText(data + "Configurations/AppSettings.xml", "<AppSettings><ShowAddTestCert>false</ShowAddTestCert><FirstLaunch>false</FirstLaunch></AppSettings>");
+            // The preferences as their first load in this process copied them (an earlier test may have removed them).
+            if (!File.Exists(data + "Configurations/PSSPreferences.xml"))
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PSSPreferences.xml"), data + "Configurations/PSSPreferences.xml");
             TestPki.Licensed();
+            // The workers' completions come back to this thread's message loop, as in the program.
+            _context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Application.Idle += Answer;
             _window = new MainForm(new StringBuilder());
             _window.PdfFiles = new string[0];
@@ -46,6 +53,7 @@ namespace PDFSnS.Tests
         {
             _window.Close();
             Application.Idle -= Answer;
+            SynchronizationContext.SetSynchronizationContext(_context);
             Directory.Delete(_dir, true);
         }
 
@@ -82,14 +90,14 @@ namespace PDFSnS.Tests
             return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
-        private static void WaitFor(Func<bool> condition)
+        private void WaitFor(Func<bool> condition)
         {
             for (int i = 0; i < 300 && !condition(); i++)
             {
                 Application.DoEvents();
                 Thread.Sleep(50);
             }
-            Assert.True(condition());
+            Assert.True(condition(), string.Join("\n", _dialogs));
         }
 
         private static T Field<T>(object o, string name)
