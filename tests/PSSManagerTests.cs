@@ -242,6 +242,50 @@ namespace PDFSnS.Tests
             Assert.False(File.Exists(Path.ChangeExtension(doc, "pdf")));
         }
 
+        /// <summary>
+        /// File sign and encrypt (128) of two files of any kind: FileSigningForm holds them and seals
+        /// them into one file beside the first, which its signer decrypts and verifies. (The run first
+        /// tries to convert them and, under Mono, says that the PDF printer is missing.)
+        /// </summary>
+        [Fact]
+        public void Main_FileSignAndEncrypt_FileSigningFormSealsTheFiles()
+        {
+            TestPki.Licensed();
+            string[] files = { Path.Combine(_folder, "notes.txt"), Path.Combine(_folder, "data.xml") };
+            File.WriteAllText(files[0], "plain notes");
+            File.WriteAllText(files[1], "<data/>");
+            string store = Path.Combine(_folder, "FileStore.dat");
+            File.WriteAllLines(store, new[] { "2", files[0], files[1] });
+            Thread run = Run(store, "128");
+
+            Form form = WaitFor(() => { CloseMessages(); return Application.OpenForms.Cast<Form>().ToList().FirstOrDefault(f => f is FileSigningForm && f.IsHandleCreated); });
+            form.Invoke((MethodInvoker)(() =>
+            {
+                Assert.Equal(files, Field<ListBox>(form, "lstFiles").Items.Cast<string>());
+                ComboBox signer = Field<ComboBox>(form, "cboSigner");
+                signer.SelectedIndex = signer.Items.IndexOf(TestPki.SignerName);
+            }));
+            form.BeginInvoke((MethodInvoker)(() => Field<Button>(form, "btnSign").PerformClick()));
+            string text = "";
+            Form view = WaitFor(() =>
+            {
+                text += CloseMessages();
+                return Application.OpenForms.Cast<Form>().Any(f => f is FileSigningForm) ? null : OpenForm("PSSManagerMainFormView");
+            });
+            Button done = Field<Button>(view, "btnDone");
+            WaitFor(() => (string)view.Invoke((Func<string>)(() => done.Enabled ? "enabled" : null)));
+            view.Invoke((MethodInvoker)(() => done.PerformClick()));
+            Assert.True(run.Join(10000));
+
+            string sealedFile = Path.Combine(_folder, "notes.zip.sec");
+            Assert.Contains(sealedFile + "|", text);
+            PDFSnSLib.PDFSnSPolicy policy = new PDFSnSLib.PDFSnSPolicy { Logger = NLog.LogManager.GetLogger("test") };
+            PDFSnSLib.SignatureFieldProperties signature = PDFSnSLib.FileSnSManager.Verify(PDFSnSLib.FileSnSManager.Decrypt(File.ReadAllBytes(sealedFile)), policy);
+            Assert.Equal(TestPki.SignerName, signature.Signer.Name);
+            using (MemoryStream zip = new MemoryStream(signature.Document.Revision))
+                Assert.Equal(new[] { "notes.txt", "data.xml" }, PDFSnSBizRules.FileSignSeal.ZipManager.GetZipEntries(zip).Select(f => f.Name));
+        }
+
         [Fact]
         public void Main_ThirdPartyPostProcessor_IsStartedOnEachPdf()
         {
