@@ -102,11 +102,21 @@ namespace PDFSnS
         #region Signing, sealing and verifying (issue 9)
 
         /// <summary>
-        /// Whether this version of the program may sign and seal.
+        /// The operation that the worker runs, for its error message.
+        /// </summary>
+        private PSSOperation _runningOperation;
+
+        /// <summary>
+        /// Whether the library can sign and seal the document's PDF version (up to 1.7); it says
+        /// so when it can't.
         /// </summary>
         protected virtual bool VersionCheck()
         {
-            throw new NotImplementedException("issue 9");
+            if (PdfDocument.PDFVersion <= 7)
+                return true;
+            MessageBox.Show(LanguageMgr["MDI_CHILD_MSG_BOX_PDF_VERSION"], PDFSnSUtils.ApplicationName,
+                MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return false;
         }
 
         /// <summary>
@@ -119,11 +129,28 @@ namespace PDFSnS
 
         /// <summary>
         /// The output file that the "if the same output file is found" setting gives for the
-        /// document.
+        /// document: the document itself (OVERWRITE or no setting), the next free "name_N.pdf"
+        /// beside it (VERSION), or, with ASK, what the user answers (null when cancelled).
         /// </summary>
         protected virtual string ApplyOverWriteFileSetting()
         {
-            throw new NotImplementedException("issue 9");
+            string setting = PreferencesSingleton.Instance.Preferences.FileSettings.IfSameOutputFileFound;
+            if (string.Compare(setting, "ASK", true) == 0)
+            {
+                DialogResult answer = MessageBox.Show(LanguageMgr["MDI_CHILD_MSG_BOX_OUTPUT_FILE_EXISTS"], PDFSnSUtils.ApplicationName,
+                    MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                if (answer == DialogResult.Cancel)
+                    return null;
+                setting = answer == DialogResult.Yes ? "OVERWRITE" : "VERSION";
+            }
+            if (string.Compare(setting, "VERSION", true) != 0)
+                return PdfDocument.Filename;
+            string name = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(PdfDocument.Filename),
+                System.IO.Path.GetFileNameWithoutExtension(PdfDocument.Filename));
+            int version = 1;
+            while (System.IO.File.Exists(name + "_" + version + ".pdf"))
+                version++;
+            return name + "_" + version + ".pdf";
         }
 
         /// <summary>
@@ -144,9 +171,89 @@ namespace PDFSnS
             }
         }
 
+        /// <summary>
+        /// Signs the document without the signing dialog: a new visible field at the preferred or
+        /// fixed position that the preferences name, with the given appearance, by the signer that
+        /// the preferences hold. The output comes from ApplyOverWriteFileSetting.
+        /// </summary>
         public bool OneClickSign(out string outPDFName, out string outPDFVersionedName, out HistoryItem historyItem, bool isTrial, SignatureAppearance appearance)
         {
-            throw new NotImplementedException("issue 9");
+            _logger.Info("USER WANTS TO SIGN THE PDF WITH ONE CLICK");
+            outPDFName = PdfDocument.Filename;
+            outPDFVersionedName = null;
+            historyItem = new HistoryItem();
+            _signing = true;
+            if (!Permission() || !VersionCheck())
+                return false;
+
+            SigningSettings settings = PreferencesSingleton.Instance.Preferences.SigningSettings;
+            if (string.IsNullOrEmpty(settings.Signer.DefaultSignerAlias.Value))
+            {
+                MessageBox.Show(LanguageMgr["SIGNFRM_MSG_NO_CERTIFICATE"], PDFSnSUtils.ApplicationName,
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+            settings.PDFSignatureSettings.Signature.DefaultAdditionalInfo = null;
+            settings.PDFSignatureSettings.Signature.SignatureField.Type = SignatureFieldType.NewField;
+            settings.PDFSignatureSettings.SignatureAppearances.Default = appearance.Name;
+            CreateNewField newField = settings.PDFSignatureSettings.Signature.SignatureField.CreateNewField;
+            foreach (FixedSignature fixedSignature in newField.FixedSignatures ?? new FixedSignature[0])
+                if (fixedSignature.Name.ToString() == newField.Default)
+                    fixedSignature.SignatureAppearanceName = appearance.Name;
+            foreach (PreferredSignature preferred in newField.PreferredSignatures ?? new PreferredSignature[0])
+                if (preferred.Name == newField.Default)
+                    preferred.SignatureAppearanceName = appearance.Name;
+
+            PDFSnSPolicy policy;
+            try
+            {
+                outPDFVersionedName = ApplyOverWriteFileSetting();
+                if (string.IsNullOrEmpty(outPDFVersionedName)
+                    || (string.Compare(outPDFName, outPDFVersionedName) != 0 && FileInUse(outPDFVersionedName)))
+                {
+                    PreferencesSingleton.Instance.Load();
+                    return false;
+                }
+                ConvertUtils.isValidationCall = false;
+                policy = ConvertUtils.ToPolicy(PreferencesSingleton.Instance.Preferences, Operation.Sign, false);
+                policy.Signing.IsTrial = isTrial;
+                policy.Logger = _logger;
+                policy.Credentials = GetCredentials();
+                policy.VerificationID = PDFSnSUtils.PSSVerificationID;
+                historyItem.Action = HistoryItem.PDFSnSAction.Sign;
+                historyItem.FileName = System.IO.Path.GetFileName(outPDFName);
+                historyItem.FilePath = outPDFName;
+                historyItem.OperationTime = DateTime.Now;
+                historyItem.SignerName = settings.Signer.DefaultSignerAlias.ToCert().GetNameInfo(System.Security.Cryptography.X509Certificates.X509NameType.SimpleName, false);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(_language_mgr["MDI_CHILD_LBL_SIGNING_ERROR"] + ex.Message,
+                    PDFSnSUtils.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                _logger.DebugException("Exception occurred while performing one click signing", ex);
+                PreferencesSingleton.Instance.Load();
+                return false;
+            }
+
+            PSSOperationsWorker.RunWorkerAsync(new PSSOperationsParam(PSSOperation.Sign, outPDFName, outPDFVersionedName, policy));
+            ShowProgressBar(_language_mgr["MDI_CHILD_LBL_SIGNING_PROGRESS"]);
+            if (!bOperationSuccess)
+            {
+                PreferencesSingleton.Instance.Load();
+                historyItem.Status = HistoryItem.PDFSnSActionStatus.Failure;
+                return false;
+            }
+            historyItem.Status = HistoryItem.PDFSnSActionStatus.Success;
+            Tag = outPDFVersionedName;
+            if (PreferencesSingleton.Instance.Preferences.MiscSettings.AutoCloseFile)
+            {
+                Close();
+                return true;
+            }
+            ReInitialize(string.Equals(PdfDocument.Filename, outPDFVersionedName) ? null : outPDFVersionedName, PdfDocument.Password);
+            pnlPDFViewer.ShowDocument();
+            ShowDocumentMessageBar();
+            return true;
         }
 
         public void DoOnlinePdfVerification()
@@ -154,14 +261,67 @@ namespace PDFSnS
             throw new NotImplementedException("issue 9");
         }
 
+        /// <summary>
+        /// Lists the signatures that the last verification found, each with its status.
+        /// </summary>
         protected virtual void PopulateSignatures()
         {
-            throw new NotImplementedException("issue 9");
+            lstSignatures.BeginUpdate();
+            lstSignatures.Items.Clear();
+            if (_PDFSignatures != null)
+                foreach (SignatureFieldProperties signature in _PDFSignatures)
+                    if (!signature.Blank)
+                        lstSignatures.Items.Add(PopulateSigatureListItem(signature));
+            lstSignatures.EndUpdate();
+            UpdateList();
         }
 
+        /// <summary>
+        /// A row of the signature list, in the columns' order: status, signer, signing time, field
+        /// name, reason, location, contact info, long-term (embedded revocation) and visible.
+        /// </summary>
         protected virtual ListViewItem PopulateSigatureListItem(SignatureFieldProperties signatureFieldProperties)
         {
-            throw new NotImplementedException("issue 9");
+            int image;
+            string status;
+            switch (signatureFieldProperties.Status)
+            {
+                case SignatureStatus.Certified:
+                    image = 4;
+                    status = LanguageMgr["CF_SIG_STATUS_CERTIFIED"];
+                    break;
+                case SignatureStatus.Valid:
+                    bool changed = signatureFieldProperties.Document != null && signatureFieldProperties.Document.DocumentModified
+                                   && !signatureFieldProperties.Document.RevisionModified;
+                    image = changed ? 3 : 0;
+                    status = LanguageMgr[changed ? "CF_SIG_STATUS_VALID_CHANGED" : "CF_SIG_STATUS_VALID"];
+                    break;
+                case SignatureStatus.Invalid:
+                    image = 1;
+                    status = LanguageMgr["CF_SIG_STATUS_INVALID"];
+                    break;
+                case SignatureStatus.Revoked:
+                    image = 1;
+                    status = LanguageMgr["CF_SIG_STATUS_REVOKED"];
+                    break;
+                default:
+                    image = 2;
+                    status = LanguageMgr["CF_SIG_STATUS_UNKNOWN"];
+                    break;
+            }
+            SignerProperties signer = signatureFieldProperties.Signer;
+            ListViewItem item = new ListViewItem(status, image);
+            item.Name = signatureFieldProperties.Name;
+            item.Tag = signatureFieldProperties;
+            item.SubItems.Add(signer != null ? signer.Name : string.Empty);
+            item.SubItems.Add(signatureFieldProperties.DateTime != null ? signatureFieldProperties.DateTime.DateTime.ToString() : string.Empty);
+            item.SubItems.Add(signatureFieldProperties.Name);
+            item.SubItems.Add(signatureFieldProperties.Reason ?? string.Empty);
+            item.SubItems.Add(signatureFieldProperties.Location ?? string.Empty);
+            item.SubItems.Add(signer != null ? signer.ContactInfo ?? string.Empty : string.Empty);
+            item.SubItems.Add(LanguageMgr[signer != null && signer.RevocationDetailFrom == RevocationDetailSource.Embedded ? "CF_SIG_YES" : "CF_SIG_NO"]);
+            item.SubItems.Add(LanguageMgr[signatureFieldProperties.Invisible ? "CF_SIG_NO" : "CF_SIG_YES"]);
+            return item;
         }
 
         /// <summary>
@@ -172,14 +332,78 @@ namespace PDFSnS
             dockConSignatures.Text = LanguageMgr["CF_DOCK_PANEL_SIGNATURES"] + " (" + lstSignatures.Items.Count + ")";
         }
 
+        /// <summary>
+        /// Runs the operation that the PSSOperationsParam names through the library, on the
+        /// worker's thread.
+        /// </summary>
         protected virtual void PSSOperationsWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            throw new NotImplementedException("issue 9");
+            PSSOperationsParam param = (PSSOperationsParam)e.Argument;
+            _runningOperation = param.Operation;
+            switch (param.Operation)
+            {
+                case PSSOperation.Sign:
+                    PDFSnSManager.Sign(param.InputPath, param.OutputPath, param.Policy);
+                    break;
+                case PSSOperation.Seal:
+                    PDFSnSManager.Seal(param.InputPath, param.OutputPath, param.Policy);
+                    break;
+                case PSSOperation.SignSeal:
+                    PDFSnSManager.SignSeal(param.InputPath, param.OutputPath, param.Policy);
+                    break;
+                case PSSOperation.CreateEmptySigField:
+                    // Each field goes onto what the one before it wrote.
+                    string input = param.InputPath;
+                    foreach (EmptySignatureField field in param.EmptySignatureFields)
+                    {
+                        PDFSnSManager.CreateEmptySignatureField(input, param.OutputPath, field, GetCredentials(), PDFSnSUtils.PSSVerificationID);
+                        input = param.OutputPath;
+                    }
+                    break;
+                case PSSOperation.Watermark:
+                    PDFWatermarkManager.AddWatermark(param.InputPath, param.WatermarkInfo);
+                    break;
+                case PSSOperation.Rotation:
+                    PDFSnSManager.RotatePDF(param.InputPath, param.Policy.RotationInfo);
+                    break;
+                case PSSOperation.SubmitForm:
+                    PDFFormFieldsManager.SubmitForm(param.InputPath, param.Policy);
+                    break;
+            }
         }
 
+        /// <summary>
+        /// Sets bOperationSuccess and closes the progress window, which lets the operation's
+        /// caller go on; a failure is shown with the operation's message.
+        /// </summary>
         protected virtual void PSSOperationsWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            throw new NotImplementedException("issue 9");
+            bOperationSuccess = e.Error == null;
+            if (_progressBar != null)
+                _progressBar.Close();
+            if (e.Error == null)
+                return;
+            _logger.DebugException("Exception occurred while performing " + _runningOperation, e.Error);
+            string message;
+            switch (_runningOperation)
+            {
+                case PSSOperation.Sign:
+                    message = LanguageMgr["MDI_CHILD_MSG_BOX_SIGNING_ERROR"];
+                    break;
+                case PSSOperation.Seal:
+                    message = LanguageMgr["MDI_CHILD_MSG_BOX_SEALING_ERROR"];
+                    break;
+                case PSSOperation.SignSeal:
+                    message = LanguageMgr["MDI_CHILD_MSG_BOX_SIGN_SEAL_ERROR"];
+                    break;
+                case PSSOperation.CreateEmptySigField:
+                    message = LanguageMgr["MDI_CHILD_MSG_BOX_BLANK_SIG_CREATE_ERROR"];
+                    break;
+                default:
+                    message = string.Empty;
+                    break;
+            }
+            MessageBox.Show(message + e.Error.Message, PDFSnSUtils.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         protected virtual void verifyPdfOnlineWorker_DoWork(object sender, DoWorkEventArgs e)
@@ -192,49 +416,102 @@ namespace PDFSnS
             throw new NotImplementedException("issue 9");
         }
 
+        /// <summary>
+        /// A click on a visible signature's row shows its page.
+        /// </summary>
         protected virtual void lstSignatures_MouseClick(object sender, MouseEventArgs e)
         {
-            throw new NotImplementedException("issue 9");
+            ListViewItem item = lstSignatures.GetItemAt(e.X, e.Y);
+            SignatureFieldProperties signature = item == null ? null : item.Tag as SignatureFieldProperties;
+            if (signature == null || signature.Invisible || signature.PageNo < 1)
+                return;
+            CurrentPage = signature.PageNo - 1;
+            pnlPDFViewer.ShowPage(CurrentPage);
+            pnlPDFViewer.Invalidate(true);
         }
 
+        /// <summary>
+        /// Sorts the list by the column clicked; a second click on it reverses the order.
+        /// </summary>
         protected virtual void lstSignatures_ColumnClick(object sender, ColumnClickEventArgs e)
         {
-            throw new NotImplementedException("issue 9");
+            if (signatureColumnSorter.Column == e.Column)
+                signatureColumnSorter.Order = signatureColumnSorter.Order == SortOrder.Ascending ? SortOrder.Descending : SortOrder.Ascending;
+            else
+            {
+                signatureColumnSorter.Column = e.Column;
+                signatureColumnSorter.Order = SortOrder.Ascending;
+            }
+            lstSignatures.Sort();
         }
 
+        /// <summary>
+        /// The status column stays first.
+        /// </summary>
         protected virtual void lstSignatures_ColumnReordered(object sender, ColumnReorderedEventArgs e)
         {
-            throw new NotImplementedException("issue 9");
+            if (e.OldDisplayIndex == 0 || e.NewDisplayIndex == 0)
+                e.Cancel = true;
         }
 
         protected virtual void lstSignatures_DrawColumnHeader(object sender, DrawListViewColumnHeaderEventArgs e)
         {
-            throw new NotImplementedException("issue 9");
+            e.DrawDefault = true;
         }
 
         protected virtual void lstSignatures_DrawSubItem(object sender, DrawListViewSubItemEventArgs e)
         {
-            throw new NotImplementedException("issue 9");
+            e.DrawDefault = true;
         }
 
+        /// <summary>
+        /// Each column's menu item is checked while the column shows.
+        /// </summary>
         protected virtual void cxtMenuSignatures_Opening(object sender, CancelEventArgs e)
         {
-            throw new NotImplementedException("issue 9");
+            foreach (ToolStripItem item in cxtMenuSignatures.Items)
+            {
+                ToolStripMenuItem menuItem = item as ToolStripMenuItem;
+                System.Windows.Forms.ColumnHeader column = menuItem == null ? null : menuItem.Tag as System.Windows.Forms.ColumnHeader;
+                if (column != null)
+                    menuItem.Checked = column.Width > 0;
+            }
         }
 
+        /// <summary>
+        /// Shows or hides the column of the menu item (its Tag).
+        /// </summary>
         protected virtual void miSigningReason_CheckedChanged(object sender, EventArgs e)
         {
-            throw new NotImplementedException("issue 9");
+            ToolStripMenuItem menuItem = (ToolStripMenuItem)sender;
+            System.Windows.Forms.ColumnHeader column = menuItem.Tag as System.Windows.Forms.ColumnHeader;
+            if (column == null)
+                return;
+            if (!menuItem.Checked)
+                column.Width = 0;
+            else if (column.Width == 0)
+                column.Width = 100;
         }
 
+        /// <summary>
+        /// The blank fields' list stays open.
+        /// </summary>
         protected virtual void tvBlankSigFields_BeforeCollapse(object sender, TreeViewCancelEventArgs e)
         {
-            throw new NotImplementedException("issue 9");
+            e.Cancel = true;
         }
 
+        /// <summary>
+        /// A click on a blank field shows its page.
+        /// </summary>
         protected virtual void tvBlankSigFields_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
         {
-            throw new NotImplementedException("issue 9");
+            SignatureField field = PdfDocument.SignatureFields.Find(f => f.Name == e.Node.Name);
+            if (field == null || field.Position == null || field.Position.Pages == null || field.Position.Pages.Length == 0)
+                return;
+            CurrentPage = field.Position.Pages[0] - 1;
+            pnlPDFViewer.ShowPage(CurrentPage);
+            pnlPDFViewer.Invalidate(true);
         }
 
         #endregion

@@ -362,14 +362,18 @@ namespace PDFSnS
                         control.BackColor = highlight ? FormFieldHighlightColor : FormFieldDefaultBackColor;
         }
 
+        /// <summary>
+        /// A signature was verified anew: the pages are drawn again (the signature fields on them
+        /// are drawn by the signature parts of the program).
+        /// </summary>
         public void SignatureVerified(SignatureFieldProperties signature)
         {
-            throw new NotImplementedException("issue 9");
+            Invalidate(true);
         }
 
         public void SignaturesVerified(List<SignatureFieldProperties> signatures)
         {
-            throw new NotImplementedException("issue 9");
+            Invalidate(true);
         }
 
         /// <summary>

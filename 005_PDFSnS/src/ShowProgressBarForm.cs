@@ -4,7 +4,7 @@ namespace PDFSnS
 {
     /// <summary>
     /// The small window that shows what runs while an operation works in the background. Declared
-    /// for its callers, with the text they set; issue 9 completes it.
+    /// for its callers, with the text they set; the operation closes it when it ends.
     /// </summary>
     public class ShowProgressBarForm : Form
     {
@@ -14,7 +14,14 @@ namespace PDFSnS
         {
             lblText = new Label();
             lblText.Dock = DockStyle.Fill;
+            lblText.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             Controls.Add(lblText);
+            ClientSize = new System.Drawing.Size(300, 70);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            ControlBox = false;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+            Text = PDFSnSUtils.ApplicationName;
         }
 
         public string LabelText

@@ -878,7 +878,7 @@ namespace PDFSnSLib
                     sap.SetVisibleSignature(rect, page, field.Name);
                 }
 
-                SetupSignatureAppearance(sap, field, signerName, signing.IsTrial, s.ConformanceCheckInfo.EnablePDFA, stamper);
+                SetupSignatureAppearance(sap, field, signerName, signing.IsTrial, s.ConformanceCheckInfo != null && s.ConformanceCheckInfo.EnablePDFA, stamper);
             }
             else {
                 logger.Info("");

@@ -466,6 +466,7 @@ namespace PDFSnSLib.Policy
                         FixedSignature fixedSig = GetFixedSignature(createFieldObj.Default, createFieldObj.FixedSignatures);
                         spec.signatureAppearance = GetSignatureAppearance(fixedSig.SignatureAppearanceName, sigSettings.SignatureAppearances.Appearances);
                         spec.signaturePosition = CreateFixedPosition(fixedSig.Name, fixedSig.SignOnPages);
+                        spec.signaturePosition.Rect = new RectangleF(0, 0, fixedSig.FixedSize.Width, fixedSig.FixedSize.Hieght);
                         break;
 
                     case CreateNewFieldUse.Preferred:
@@ -591,7 +592,7 @@ namespace PDFSnSLib.Policy
                             break;
 
                         case FieldType.TEXT:
-                            if (field.Name == "")
+                            if (field.Name == "" || field.Name == "SIGN_DATE")
                             {
                                 obj = GetSigningDateField(field);
                                 break;
@@ -750,8 +751,8 @@ namespace PDFSnSLib.Policy
             switch (wdoField.Name)
             {
                 case "SignedBy":       textObj = new SignedByTextObject(bounds, wdoField.Value,(SignByType)wdoField.SignbyType); break;
-                case "ContactInfo":    textObj = new ContactInfoTextObject(bounds, wdoField.Value); break;
-                case "Reason":         textObj = new SigningReasonTextObject(bounds, wdoField.Value); break;
+                case "ContactInfo": case "CONTACTINFO": textObj = new ContactInfoTextObject(bounds, wdoField.Value); break;
+                case "Reason": case "SIGN_REASON": textObj = new SigningReasonTextObject(bounds, wdoField.Value); break;
                 case "Location":       var objl = new SigningLocationTextObject(bounds, wdoField.Value); textObj = objl; break;
                 default: break;
             }
