@@ -32,6 +32,7 @@ namespace PDFSnS
         public DocumentMessageBarControl()
         {
             Height = 30;
+            _panelBackground = _panelBackground2 = SystemColors.Info;
             _icon.Dock = DockStyle.Left;
             _icon.Width = 30;
             _icon.SizeMode = PictureBoxSizeMode.Zoom;

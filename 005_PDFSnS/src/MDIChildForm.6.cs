@@ -266,6 +266,10 @@ namespace PDFSnS
         /// </summary>
         protected virtual void PopulateSignatures()
         {
+            // The library verifies one document at a time: when the message bar's check ran
+            // meanwhile, it gave no list, and the signatures are verified here one by one.
+            if (_PDFSignatures == null)
+                _PDFSignatures = PdfDocument.SignatureFields.OfType<FilledSignatureField>().Select(f => GetSignatureFieldProperties(f.Name)).ToList();
             lstSignatures.BeginUpdate();
             lstSignatures.Items.Clear();
             if (_PDFSignatures != null)
@@ -455,6 +459,15 @@ namespace PDFSnS
         }
 
         protected virtual void lstSignatures_DrawColumnHeader(object sender, DrawListViewColumnHeaderEventArgs e)
+        {
+            e.DrawDefault = true;
+        }
+
+        /// <summary>
+        /// The rows are drawn as the list draws them (on Mono an owner-drawn row that no handler
+        /// draws stays blank).
+        /// </summary>
+        protected virtual void lstSignatures_DrawItem(object sender, DrawListViewItemEventArgs e)
         {
             e.DrawDefault = true;
         }

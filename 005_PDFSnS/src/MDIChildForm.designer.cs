@@ -221,6 +221,7 @@ namespace PDFSnS
             this.lstSignatures.View = System.Windows.Forms.View.Details;
             this.lstSignatures.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.lstSignature_MouseDoubleClick);
             this.lstSignatures.DrawColumnHeader += new System.Windows.Forms.DrawListViewColumnHeaderEventHandler(this.lstSignatures_DrawColumnHeader);
+            this.lstSignatures.DrawItem += new System.Windows.Forms.DrawListViewItemEventHandler(this.lstSignatures_DrawItem);
             this.lstSignatures.MouseClick += new System.Windows.Forms.MouseEventHandler(this.lstSignatures_MouseClick);
             this.lstSignatures.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.lstSignatures_ColumnClick);
             this.lstSignatures.ColumnReordered += new System.Windows.Forms.ColumnReorderedEventHandler(this.lstSignatures_ColumnReordered);
