@@ -466,6 +466,7 @@ namespace PDFSnSLib.Policy
                         FixedSignature fixedSig = GetFixedSignature(createFieldObj.Default, createFieldObj.FixedSignatures);
                         spec.signatureAppearance = GetSignatureAppearance(fixedSig.SignatureAppearanceName, sigSettings.SignatureAppearances.Appearances);
                         spec.signaturePosition = CreateFixedPosition(fixedSig.Name, fixedSig.SignOnPages);
+                        spec.signaturePosition.Rect = new RectangleF(0, 0, fixedSig.FixedSize.Width, fixedSig.FixedSize.Hieght);
                         break;
 
                     case CreateNewFieldUse.Preferred:
