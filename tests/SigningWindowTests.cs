@@ -302,6 +302,41 @@ namespace PDFSnS.Tests
         }
 
         [Fact]
+        public void NotaryService_PostsTheSignedDocumentToTheVerifyPage_AndShowsTheServersReport()
+        {
+            // A stand-in browser: the desktop's opener (xdg-open) on PATH, which keeps the page it is given.
+            string opened = Path.Combine(_dir, "opened.html");
+            File.WriteAllText(Path.Combine(_dir, "xdg-open"), "#!/bin/sh\ncat \"$1\" > \"" + opened + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(_dir, "xdg-open") + "\"").WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", _dir + ":" + path);
+            MelvoraServer.MelvoraServer server = new MelvoraServer.MelvoraServer(TestPki.SignerName).Start();
+            try
+            {
+                Open(TestPki.MakePdf(_dir));
+                string signed = Path.Combine(_dir, "signed.pdf");
+                _fills.Enqueue(Signing(signed));
+                Call("btnSign_Click");
+                PreferencesSingleton.Instance.Preferences.Collaboration.MelvoRaUrls.BaseUrl = server.Url;
+                PreferencesSingleton.Instance.Save();
+
+                Call("btnNotaryService_Click");
+                WaitFor(() => File.Exists(opened) && File.ReadAllText(opened).EndsWith("</html>"));
+                Assert.Contains(new FileInfo(signed).Length + " bytes: 1 signatures.", File.ReadAllText(opened));
+                Assert.Contains("<td>" + TestPki.SignerName + "</td><td>Valid</td>", File.ReadAllText(opened));
+
+                server.Dispose();
+                Call("btnNotaryService_Click");
+                Assert.Contains(PSSLanguageManager.Instance["MELVORA_MSG_NO_ANSWER"], _dialogs.Last());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                server.Dispose();
+            }
+        }
+
+        [Fact]
         public void Mistakes_NoCertificateChosen_AndPasswordsThatDontMatch_AreRefused()
         {
             string input = TestPki.MakePdf(_dir);

@@ -260,9 +260,16 @@ namespace PDFSnS
             return true;
         }
 
+        /// <summary>
+        /// The notary service: the open document goes to the collaboration server's verify page
+        /// (BaseUrl + RelativeVerifyDocUrl), whose answer is shown when it comes.
+        /// </summary>
         public void DoOnlinePdfVerification()
         {
-            throw new NotImplementedException("issue 9");
+            if (verifyPdfOnlineWorker.IsBusy)
+                return;
+            verifyPdfOnlineWorker.RunWorkerAsync(PdfDocument.Filename);
+            ShowProgressBar(LanguageMgr["MDI_CHILD_MSG_BOX_VERIFY_SIGNATURES"]);
         }
 
         /// <summary>
@@ -414,14 +421,39 @@ namespace PDFSnS
             MessageBox.Show(message + e.Error.Message, PDFSnSUtils.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
+        /// <summary>
+        /// Posts the document's file (multipart/form-data) to the verify page; the result is the
+        /// server's answer, a page.
+        /// </summary>
         protected virtual void verifyPdfOnlineWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            throw new NotImplementedException("issue 9");
+            MelvoRaUrls urls = PreferencesSingleton.Instance.Preferences.Collaboration.MelvoRaUrls;
+            using (System.Net.WebClient client = new System.Net.WebClient())
+                e.Result = client.UploadFile(urls.BaseUrl + urls.RelativeVerifyDocUrl, (string)e.Argument);
         }
 
+        /// <summary>
+        /// Shows the server's answer in the browser, as the program's web links are shown (the
+        /// collaboration window's browser shows nothing under Mono); a server that doesn't answer
+        /// gives the collaboration server's message with the system's reason.
+        /// </summary>
         protected virtual void verifyPdfOnlineWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            throw new NotImplementedException("issue 9");
+            if (_progressBar != null)
+                _progressBar.Close();
+            if (e.Error != null)
+            {
+                _logger.DebugException("Online verification failed", e.Error);
+                MessageBox.Show(LanguageMgr["MELVORA_MSG_NO_ANSWER"] + " " + e.Error.Message, PDFSnSUtils.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            string page = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetFileNameWithoutExtension(PdfDocument.Filename) + "_verification.html");
+            System.IO.File.WriteAllBytes(page, (byte[])e.Result);
+            // Mono's shell does not pass a file on to the desktop's opener: there xdg-open gets it.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                System.Diagnostics.Process.Start("xdg-open", "\"" + page + "\"");
+            else
+                System.Diagnostics.Process.Start(page);
         }
 
         /// <summary>

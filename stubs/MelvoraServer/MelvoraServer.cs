@@ -6,6 +6,9 @@
 //   GET  /WebPages/Inbox.aspx            the user's documents, one row each: "NAME (Id:ID)" and a
 //                                        __doPostBack('gridInbox$ctl00...') link, as the browser form reads them
 //   GET  /WebPages/ShareDocument.aspx    the document's signers;  GET /WebPages/Logout.aspx ends the session
+//   POST /ValidAgents/Verifydocument.aspx  the notary service, no session needed: the posted PDF (the first
+//                                        multipart part) verified with PDFSnSLib, as a page: its size and each
+//                                        signature's name, signer and status
 //   POST /gosign.aspx                    a multipart GoSign request (parts GoSignRequest and Document), answered
 //                                        with a multipart reply (GoSignResponse, and Document or DocumentInfo):
 //     workflow  the workflow file (Document part: <Workflows><Workflow Id Name/></Workflows>)
@@ -132,6 +135,8 @@ namespace MelvoraServer
                     Login(Encoding.UTF8.GetString(body), response);
                 else if (path == "/webpages/login.aspx")
                     Html(response, LoginPage(null));
+                else if (path == "/validagents/verifydocument.aspx" && request.HttpMethod == "POST")
+                    Html(response, VerificationReport(ReadParts(request.ContentType, body).Values.FirstOrDefault()));
                 else if (user == null || path == "/webpages/logout.aspx")
                 {
                     if (user != null)
@@ -200,6 +205,21 @@ namespace MelvoraServer
                 return "<p>Unknown document.</p>";
             return "<p>" + SecurityElement.Escape(doc.Name) + ": " + string.Join(", ", doc.Fields.Select(f => SecurityElement.Escape(f.GetName()))) +
                 "</p><a href=\"/WebPages/OpenDocument.aspx?DocId=" + doc.Id + "\">Back to the document</a>";
+        }
+
+        // The notary service: the posted document's signatures, verified with PDFSnSLib.
+        private string VerificationReport(byte[] pdf)
+        {
+            try
+            {
+                List<SignatureFieldProperties> found = Verify(pdf);
+                return "<p>Document of " + pdf.Length + " bytes: " + found.Count + " signatures.</p><table>" + string.Concat(found.Select(s => "<tr><td>" +
+                    SecurityElement.Escape(s.Name) + "</td><td>" + SecurityElement.Escape(s.Signer == null ? "" : s.Signer.Name) + "</td><td>" + s.Status + "</td></tr>")) + "</table>";
+            }
+            catch (Exception ex)
+            {
+                return "<p>The document could not be verified: " + SecurityElement.Escape(ex.Message) + "</p>";
+            }
         }
 
         // The owner and every signer named on one of its fields see a document.
