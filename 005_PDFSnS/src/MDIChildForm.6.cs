@@ -449,11 +449,7 @@ namespace PDFSnS
             }
             string page = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetFileNameWithoutExtension(PdfDocument.Filename) + "_verification.html");
             System.IO.File.WriteAllBytes(page, (byte[])e.Result);
-            // Mono's shell does not pass a file on to the desktop's opener: there xdg-open gets it.
-            if (Environment.OSVersion.Platform == PlatformID.Unix)
-                System.Diagnostics.Process.Start("xdg-open", "\"" + page + "\"");
-            else
-                System.Diagnostics.Process.Start(page);
+            MainForm.VisitLink(page);
         }
 
         /// <summary>

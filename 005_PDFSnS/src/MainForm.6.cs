@@ -561,7 +561,7 @@ namespace PDFSnS
         /// To visit the given link
         /// </summary>
         /// <param name="Link"></param>
-        private void VisitLink(string Link)
+        internal static void VisitLink(string Link)
         {
             // Process.Start hands the link to the shell. Its exceptions reach the caller, and the
             // feedback and ordering handlers catch them. Mono's shell does not pass a link on to
