@@ -9,6 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
+using Microsoft.Win32;
 using PDFSnS;
 using PDFSnS.XML;
 using PDFSnSBizRules;
@@ -95,9 +96,9 @@ namespace PDFSnS.Tests
             target.GetType().GetMethod(handler, Any).Invoke(target, new object[] { sender, e ?? EventArgs.Empty });
         }
 
-        private static void Raise(Control control, string method, int x, int y, int clicks = 1)
+        private static void Raise(Control control, string method, int x, int y, int clicks = 1, MouseButtons button = MouseButtons.Left)
         {
-            typeof(Control).GetMethod(method, Any).Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, clicks, x, y, 0) });
+            typeof(Control).GetMethod(method, Any).Invoke(control, new object[] { new MouseEventArgs(button, clicks, x, y, 0) });
         }
 
         /// <summary>Types into the named box of the dialog and clicks the named button.</summary>
@@ -233,6 +234,41 @@ namespace PDFSnS.Tests
             Assert.Equal("notes.txt", attachment.Filename);
             Assert.Equal("attached text", Encoding.UTF8.GetString(attachment.FileBytes));
             Assert.Equal(new[] { "Page 2:notes.txt" }, Groups(child));
+        }
+
+        [Fact]
+        public void InkStamp_NeedsOffice_TheWrittenStrokeBecomesAStampWhereItWasWritten()
+        {
+            MDIChildForm child = Open();
+            PDFViewer viewer = Field<PDFViewer>(child, "pnlPDFViewer");
+            Call(_window, "biAddInkStamp_Click");
+            Assert.Contains(_dialogs, d => d.Contains("Ink stamps need Microsoft Office"));
+
+            // Word registered as its installer does it.
+            using (RegistryKey curVer = Registry.ClassesRoot.CreateSubKey(@"Word.Application\CurVer"))
+                curVer.SetValue(null, "Word.Application.16");
+            try
+            {
+                Call(_window, "biAddInkStamp_Click");
+            }
+            finally
+            {
+                Registry.ClassesRoot.DeleteSubKeyTree("Word.Application");
+            }
+            PanelEx page = viewer._pnlPages[0];
+            Raise(page, "OnMouseDown", 50, 60);
+            Raise(page, "OnMouseMove", 90, 70);
+            Raise(page, "OnMouseMove", 130, 100);
+            Raise(page, "OnMouseUp", 130, 100);
+            Raise(page, "OnMouseUp", 10, 10, 1, MouseButtons.Right);
+
+            StampControl stamp = page.Controls.OfType<StampControl>().Single();
+            Assert.Contains(stamp.Annotation, child.PdfDocument.Annotations);
+            Assert.Equal(new RectangleF(48, 58, 85, 45), stamp.Annotation.Bounds);
+            Assert.Equal(255, ((Bitmap)stamp.Annotation.CustomStampImage).GetPixel(2, 2).A);
+            Call(child, "tsmiType_Click");
+            Assert.Equal(new[] { "Stamp:" }, Groups(child));
+            File.Delete(stamp.Stamp.ImageFile);
         }
     }
 }

@@ -519,10 +519,5 @@ namespace PDFSnS
         }
 
         #endregion
-
-        public void AddInkStamp()
-        {
-            throw new NotImplementedException("issue 10");
-        }
     }
 }
