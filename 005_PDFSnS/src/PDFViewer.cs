@@ -523,10 +523,5 @@ namespace PDFSnS
         }
 
         #endregion
-
-        public void AddInkStamp()
-        {
-            throw new NotImplementedException("issue 10");
-        }
     }
 }
