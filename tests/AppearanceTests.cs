@@ -4,9 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using iTextSharp.text.pdf;
@@ -23,48 +20,23 @@ namespace PDFSnS.Tests
     /// in a running window on an empty data folder; its modal dialogs are answered from
     /// Application.Idle as a user would.
     /// </summary>
-    public class AppearanceTests : IDisposable, IClassFixture<UserDataFolder>
+    public class AppearanceTests : MainWindowTest, IClassFixture<UserDataFolder>
     {
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        private readonly string _data = PDFUtils.PDFSnSAppDataPath.Replace('\\', '/').TrimEnd('/');
-        private readonly string _dir;
-        private readonly MainForm _window;
-        private readonly List<string> _dialogs = new List<string>();
         private readonly HashSet<Form> _answered = new HashSet<Form>();
         /// <summary>What the user does in a dialog of the type; the others are cancelled.</summary>
         private readonly Dictionary<Type, Action<Form>> _user = new Dictionary<Type, Action<Form>>();
-        private readonly SynchronizationContext _context;
 
-        public AppearanceTests()
+        public AppearanceTests() : base("appearance-test-files")
         {
-            _dir = Path.Combine(_data, "appearance-test-files");
-            Directory.CreateDirectory(_dir);
-            Directory.CreateDirectory(Path.Combine(_data, "Configurations"));
-            File.WriteAllText(Path.Combine(_data, "Configurations", "AppSettings.xml"),
-                "<AppSettings><ShowAddTestCert>false</ShowAddTestCert><FirstLaunch>false</FirstLaunch></AppSettings>");
-            string preferences = Path.Combine(_data, "Configurations", "PSSPreferences.xml");
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PSSPreferences.xml"), preferences, true);
+        }
+
+        protected override void Prepare()
+        {
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PSSPreferences.xml"), Path.Combine(_data, "Configurations", "PSSPreferences.xml"), true);
             PreferencesSingleton.Instance.Load();
-            // The workers' completions come back to this thread's message loop, as in the program (xunit's own
-            // context would hand them to the thread pool).
-            _context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            Application.Idle += Answer;
-            _window = new MainForm(new StringBuilder());
-            _window.PdfFiles = new string[0];
-            _window.Show();
-            WaitFor(() => _window.Visible && MDIChildForm.LicenseValidated);
         }
 
-        public void Dispose()
-        {
-            _window.Close();
-            Application.Idle -= Answer;
-            SynchronizationContext.SetSynchronizationContext(_context);
-            Directory.Delete(_dir, true);
-        }
-
-        private void Answer(object sender, EventArgs e)
+        protected override void Answer(object sender, EventArgs e)
         {
             foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is MainForm) && _answered.Add(f)).ToList())
             {
@@ -75,21 +47,6 @@ namespace PDFSnS.Tests
                 else
                     dialog.DialogResult = DialogResult.Cancel;
             }
-        }
-
-        private static void WaitFor(Func<bool> condition)
-        {
-            for (int i = 0; i < 300 && !condition(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            Assert.True(condition());
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, Any).GetValue(o);
         }
 
         private static object Call(object o, string method, params object[] args)

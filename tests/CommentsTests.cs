@@ -23,47 +23,22 @@ namespace PDFSnS.Tests
     /// MainForm on an empty data folder, as ViewerTests do; modal dialogs are answered in turn by
     /// the steps queued in _steps (else closed with OK).
     /// </summary>
-    public class CommentsTests : IDisposable, IClassFixture<UserDataFolder>
+    public class CommentsTests : MainWindowTest, IClassFixture<UserDataFolder>
     {
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        private readonly string _data = PDFUtils.PDFSnSAppDataPath.Replace('\\', '/').TrimEnd('/');
-        private readonly string _dir;
-        private readonly MainForm _window;
         private readonly Queue<Action<Form>> _steps = new Queue<Action<Form>>();
-        private readonly List<string> _dialogs = new List<string>();
-        private readonly SynchronizationContext _context;
 
-        public CommentsTests()
+        public CommentsTests() : base("comments-test-files")
         {
-            _dir = Path.Combine(_data, "comments-test-files");
-            Directory.CreateDirectory(_dir);
-            Directory.CreateDirectory(Path.Combine(_data, "Configurations"));
-            File.WriteAllText(Path.Combine(_data, "Configurations", "AppSettings.xml"),
-                "<AppSettings><ShowAddTestCert>false</ShowAddTestCert><FirstLaunch>false</FirstLaunch></AppSettings>");
-            string preferences = Path.Combine(_data, "Configurations", "PSSPreferences.xml");
-            if (!File.Exists(preferences))
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PSSPreferences.xml"), preferences);
-            PreferencesSingleton.Instance.Load();
-            // The workers' completions come back to this thread's message loop, as in the program.
-            _context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            Application.Idle += Answer;
-            _window = new MainForm(new StringBuilder());
-            _window.PdfFiles = new string[0];
-            _window.Show();
-            WaitFor(() => _window.Visible && MDIChildForm.LicenseValidated);
         }
 
-        public void Dispose()
+        protected override void Prepare()
         {
-            _window.Close();
-            Application.Idle -= Answer;
-            SynchronizationContext.SetSynchronizationContext(_context);
-            Directory.Delete(_dir, true);
+            base.Prepare();
+            PreferencesSingleton.Instance.Load();
         }
 
         /// <summary>Answers the topmost modal dialog with the next queued step, else with OK.</summary>
-        private void Answer(object sender, EventArgs e)
+        protected override void Answer(object sender, EventArgs e)
         {
             Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && !(f is MainForm));
             if (dialog == null)
@@ -73,26 +48,6 @@ namespace PDFSnS.Tests
                 _steps.Dequeue()(dialog);
             else
                 dialog.DialogResult = DialogResult.OK;
-        }
-
-        private void WaitFor(Func<bool> condition)
-        {
-            for (int i = 0; i < 300 && !condition(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            Assert.True(condition(), string.Join("\n", _dialogs));
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, Any).GetValue(o);
-        }
-
-        private static void Call(object target, string handler, object sender = null, EventArgs e = null)
-        {
-            target.GetType().GetMethod(handler, Any).Invoke(target, new object[] { sender, e ?? EventArgs.Empty });
         }
 
         private static void Raise(Control control, string method, int x, int y, int clicks = 1)

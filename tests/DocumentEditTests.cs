@@ -6,7 +6,6 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using iTextSharp.text.pdf;
 using PDFSnSBizRules;
@@ -19,48 +18,16 @@ namespace PDFSnS.Tests
     /// The main program's document tools: form fields, watermark, rotation, new document from a
     /// template and document properties, each through the running window as a user drives it.
     /// </summary>
-    public class DocumentEditTests : IDisposable, IClassFixture<UserDataFolder>
+    public class DocumentEditTests : MainWindowTest, IClassFixture<UserDataFolder>
     {
-        private readonly SynchronizationContext _context;
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        private readonly string _data = PDFUtils.PDFSnSAppDataPath.Replace('\\', '/').TrimEnd('/');
-        // Out of the temp folder, which the program takes for never-saved documents.
-        private readonly string _dir;
-        private readonly MainForm _window;
-        private readonly List<string> _dialogs = new List<string>();
         /// <summary>What a test does with the next dialog of a type; without one, OK.</summary>
         private readonly Dictionary<Type, Action<Form>> _answers = new Dictionary<Type, Action<Form>>();
 
-        public DocumentEditTests()
+        public DocumentEditTests() : base("edit-files")
         {
-            _dir = Path.Combine(_data, "edit-files");
-            Directory.CreateDirectory(_dir);
-            Directory.CreateDirectory(Path.Combine(_data, "Configurations"));
-            File.WriteAllText(Path.Combine(_data, "Configurations", "AppSettings.xml"),
-                "<AppSettings><ShowAddTestCert>false</ShowAddTestCert><FirstLaunch>false</FirstLaunch></AppSettings>");
-            string preferences = Path.Combine(_data, "Configurations", "PSSPreferences.xml");
-            if (!File.Exists(preferences))
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PSSPreferences.xml"), preferences);
-            // The workers' completions come back to this thread's message loop, as in the program (xunit's own
-            // context would hand them to the thread pool).
-            _context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            Application.Idle += Answer;
-            _window = new MainForm(new StringBuilder());
-            _window.PdfFiles = new string[0];
-            _window.Show();
-            WaitFor(() => _window.Visible && MDIChildForm.LicenseValidated);
         }
 
-        public void Dispose()
-        {
-            _window.Close();
-            Application.Idle -= Answer;
-            SynchronizationContext.SetSynchronizationContext(_context);
-            Directory.Delete(_dir, true);
-        }
-
-        private void Answer(object sender, EventArgs e)
+        protected override void Answer(object sender, EventArgs e)
         {
             foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is MainForm) && !(f is ShowProgressBarForm) && f.Visible).ToList())
             {
@@ -74,26 +41,6 @@ namespace PDFSnS.Tests
                 else
                     dialog.DialogResult = DialogResult.OK;
             }
-        }
-
-        private static void WaitFor(Func<bool> condition)
-        {
-            for (int i = 0; i < 300 && !condition(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            Assert.True(condition());
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, Any).GetValue(o);
-        }
-
-        private void Call(string handler, EventArgs e = null)
-        {
-            typeof(MainForm).GetMethod(handler, Any).Invoke(_window, new object[] { null, e ?? EventArgs.Empty });
         }
 
         private static void Click(Form dialog, string button)
@@ -282,7 +229,7 @@ namespace PDFSnS.Tests
                 dialog.DialogResult = DialogResult.OK;
             };
 
-            Call("MainForm_KeyDown", new KeyEventArgs(Keys.Control | Keys.D));
+            Call("MainForm_KeyDown", null, new KeyEventArgs(Keys.Control | Keys.D));
 
             Assert.Contains("File=" + Path.GetFileName(path), properties);
             Assert.Contains("Pages=3", properties);

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -17,48 +15,24 @@ namespace PDFSnS.Tests
     /// sealed file, convert a file through the batch manager, e-mail the open PDF. It runs on an empty
     /// data folder (the user's own is put aside meanwhile).
     /// </summary>
-    public class FileSigningTests : IDisposable, IClassFixture<UserDataFolder>
+    public class FileSigningTests : MainWindowTest, IClassFixture<UserDataFolder>
     {
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "pss-files-" + Guid.NewGuid().ToString("N"));
-        private readonly MainForm _window;
-        private readonly SynchronizationContext _context;
         private readonly HashSet<Form> _answered = new HashSet<Form>();
-        /// <summary>What the dialogs showed: their type, then their string fields, labels and list items.</summary>
-        private readonly List<string> _dialogs = new List<string>();
         /// <summary>The file that a file dialog picks.</summary>
         private string _pick;
 
-        public FileSigningTests()
+        public FileSigningTests() : base(Path.Combine(Path.GetTempPath(), "pss-files-" + Guid.NewGuid().ToString("N")))
         {
-            Directory.CreateDirectory(_dir);
-            string data = PDFUtils.PDFSnSAppDataPath.Replace('\\', '/');
-            Directory.CreateDirectory(data + "Configurations");
-            File.WriteAllText(data + "Configurations/AppSettings.xml", "<AppSettings><ShowAddTestCert>false</ShowAddTestCert><FirstLaunch>false</FirstLaunch></AppSettings>");
-            // The preferences as their first load in this process copied them (an earlier test may have removed them).
-            if (!File.Exists(data + "Configurations/PSSPreferences.xml"))
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PSSPreferences.xml"), data + "Configurations/PSSPreferences.xml");
+        }
+
+        protected override void Prepare()
+        {
+            base.Prepare();
             TestPki.Licensed();
-            // The workers' completions come back to this thread's message loop, as in the program.
-            _context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            Application.Idle += Answer;
-            _window = new MainForm(new StringBuilder());
-            _window.PdfFiles = new string[0];
-            _window.Show();
-            WaitFor(() => _window.Visible && MDIChildForm.LicenseValidated);
         }
 
-        public void Dispose()
-        {
-            _window.Close();
-            Application.Idle -= Answer;
-            SynchronizationContext.SetSynchronizationContext(_context);
-            Directory.Delete(_dir, true);
-        }
-
-        /// <summary>Answers the dialogs as a user would.</summary>
-        private void Answer(object sender, EventArgs e)
+        /// <summary>Answers the dialogs as a user would; notes what they showed: their type, then their string fields, labels and list items.</summary>
+        protected override void Answer(object sender, EventArgs e)
         {
             foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is MainForm) && _answered.Add(f)).ToList())
             {
@@ -90,26 +64,6 @@ namespace PDFSnS.Tests
             return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
-        private void WaitFor(Func<bool> condition)
-        {
-            for (int i = 0; i < 300 && !condition(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            Assert.True(condition(), string.Join("\n", _dialogs));
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, Any).GetValue(o);
-        }
-
-        private void Click(string handler)
-        {
-            typeof(MainForm).GetMethod(handler, Any).Invoke(_window, new object[] { null, EventArgs.Empty });
-        }
-
         [Fact]
         public void SignAndSealAFile_ThenOpenIt_ShowsItsSignatureAndDecryptedFile()
         {
@@ -120,7 +74,7 @@ namespace PDFSnS.Tests
             Assert.DoesNotContain("a plain file", File.ReadAllText(file + ".sec"));
 
             _pick = file + ".sec";
-            Click("btnOpenFileSign_Click");
+            Call("btnOpenFileSign_Click");
 
             string detail = _dialogs.Last();
             Assert.StartsWith("SignedFileDetailForm:", detail);
@@ -144,7 +98,7 @@ namespace PDFSnS.Tests
             using (new ConverterSettingsFile("SignPDF", "1", "SealPDF", "1"))
             try
             {
-                Click("btnConvertSingleFile_Click");
+                Call("btnConvertSingleFile_Click");
 
                 for (int i = 0; i < 200 && Directory.GetFiles(bin, "*.args").Length == 0; i++)
                     Thread.Sleep(100);
@@ -170,7 +124,7 @@ namespace PDFSnS.Tests
             typeof(MainForm).GetMethod("_openPDF", Any).Invoke(_window, new object[] { pdf });
             WaitFor(() => _window.ActiveMdiChild is MDIChildForm);
 
-            Click("btnEmail_Click");
+            Call("btnEmail_Click");
 
             string mail = Directory.GetDirectories(outbox).Except(before).Single();
             try

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using PDFSnS;
@@ -17,38 +15,24 @@ namespace PDFSnS.Tests
     /// The main program's tools, language, history, licence and help commands, from its window in
     /// this process, on an empty data folder (the user's own is put aside meanwhile).
     /// </summary>
-    public class PreferencesTests : IDisposable
+    public class PreferencesTests : MainWindowTest
     {
-        private readonly SynchronizationContext _context;
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private readonly UserDataFolder _userData = new UserDataFolder();
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "pss-prefs-" + Guid.NewGuid().ToString("N"));
         // Texts of the message boxes shown, and what answers the other modal dialogs (default: OK).
         private readonly List<string> _messages = new List<string>();
         private Action<Form> _answer;
-        private MainForm _window;
 
-        public PreferencesTests()
+        public PreferencesTests() : base(Path.Combine(Path.GetTempPath(), "pss-prefs-" + Guid.NewGuid().ToString("N")), false)
         {
-            Directory.CreateDirectory(_dir);
-            // The workers' completions come back to this thread's message loop, as in the program (xunit's own
-            // context would hand them to the thread pool).
-            _context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            Application.Idle += Answer;
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            if (_window != null)
-                _window.Close();
-            Application.Idle -= Answer;
-            SynchronizationContext.SetSynchronizationContext(_context);
-            Directory.Delete(_dir, true);
+            base.Dispose();
             _userData.Dispose();
         }
 
-        private void Answer(object sender, EventArgs e)
+        protected override void Answer(object sender, EventArgs e)
         {
             foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is MainForm)).ToList())
             {
@@ -64,43 +48,20 @@ namespace PDFSnS.Tests
             }
         }
 
-        private static void WaitFor(Func<bool> condition)
+        /// <summary>The first-run preferences (loaded once a process, so an earlier test's may be gone).</summary>
+        protected override void Prepare()
         {
-            for (int i = 0; i < 300 && !condition(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            Assert.True(condition());
-        }
-
-        /// <summary>Starts the program's window and waits until its start is done.</summary>
-        private void Start(bool firstLaunch)
-        {
-            Directory.CreateDirectory(Path.Combine(_userData.Folder, "Configurations"));
-            File.WriteAllText(Path.Combine(_userData.Folder, "Configurations", "AppSettings.xml"),
-                "<AppSettings><ShowAddTestCert>false</ShowAddTestCert><FirstLaunch>" + (firstLaunch ? "true" : "false") + "</FirstLaunch></AppSettings>");
-            // The first-run preferences (loaded once a process, so an earlier test's may be gone).
             PreferencesSingleton.Instance.Load();
-            _window = new MainForm(new StringBuilder());
-            _window.PdfFiles = new string[0];
-            _window.Show();
-            WaitFor(() => _window.Visible && Field<object>(_window, "_historyItems") != null);
         }
 
-        private static T Field<T>(object o, string name)
+        protected override bool Started()
         {
-            return (T)o.GetType().GetField(name, Any).GetValue(o);
+            return Field<object>(_window, "_historyItems") != null;
         }
 
         private static T Control<T>(Form form, string name) where T : System.Windows.Forms.Control
         {
             return (T)form.Controls.Find(name, true).Single();
-        }
-
-        private void Call(string handler, object sender = null)
-        {
-            typeof(MainForm).GetMethod(handler, Any).Invoke(_window, new object[] { sender, EventArgs.Empty });
         }
 
         /// <summary>Answers a file dialog (export or import) with the file, and its button.</summary>

@@ -20,48 +20,34 @@ namespace PDFSnS.Tests
     /// The main program's signing, sealing and verifying jobs, as its ribbon runs them on the open
     /// document, behind the library's licence check. The dialogs are filled in as a user would.
     /// </summary>
-    public class SigningWindowTests : IDisposable, IClassFixture<UserDataFolder>
+    public class SigningWindowTests : MainWindowTest, IClassFixture<UserDataFolder>
     {
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        private readonly string _data = PDFUtils.PDFSnSAppDataPath.Replace('\\', '/').TrimEnd('/');
-        private readonly string _dir;
-        private readonly MainForm _window;
         /// <summary>How each kind of dialog is filled in, in turn; a dialog without one is cancelled.</summary>
         private readonly Queue<Action<Form>> _fills = new Queue<Action<Form>>();
-        private readonly List<string> _dialogs = new List<string>();
         /// <summary>The dialogs answered while they show.</summary>
         private readonly HashSet<Form> _answered = new HashSet<Form>();
 
-        public SigningWindowTests()
+        public SigningWindowTests() : base("test-files")
+        {
+        }
+
+        protected override void Prepare()
         {
             TestPki.Licensed();
-            _dir = Path.Combine(_data, "test-files");
-            Directory.CreateDirectory(_dir);
-            Directory.CreateDirectory(Path.Combine(_data, "Configurations"));
-            File.WriteAllText(Path.Combine(_data, "Configurations", "AppSettings.xml"),
-                "<AppSettings><ShowAddTestCert>false</ShowAddTestCert><FirstLaunch>false</FirstLaunch></AppSettings>");
-            string preferences = Path.Combine(_data, "Configurations", "PSSPreferences.xml");
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PSSPreferences.xml"), preferences, true);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PSSPreferences.xml"), Path.Combine(_data, "Configurations", "PSSPreferences.xml"), true);
             PreferencesSingleton.Instance.Load();
             // Verified without revocation servers, a good signature reads as valid.
             PreferencesSingleton.Instance.Preferences.SigningSettings.PDFSignatureSettings.SigVerification.CertRevCheck = false;
             PreferencesSingleton.Instance.Save();
-            Application.Idle += Answer;
-            _window = new MainForm(new StringBuilder());
-            _window.PdfFiles = new string[0];
-            _window.Show();
-            WaitFor(() => _window.Visible && MDIChildForm.LicenseValidated);
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            _window.Close();
-            Application.Idle -= Answer;
-            Directory.Delete(_dir, true);
+            base.Dispose();
             TestPki.Licensed(false);
         }
 
-        private void Answer(object sender, EventArgs e)
+        protected override void Answer(object sender, EventArgs e)
         {
             foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is MainForm) && !(f is ShowProgressBarForm)).ToList())
             {
@@ -97,21 +83,6 @@ namespace PDFSnS.Tests
             }
         }
 
-        private static void WaitFor(Func<bool> condition)
-        {
-            for (int i = 0; i < 300 && !condition(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            Assert.True(condition());
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, Any).GetValue(o);
-        }
-
         private static void Click(Form dialog, string button)
         {
             dialog.GetType().GetMethod(button + "_Click", Any).Invoke(dialog, new object[] { null, EventArgs.Empty });
@@ -123,11 +94,6 @@ namespace PDFSnS.Tests
             Click(dialog, "btnOK");
             if (dialog.DialogResult == DialogResult.None)
                 dialog.DialogResult = DialogResult.Cancel;
-        }
-
-        private void Call(string handler, object sender = null)
-        {
-            typeof(MainForm).GetMethod(handler, Any).Invoke(_window, new object[] { sender, EventArgs.Empty });
         }
 
         private MDIChildForm Open(string path)

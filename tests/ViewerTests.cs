@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
@@ -18,50 +16,17 @@ namespace PDFSnS.Tests
     /// The main program's viewing jobs: a PDF opened in the running window shows as a tab of its
     /// pages. It runs on an empty data folder (the user's own is put aside meanwhile).
     /// </summary>
-    public class ViewerTests : IDisposable, IClassFixture<UserDataFolder>
+    public class ViewerTests : MainWindowTest, IClassFixture<UserDataFolder>
     {
-        private readonly SynchronizationContext _context;
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        private readonly string _data = PDFUtils.PDFSnSAppDataPath.Replace('\\', '/').TrimEnd('/');
-        // Out of the temp folder, which the program takes for never-saved documents.
-        private readonly string _dir;
-        private readonly MainForm _window;
         private readonly Queue<string> _passwords = new Queue<string>();
-        private readonly List<string> _dialogs = new List<string>();
         private DialogResult _answer = DialogResult.OK;
 
-        public ViewerTests()
+        public ViewerTests() : base("test-files")
         {
-            _dir = Path.Combine(_data, "test-files");
-            Directory.CreateDirectory(_dir);
-            Directory.CreateDirectory(Path.Combine(_data, "Configurations"));
-            File.WriteAllText(Path.Combine(_data, "Configurations", "AppSettings.xml"),
-                "<AppSettings><ShowAddTestCert>false</ShowAddTestCert><FirstLaunch>false</FirstLaunch></AppSettings>");
-            // The preferences as their first load in this process copied them (an earlier test may have removed them).
-            string preferences = Path.Combine(_data, "Configurations", "PSSPreferences.xml");
-            if (!File.Exists(preferences))
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PSSPreferences.xml"), preferences);
-            // The workers' completions come back to this thread's message loop, as in the program (xunit's own
-            // context would hand them to the thread pool).
-            _context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            Application.Idle += Answer;
-            _window = new MainForm(new StringBuilder());
-            _window.PdfFiles = new string[0];
-            _window.Show();
-            WaitFor(() => _window.Visible && MDIChildForm.LicenseValidated);
-        }
-
-        public void Dispose()
-        {
-            _window.Close();
-            Application.Idle -= Answer;
-            SynchronizationContext.SetSynchronizationContext(_context);
-            Directory.Delete(_dir, true);
         }
 
         /// <summary>Answers the modal dialogs as a user would: a password from the queue, else _answer.</summary>
-        private void Answer(object sender, EventArgs e)
+        protected override void Answer(object sender, EventArgs e)
         {
             foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is MainForm)).ToList())
             {
@@ -75,26 +40,6 @@ namespace PDFSnS.Tests
                 else
                     dialog.DialogResult = _answer;
             }
-        }
-
-        private static void WaitFor(Func<bool> condition)
-        {
-            for (int i = 0; i < 300 && !condition(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            Assert.True(condition());
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, Any).GetValue(o);
-        }
-
-        private void Call(string handler)
-        {
-            typeof(MainForm).GetMethod(handler, Any).Invoke(_window, new object[] { null, EventArgs.Empty });
         }
 
         /// <summary>Opens the file as the Open button does once its dialog has chosen it.</summary>
