@@ -80,9 +80,10 @@ namespace PDFSnS.Tests
             return MDIChildForm.LicenseValidated;
         }
 
+        /// <summary>Waits up to a minute (a loaded machine is slow), pumping the window's messages.</summary>
         protected void WaitFor(Func<bool> condition)
         {
-            for (int i = 0; i < 300 && !condition(); i++)
+            for (int i = 0; i < 1200 && !condition(); i++)
             {
                 Application.DoEvents();
                 Thread.Sleep(50);

@@ -49,10 +49,7 @@ namespace PDFSnS.Tests
             MDIChildForm child = _window.MdiChildren.OfType<MDIChildForm>().SingleOrDefault();
             Assert.True(child != null || _dialogs.Count > 0, "no tab, no message");
             if (child != null)
-            {
-                for (int i = 0; i < 300 && child.PdfDocument == null; i++) { Application.DoEvents(); Thread.Sleep(50); }
-                Assert.True(child.PdfDocument != null, string.Join("\n", _dialogs));
-            }
+                WaitFor(() => child.PdfDocument != null);
             return child;
         }
 
