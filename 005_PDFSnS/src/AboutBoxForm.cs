@@ -107,11 +107,7 @@ namespace PDFSnS
 			lnklblCompanyWebsite.LinkVisited = true;
 			//Call the Process.Start method to open the default browser
 			//with a URL:
-			// Mono's shell does not pass a link on to the desktop's opener: there xdg-open gets it.
-			if (Environment.OSVersion.Platform == PlatformID.Unix)
-				System.Diagnostics.Process.Start("xdg-open", "\"" + lnklblCompanyWebsite.Text + "\"");
-			else
-				System.Diagnostics.Process.Start(lnklblCompanyWebsite.Text);
+			MainForm.VisitLink(lnklblCompanyWebsite.Text);
 		
 		}
 

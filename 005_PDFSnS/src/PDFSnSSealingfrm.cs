@@ -315,20 +315,20 @@ namespace PDFSnS
             FlowLayoutPanel flpButtons = new FlowLayoutPanel { AutoSize = true, Dock = DockStyle.Fill, FlowDirection = FlowDirection.RightToLeft };
             flpButtons.Controls.AddRange(new Control[] { btnCancel, btnOK });
 
-            AddRow(PLM["SEALFRM_LBL_MECHANISM"], flpMechanism);
-            AddRow(null, chkOpenPassword);
-            AddRow(PLM["SEALFRM_LBL_PASSWORD"], txtOpenPassword);
-            AddRow(PLM["SEALFRM_LBL_CONFIRM_PASSWORD"], txtConfirmOpenPassword);
-            AddRow(null, chkPermissionPassword);
-            AddRow(PLM["SEALFRM_LBL_PASSWORD"], txtPermissionPassword);
-            AddRow(PLM["SEALFRM_LBL_CONFIRM_PASSWORD"], txtConfirmPermissionPassword);
-            AddRow(PLM["SEALFRM_LBL_CERTIFICATE"], cmbCertificates);
-            AddRow(null, flpRecipientButtons);
-            AddRow(PLM["SEALFRM_LBL_RECIPIENTS"], lstRecipients);
-            AddRow(PLM["SEALFRM_LBL_PERMISSIONS"], clbPermissions);
-            AddRow(PLM["SEALFRM_LBL_ALGORITHM"], cmbAlgorithm);
-            AddRow(PLM["SIGNFRM_LBL_OUTPUT"], flpOutput);
-            AddRow(null, flpButtons);
+            PDFSnSUtils.AddRow(tblMain, PLM["SEALFRM_LBL_MECHANISM"], flpMechanism);
+            PDFSnSUtils.AddRow(tblMain, null, chkOpenPassword);
+            PDFSnSUtils.AddRow(tblMain, PLM["SEALFRM_LBL_PASSWORD"], txtOpenPassword);
+            PDFSnSUtils.AddRow(tblMain, PLM["SEALFRM_LBL_CONFIRM_PASSWORD"], txtConfirmOpenPassword);
+            PDFSnSUtils.AddRow(tblMain, null, chkPermissionPassword);
+            PDFSnSUtils.AddRow(tblMain, PLM["SEALFRM_LBL_PASSWORD"], txtPermissionPassword);
+            PDFSnSUtils.AddRow(tblMain, PLM["SEALFRM_LBL_CONFIRM_PASSWORD"], txtConfirmPermissionPassword);
+            PDFSnSUtils.AddRow(tblMain, PLM["SEALFRM_LBL_CERTIFICATE"], cmbCertificates);
+            PDFSnSUtils.AddRow(tblMain, null, flpRecipientButtons);
+            PDFSnSUtils.AddRow(tblMain, PLM["SEALFRM_LBL_RECIPIENTS"], lstRecipients);
+            PDFSnSUtils.AddRow(tblMain, PLM["SEALFRM_LBL_PERMISSIONS"], clbPermissions);
+            PDFSnSUtils.AddRow(tblMain, PLM["SEALFRM_LBL_ALGORITHM"], cmbAlgorithm);
+            PDFSnSUtils.AddRow(tblMain, PLM["SIGNFRM_LBL_OUTPUT"], flpOutput);
+            PDFSnSUtils.AddRow(tblMain, null, flpButtons);
 
             Text = PLM["SEALFRM_TITLE"];
             AcceptButton = btnOK;
@@ -341,15 +341,6 @@ namespace PDFSnS
             StartPosition = FormStartPosition.CenterParent;
             Controls.Add(tblMain);
             Load += PDFSnSSealingfrm_Load;
-        }
-
-        private void AddRow(string label, Control control)
-        {
-            int row = tblMain.RowCount++;
-            tblMain.RowStyles.Add(new RowStyle(SizeType.AutoSize));
-            if (label != null)
-                tblMain.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left }, 0, row);
-            tblMain.Controls.Add(control, 1, row);
         }
     }
 }

@@ -395,18 +395,18 @@ namespace PDFSnS
             flpButtons.FlowDirection = FlowDirection.RightToLeft;
             flpButtons.Controls.AddRange(new Control[] { btnCancel, btnOK, btnOpenPDF });
 
-            AddRow(PLM["SIGNFRM_LBL_CERTIFICATE"], cmbCertificate);
-            AddRow(PLM["SIGNING_REASON"], txtReason);
-            AddRow(PLM["SIGNING_LOCATION"], txtLocation);
-            AddRow(PLM["SIGNING_CONTACT_INFO"], txtContactInfo);
-            AddRow(PLM["SIGNFRM_LBL_SIGNATURE"], flpFieldType);
-            AddRow(PLM["SIGNFRM_LBL_POSITION"], cmbPosition);
-            AddRow(PLM["SIGNFRM_LBL_EXISTING_FIELD"], cmbExistingField);
-            AddRow(PLM["SIGNING_OUTER_APPEARANCE"], cmbAppearance);
-            AddRow(null, chkCertify);
-            AddRow(PLM["SIGNFRM_LBL_CERTIFY_LEVEL"], cmbCertifyLevel);
-            AddRow(PLM["SIGNFRM_LBL_OUTPUT"], flpOutput);
-            AddRow(null, flpButtons);
+            PDFSnSUtils.AddRow(tblMain, PLM["SIGNFRM_LBL_CERTIFICATE"], cmbCertificate);
+            PDFSnSUtils.AddRow(tblMain, PLM["SIGNING_REASON"], txtReason);
+            PDFSnSUtils.AddRow(tblMain, PLM["SIGNING_LOCATION"], txtLocation);
+            PDFSnSUtils.AddRow(tblMain, PLM["SIGNING_CONTACT_INFO"], txtContactInfo);
+            PDFSnSUtils.AddRow(tblMain, PLM["SIGNFRM_LBL_SIGNATURE"], flpFieldType);
+            PDFSnSUtils.AddRow(tblMain, PLM["SIGNFRM_LBL_POSITION"], cmbPosition);
+            PDFSnSUtils.AddRow(tblMain, PLM["SIGNFRM_LBL_EXISTING_FIELD"], cmbExistingField);
+            PDFSnSUtils.AddRow(tblMain, PLM["SIGNING_OUTER_APPEARANCE"], cmbAppearance);
+            PDFSnSUtils.AddRow(tblMain, null, chkCertify);
+            PDFSnSUtils.AddRow(tblMain, PLM["SIGNFRM_LBL_CERTIFY_LEVEL"], cmbCertifyLevel);
+            PDFSnSUtils.AddRow(tblMain, PLM["SIGNFRM_LBL_OUTPUT"], flpOutput);
+            PDFSnSUtils.AddRow(tblMain, null, flpButtons);
 
             Text = PLM["SIGNFRM_TITLE"];
             AcceptButton = btnOK;
@@ -419,15 +419,6 @@ namespace PDFSnS
             StartPosition = FormStartPosition.CenterParent;
             Controls.Add(tblMain);
             Load += PDFSnSSigningfrm_Load;
-        }
-
-        private void AddRow(string label, Control control)
-        {
-            int row = tblMain.RowCount++;
-            tblMain.RowStyles.Add(new RowStyle(SizeType.AutoSize));
-            if (label != null)
-                tblMain.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left }, 0, row);
-            tblMain.Controls.Add(control, 1, row);
         }
     }
 }

@@ -19,6 +19,16 @@ namespace PDFSnS
     /// </summary>
     public static class PDFSnSUtils
     {
+        /// <summary>Adds a row to a dialog's two-column layout: the label (if any), then the control.</summary>
+        public static void AddRow(System.Windows.Forms.TableLayoutPanel table, string label, System.Windows.Forms.Control control)
+        {
+            int row = table.RowCount++;
+            table.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+            if (label != null)
+                table.Controls.Add(new System.Windows.Forms.Label { Text = label, AutoSize = true, Anchor = System.Windows.Forms.AnchorStyles.Left }, 0, row);
+            table.Controls.Add(control, 1, row);
+        }
+
         /// <summary>
         /// The id that the program passes to the library's licence check with every operation.
         /// </summary>

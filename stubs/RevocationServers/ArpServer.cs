@@ -36,22 +36,7 @@ namespace RevocationServers
 
         public ArpServer Start()
         {
-            listener.Start();
-            new Thread(() =>
-            {
-                try
-                {
-                    while (true)
-                    {
-                        TcpClient client = listener.AcceptTcpClient();
-                        ThreadPool.QueueUserWorkItem(_ => Serve(client));
-                    }
-                }
-                catch (Exception)
-                {
-                    // stopped
-                }
-            }) { IsBackground = true }.Start();
+            HttpStandIn.Accept(listener, Serve);
             return this;
         }
 

@@ -27,6 +27,13 @@ namespace RevocationServers
 
         public HttpStandIn Start()
         {
+            Accept(listener, Serve);
+            return this;
+        }
+
+        /// <summary>Starts the listener and serves each connection on the thread pool until the listener stops.</summary>
+        internal static void Accept(TcpListener listener, Action<TcpClient> serve)
+        {
             listener.Start();
             new Thread(() =>
             {
@@ -35,7 +42,7 @@ namespace RevocationServers
                     while (true)
                     {
                         TcpClient client = listener.AcceptTcpClient();
-                        ThreadPool.QueueUserWorkItem(_ => Serve(client));
+                        ThreadPool.QueueUserWorkItem(_ => serve(client));
                     }
                 }
                 catch (Exception)
@@ -43,7 +50,6 @@ namespace RevocationServers
                     // stopped
                 }
             }) { IsBackground = true }.Start();
-            return this;
         }
 
         private void Serve(TcpClient client)
