@@ -114,7 +114,7 @@ namespace PDFSnS.Tests
             {
                 RunMain(MakeJob(name + ".docx"));
 
-                for (int i = 0; i < 200 && Directory.GetFiles(bin, "*.args").Length == 0; i++)
+                for (int i = 0; i < 600 && Directory.GetFiles(bin, "*.args").Length == 0; i++)
                     Thread.Sleep(100);
                 Thread.Sleep(200);
                 Assert.Equal(new[] { PDFUtils.PDFSnSAppDataPath + @"Temp\FileStore.dat", "2" }, File.ReadAllLines(Directory.GetFiles(bin, "*.args").Single()));

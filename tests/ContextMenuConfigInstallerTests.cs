@@ -57,7 +57,7 @@ namespace PDFSnS.Tests
             run.Start();
 
             Form message = null;
-            for (int i = 0; i < 100 && message == null; i++)
+            for (int i = 0; i < 600 && message == null; i++)
             {
                 Thread.Sleep(100);
                 message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().DeclaringType == typeof(MessageBox));

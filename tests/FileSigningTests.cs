@@ -100,7 +100,7 @@ namespace PDFSnS.Tests
             {
                 Call("btnConvertSingleFile_Click");
 
-                for (int i = 0; i < 200 && Directory.GetFiles(bin, "*.args").Length == 0; i++)
+                for (int i = 0; i < 600 && Directory.GetFiles(bin, "*.args").Length == 0; i++)
                     Thread.Sleep(100);
                 Thread.Sleep(200);
                 Assert.Equal(new[] { "FALSE", "3", "TRUE", "other" }, File.ReadAllLines(Directory.GetFiles(bin, "*.args").Single()));

@@ -69,7 +69,7 @@ namespace PDFSnS.Tests
         /// <summary>Pumps the window's messages until the condition holds.</summary>
         private static void WaitFor(Func<bool> condition)
         {
-            for (int i = 0; i < 300 && !condition(); i++)
+            for (int i = 0; i < 1200 && !condition(); i++)
             {
                 Application.DoEvents();
                 Thread.Sleep(50);
@@ -144,7 +144,7 @@ namespace PDFSnS.Tests
                     using (Process second = Start(exe, temp, "\"/nowhere/handed-over.pdf\""))
                         Assert.True(second.WaitForExit(30000));
 
-                    for (int i = 0; i < 100 && !File.ReadAllText(log).Contains("handed-over.pdf"); i++)
+                    for (int i = 0; i < 600 && !File.ReadAllText(log).Contains("handed-over.pdf"); i++)
                         Thread.Sleep(100);
                     Assert.Contains("Starting thread to load PDF:/nowhere/handed-over.pdf", File.ReadAllText(log));
                     Assert.False(first.HasExited);

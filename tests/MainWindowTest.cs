@@ -24,17 +24,12 @@ namespace PDFSnS.Tests
         protected readonly string _dir;
         protected MainForm _window;
         protected readonly List<string> _dialogs = new List<string>();
-        private readonly SynchronizationContext _context;
 
         /// <summary>Makes the test's folder and starts the window, unless the test starts it itself.</summary>
         protected MainWindowTest(string dir, bool start = true)
         {
             _dir = Path.Combine(_data, dir);
             Directory.CreateDirectory(_dir);
-            // The workers' completions come back to this thread's message loop, as in the program (xunit's own
-            // context would hand them to the thread pool).
-            _context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Application.Idle += Answer;
             if (start)
                 Start(false);
@@ -45,7 +40,6 @@ namespace PDFSnS.Tests
             if (_window != null)
                 _window.Close();
             Application.Idle -= Answer;
-            SynchronizationContext.SetSynchronizationContext(_context);
             Directory.Delete(_dir, true);
         }
 

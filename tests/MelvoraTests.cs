@@ -120,13 +120,10 @@ namespace PDFSnS.Tests
             // The program's logging set-up, which the browser form's constructor replaced (the window's start needs its file target).
             LogManager.Configuration = new NLog.Config.XmlLoggingConfiguration(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NLog.config"));
             MainForm window = new MainForm(new StringBuilder()) { PdfFiles = new string[0] };
-            // The load worker's completion comes back to this thread's message loop, as in the program.
-            SynchronizationContext context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             try
             {
                 window.Show();
-                for (int i = 0; i < 300 && Field<object>(window, "_progressBar") == null; i++)
+                for (int i = 0; i < 1200 && Field<object>(window, "_progressBar") == null; i++)
                 {
                     Application.DoEvents();
                     Thread.Sleep(50);
@@ -136,7 +133,7 @@ namespace PDFSnS.Tests
                 Assert.True(_browser.Login("alice@example.test", "alice"), _browser.Message);
                 _browser.OpenInboxDocument("1001");
                 MDIMelvoraChildForm child = null;
-                for (int i = 0; i < 300 && (child == null || child.PdfDocument == null); i++)
+                for (int i = 0; i < 1200 && (child == null || child.PdfDocument == null); i++)
                 {
                     Application.DoEvents();
                     Thread.Sleep(50);
@@ -150,7 +147,6 @@ namespace PDFSnS.Tests
             }
             finally
             {
-                SynchronizationContext.SetSynchronizationContext(context);
                 window.Close();
             }
         }

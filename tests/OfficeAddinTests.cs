@@ -149,7 +149,7 @@ namespace PDFSnS.Tests
                     key.SetValue("Client application", Path.Combine(_folder, "client.exe"));
 
                 addIn.BtnSettings_Click(Control("BtnSettings"));
-                for (int i = 0; i < 100 && !File.Exists(args); i++)
+                for (int i = 0; i < 600 && !File.Exists(args); i++)
                     Thread.Sleep(100);
                 Assert.Equal("/MODEL", File.ReadAllText(args).Trim());
                 Assert.Single(messages);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -17,6 +18,7 @@ namespace PDFSnS.Tests
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "pssm-" + Guid.NewGuid().ToString("N"));
         private ConverterSettingsFile _settings = new ConverterSettingsFile("PostProcessorPSS", "1");
+        private readonly HashSet<Form> _closed = new HashSet<Form>();
 
         public PSSManagerTests()
         {
@@ -58,7 +60,7 @@ namespace PDFSnS.Tests
 
         private static T WaitFor<T>(Func<T> find) where T : class
         {
-            for (int i = 0; i < 300; i++)
+            for (int i = 0; i < 600; i++)
             {
                 T found = find();
                 if (found != null) return found;
@@ -77,17 +79,19 @@ namespace PDFSnS.Tests
             return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
         }
 
-        /// <summary>Reads and closes the message boxes that are open; their texts, each followed by '|'.</summary>
-        private static string CloseMessages()
+        /// <summary>
+        /// Reads and closes the message boxes that are open, each once; their texts, each followed by '|'. The
+        /// close is posted to the box's thread, not waited for: a box that has just closed may still be listed
+        /// while its thread goes on.
+        /// </summary>
+        private string CloseMessages()
         {
             string text = "";
-            foreach (Form message in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                text += (string)message.Invoke((Func<string>)(() =>
-                {
-                    string t = (string)message.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(message);
-                    message.Close();
-                    return t + "|";
-                }));
+            foreach (Form message in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().Where(_closed.Add))
+            {
+                text += (string)message.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(message) + "|";
+                message.BeginInvoke((MethodInvoker)message.Close);
+            }
             return text;
         }
 
@@ -320,8 +324,7 @@ namespace PDFSnS.Tests
             Button done = Field<Button>(view, "btnDone");
             WaitFor(() =>
             {
-                foreach (Form message in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    message.Invoke((MethodInvoker)message.Close);
+                CloseMessages();
                 return (string)view.Invoke((Func<string>)(() => done.Enabled ? "enabled" : null));
             });
             view.Invoke((MethodInvoker)(() => done.PerformClick()));

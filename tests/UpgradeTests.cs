@@ -21,19 +21,15 @@ namespace PDFSnS.Tests
     {
         private readonly List<string> _messages = new List<string>();
         private readonly HashSet<Form> _answered = new HashSet<Form>();
-        private readonly SynchronizationContext _context = SynchronizationContext.Current;
 
         public UpgradeTests()
         {
-            // The check's worker completes on this thread's message loop, as in the program.
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Application.Idle += Answer;
         }
 
         public void Dispose()
         {
             Application.Idle -= Answer;
-            SynchronizationContext.SetSynchronizationContext(_context);
             PreferencesSingleton.Instance.Preferences.SoftwareUpdateService.Link = "";
         }
 
