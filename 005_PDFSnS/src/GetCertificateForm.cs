@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
@@ -120,7 +119,7 @@ namespace PDFSnS
         {
             try
             {
-                Process.Start(_demoCALink);
+                MainForm.VisitLink(_demoCALink);
             }
             catch (Exception ex)
             {

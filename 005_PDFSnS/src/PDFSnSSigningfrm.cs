@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
@@ -260,7 +259,7 @@ namespace PDFSnS
         private void btnOpenPDF_Click(object sender, EventArgs e)
         {
             if (!string.IsNullOrEmpty(FileName))
-                Process.Start(FileName);
+                MainForm.VisitLink(FileName);
         }
 
         /// <summary>
