@@ -263,12 +263,11 @@ namespace PDFSnS.Tests
             Thread run = Run(store, "128");
 
             Form form = WaitFor(() => { CloseMessages(); return Application.OpenForms.Cast<Form>().ToList().FirstOrDefault(f => f is FileSigningForm && f.IsHandleCreated); });
-            form.Invoke((MethodInvoker)(() =>
-            {
-                Assert.Equal(files, Field<ListBox>(form, "lstFiles").Items.Cast<string>());
-                ComboBox signer = Field<ComboBox>(form, "cboSigner");
-                signer.SelectedIndex = signer.Items.IndexOf(TestPki.SignerName);
-            }));
+            ComboBox signer = Field<ComboBox>(form, "cboSigner");
+            // The form lists the files and the signers at its Load, which may come after its handle.
+            WaitFor(() => (string)form.Invoke((Func<string>)(() => signer.Items.Contains(TestPki.SignerName) ? "listed" : null)));
+            form.Invoke((MethodInvoker)(() => signer.SelectedIndex = signer.Items.IndexOf(TestPki.SignerName)));
+            Assert.Equal(files, (string[])form.Invoke((Func<string[]>)(() => Field<ListBox>(form, "lstFiles").Items.Cast<string>().ToArray())));
             form.BeginInvoke((MethodInvoker)(() => Field<Button>(form, "btnSign").PerformClick()));
             string text = "";
             Form view = WaitFor(() =>

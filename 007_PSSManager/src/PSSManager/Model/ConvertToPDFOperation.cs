@@ -80,7 +80,7 @@ namespace PSSManager.Model
 				DocumentItem item = it.Current as DocumentItem;
 				// Only files whose registered shell verbs include printto are attempted. Others
 				// are marked as errors and skipped.
-				if (!IsFilePrintable(item.OriginalPath))
+				if (!BatchPDFConverterForm.DoesFileSupportPrinttoVerb(item.OriginalPath))
 				{
 					_logger.Info(item.OriginalPath + " is not supported file type.");
 					item.State = DocumentStates.Error;
