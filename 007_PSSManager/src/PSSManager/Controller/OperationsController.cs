@@ -170,9 +170,10 @@ namespace PSSManager.Controller
 			_isShellSource = true;
 			_store = new DocumentStore(fileStoreFilePath);
 			_formView = new PSSManagerMainFormView(_store);
-			// The form is created before the worker starts, so the worker never sees a null view.
-			// Application.Run blocks until the form closes.
-			_backgroundWorker.RunWorkerAsync();
+			// The worker starts once the form is shown, so it never sees a null or not yet shown view
+			// (a view that is not visible counts as hidden, and closes). Application.Run blocks until
+			// the form closes.
+			(_formView as Form).Shown += delegate { _backgroundWorker.RunWorkerAsync(); };
 			Application.EnableVisualStyles();
 			Application.Run(_formView as Form);
 			
@@ -193,7 +194,7 @@ namespace PSSManager.Controller
 			_isShellSource = bIsShellSource;
 			_store = new DocumentStore(fileStoreFilePath);
 			_formView = new PSSManagerMainFormView(_store);
-			_backgroundWorker.RunWorkerAsync();
+			(_formView as Form).Shown += delegate { _backgroundWorker.RunWorkerAsync(); };
 			Application.EnableVisualStyles();
 			Application.Run(_formView as Form);
 			
