@@ -392,17 +392,7 @@ namespace PDFSnS
             try
             {
                 MDIMelvoraChildForm child = new MDIMelvoraChildForm(pdfBytes, docInfo, restoreVals);
-                child.Size = new Size(this.ClientSize.Width, this.Size.Height - ribbonMain.Height - statusBar.Height + 4);
-                child.WindowState = FormWindowState.Maximized;
-                child.MdiParent = this;
-                child.DockSignatures = chkSignature.Checked;
-                child.DockThumbnails = chkThumbnails.Checked;
-                child.DockBookmarks = chkBookmarks.Checked;
-                child.VisiblePageChanged += new MDIChildForm.VisiblePageChangedEventHandler(MyPDFSnSChildfrm_ThumbnailSelectionChanged);
-                child.PageChangedEventHandler += new MDIChildForm.PageChanged(childFrm_PageChangedEventHandler);
-                child.AutoHideChanged += new MDIChildForm.AutoHideChangedEventHandler(mdiChildfrm_AutoHideChanged);
-                child.Show();
-                child.UseCurrentZoomFactor = true;
+                ShowDocument(child);
                 RecalcLayoutRibbonsBars();
                 return child;
             }

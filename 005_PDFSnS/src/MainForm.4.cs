@@ -334,30 +334,9 @@ namespace PDFSnS
             try
             {
                 MDIChildForm pdfSnSChildfrm = new MDIChildForm(fileName);
-                // This sets the restored size: the client width, and the form height minus the
-                // ribbon and status bar plus 4. For example, a form 900 high with a 150 ribbon and
-                // a 24 status bar gives 730. The child is maximized right after, so this size only
-                // shows once it is restored.
-                pdfSnSChildfrm.Size = new Size(this.ClientSize.Width, this.Size.Height - ribbonMain.Height - statusBar.Height + 4);
-
                 //add tag to each child form.
                 pdfSnSChildfrm.Tag = fileName;
-                pdfSnSChildfrm.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-
-                // MdiParent is set before Show so the child opens inside this form. The dock
-                // settings copy the current state of the panel checkboxes.
-                pdfSnSChildfrm.MdiParent = this;
-                pdfSnSChildfrm.DockSignatures = chkSignature.Checked;
-                pdfSnSChildfrm.DockThumbnails = chkThumbnails.Checked;
-                pdfSnSChildfrm.DockBookmarks = chkBookmarks.Checked;
-
-                // Handlers are attached before Show, so events raised while the child first
-                // displays are not missed.
-                pdfSnSChildfrm.VisiblePageChanged += new MDIChildForm.VisiblePageChangedEventHandler(MyPDFSnSChildfrm_ThumbnailSelectionChanged);
-                pdfSnSChildfrm.PageChangedEventHandler += new MDIChildForm.PageChanged(childFrm_PageChangedEventHandler);
-                pdfSnSChildfrm.AutoHideChanged += new MDIChildForm.AutoHideChangedEventHandler(mdiChildfrm_AutoHideChanged);
-                pdfSnSChildfrm.Show();
-                pdfSnSChildfrm.UseCurrentZoomFactor = true;
+                ShowDocument(pdfSnSChildfrm);
                 // Files whose path contains the temp folder path anywhere are kept out of the
                 // recent list. SaveMRUItem still runs for them.
                 if (!fileName.Contains(System.IO.Path.GetTempPath()))
@@ -391,6 +370,32 @@ namespace PDFSnS
                     _logger.DebugException("Error occurred on document loading", ex);   
             }           
 
+        }
+
+        /// <summary>Shows a document's window as a tab of this window (a file's, or a shared document's).</summary>
+        private void ShowDocument(MDIChildForm pdfSnSChildfrm)
+        {
+            // This sets the restored size: the client width, and the form height minus the
+            // ribbon and status bar plus 4. For example, a form 900 high with a 150 ribbon and
+            // a 24 status bar gives 730. The child is maximized right after, so this size only
+            // shows once it is restored.
+            pdfSnSChildfrm.Size = new Size(this.ClientSize.Width, this.Size.Height - ribbonMain.Height - statusBar.Height + 4);
+            pdfSnSChildfrm.WindowState = System.Windows.Forms.FormWindowState.Maximized;
+
+            // MdiParent is set before Show so the child opens inside this form. The dock
+            // settings copy the current state of the panel checkboxes.
+            pdfSnSChildfrm.MdiParent = this;
+            pdfSnSChildfrm.DockSignatures = chkSignature.Checked;
+            pdfSnSChildfrm.DockThumbnails = chkThumbnails.Checked;
+            pdfSnSChildfrm.DockBookmarks = chkBookmarks.Checked;
+
+            // Handlers are attached before Show, so events raised while the child first
+            // displays are not missed.
+            pdfSnSChildfrm.VisiblePageChanged += new MDIChildForm.VisiblePageChangedEventHandler(MyPDFSnSChildfrm_ThumbnailSelectionChanged);
+            pdfSnSChildfrm.PageChangedEventHandler += new MDIChildForm.PageChanged(childFrm_PageChangedEventHandler);
+            pdfSnSChildfrm.AutoHideChanged += new MDIChildForm.AutoHideChangedEventHandler(mdiChildfrm_AutoHideChanged);
+            pdfSnSChildfrm.Show();
+            pdfSnSChildfrm.UseCurrentZoomFactor = true;
         }
 
         #endregion
