@@ -69,8 +69,7 @@ namespace PDFSnS
                 txtContactInfo.Text = signature.DefaultAdditionalInfo.ContactInfo;
             }
             cmbCertifyLevel.Items.AddRange(new object[] { PLM["SIGNFRM_CERTIFY_NOCHANGE"], PLM["SIGNFRM_CERTIFY_FORMFILL"], PLM["SIGNFRM_CERTIFY_FORMFILL_ANNOT"] });
-            Allow allow = signature.SignatureField.CertifiedSignatures.Allow;
-            cmbCertifyLevel.SelectedIndex = allow == Allow.ONLFORMFILL ? 1 : allow == Allow.FORMFILL_ANNOT ? 2 : 0;
+            cmbCertifyLevel.SelectedIndex = (int)PDFSnSSigningfrm.ToLevel(signature.SignatureField.CertifiedSignatures.Allow);
             chkCertify.Enabled = AllowCertify;
             chkCertify.Checked = AllowCertify && signature.SignatureField.CertifiedSignatures.Enabled;
             txtNewLocation.Text = string.IsNullOrEmpty(PDFPath) ? string.Empty
@@ -113,8 +112,7 @@ namespace PDFSnS
                 ContactInfo = txtContactInfo.Text
             };
             signature.SignatureField.CertifiedSignatures.Enabled = chkCertify.Enabled && chkCertify.Checked;
-            signature.SignatureField.CertifiedSignatures.Allow = cmbCertifyLevel.SelectedIndex == 1 ? Allow.ONLFORMFILL
-                : cmbCertifyLevel.SelectedIndex == 2 ? Allow.FORMFILL_ANNOT : Allow.NOCHANGE;
+            signature.SignatureField.CertifiedSignatures.Allow = PDFSnSSigningfrm.ToAllow(cmbCertifyLevel.SelectedIndex);
             SigAppearance = cmbAppearance.SelectedItem as string;
             OverWrite = rbOverwrite.Checked;
             NewLocation = OverWrite ? null : txtNewLocation.Text.Trim();

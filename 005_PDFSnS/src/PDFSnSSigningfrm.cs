@@ -230,14 +230,14 @@ namespace PDFSnS
         /// <summary>
         /// The levels in the order of the certify list.
         /// </summary>
-        private enum Level { NoChange, FormFill, FormFillAnnot }
+        internal enum Level { NoChange, FormFill, FormFillAnnot }
 
-        private static Level ToLevel(Allow allow)
+        internal static Level ToLevel(Allow allow)
         {
             return allow == Allow.ONLFORMFILL ? Level.FormFill : allow == Allow.FORMFILL_ANNOT ? Level.FormFillAnnot : Level.NoChange;
         }
 
-        private static Allow ToAllow(int level)
+        internal static Allow ToAllow(int level)
         {
             return level == (int)Level.FormFill ? Allow.ONLFORMFILL : level == (int)Level.FormFillAnnot ? Allow.FORMFILL_ANNOT : Allow.NOCHANGE;
         }
