@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Com.Dallanix.ADSS.Client.API.GoSign.Protocol;
 using PDFSnS.MelvoraIntegration.MelvoraTransactions;
@@ -94,7 +95,7 @@ namespace PDFSnS.MelvoraIntegration
             }
 
             byte[] current = CurrentPdfBytes;
-            if (Equal(current, _synchronisedBytes))
+            if (_synchronisedBytes != null && current.SequenceEqual(_synchronisedBytes))
                 return true;
             byte[] reply;
             if (CountSignatures(current) > _synchronisedSignatures)
@@ -281,16 +282,6 @@ namespace PDFSnS.MelvoraIntegration
             {
                 return 0;
             }
-        }
-
-        private static bool Equal(byte[] a, byte[] b)
-        {
-            if (a == null || b == null || a.Length != b.Length)
-                return false;
-            for (int i = 0; i < a.Length; i++)
-                if (a[i] != b[i])
-                    return false;
-            return true;
         }
     }
 }
