@@ -28,12 +28,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Xml;
 using Com.Dallanix.ADSS.Client.API.GoSign;
 using Com.Dallanix.ADSS.Client.API.GoSign.Protocol;
@@ -64,13 +62,7 @@ namespace MelvoraServer
         public MelvoraServer(string signer, int port = 0)
         {
             _signer = signer;
-            if (port == 0)
-            {
-                TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-                free.Start();
-                port = ((IPEndPoint)free.LocalEndpoint).Port;
-                free.Stop();
-            }
+            port = StandIns.LoopbackHttp.Port(port);
             Url = "http://127.0.0.1:" + port;
             _listener.Prefixes.Add(Url + "/");
         }
@@ -80,22 +72,7 @@ namespace MelvoraServer
 
         public MelvoraServer Start()
         {
-            _listener.Start();
-            new Thread(() =>
-            {
-                try
-                {
-                    while (true)
-                    {
-                        HttpListenerContext context = _listener.GetContext();
-                        ThreadPool.QueueUserWorkItem(_ => Serve(context));
-                    }
-                }
-                catch (Exception)
-                {
-                    // stopped
-                }
-            }) { IsBackground = true }.Start();
+            StandIns.LoopbackHttp.Serve(_listener, Serve);
             return this;
         }
 

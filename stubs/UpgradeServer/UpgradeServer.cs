@@ -15,10 +15,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
-using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
-using System.Threading;
 using System.Xml;
 
 namespace UpgradeServer
@@ -36,13 +34,7 @@ namespace UpgradeServer
         public UpgradeServer(string latestVersion, int port = 0)
         {
             latest = Version.Parse(latestVersion);
-            if (port == 0)
-            {
-                TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-                free.Start();
-                port = ((IPEndPoint)free.LocalEndpoint).Port;
-                free.Stop();
-            }
+            port = StandIns.LoopbackHttp.Port(port);
             Port = port;
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
         }
@@ -54,22 +46,7 @@ namespace UpgradeServer
 
         public UpgradeServer Start()
         {
-            listener.Start();
-            new Thread(() =>
-            {
-                try
-                {
-                    while (true)
-                    {
-                        HttpListenerContext context = listener.GetContext();
-                        ThreadPool.QueueUserWorkItem(_ => Serve(context));
-                    }
-                }
-                catch (Exception)
-                {
-                    // stopped
-                }
-            }) { IsBackground = true }.Start();
+            StandIns.LoopbackHttp.Serve(listener, Serve);
             return this;
         }
 
