@@ -16,7 +16,7 @@ using Xunit;
 namespace PDFSnS.Tests
 {
     /// <summary>
-    /// The main program's signature appearances and blank signature fields (issue 9, jobs 5 and 6),
+    /// The main program's signature appearances and blank signature fields,
     /// in a running window on an empty data folder; its modal dialogs are answered from
     /// Application.Idle as a user would.
     /// </summary>

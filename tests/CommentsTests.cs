@@ -19,7 +19,7 @@ using Xunit;
 namespace PDFSnS.Tests
 {
     /// <summary>
-    /// The main program's comment tools (issue 10): sticky notes, stamps and file attachments put on
+    /// The main program's comment tools: sticky notes, stamps and file attachments put on
     /// a page of an open document, and the comments pane that lists them. The tests run in a
     /// MainForm on an empty data folder, as ViewerTests do; modal dialogs are answered in turn by
     /// the steps queued in _steps (else closed with OK).

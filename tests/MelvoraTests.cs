@@ -87,7 +87,7 @@ namespace PDFSnS.Tests
             return new PdfReader(pdf).AcroFields.GetSignatureNames().Count;
         }
 
-        /// <summary>The document signed here, as the Sign button would (issue 9's dialog aside).</summary>
+        /// <summary>The document signed here, as the Sign button would, without its dialog.</summary>
         private byte[] SignedHere(byte[] pdf)
         {
             string input = Path.Combine(_folder, "in.pdf"), output = Path.Combine(_folder, "out.pdf");

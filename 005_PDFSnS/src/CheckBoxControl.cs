@@ -3,8 +3,7 @@ using PDFSnSLib;
 namespace PDFSnS
 {
     /// <summary>
-    /// A form field's check box on a page panel. Declared for its callers; issue 8 (viewing PDFs)
-    /// completes it.
+    /// A form field's check box on a page panel.
     /// </summary>
     public class CheckBoxControl : CheckBoxAdapter
     {

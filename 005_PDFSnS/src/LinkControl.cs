@@ -3,8 +3,7 @@ using System.Windows.Forms;
 namespace PDFSnS
 {
     /// <summary>
-    /// A link annotation's area on a page panel; its Tag is the LinkAnnotation. Declared for its
-    /// callers; issue 8 (viewing PDFs) completes it.
+    /// A link annotation's area on a page panel; its Tag is the LinkAnnotation.
     /// </summary>
     public class LinkControl : Control
     {

@@ -14,8 +14,7 @@ namespace PDFSnS
 {
     /// <summary>
     /// The members of the document window that its other parts and its designer name: the event
-    /// fields, and the declarations that later issues complete (8 viewing, 9 signing, sealing
-    /// and verifying, 10 editing and comments).
+    /// fields, viewing, signing, sealing and verifying, and the comments pane.
     /// </summary>
     public partial class MDIChildForm
     {
@@ -26,7 +25,7 @@ namespace PDFSnS
         private VisiblePageChangedEventHandler r;
         private AutoHideChangedEventHandler t;
 
-        #region Viewing (issue 8)
+        #region Viewing
 
         public void SetLanguageSpecificData()
         {
@@ -103,7 +102,7 @@ namespace PDFSnS
 
         #endregion
 
-        #region Signing, sealing and verifying (issue 9)
+        #region Signing, sealing and verifying
 
         /// <summary>
         /// The operation that the worker runs, for its error message.
@@ -561,7 +560,7 @@ namespace PDFSnS
 
         #endregion
 
-        #region Comments pane (issue 10)
+        #region Comments pane
 
         /// <summary>
         /// The grouping that the pane's Group By menu chose last.
