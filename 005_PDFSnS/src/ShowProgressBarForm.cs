@@ -3,8 +3,8 @@ using System.Windows.Forms;
 namespace PDFSnS
 {
     /// <summary>
-    /// The small window that shows what runs while an operation works in the background. Declared
-    /// for its callers, with the text they set; the operation closes it when it ends.
+    /// The small window that shows what runs while an operation works in the background, with the
+    /// text its callers set; the operation closes it when it ends.
     /// </summary>
     public class ShowProgressBarForm : Form
     {
