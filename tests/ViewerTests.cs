@@ -25,7 +25,8 @@ namespace PDFSnS.Tests
         {
         }
 
-        /// <summary>Answers the modal dialogs as a user would: a password from the queue, else _answer.</summary>
+        /// <summary>Answers the modal dialogs as a user would: types a password from the queue and presses OK
+        /// (Cancel when none is left), else _answer.</summary>
         protected override void Answer(object sender, EventArgs e)
         {
             foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is MainForm)).ToList())
@@ -34,8 +35,9 @@ namespace PDFSnS.Tests
                 PDFSnSPasswordfrm password = dialog as PDFSnSPasswordfrm;
                 if (password != null)
                 {
-                    password.Password = _passwords.Count > 0 ? _passwords.Dequeue() : null;
-                    dialog.DialogResult = password.Password == null ? DialogResult.Cancel : DialogResult.OK;
+                    string typed = _passwords.Count > 0 ? _passwords.Dequeue() : null;
+                    password.Controls.OfType<TextBox>().Single().Text = typed;
+                    ((Button)(typed == null ? password.CancelButton : password.AcceptButton)).PerformClick();
                 }
                 else
                     dialog.DialogResult = _answer;
