@@ -250,8 +250,10 @@ namespace PDFSnS.Tests
             WaitFor(() => list.Items.Count == 1);
             Assert.Equal("Valid", list.Items[0].Text);
 
+            string summary = null;
             _fills.Enqueue(dialog =>
             {
+                summary = string.Join(" ", Field<TableLayoutPanel>(dialog, "tableLayoutPanel7").Controls.Cast<Control>().OrderBy(c => c.Left).Select(c => c.Name));
                 _fills.Enqueue(viewer =>
                 {
                     Assert.Contains(TestPki.SignerName, Field<ListBox>(viewer, "lstChain").Items.Cast<object>().Last().ToString());
@@ -264,6 +266,8 @@ namespace PDFSnS.Tests
             child.ShowSignaturePropertiesDialog(list.Items[0].Name);
 
             Assert.Equal(new[] { "SignaturePropertiesForm", "CertificateViewerForm", "SignaturePropertiesForm" }, _dialogs.Select(d => d.Split(':')[0]));
+            // Each summary label stands before its value.
+            Assert.Equal("lblDate txtDateSummary lblLocation txtLocationSummary", summary);
         }
 
         [Fact]

@@ -328,8 +328,8 @@ namespace PDFSnS
             this.tableLayoutPanel7.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.tableLayoutPanel7.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.tableLayoutPanel7.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
-            this.tableLayoutPanel7.Controls.Add(this.lblLocation, 0, 0);
-            this.tableLayoutPanel7.Controls.Add(this.txtDateSummary, 0, 0);
+            this.tableLayoutPanel7.Controls.Add(this.lblLocation, 2, 0);
+            this.tableLayoutPanel7.Controls.Add(this.txtDateSummary, 1, 0);
             this.tableLayoutPanel7.Controls.Add(this.lblDate, 0, 0);
             this.tableLayoutPanel7.Controls.Add(this.txtLocationSummary, 3, 0);
             this.tableLayoutPanel7.Dock = System.Windows.Forms.DockStyle.Fill;
