@@ -151,11 +151,18 @@ namespace PDFSnS.Tests
             }
             field.Dispose();
 
+            // Shown as the program shows it, OK without a name starts no closing and marks the name.
             AppearanceEditorForm editor = new AppearanceEditorForm();
-            editor.Show();
-            Field<Button>(editor, "btnOk").PerformClick();
-            Assert.Equal(DialogResult.None, editor.DialogResult);
-            editor.Close();
+            bool closing = false, stayed = false;
+            editor.FormClosing += delegate { closing = true; };
+            _user[typeof(AppearanceEditorForm)] = dialog =>
+            {
+                Field<Button>(dialog, "btnOk").PerformClick();
+                stayed = !closing && Field<ErrorProvider>(dialog, "errName").GetError(Field<TextBox>(dialog, "txtName")) != "";
+                dialog.DialogResult = DialogResult.Cancel;
+            };
+            editor.ShowDialog(_window);
+            Assert.True(stayed);
 
             // Removing the default appearance, then cancelling, leaves the list as it was.
             SignatureAppearances appearances = PreferencesSingleton.Instance.Preferences.SigningSettings.PDFSignatureSettings.SignatureAppearances;

@@ -62,7 +62,7 @@ namespace PDFSnS
             btnContact = NewButton("AE_BTN_CONTACT", 182, btnContact_Click);
             btnImage = NewButton("AE_BTN_IMAGE", 267, btnImage_Click);
             btnRemove = NewButton("AE_BTN_REMOVE", 352, btnRemove_Click);
-            btnOk = new Button { Text = PLM["CSA_BTN_OK"], Location = new Point(552, 385), Size = new Size(75, 25), DialogResult = DialogResult.OK };
+            btnOk = new Button { Text = PLM["CSA_BTN_OK"], Location = new Point(552, 385), Size = new Size(75, 25) };
             btnOk.Click += btnOk_Click;
             btnCancel = new Button { Text = PLM["CSA_BTN_CANCEL"], Location = new Point(633, 385), Size = new Size(75, 25), DialogResult = DialogResult.Cancel };
             AcceptButton = btnOk;
@@ -195,11 +195,11 @@ namespace PDFSnS
             if (string.IsNullOrEmpty(txtName.Text.Trim()))
             {
                 errName.SetError(txtName, PLM["AE_ERR_NAME_EMPTY"]);
-                DialogResult = DialogResult.None;
                 return;
             }
             SignatureAppearance.ApperanceName = txtName.Text.Trim();
             SignatureAppearance.Size = pnlCanvas.ClientSize;
+            DialogResult = DialogResult.OK;
         }
     }
 }
