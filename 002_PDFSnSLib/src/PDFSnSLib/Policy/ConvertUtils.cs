@@ -646,6 +646,7 @@ namespace PDFSnSLib.Policy
                     case 6:   dateFormat = SigningDateTextObject.DateFormat.DATE_US;                      break;
                     case 7:   dateFormat = SigningDateTextObject.DateFormat.REGIONAL_SETTINGS_LONG;       break;
                     case 8:   dateFormat = SigningDateTextObject.DateFormat.REGIONAL_SETTINGS_SHORT;      break;
+                    case 9:   dateFormat = SigningDateTextObject.DateFormat.DATE_TIME_YYYY_MM_DD;         break;
                 }
             }
         

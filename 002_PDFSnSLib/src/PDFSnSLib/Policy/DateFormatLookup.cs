@@ -11,7 +11,7 @@ namespace PDFSnSLib.Policy
 		{
 			{ "DATE_TIME_ZONE_EU", 0 }, { "DATE_TIME_ZONE_US", 1 }, { "FULL_DAY_DATE_TIME_ZONE", 2 },
 			{ "DATE_TIME_EU", 3 }, { "DATE_TIME_US", 4 }, { "DATE_EU", 5 }, { "DATE_US", 6 },
-			{ "REGIONAL_SETTINGS_LONG", 7 }, { "REGIONAL_SETTINGS_SHORT", 8 }
+			{ "REGIONAL_SETTINGS_LONG", 7 }, { "REGIONAL_SETTINGS_SHORT", 8 }, { "DATE_TIME_YYYY_MM_DD", 9 }
 		};
 	}
 }
