@@ -212,25 +212,22 @@ namespace PDFSnS.Tests
         }
 
         [Fact]
-        public void OneClickSign_WithASavedAppearance_SignsAVisibleField()
+        public void OneClickSign_AfterTheDialogsSigner_SignsTheReloadedFileWithADatedVisibleField()
         {
-            X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
-            store.Open(OpenFlags.ReadOnly);
-            string thumbprint = store.Certificates.Find(X509FindType.FindBySubjectName, TestPki.SignerName, false)[0].Thumbprint;
-            store.Close();
-            PreferencesSingleton.Instance.Preferences.SigningSettings.Signer.DefaultSignerAlias.Value = thumbprint;
-            PreferencesSingleton.Instance.Save();
-            string input = TestPki.MakePdf(_dir);
-            MDIChildForm child = Open(input);
+            MDIChildForm child = Open(TestPki.MakePdf(_dir));
+            string signed = Path.Combine(_dir, "signed.pdf");
+            _fills.Enqueue(Signing(signed));
+            Call("btnSign_Click");
 
             Call("btnClickOnce_Click", new ButtonItem { Tag = PreferencesSingleton.Instance.Preferences.SigningSettings.PDFSignatureSettings.SignatureAppearances.Appearances[0] });
 
-            Assert.True(_dialogs.Count == 0, string.Join("\n", _dialogs));
-            PdfReader reader = new PdfReader(input);
-            string name = reader.AcroFields.GetSignatureNames().Single();
-            float[] position = reader.AcroFields.GetFieldPositions(name);
+            Assert.True(_dialogs.Count == 1, string.Join("\n", _dialogs));
+            PdfReader reader = new PdfReader(signed);
+            float[] position = reader.AcroFields.GetFieldPositions(reader.AcroFields.GetSignatureNames().Last());
             Assert.True(position[3] - position[1] > 100, string.Join(",", position));
-            Assert.True(child.PdfDocument.HasSignatures);
+            string streams = string.Concat(Enumerable.Range(1, reader.XrefSize - 1).Select(reader.GetPdfObject).OfType<PrStream>().Select(s => Encoding.ASCII.GetString(PdfReader.GetStreamBytes(s))));
+            Assert.Contains("Signing Date: " + DateTime.Now.ToString("yyyy-MM-dd"), streams);
+            WaitFor(() => Field<ListView>(child, "lstSignatures").Items.Count == 2);
         }
 
         [Fact]

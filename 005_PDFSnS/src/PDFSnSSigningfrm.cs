@@ -281,6 +281,8 @@ namespace PDFSnS
 
             SigningSettings.Signer.DefaultSignerAlias.Type = DefaultSignerAliasType.THUMBPRINT;
             SigningSettings.Signer.DefaultSignerAlias.Value = signer.Certificate.Thumbprint;
+            // Only the signer is saved (one-click signing reads it); the other choices serve this signing.
+            PDFSnSBizRules.PreferencesSingleton.Instance.Save();
             Signature signature = SigningSettings.PDFSignatureSettings.Signature;
             signature.DefaultAdditionalInfo = new DefaultAdditionalInfo
             {
