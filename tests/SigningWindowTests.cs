@@ -250,7 +250,7 @@ namespace PDFSnS.Tests
             string summary = null;
             _fills.Enqueue(dialog =>
             {
-                summary = string.Join(" ", Field<TableLayoutPanel>(dialog, "tableLayoutPanel7").Controls.Cast<Control>().OrderBy(c => c.Left).Select(c => c.Name));
+                summary = string.Join(" ", new[] { "tableLayoutPanel5", "tableLayoutPanel6", "tableLayoutPanel7" }.SelectMany(p => Field<TableLayoutPanel>(dialog, p).Controls.Cast<Control>().OrderBy(c => c.Left)).Select(c => c.Name));
                 _fills.Enqueue(viewer =>
                 {
                     Assert.Contains(TestPki.SignerName, Field<ListBox>(viewer, "lstChain").Items.Cast<object>().Last().ToString());
@@ -264,7 +264,7 @@ namespace PDFSnS.Tests
 
             Assert.Equal(new[] { "SignaturePropertiesForm", "CertificateViewerForm", "SignaturePropertiesForm" }, _dialogs.Select(d => d.Split(':')[0]));
             // Each summary label stands before its value.
-            Assert.Equal("lblDate txtDateSummary lblLocation txtLocationSummary", summary);
+            Assert.Equal("lblSignedBy txtSignedBySummary btnShowCertificate lblReason txtReasonSummary lblDate txtDateSummary lblLocation txtLocationSummary", summary);
         }
 
         [Fact]

@@ -239,8 +239,8 @@ namespace PDFSnS
             this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
-            this.tableLayoutPanel5.Controls.Add(this.btnShowCertificate, 0, 0);
-            this.tableLayoutPanel5.Controls.Add(this.txtSignedBySummary, 0, 0);
+            this.tableLayoutPanel5.Controls.Add(this.btnShowCertificate, 2, 0);
+            this.tableLayoutPanel5.Controls.Add(this.txtSignedBySummary, 1, 0);
             this.tableLayoutPanel5.Controls.Add(this.lblSignedBy, 0, 0);
             this.tableLayoutPanel5.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel5.Location = new System.Drawing.Point(3, 3);
@@ -290,7 +290,7 @@ namespace PDFSnS
             this.tableLayoutPanel6.ColumnCount = 2;
             this.tableLayoutPanel6.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
             this.tableLayoutPanel6.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
-            this.tableLayoutPanel6.Controls.Add(this.txtReasonSummary, 0, 0);
+            this.tableLayoutPanel6.Controls.Add(this.txtReasonSummary, 1, 0);
             this.tableLayoutPanel6.Controls.Add(this.lblReason, 0, 0);
             this.tableLayoutPanel6.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel6.Location = new System.Drawing.Point(3, 52);
