@@ -181,9 +181,24 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    /// <summary>The page of one tab; ribbon bars docked Left in it stand side by side.</summary>
+    /// <summary>The page of one tab; ribbon bars docked Left in it stand side by side, scrolled sideways where they pass its width.</summary>
     public class RibbonPanel : Panel
     {
+        public RibbonPanel()
+        {
+            AutoScroll = true;
+        }
+
+        /// <summary>Other controls (a logo placed at the right) stay behind the bars and, anchored right, out of the scrolled width.</summary>
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            foreach (Control c in Controls.Cast<Control>().Where(c => !(c is RibbonBar)).ToArray())
+            {
+                c.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+                c.SendToBack();
+            }
+        }
     }
 
     /// <summary>A titled group: its items as flat buttons in a row, the Text under them.</summary>
@@ -198,6 +213,7 @@ namespace DevComponents.DotNetBar
             _content = new FlowLayoutPanel { WrapContents = false, Margin = new Padding(0) };
             _title = new Label { AutoSize = false, TextAlign = ContentAlignment.MiddleCenter, ForeColor = SystemColors.GrayText, UseMnemonic = false };
             Items = new SubItemsCollection(delegate { ItemHost.Fill(_content, Items); PerformLayout(); });
+            _content.Layout += delegate { PerformLayout(); };
             Controls.Add(_content);
             Controls.Add(_title);
             Dock = DockStyle.Left;
