@@ -7,6 +7,7 @@ using System.Net;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
+using DevComponents.DotNetBar;
 using iTextSharp.text.pdf;
 using PDFSnSBizRules;
 using PDFSnSLib;
@@ -198,6 +199,28 @@ namespace PDFSnS.Tests
             Call("btnRotateLeft_Click");
             Child(path);
             Assert.Equal(0, new PdfReader(path).GetPageRotation(2));
+        }
+
+        [Fact]
+        public void Ribbon_EveryItemOfEveryTab_ScrollsIntoViewInA1280PxWindow()
+        {
+            _window.Size = new Size(1280, 900);
+            Func<Control, IEnumerable<Control>> all = null;
+            all = c => c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
+            foreach (RibbonTabItem tab in Field<RibbonControl>(_window, "ribbonMain").Items.OfType<RibbonTabItem>().Where(t => t.Visible))
+            {
+                tab.Select();
+                Application.DoEvents();
+                foreach (RibbonBar bar in tab.Panel.Controls.OfType<RibbonBar>().Where(b => b.Visible))
+                {
+                    tab.Panel.ScrollControlIntoView(bar);
+                    foreach (Control view in all(bar).Where(c => c.Tag is BaseItem && c.Visible))
+                    {
+                        Point centre = tab.Panel.PointToClient(view.PointToScreen(new Point(view.Width / 2, view.Height / 2)));
+                        Assert.True(tab.Panel.ClientRectangle.Contains(centre) && tab.Panel.GetChildAtPoint(centre) == bar, tab.Text + ": " + view.Text);
+                    }
+                }
+            }
         }
 
         [Fact]
