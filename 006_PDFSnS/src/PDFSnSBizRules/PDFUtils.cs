@@ -32,10 +32,15 @@ namespace PDFSnSBizRules
             get { return Setting("CompanyName") ?? "Dallanix"; }
         }
 
-        /// <summary>The installation folder; the running program's folder where nothing was installed.</summary>
+        /// <summary>The installation folder; where nothing was installed, the parent of the running
+        /// program's folder when that is named Bin (the build's layout), else the program's folder.</summary>
         public static string InstallPath
         {
-            get { return Setting("InstallPath") ?? AppDomain.CurrentDomain.BaseDirectory; }
+            get
+            {
+                DirectoryInfo bin = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+                return Setting("InstallPath") ?? (bin.Name == "Bin" ? bin.Parent.FullName : bin.FullName);
+            }
         }
 
         /// <summary>The application's data folder; it ends with a backslash.</summary>

@@ -342,8 +342,7 @@ namespace PSSManager.Model
             {
                 string szInstallPath = PDFSnSBizRules.PDFUtils.InstallPath;
                 Process.Start (
-                    szInstallPath +
-                    @"\Bin\PDF Sign&Seal.exe",
+                    Path.Combine (szInstallPath, "Bin", "PDF Sign&Seal.exe"),
                     string.IsNullOrEmpty (pdfToOpen) ? "" : "\"" + pdfToOpen + "\""
                     );
             }
