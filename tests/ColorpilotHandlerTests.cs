@@ -106,7 +106,7 @@ namespace PDFSnS.Tests
             // A stand-in manager where the handler looks for it: it writes down its arguments.
             string bin = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Bin");
             ConverterSettingsFile.CompileRecorder(Path.Combine(bin, "PDFSnSManager.exe"));
-            Directory.CreateDirectory(PDFUtils.PDFSnSAppDataPath + "Temp");
+            if (Directory.Exists(PDFUtils.PDFSnSAppDataPath + "Temp")) Directory.Delete(PDFUtils.PDFSnSAppDataPath + "Temp", true);   // as in a new user's data folder
             string name = "Printed-" + Guid.NewGuid().ToString("N");
             string expected = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), name + ".pdf");
             using (new ConverterSettingsFile("SignPDF", "1"))

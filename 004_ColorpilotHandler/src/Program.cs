@@ -167,6 +167,7 @@ namespace ColorpilotHandler {
 				string storePath = PDFUtils.PDFSnSAppDataPath + @"Temp\FileStore.dat";
 
 				_logger.Debug("_populateFileStoreForPdfManager() - storepath: " + storePath);
+				Directory.CreateDirectory(PDFUtils.PDFSnSAppDataPath + "Temp");
 
 				StreamWriter writer = new StreamWriter(storePath);
 				try {
