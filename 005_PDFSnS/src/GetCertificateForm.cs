@@ -103,6 +103,9 @@ namespace PDFSnS
                 }
                 store.Add(cert);
                 store.Close();
+                // Mono's X509Store keeps no private key: Mono's certmgr adds the certificate's key to the store.
+                if (_storeHandle == IntPtr.Zero)
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("certmgr", "-add -c -p \"" + _testCertPassword + "\" My \"" + _testCertPath + "\"") { UseShellExecute = false }).WaitForExit();
 
                 btnInstallTestCert.Enabled = false;
                 MessageBox.Show(PLM["GCF_MSG_TEST_CERT_INSTALLED"], PDFSnSUtils.ApplicationName,
