@@ -199,6 +199,27 @@ namespace PDFSnS.Tests
             foreach (string pdf in pdfs)
                 Assert.Equal("Signature - 1", PDFUtils.EnumerateSignatureFields(pdf).Single().Name);
         }
+
+        /// <summary>As in a fresh process, neither the manager nor the library holds a logger when the run starts.</summary>
+        [Fact]
+        public void Main_AddBlankField_FirstLibraryCall_StopsWithTheLibrarysLicenceMessage()
+        {
+            TestPki.Licensed(false);
+            foreach (Type type in new[] { typeof(EXListView).Assembly.GetType("PSSManager.Controller.OperationsController"), typeof(PDFSnSLib.PDFSnSManager) })
+                type.GetField("_logger", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            string[] pdfs;
+            Thread run = Start("32", out pdfs);
+            Form input = OpenForm("EmptySignatureFieldInputForm");
+            input.Invoke((MethodInvoker)(() => ((Button)input.AcceptButton).PerformClick()));
+
+            Form view = OpenForm("PSSManagerMainFormView");
+            Button done = Field<Button>(view, "btnDone");
+            WaitFor(() => (string)view.Invoke((Func<string>)(() => done.Enabled ? "enabled" : null)));
+            Assert.Equal("Invalid License FilePath", (string)view.Invoke((Func<string>)(() => Field<EXListView>(view, "exListView1").Items[0].SubItems[4].Text)));
+            view.Invoke((MethodInvoker)(() => done.PerformClick()));
+            Assert.True(run.Join(10000));
+            Assert.Empty(PDFUtils.EnumerateSignatureFields(pdfs[0]));
+        }
     
         [Fact]
         public void Main_Sign_StopsAtTheLicenceCheckWithTheProgramsMessage_AndAMissingFileStoreDoesNothing()

@@ -45,6 +45,7 @@ namespace PDFSnS
             try
             {
                 _logger = NLog.LogManager.GetCurrentClassLogger();     
+                PDFSnSManager.InternalLogger = _logger;
             }
             catch(Exception ex)
             {

@@ -79,6 +79,7 @@ namespace PSSManager.Controller
                     config.LoggingRules.Add(rule);
                     NLog.LogManager.Configuration = config;
                     _logger = LogManager.GetLogger("PSSManager");
+                    PDFSnSLib.PDFSnSManager.InternalLogger = _logger;
                 }
                 catch (Exception ex)
                 {
