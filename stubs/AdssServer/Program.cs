@@ -21,7 +21,8 @@ namespace AdssServer
             server.Start();
             Console.WriteLine("ADSS " + server.Url);
             Console.WriteLine("Press Enter to stop.");
-            Console.ReadLine();
+            if (Console.ReadLine() == null) // input at its end (a background job): runs until killed
+                System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
             server.Dispose();
             return 0;
         }

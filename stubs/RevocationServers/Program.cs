@@ -48,7 +48,8 @@ namespace RevocationServers
             }
 
             Console.WriteLine("Press Enter to stop.");
-            Console.ReadLine();
+            if (Console.ReadLine() == null) // input at its end (a background job): runs until killed
+                System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
             servers.ForEach(server => server.Dispose());
             return 0;
         }

@@ -13,7 +13,8 @@ namespace UpgradeServer
             UpgradeServer server = new UpgradeServer(args.Length > 0 ? args[0] : "99.0", args.Length > 1 ? int.Parse(args[1]) : 0).Start();
             Console.WriteLine("Upgrade service " + server.Url);
             Console.WriteLine("Press Enter to stop.");
-            Console.ReadLine();
+            if (Console.ReadLine() == null) // input at its end (a background job): runs until killed
+                System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
             server.Dispose();
             return 0;
         }
