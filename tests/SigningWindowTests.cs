@@ -231,6 +231,10 @@ namespace PDFSnS.Tests
             float[] position = reader.AcroFields.GetFieldPositions(name);
             Assert.True(position[3] - position[1] > 100, string.Join(",", position));
             Assert.True(child.PdfDocument.HasSignatures);
+            // The page shows the signature's appearance: a pixel in its rectangle is not white.
+            using (System.Drawing.Bitmap page = (System.Drawing.Bitmap)child.PDFRenderer.RenderPage(0))
+                Assert.Contains(Enumerable.Range((int)position[1], (int)(position[3] - position[1])),
+                    x => Enumerable.Range(page.Height - (int)position[4], (int)(position[4] - position[2])).Any(y => page.GetPixel(x, y).ToArgb() != -1));
         }
 
         [Fact]

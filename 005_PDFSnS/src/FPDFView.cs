@@ -38,6 +38,7 @@ namespace PDFSnS
 
         public static void FPDF_InitLibrary(IntPtr hInstance)
         {
+            Marshal.WriteInt32(_formInfo, 1);
             FPDF_InitLibrary();
         }
 
@@ -70,6 +71,10 @@ namespace PDFSnS
 
         public static void FPDF_CloseDocument(IntPtr document)
         {
+            IntPtr form;
+            lock (_pinned)
+                if (_forms.TryGetValue(document, out form) && _forms.Remove(document))
+                    FPDFDOC_ExitFormFillEnvironment(form);
             FPDF_CloseDocument_(document);
             GCHandle pin;
             lock (_pinned)
@@ -96,8 +101,18 @@ namespace PDFSnS
         [DllImport("pdfium")]
         public static extern int FPDF_GetPageSizeByIndex(IntPtr document, int page_index, out double width, out double height);
 
-        [DllImport("pdfium")]
-        public static extern IntPtr FPDF_LoadPage(IntPtr document, int page_index);
+        /// <summary>
+        /// Keeps the page's document, whose form layer draws the page's signature fields.
+        /// </summary>
+        public static IntPtr FPDF_LoadPage(IntPtr document, int page_index)
+        {
+            IntPtr page = FPDF_LoadPage_(document, page_index);
+            lock (_pinned) _pages[page] = document;
+            return page;
+        }
+
+        [DllImport("pdfium", EntryPoint = "FPDF_LoadPage")]
+        private static extern IntPtr FPDF_LoadPage_(IntPtr document, int page_index);
 
         [DllImport("pdfium")]
         public static extern void FPDF_ClosePage(IntPtr page);
@@ -161,8 +176,63 @@ namespace PDFSnS
         [DllImport("pdfium")]
         private static extern int FPDFBitmap_FillRect(IntPtr bitmap, int left, int top, int width, int height, uint color);
 
+        /// <summary>
+        /// PDFium leaves widget annotations to its form layer: with the annotations flag (1) that
+        /// layer draws the page's signature fields too. The other fields are hidden from it, as the
+        /// program shows them with its own controls.
+        /// </summary>
+        public static void FPDF_RenderPageBitmap(IntPtr bitmap, IntPtr page, int start_x, int start_y, int size_x, int size_y, int rotate, int flags)
+        {
+            FPDF_RenderPageBitmap_(bitmap, page, start_x, start_y, size_x, size_y, rotate, flags);
+            if ((flags & 1) == 0)
+                return;
+            IntPtr form;
+            lock (_pinned)
+                if (!_forms.TryGetValue(_pages[page], out form))
+                    _forms[_pages[page]] = form = FPDFDOC_InitFormFillEnvironment(_pages[page], _formInfo);
+            for (int i = 0; i < FPDFPage_GetAnnotCount(page); i++)
+            {
+                IntPtr annot = FPDFPage_GetAnnot(page, i);
+                int type = FPDFAnnot_GetFormFieldType(form, annot);
+                if (type > 0 && type != FPDF_FORMFIELD_SIGNATURE)
+                    FPDFAnnot_SetFlags(annot, FPDFAnnot_GetFlags(annot) | FPDF_ANNOT_FLAG_HIDDEN);
+                FPDFPage_CloseAnnot(annot);
+            }
+            FPDF_FFLDraw(form, bitmap, page, start_x, start_y, size_x, size_y, rotate, flags);
+        }
+
+        [DllImport("pdfium", EntryPoint = "FPDF_RenderPageBitmap")]
+        private static extern void FPDF_RenderPageBitmap_(IntPtr bitmap, IntPtr page, int start_x, int start_y, int size_x, int size_y, int rotate, int flags);
+
+        private const int FPDF_FORMFIELD_SIGNATURE = 7;
+        private const int FPDF_ANNOT_FLAG_HIDDEN = 2;
+
         [DllImport("pdfium")]
-        public static extern void FPDF_RenderPageBitmap(IntPtr bitmap, IntPtr page, int start_x, int start_y, int size_x, int size_y, int rotate, int flags);
+        private static extern IntPtr FPDFDOC_InitFormFillEnvironment(IntPtr document, IntPtr formInfo);
+
+        [DllImport("pdfium")]
+        private static extern void FPDFDOC_ExitFormFillEnvironment(IntPtr form);
+
+        [DllImport("pdfium")]
+        private static extern void FPDF_FFLDraw(IntPtr form, IntPtr bitmap, IntPtr page, int start_x, int start_y, int size_x, int size_y, int rotate, int flags);
+
+        [DllImport("pdfium")]
+        private static extern int FPDFPage_GetAnnotCount(IntPtr page);
+
+        [DllImport("pdfium")]
+        private static extern IntPtr FPDFPage_GetAnnot(IntPtr page, int index);
+
+        [DllImport("pdfium")]
+        private static extern void FPDFPage_CloseAnnot(IntPtr annot);
+
+        [DllImport("pdfium")]
+        private static extern int FPDFAnnot_GetFormFieldType(IntPtr form, IntPtr annot);
+
+        [DllImport("pdfium")]
+        private static extern int FPDFAnnot_GetFlags(IntPtr annot);
+
+        [DllImport("pdfium")]
+        private static extern int FPDFAnnot_SetFlags(IntPtr annot, int flags);
 
         [DllImport("pdfium")]
         public static extern IntPtr FPDFBitmap_GetBuffer(IntPtr bitmap);
@@ -195,5 +265,9 @@ namespace PDFSnS
         }
 
         private static readonly Dictionary<IntPtr, GCHandle> _pinned = new Dictionary<IntPtr, GCHandle>();
+        private static readonly Dictionary<IntPtr, IntPtr> _pages = new Dictionary<IntPtr, IntPtr>(), _forms = new Dictionary<IntPtr, IntPtr>();
+        // An FPDF_FORMFILLINFO without callbacks (zeros, more than its size; FPDF_InitLibrary sets
+        // its version, 1). PDFium reads it for as long as a form is open.
+        private static readonly IntPtr _formInfo = GCHandle.Alloc(new long[32], GCHandleType.Pinned).AddrOfPinnedObject();
     }
 }

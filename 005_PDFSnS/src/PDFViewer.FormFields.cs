@@ -64,8 +64,8 @@ namespace PDFSnS
         }
 
         /// <summary>
-        /// The document's fields on the page (the signature fields are shown by the signing part)
-        /// and the drawn ones not yet saved.
+        /// The document's fields on the page (a signed signature field is drawn with the page, a
+        /// blank one as its box) and the drawn ones not yet saved.
         /// </summary>
         private List<Control> PageFields(PanelEx page)
         {

@@ -371,8 +371,8 @@ namespace PDFSnS
         }
 
         /// <summary>
-        /// A signature was verified anew: the pages are drawn again (the signature fields on them
-        /// are drawn by the signature parts of the program).
+        /// A signature was verified anew: the pages are drawn again (the signature fields are drawn
+        /// with them).
         /// </summary>
         public void SignatureVerified(SignatureFieldProperties signature)
         {
