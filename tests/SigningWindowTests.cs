@@ -228,6 +228,10 @@ namespace PDFSnS.Tests
             string streams = string.Concat(Enumerable.Range(1, reader.XrefSize - 1).Select(reader.GetPdfObject).OfType<PrStream>().Select(s => Encoding.ASCII.GetString(PdfReader.GetStreamBytes(s))));
             Assert.Contains("Signing Date: " + DateTime.Now.ToString("yyyy-MM-dd"), streams);
             WaitFor(() => Field<ListView>(child, "lstSignatures").Items.Count == 2);
+            // The page shows the signature's appearance: a pixel in its rectangle is not white.
+            using (System.Drawing.Bitmap page = (System.Drawing.Bitmap)child.PDFRenderer.RenderPage(0))
+                Assert.Contains(Enumerable.Range((int)position[1], (int)(position[3] - position[1])),
+                    x => Enumerable.Range(page.Height - (int)position[4], (int)(position[4] - position[2])).Any(y => page.GetPixel(x, y).ToArgb() != -1));
         }
 
         [Fact]
