@@ -129,8 +129,10 @@ namespace PDFSnS.Tests
             _answers[typeof(PDFSnSAddSignatureFieldfrm)] = dialog =>
             {
                 ((PDFSnSAddSignatureFieldfrm)dialog).SignatureName = "TextBox1";
+                bool closing = false;
+                dialog.FormClosing += delegate { closing = true; };
                 Click(dialog, "btnOk");
-                error = Field<ErrorProvider>(dialog, "errSignatureFieldName").GetError(Field<TextBox>(dialog, "txtSignatureFieldName"));
+                error = closing ? "closed" : Field<ErrorProvider>(dialog, "errSignatureFieldName").GetError(Field<TextBox>(dialog, "txtSignatureFieldName"));
                 dialog.DialogResult = DialogResult.Cancel;
             };
 

@@ -97,7 +97,6 @@ namespace PDFSnS {
       // btnOk
       // 
       this.btnOk.AutoSize = true;
-      this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
       this.btnOk.Location = new System.Drawing.Point(124, 3);
       this.btnOk.Name = "btnOk";
       this.btnOk.Size = new System.Drawing.Size(75, 23);

@@ -200,10 +200,12 @@ namespace PDFSnS {
     }
 
     private void btnOk_Click(object sender, EventArgs e) {
-      // Clearing DialogResult keeps the dialog open, since btnOk carries OK. The steps below still
-      // run.
+      // OK closes the dialog only when the name is valid (btnOk carries no DialogResult, as Mono
+      // closes a modal dialog once it is set). The steps below still run.
       if (this.ValidateChildren(ValidationConstraints.TabStop) == false) {
         this.DialogResult = System.Windows.Forms.DialogResult.None;
+      } else {
+        this.DialogResult = System.Windows.Forms.DialogResult.OK;
       }
 
       if (this.IsPreffered) {
