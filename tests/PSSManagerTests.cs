@@ -66,12 +66,20 @@ namespace PDFSnS.Tests
                 if (found != null) return found;
                 Thread.Sleep(100);
             }
-            throw new TimeoutException(string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().FullName)));
+            throw new TimeoutException(string.Join(", ", Forms().Select(f => f.GetType().FullName)));
+        }
+
+        /// <summary>The open forms: a copy that met a change by the manager's threads is taken again.</summary>
+        private static List<Form> Forms()
+        {
+            while (true)
+                try { return Application.OpenForms.Cast<Form>().ToList(); }
+                catch (InvalidOperationException) { }
         }
 
         private static Form OpenForm(string typeName)
         {
-            return WaitFor(() => Application.OpenForms.Cast<Form>().ToList().FirstOrDefault(f => f.GetType().Name == typeName && f.IsHandleCreated));
+            return WaitFor(() => Forms().FirstOrDefault(f => f.GetType().Name == typeName && f.IsHandleCreated));
         }
 
         private static T Field<T>(object o, string name)
@@ -87,7 +95,7 @@ namespace PDFSnS.Tests
         private string CloseMessages()
         {
             string text = "";
-            foreach (Form message in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().Where(_closed.Add))
+            foreach (Form message in Forms().Where(f => f.GetType().Name == "MessageBoxForm").ToList().Where(_closed.Add))
             {
                 text += (string)message.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(message) + "|";
                 message.BeginInvoke((MethodInvoker)message.Close);
@@ -225,7 +233,7 @@ namespace PDFSnS.Tests
         public void Main_Sign_StopsAtTheLicenceCheckWithTheProgramsMessage_AndAMissingFileStoreDoesNothing()
         {
             Assert.True(Run(Path.Combine(_folder, "none.dat"), "2").Join(10000));
-            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.GetType().Name == "PSSManagerMainFormView");
+            Assert.DoesNotContain(Forms(), f => f.GetType().Name == "PSSManagerMainFormView");
 
             string[] pdfs;
             Thread run = Start("2", out pdfs);
@@ -283,7 +291,7 @@ namespace PDFSnS.Tests
             File.WriteAllLines(store, new[] { "2", files[0], files[1] });
             Thread run = Run(store, "128");
 
-            Form form = WaitFor(() => { CloseMessages(); return Application.OpenForms.Cast<Form>().ToList().FirstOrDefault(f => f is FileSigningForm && f.IsHandleCreated); });
+            Form form = WaitFor(() => { CloseMessages(); return Forms().FirstOrDefault(f => f is FileSigningForm && f.IsHandleCreated); });
             ComboBox signer = Field<ComboBox>(form, "cboSigner");
             // The form lists the files and the signers at its Load, which may come after its handle.
             WaitFor(() => (string)form.Invoke((Func<string>)(() => signer.Items.Contains(TestPki.SignerName) ? "listed" : null)));
@@ -294,7 +302,7 @@ namespace PDFSnS.Tests
             Form view = WaitFor(() =>
             {
                 text += CloseMessages();
-                return Application.OpenForms.Cast<Form>().Any(f => f is FileSigningForm) ? null : OpenForm("PSSManagerMainFormView");
+                return Forms().Any(f => f is FileSigningForm) ? null : OpenForm("PSSManagerMainFormView");
             });
             Button done = Field<Button>(view, "btnDone");
             WaitFor(() => (string)view.Invoke((Func<string>)(() => done.Enabled ? "enabled" : null)));
