@@ -51,6 +51,8 @@ namespace PDFSnS.Tests
                     ComboBox signer = Field<ComboBox>(dialog, "cboSigner");
                     signer.SelectedIndex = signer.Items.IndexOf(TestPki.SignerName);
                     Field<Button>(dialog, "btnSign").PerformClick();
+                    if (dialog.DialogResult != DialogResult.OK)
+                        dialog.DialogResult = DialogResult.Cancel;
                 }
                 else if (dialog is BatchPDFConverterForm)
                     Field<Button>(dialog, "btnConvert").PerformClick();
@@ -69,6 +71,8 @@ namespace PDFSnS.Tests
         {
             string file = Path.Combine(_dir, "data.txt");
             File.WriteAllText(file, "a plain file to sign");
+            // Kept by an earlier signing: the dialog comes with it selected and leaves the recipients to the dialog's rule.
+            PreferencesSingleton.Instance.Preferences.SigningSettings.Signer.DefaultSignerAlias.Value = TestPki.SignerName;
             using (FileSigningForm form = new FileSigningForm(NLog.LogManager.GetLogger("test")) { Files = new[] { file }, SignOperation = SigningOption.SignAndEncrypt })
                 Assert.Equal(DialogResult.OK, form.ShowDialog());
             Assert.DoesNotContain("a plain file", File.ReadAllText(file + ".sec"));

@@ -289,6 +289,8 @@ namespace PDFSnS.Tests
             File.WriteAllText(files[1], "<data/>");
             string store = Path.Combine(_folder, "FileStore.dat");
             File.WriteAllLines(store, new[] { "2", files[0], files[1] });
+            // Kept by an earlier signing; the recipients are left to the dialog.
+            PreferencesSingleton.Instance.Preferences.SigningSettings.Signer.DefaultSignerAlias.Value = TestPki.SignerName;
             Thread run = Run(store, "128");
 
             Form form = WaitFor(() => { CloseMessages(); return Forms().FirstOrDefault(f => f is FileSigningForm && f.IsHandleCreated); });

@@ -105,6 +105,7 @@ namespace PDFSnS
             }
             if (cboSigner.SelectedIndex < 0 && cboSigner.Items.Count > 0)
                 cboSigner.SelectedIndex = 0;
+            CheckSignerAsRecipient();
         }
 
         private static X509Certificate2Collection Certificates(StoreName name)
