@@ -51,6 +51,7 @@ namespace PDFSnS.Tests
                     ComboBox signer = Field<ComboBox>(dialog, "cboSigner");
                     signer.SelectedIndex = signer.Items.IndexOf(TestPki.SignerName);
                     Field<Button>(dialog, "btnSign").PerformClick();
+                    // A refused Sign leaves the dialog open: it is ended, so that the test fails instead of waiting.
                     if (dialog.DialogResult != DialogResult.OK)
                         dialog.DialogResult = DialogResult.Cancel;
                 }
