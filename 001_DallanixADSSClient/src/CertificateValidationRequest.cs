@@ -64,8 +64,8 @@ namespace Dallanix.ADSS.Client
         {
             String Soap;
             StreamWriter Out;
-            HttpWebResponse webResponse;
-            XmlTextReader reader;
+            HttpWebResponse webResponse = null;
+            XmlTextReader reader = null;
             XmlDocument document;
 
             try
@@ -150,6 +150,17 @@ namespace Dallanix.ADSS.Client
                 // exceptions thrown above, so callers see this message with the real cause as
                 // InnerException.
                 throw new Exception("Unable to send assembly request soap envelope.", ex);
+            }
+            finally
+            {
+                if (reader != null)
+                {
+                    reader.Close();
+                }
+                if (webResponse != null)
+                {
+                    webResponse.Close();
+                }
             }
         }
         /// <summary>
