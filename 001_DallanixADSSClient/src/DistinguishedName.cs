@@ -32,7 +32,7 @@ namespace Dallanix.ADSS.Client
         }
 
         /// <summary>
-        /// Parses parts separated by a comma and one following character, so "CN=A, O=B" gives CN/A
+        /// Parses parts separated by a comma and an optional following space, so "CN=A, O=B" gives CN/A
         /// and O/B. Each part must contain "="; the key ends at the first "=", so a value may hold
         /// more "=" signs. An empty string leaves the list empty.
         /// </summary>
@@ -58,8 +58,9 @@ namespace Dallanix.ADSS.Client
                 else
                 {
                     s = szDistinguishedName.Substring(0, nSplitPointer);
-                    // Drops the comma and the one character after it, normally a space.
-                    szDistinguishedName = szDistinguishedName.Substring(nSplitPointer + 2, szDistinguishedName.Length - nSplitPointer - 2);
+                    // Drops the comma and a single space after it, if present.
+                    int nSkip = (nSplitPointer + 1 < szDistinguishedName.Length && szDistinguishedName[nSplitPointer + 1] == ' ') ? 2 : 1;
+                    szDistinguishedName = szDistinguishedName.Substring(nSplitPointer + nSkip);
                     nSplitLength = szDistinguishedName.Length;
                 }
                 int nKeyValSpl;
