@@ -131,8 +131,15 @@ namespace Dallanix.ADSS.Client
 			
 			//	load document from xml text reader
 			System.Xml.XmlDocument _document = new System.Xml.XmlDocument(); 
-			_document.Load(reader);
-			HttpResponse.Close();
+			try
+			{
+				_document.Load(reader);
+			}
+			finally
+			{
+				reader.Close();
+				HttpResponse.Close();
+			}
 
 			// Whitespace is stripped so that ChildNodes index 1 is the Body; its first child is
 			// taken as the response element.
@@ -140,9 +147,8 @@ namespace Dallanix.ADSS.Client
 			SignatureAssemblyResponse response;
 			switch(name1)
 			{
-				// Send accepts both prefixed names. The ParseResponse overloads below match only
-				// the bare "AssemblyResponse", so a prefixed reply that Send accepts is reported
-				// there as unknown.
+				// Send accepts both prefixed names. The ParseResponse overloads below accept
+				// these as well as the bare "AssemblyResponse".
 				case "ns4:AssemblyResponse":
 				case "ns2:AssemblyResponse":
 				{		
@@ -172,9 +178,10 @@ namespace Dallanix.ADSS.Client
 			SignatureAssemblyResponse response;
 			switch(name1)
 			{
-				// This compares the full Name, prefix included, so it matches only an unprefixed
-				// element.
+				// This compares the full Name, prefix included, so each accepted prefix is listed.
 				case "AssemblyResponse":
+				case "ns4:AssemblyResponse":
+				case "ns2:AssemblyResponse":
 				{
 					response = new SignatureAssemblyResponse(_document);
 					return response;
@@ -208,6 +215,8 @@ namespace Dallanix.ADSS.Client
 			switch(name1)
 			{
 				case "AssemblyResponse":
+				case "ns4:AssemblyResponse":
+				case "ns2:AssemblyResponse":
 				{
 					response = new SignatureAssemblyResponse(_document);
 					return response;
@@ -238,6 +247,8 @@ namespace Dallanix.ADSS.Client
 			switch(name1)
 			{
 				case "AssemblyResponse":
+				case "ns4:AssemblyResponse":
+				case "ns2:AssemblyResponse":
 				{
 					_response = new SignatureAssemblyResponse(_document);
 					return _response;
