@@ -142,13 +142,19 @@ namespace Dallanix.ADSS.Client
 			if(res == null)
 				throw new SigningException("Unable to send assembly request soap envelope.");
 			
-			XmlTextReader reader = new XmlTextReader(res.GetResponseStream());
-			reader.XmlResolver = null;
-			//Handle blank spaces
-			reader.WhitespaceHandling = WhitespaceHandling.None;
 			XmlDocument assemblyResponse = new XmlDocument();
-			assemblyResponse.Load(reader);
-			res.Close();
+			try
+			{
+				XmlTextReader reader = new XmlTextReader(res.GetResponseStream());
+				reader.XmlResolver = null;
+				//Handle blank spaces
+				reader.WhitespaceHandling = WhitespaceHandling.None;
+				assemblyResponse.Load(reader);
+			}
+			finally
+			{
+				res.Close();
+			}
 
 			// Takes the first child of the second child of the envelope root, which assumes the
 			// Header comes before the Body with no whitespace nodes between them. Any other layout
