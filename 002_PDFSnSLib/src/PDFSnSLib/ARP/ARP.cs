@@ -37,9 +37,11 @@ namespace PDFSnSLib.ARP
                     ARPRequest AVPRequest = new DetailedRevocationRequest("PDF Sign&Seal", RevArgs.TargetCert, RevArgs.IssuerCert);
                     RevArgs.Logger.Info("Connecting to ARP server: " + ARPServerInfoItem.HostName + ":" + ARPServerInfoItem.Port + "for " + RevArgs.TargetCert.GetNameInfo(X509NameType.SimpleName, false));
 
-                    // The as-cast gives null if the server returns another response type, and the
-                    // next field read would then throw outside the caught exception types.
+                    // The as-cast gives null if the server returns another response type, which is
+                    // then handled as an IO failure so the next server is tried.
                     DetailedRevocationResponse DetailedRevocationResponse = ARPClient.SendRequest(AVPRequest) as DetailedRevocationResponse;
+                    if (DetailedRevocationResponse == null)
+                        throw new IOException("Unexpected response type from ARP server.");
                     RevArgs.Logger.Info("Successfully received revocation details from ARP server.");
                     RevArgs.Logger.Info("Populating revocation details of " + RevArgs.TargetCert.GetNameInfo(X509NameType.SimpleName, false));
                     RevDetail.RevStatus = DetailedRevocationResponse.CertificateStatus;
