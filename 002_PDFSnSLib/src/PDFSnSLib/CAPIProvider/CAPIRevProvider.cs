@@ -62,7 +62,8 @@ namespace PDFSnSLib.CAPIProvider
                         break;
                     //our cert is revoked, RevocationReason available.
                     case 0x80092010:
-                        // RevStatus is left at its default in this branch; only the reason is set.
+                        // Both the status and the reason are set in this branch.
+                        RevocationDetail.RevStatus = RevocationStatus.Revoked;
                         RevocationDetail.RevocationReason = (RevocationReason)status.dwReason;
                         break;
                     //our revocation check has failed.Reasons may vary from nework error to certificate profile issues
