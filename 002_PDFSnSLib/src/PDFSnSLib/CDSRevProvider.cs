@@ -97,9 +97,8 @@ namespace PDFSnSLib
                 rArgs.IssuerCert = (currentPosition + 1 == responderChain.Count) ? responderChain[currentPosition] : responderChain[currentPosition + 1];
 
                 RevocationDetail responderCertrevDetail = CheckRevocation(rArgs);
-                // Only NotSet stops the walk. A Revoked or Unknown responder certificate does not
-                // make this return false.
-                if (responderCertrevDetail.RevStatus == RevocationStatus.NotSet)
+                // Any status other than Good stops the walk and makes this return false.
+                if (responderCertrevDetail.RevStatus != RevocationStatus.Good)
                 {
                     //no proper response received
                     return false;
@@ -355,9 +354,9 @@ namespace PDFSnSLib
                 revArgs.Logger.Debug("Error occurred while checking revocation", ex);
             }
 
-            // A null detail from an exception in the cache lookup skips the CDP download and
-            // returns null. Only an explicit NotSet falls through to the download.
-            if (revDetail != null && revDetail.RevStatus == RevocationStatus.NotSet)
+            // A null detail from an exception in the cache lookup, or an explicit NotSet, falls
+            // through to the download.
+            if (revDetail == null || revDetail.RevStatus == RevocationStatus.NotSet)
             {
                 revArgs.Logger.Info("----------------------------------------------");
                 revArgs.Logger.Info("Checking CDP", true);
