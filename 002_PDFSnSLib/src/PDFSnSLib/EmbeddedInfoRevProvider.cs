@@ -291,9 +291,9 @@ namespace PDFSnSLib
                 // responses and CRLs, so the responder is looked up in the same document data.
                 RevocationDetail responderCertrevDetail = CheckRevocation(rArgs);
 
-                // Only NotSet counts as failure. A Revoked or Unknown result for a responder
-                // certificate still lets the walk go on.
-                if(responderCertrevDetail.RevStatus == RevocationStatus.NotSet)
+                // Any status other than Good counts as failure, so a Revoked, Unknown or NotSet
+                // result for a responder certificate ends the walk.
+                if(responderCertrevDetail.RevStatus != RevocationStatus.Good)
                 {
                     //no proper response received
                     return false;
