@@ -125,6 +125,10 @@ namespace PDFSnSLib
         internal static List<X509Certificate2> ValidateResponseSignature(Org.BouncyCastle.Ocsp.BasicOcspResp basicResponse, Org.BouncyCastle.Utilities.Date.DateTimeObject verificationTime, NLog.Logger logger, out Org.BouncyCastle.X509.X509Certificate responderCert)
         {
             responderCert = Utils.GetResponderCert(basicResponse);
+            if (!basicResponse.Verify(responderCert.GetPublicKey()))
+            {
+                throw new OCSPValidationException("OCSP response signature is not valid.");
+            }
             X509Certificate2 x509ResponderCert = new X509Certificate2(responderCert.GetEncoded());
             List<X509Certificate2> others = new List<X509Certificate2>();
             foreach (Org.BouncyCastle.X509.X509Certificate retCert in basicResponse.GetCerts())
