@@ -14,11 +14,10 @@ namespace PDFSnSLib
 
         public OtherRevVals(Asn1Sequence seq)
         {
-            // Expects at least two elements and casts strictly. A wrong element type throws
-            // InvalidCastException, and a value that is not an octet string is rejected even
-            // though the field accepts any Asn1Encodable.
+            // Expects at least two elements and casts the type strictly. A wrong type element throws
+            // InvalidCastException, and the value is kept as any Asn1Encodable.
             _otherRevValType = (DerObjectIdentifier)seq[0];
-            _otherRevVals = (Asn1OctetString)seq[1];
+            _otherRevVals = seq[1];
         }
         public static OtherRevVals GetInstance(
             object obj)
