@@ -276,7 +276,7 @@ namespace PDFSnSLib
                 foreach (PdfIndirectReference reference in annots.ArrayList)
                 {
                     PdfDictionary annotationDic = (PdfDictionary)PdfReader.GetPdfObject(reference);
-                    if (!PdfName.ANNOT.Equals(annotationDic.Get(PdfName.TYPE))) continue;
+                    if (annotationDic.Get(PdfName.TYPE) != null && !PdfName.ANNOT.Equals(annotationDic.Get(PdfName.TYPE))) continue;
 
                     // The subtype name prints with a leading slash, so "/Text" becomes "Text".
                     // Other subtypes skip the rest of the loop body, so curAnnotation is always
@@ -374,7 +374,7 @@ namespace PDFSnSLib
                        pdpdfname.Equals(PdfName.FILEATTACHMENT))
                     {
                         PdfString name = (PdfString)pd.Get(PdfName.NM);
-                        if (name.ToUnicodeString().Equals(annotation.Name))
+                        if (name != null && name.ToUnicodeString().Equals(annotation.Name))
                         {
                             iTextSharp.text.pdf.PdfAnnotation annot = new iTextSharp.text.pdf.PdfAnnotation(pd);
                             // Every matched subtype, including FileAttachment, is cast to
