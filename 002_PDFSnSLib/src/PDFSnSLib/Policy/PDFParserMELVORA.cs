@@ -153,7 +153,7 @@ namespace PDFSnSLib.Policy
 			m_byteArrInputDoc = ReadStream(a_is);
 
 			// Initialize PDF reader
-			m_objPdfReader = new PdfReader(a_is);
+			m_objPdfReader = new PdfReader(m_byteArrInputDoc);
             // Initialize PDF AcroField
             m_objAcroFields = m_objPdfReader.AcroFields;
 		}
@@ -1045,6 +1045,8 @@ namespace PDFSnSLib.Policy
                                         m_listAttachments.Add(objFileAtt);
                                         //Remove attachment from the document
                                         PdfReader.KillDirect(refi);
+                                    } catch (Exception) {
+                                        //Not a readable PDF document, so it is not listed
                                     } finally {
                                         if (objAttachmentReader != null) {
                                             objAttachmentReader.Close();
