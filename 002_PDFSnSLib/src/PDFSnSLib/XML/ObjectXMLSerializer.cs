@@ -57,7 +57,7 @@ namespace PDFSnSLib.XML
 		{
 			TextWriter writer = null;
 			if (isolatedStorageFile != null)
-				writer = new StreamWriter(new IsolatedStorageFileStream(fileName, FileMode.OpenOrCreate, isolatedStorageFile	), Encoding.Unicode);
+				writer = new StreamWriter(new IsolatedStorageFileStream(fileName, FileMode.Create, isolatedStorageFile	), Encoding.Unicode);
 			
 			else
 				writer = new StreamWriter(fileName, false, Encoding.Unicode);
