@@ -106,8 +106,8 @@ namespace ContextMenuConfigInstaller
             StreamReader streamReader = null;
             try
             {
-                // Any read error is swallowed, so a broken file gives an empty or partial
-                // dictionary and the run continues.
+                // Any read error is passed on to the caller, so a broken file is not
+                // rewritten from a partial dictionary.
                 fileStream = new FileStream(configFileName, FileMode.OpenOrCreate, FileAccess.ReadWrite);
                 streamReader = new StreamReader(fileStream);
                 _properties = new Dictionary<string, string>();
@@ -118,18 +118,19 @@ namespace ContextMenuConfigInstaller
                     line = streamReader.ReadLine();
                     if (!string.IsNullOrEmpty(line))
                     {
-                        // Only the text before the second '=' is kept, so "a=b=c" is stored as a
-                        // -> b; a duplicate key makes Add throw, which ends loading at that line.
-                        string[] pair = line.Split('=');
+                        // Only the first '=' separates key from value, so "a=b=c" is stored as a
+                        // -> b=c; a duplicate key keeps the later value.
+                        string[] pair = line.Split(new char[] { '=' }, 2);
                         if (pair.Length > 1 && !string.IsNullOrEmpty(pair[0]) && !string.IsNullOrEmpty(pair[1]))
                         {
-                            _properties.Add(pair[0], pair[1]);
+                            _properties[pair[0]] = pair[1];
                         }
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                throw new Exception("Loading existing settings failed." + ex.Message, ex);
             }
             finally
             {
