@@ -79,7 +79,7 @@ namespace ColorpilotHandler {
                 int idx = fileName.IndexOf(prefix[i], 0);
 
                 if (idx >= 0) {
-                    fileName = fileName.Substring(fileName.Length - prefix[i].Length);
+                    _sourceFileName = fileName.Substring(idx + prefix[i].Length);
                     return;
                 }
             }
