@@ -86,9 +86,10 @@ namespace ColorpilotHandler {
 				NamedPipeWrapper pipeWrapper = new NamedPipeWrapper();
 
 				// Renames the PDF after the source document before it is reported over the pipe or
-				// handed to the manager. With a failed conversion the path is null, so this throws
-				// and the outer catch logs it.
-				_applyDefaultNameSettings(response);
+				// handed to the manager. With a failed conversion the path is null, so this is skipped.
+				if(response.ConversionStatus) {
+					_applyDefaultNameSettings(response);
+				}
 
 				_logger.Info("after def name settings, PdfFile: " + response.PdfFilePath);
 
@@ -96,7 +97,7 @@ namespace ColorpilotHandler {
 				// normal File > Print and the manager has to be started here.
 				if(!pipeWrapper.SendConversionStateToManager(response)) {
 					_logger.Info("No pipe listening, this means call is from File->Print");
-					if(_applyFilePrintNameSettings(response)) {
+					if(response.ConversionStatus && _applyFilePrintNameSettings(response)) {
 						_logger.Info("After FilePrint Name settings: PdfFile: " + response.PdfFilePath);
 						_sendFileToPSSManager(response);
 						_logger.Info("PSS Manager called with converted PDF file.");	
