@@ -467,8 +467,10 @@ namespace PDFSnS
                 return;
             }
 
-            // Up, Down and Remove change only the settings list and reload the display. The file
-            // is rewritten at the next SaveContextMenuTabValues call.
+            // Up, Down and Remove first copy the list box into the settings, then change the
+            // settings list and reload the display. The file keeps the earlier order until the
+            // next SaveContextMenuTabValues call.
+            SaveContextMenuTabValues();
             PDFSnS.XML.ContextMenuItem tempItemCurrent = _contextMenuSettings.AllItems[index];
             PDFSnS.XML.ContextMenuItem tempItemUp = _contextMenuSettings.AllItems[index - 1];
 
@@ -504,6 +506,7 @@ namespace PDFSnS
                 return;
             }
 
+            SaveContextMenuTabValues();
             PDFSnS.XML.ContextMenuItem tempItemCurrent = _contextMenuSettings.AllItems[index];
             PDFSnS.XML.ContextMenuItem tempItemDown = _contextMenuSettings.AllItems[index + 1];
 
@@ -530,6 +533,7 @@ namespace PDFSnS
             int index = chklstContextMenu.SelectedIndex;
             if (index != -1)
             {
+                SaveContextMenuTabValues();
                 _contextMenuSettings.AllItems.RemoveAt(index);
 
                 LoadContextMenuSettingsTab();
