@@ -25,6 +25,7 @@ namespace PDFSnS
         private bool _show_Add_Test_Cert = true;
         private Size displaySize;
         private Point displayLocation;
+        private bool _recovering;
 
 
         public Size DisplaySize
@@ -153,9 +154,12 @@ namespace PDFSnS
             }
             catch (Exception)
             {
-                // Any read or parse error replaces AppSettings.xml with the backup and parses
-                // again, and values read before the error stay set.
-                ReCoverAppSettings();
+                // A read or parse error outside a restore replaces AppSettings.xml with the backup
+                // and parses again, and values read before the error stay set.
+                if (!_recovering)
+                {
+                    ReCoverAppSettings();
+                }
             }
 
         }
@@ -219,7 +223,7 @@ namespace PDFSnS
 
         /// <summary>
         /// This reparses the restored file itself rather than the path first passed in, and a bad
-        /// backup makes it call itself again.
+        /// backup is not restored again.
         /// </summary>
         private void ReCoverAppSettings()
         {
@@ -237,7 +241,15 @@ namespace PDFSnS
             // Overwrites the current settings file.
             File.Copy(backFile, configurationFile, true);
 
-            this.ParseAppSettings(configurationFile);
+            _recovering = true;
+            try
+            {
+                this.ParseAppSettings(configurationFile);
+            }
+            finally
+            {
+                _recovering = false;
+            }
         }
     }
 
