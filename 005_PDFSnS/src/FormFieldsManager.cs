@@ -242,6 +242,7 @@ namespace PDFSnS
             {
                 if (_txtBoxs == null)
                 {
+                    _controlsCount++;
                     return;
                 }
                 pn = ((TextBoxControl)field).PageNumber;
@@ -254,6 +255,7 @@ namespace PDFSnS
             {
                 if (_listBoxs == null)
                 {
+                    _controlsCount++;
                     return;
                 }
                 pn = ((ListBoxControl)field).PageNumber;
@@ -265,6 +267,7 @@ namespace PDFSnS
             {
                 if (_buttons == null)
                 {
+                    _controlsCount++;
                     return;
                 }
                 pn = ((ButtonControl)field).PageNumber;
@@ -276,6 +279,7 @@ namespace PDFSnS
             {
                 if (_comboBoxs == null)
                 {
+                    _controlsCount++;
                     return;
                 }
                 pn = ((ComboBoxControl)field).PageNumber;
@@ -287,6 +291,7 @@ namespace PDFSnS
             {
                 if (_checkBoxs == null)
                 {
+                    _controlsCount++;
                     return;
                 }
                 pn = ((CheckBoxControl)field).PageNumber;
@@ -298,6 +303,7 @@ namespace PDFSnS
             {
                 if (_radioButtons == null)
                 {
+                    _controlsCount++;
                     return;
                 }
                 pn = ((RadioButtonControl)field).PageNumber;
@@ -309,6 +315,7 @@ namespace PDFSnS
             {
                 if (_blankFields == null)
                 {
+                    _controlsCount++;
                     return;
                 }
                 pn = ((BlankSignatureControl)field).PageNumber;
@@ -432,6 +439,7 @@ namespace PDFSnS
                     List<TextBoxAdapter> ta = _txtBoxs[p];
                     PDFFormFieldsManager.AddTextFields(ref pdfBytes, credentials, ta, embed);
                 }
+                _txtBoxs = null;
             }
             if (_buttons != null)
             {
@@ -440,6 +448,7 @@ namespace PDFSnS
                     List<ButtonAdapter> ta = _buttons[p];
                     PDFFormFieldsManager.AddButtonFields(ref pdfBytes, credentials, ta, embed);
                 }
+                _buttons = null;
             }
             if (_checkBoxs != null)
             {
@@ -448,6 +457,7 @@ namespace PDFSnS
                     List<CheckBoxAdapter> ta = _checkBoxs[p];
                     PDFFormFieldsManager.AddCheckBoxFields(ref pdfBytes, credentials, ta, embed);
                 }
+                _checkBoxs = null;
             }
             if (_radioButtons != null)
             {
@@ -456,6 +466,7 @@ namespace PDFSnS
                     List<RadioButtonAdapter> ta = _radioButtons[p];
                     PDFFormFieldsManager.AddRadioButtonFields(ref pdfBytes, credentials, ta, embed);
                 }
+                _radioButtons = null;
             }
             if (_comboBoxs != null)
             {
@@ -464,6 +475,7 @@ namespace PDFSnS
                     List<ComboBoxAdapter> ta = _comboBoxs[p];
                     PDFFormFieldsManager.AddComboBoxFields(ref pdfBytes, credentials, ta, embed);
                 }
+                _comboBoxs = null;
             }
             if (_listBoxs != null)
             {
@@ -472,6 +484,7 @@ namespace PDFSnS
                     List<ListBoxAdapter> ta = _listBoxs[p];
                     PDFFormFieldsManager.AddListBoxFields(ref pdfBytes, credentials, ta, embed);
                 }
+                _listBoxs = null;
             }
             if (_blankFields != null)
             {
@@ -493,8 +506,8 @@ namespace PDFSnS
                         }
                     }
                 }
-                // Only the signature collection is cleared in this overload. The typed field
-                // collections above are left as they are.
+                // The signature collection is cleared here, like the typed field collections
+                // above.
                 _blankFields = null;
             }
             _fields = null;
