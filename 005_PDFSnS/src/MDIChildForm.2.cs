@@ -391,7 +391,7 @@ namespace PDFSnS
             }
             _logger.Debug("Starting signing operation on file: " + InputPath);
             PSSOperationsParam operationParam =
-                new PSSOperationsParam(PSSOperation.CreateEmptySigField, InputPath, OutputPath, policy);
+                new PSSOperationsParam(PSSOperation.Sign, InputPath, OutputPath, policy);
             try
             {
                 // RunWorkerAsync throws InvalidOperationException when the worker is already busy.
