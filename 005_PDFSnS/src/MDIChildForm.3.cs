@@ -244,8 +244,10 @@ namespace PDFSnS
                 pnlPDFViewer.ShowDocument();
             }
 
-            // This reopen step runs after both success and caught failure. On failure OutputPath
-            // may be the target of an operation that did not finish.
+            if (!bFlag)
+                return false;
+
+            // This reopen step runs only after the operation succeeded.
             if (mechanism == SealingSettingsMechanism.CERTIFICATE_BASED)
             {
                 X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
@@ -580,13 +582,15 @@ namespace PDFSnS
                 pnlPDFViewer.ShowDocument();
             }
 
+            if (!bFlag)
+                return false;
 
-            // With auto-close on, the form closes and true is returned here, before the sealed
+            // With auto-close on, the form closes and the result is returned here, before the sealed
             // file is reopened.
             if (PreferencesSingleton.Instance.Preferences.MiscSettings.AutoCloseFile)
             {
                 Close();
-                return true;
+                return bFlag;
             }
             
             // A certificate-sealed output can be reopened only if the current user holds the
