@@ -126,11 +126,11 @@ namespace PDFSnS
         }
 
         /// <summary>
-        /// SelectedItems[0] throws if nothing is selected. The null check never catches that case.
+        /// Does nothing if no signature is selected.
         /// </summary>
         protected void lstSignature_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            ListViewItem item = lstSignatures.SelectedItems[0];
+            ListViewItem item = lstSignatures.SelectedItems.Count > 0 ? lstSignatures.SelectedItems[0] : null;
 
             if (item == null)
             {
