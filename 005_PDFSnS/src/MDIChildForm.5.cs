@@ -103,8 +103,10 @@ namespace PDFSnS
                 // That exception is caught below, so a second delete does not start a second run.
                 this.deleteAnnotationWorker.RunWorkerAsync(annotation);
             }
-            catch (InvalidOperationException)
+            catch (InvalidOperationException ex)
             {
+                _logger.Warn("DeleteAnnotation not started: " + ex.Message);
+                return;
             }
 
             // The modal progress dialog is shown only after the worker has started.
@@ -283,6 +285,7 @@ namespace PDFSnS
                                 + string.Format("{0:00}", i + 1) + ".jpg");
                             _logger.Info("Saving image file: " + sOutFilePath);
                             imageSrc.Save(sOutFilePath, ImageFormat.Jpeg);
+                            imageSrc.Dispose();
 
                             worker.ReportProgress(i + 1);
                         }
