@@ -500,7 +500,7 @@ namespace PDFSnS
         if (activeDoc == null)
           return;
 
-        activeDoc.zoomFactor -= 25;
+        activeDoc.zoomFactor = Math.Max(activeDoc.zoomFactor - 25, -90);
         sbZoomSlider.Text = activeDoc.zoomFactor + 100 + " %";
         sbZoomSlider.Value = (int)activeDoc.zoomFactor + 100;
       }
@@ -510,7 +510,7 @@ namespace PDFSnS
         if (activeDoc == null)
           return;
 
-        activeDoc.zoomFactor -= 25;
+        activeDoc.zoomFactor = Math.Max(activeDoc.zoomFactor - 25, -90);
         sbZoomSlider.Text = activeDoc.zoomFactor + 100 + " %";
         sbZoomSlider.Value = (int)activeDoc.zoomFactor + 100;
       }
