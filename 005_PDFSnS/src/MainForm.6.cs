@@ -711,8 +711,9 @@ namespace PDFSnS
                 else
                 {
                     // A relative default destination is resolved against the folder of the open
-                    // document. This branch needs activeChild.Tag to be non-null.
-                    saveFile.InitialDirectory = PDFSnSBizRules.PDFUtils.GetCompleteAbsolutePath(Path.GetDirectoryName(activeChild.Tag.ToString()), PDFSnSBizRules.PreferencesSingleton.Instance.Preferences.FileSettings.DefaultDestDir.Value);
+                    // document. It is applied only when activeChild.Tag is set.
+                    if (activeChild.Tag != null)
+                        saveFile.InitialDirectory = PDFSnSBizRules.PDFUtils.GetCompleteAbsolutePath(Path.GetDirectoryName(activeChild.Tag.ToString()), PDFSnSBizRules.PreferencesSingleton.Instance.Preferences.FileSettings.DefaultDestDir.Value);
                 }
             }
             else
