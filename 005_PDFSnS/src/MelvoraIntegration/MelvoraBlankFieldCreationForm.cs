@@ -243,7 +243,7 @@ namespace PDFSnS.MelvoraIntegration
         private void btnAddContact_Click(object sender, System.EventArgs e)
         {
             MelvoraAddContactForm addContactForm = new MelvoraAddContactForm();
-            if (addContactForm.ShowDialog() == DialogResult.OK)
+            if (_melvoraCollabInfoMananger != null && addContactForm.ShowDialog() == DialogResult.OK)
             {
                 // New contacts join no group. A false result is reported as an email that already
                 // exists.
@@ -290,7 +290,7 @@ namespace PDFSnS.MelvoraIntegration
         {
             // An existing field with several signers blocks every new field, before any count is
             // made.
-            if (this._melvoraCollabInfoMananger.MultipleContactsAssignedFieldPresent())
+            if (this._melvoraCollabInfoMananger != null && this._melvoraCollabInfoMananger.MultipleContactsAssignedFieldPresent())
             {
                 MessageBox.Show(PLM["MELVORA_BLNK_FLD_CREAT_MSG_BFLD_CREATION_ERR"], PDFSnSUtils.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
@@ -309,7 +309,7 @@ namespace PDFSnS.MelvoraIntegration
             }
             else if (this.tabMain.SelectedTab == this.tabPageGroups)
             {
-                if (atvGroups.SelectedIndex >= 0)
+                if (GetSelectedGroupIndex() >= 0)
                 {
                     selectedCount++;
                 }
