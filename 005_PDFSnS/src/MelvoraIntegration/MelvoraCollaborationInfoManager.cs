@@ -568,9 +568,12 @@ namespace PDFSnS.MelvoraIntegration
             {
                 //remove the entry from blankfields list
                 this._blankFieldsList.Remove(blankfieldName);
+                this._blankFieldsModified = true;
 
-                // Only the contact mapping is cleaned up. A group mapping for the field, and the
-                // change flags, are left as they are.
+                if (this._blankFieldGroupsMapping != null)
+                    this._blankFieldGroupsMapping.Remove(blankfieldName);
+
+                // The contact mapping is cleaned up below.
                 if (this._blankFieldContactsList.ContainsKey(blankfieldName))
                 {
                     //and also from the contact list map of blankfields.
@@ -868,7 +871,7 @@ namespace PDFSnS.MelvoraIntegration
 
                 //found the currentSigner and also the required blank field
                 //check if the blankField is associated with the given sgner.
-                List<int> indices = _blankFieldContactsList[fieldName];
+                List<int> indices = _blankFieldContactsList.ContainsKey(fieldName) ? _blankFieldContactsList[fieldName] : null;
                 if (indices == null || indices.Count <= 0 || !indices.Contains(index))
                 {
                     return CanSignFieldEnum.MappingNotPresent;
@@ -939,9 +942,9 @@ namespace PDFSnS.MelvoraIntegration
             {
                 foreach (MelvoraContact ac in contacts)
                 {
-                    // Despite the method name, this collects each contact's Name. An unknown field
+                    // This collects each contact's email address. An unknown field
                     // gives an empty list, not null.
-                    emailAddresses.Add(ac.Name);
+                    emailAddresses.Add(ac.EmailAddress);
                 }
             }
 
