@@ -172,10 +172,15 @@ namespace PDFSnS.MelvoraIntegration.MelvoraTransactions
                 }
                 signComposer.Send();
             }
-            catch (Exception)
+            catch (Exception x)
             {
-                // A send failure returns silently, leaving the result flags and signed bytes from
-                // any earlier run in place.
+                // A send failure is logged and clears the result flags, signed bytes and response
+                // from any earlier run.
+                _logger.DebugException("Failed to send Sign request. Exception: " + x.Message, x);
+                _response = null;
+                _signedPdfBytes = null;
+                _resultMajor = false;
+                _resultMinor = false;
                 return;
             }
 
