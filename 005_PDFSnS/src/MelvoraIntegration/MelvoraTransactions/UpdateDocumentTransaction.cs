@@ -151,9 +151,13 @@ namespace PDFSnS.MelvoraIntegration.MelvoraTransactions
 
                 multipartComposer.Send();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Send failures are dropped without logging; the result flags keep their defaults.
+                // Send failures are logged and reported through the result flags and ErrorDescription.
+                _logger.Debug("Failed to send Update request. Exception: " + ex.Message + Environment.NewLine + ex.StackTrace);
+                this._resultMajor = false;
+                this._resultMinor = false;
+                this._errorDescription = ex.Message;
                 return;
             }
 
