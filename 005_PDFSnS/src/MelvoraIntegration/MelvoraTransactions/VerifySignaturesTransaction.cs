@@ -77,7 +77,7 @@ namespace PDFSnS.MelvoraIntegration.MelvoraTransactions
             else
             {
                 // In sync mode the handlers are called directly with null args, so DoWork cannot
-                // record a result and any failure is swallowed.
+                // record a result and a failure shows only in the success flag.
                 signaturesVerificationManager_Dowork(null, null);
                 // The completion callback runs even after a failure, so the listener must check
                 // the success flags and not assume results exist.
@@ -100,6 +100,7 @@ namespace PDFSnS.MelvoraIntegration.MelvoraTransactions
             }
             catch (Exception)
             {
+                this._resultMajor = false;
                 // e is null in the synchronous path, so only the background worker run gets the
                 // failed marker.
                 if (e != null)
