@@ -119,6 +119,7 @@ namespace PDFSnS {
     }
 
     private void GetSelectedPage() {
+      this._SelectedPageNumber = new List<int>();
       ListBox.SelectedObjectCollection objsColl = this.lstSelectedPages.SelectedItems;
       // SelectedItems comes in index order, so First, Last or All (indices 0 to 2) is met before
       // any single page and wins. Any pages chosen alongside it are ignored.
