@@ -104,7 +104,9 @@ namespace PDFSnS.PreferedSigAppearance
         /// <param name="dateObject"></param>
         public DateObject(TextObject dateObject) : base(dateObject)
         {
-
+            DateObject source = dateObject as DateObject;
+            if (source != null)
+                DateType = source.DateType;
         }
 
         public DateObject(Field field)
