@@ -64,12 +64,14 @@ namespace PDFSnS.PreferedSigAppearance
         public ReasonObject(TextObject reasonObject)
             : base(reasonObject)
         {
+            Value = reasonObject.Value;
             Text = reasonObject.Value;
         }
 
         public ReasonObject()
         {
             Value = "I am approving this document";
+            Text = Value;
             // Repaints the control so the default reason is visible right away.
             base.Control.Invalidate();
         }
