@@ -274,6 +274,7 @@ namespace PDFSnS
                     // Valid or there are none, the label ends up empty.
                     PolicyCheckingResult policyCheckingResult = PolicyCheckingResult.Successful;
 
+                    if (signer.PolicyCheckingResults != null)
                     foreach (PolicyCheckingResult result in signer.PolicyCheckingResults)
                     {
                         if (result != PolicyCheckingResult.Successful)
