@@ -130,7 +130,10 @@ namespace PDFSnS
             else
             {
                 FileStream fs = new FileStream(stamp.ImageFile, FileMode.Open, FileAccess.Read);
-                img = this._annotation.CustomStampImage = Image.FromStream(fs);
+                using (Image source = Image.FromStream(fs))
+                {
+                    img = this._annotation.CustomStampImage = new Bitmap(source);
+                }
                 fs.Close();
             }
             this.Cursor = new Cursor(GetType(), "arrow.cur");
@@ -143,9 +146,15 @@ namespace PDFSnS
 
             PopupNote.Location = new Point(this.Location.X, this.Location.Y + this.Size.Height);
              this._annotation.BackColor = PopupNote.BackColor;
-             // These are still control coordinates; the location and size handlers convert them
-             // once the control sits on a page panel.
+             // Control coordinates are stored first and converted to page coordinates when the
+             // control already sits on a page panel; otherwise the location and size handlers
+             // convert them once it does.
              this._annotation.Bounds = this.Bounds;
+             PanelEx pagePanel = this.Parent as PanelEx;
+             if (pagePanel != null && pagePanel.Parent is PDFViewer)
+             {
+                 this._annotation.Bounds = PDFSnSUtils.GetBoundsAccordingToZoomFactor(this.Bounds, ((PDFViewer)pagePanel.Parent)._defaultRectPages[(int)pagePanel.Tag], pagePanel);
+             }
         }
 
         protected override void OnPaint(PaintEventArgs e)
