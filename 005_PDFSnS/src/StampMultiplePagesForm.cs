@@ -504,6 +504,10 @@ namespace PDFSnS
             {
                 throw new InvalidOperationException(string.Format("Page number {0} is greater than page number {1} in page range '{2}'", start, end, pageNo));
             }
+            if (pdfDocument != null && end > pdfDocument.NumberOfPages)
+            {
+                throw new InvalidOperationException(string.Format("Page number {0} is greater than the number of pages ({1}) in page range '{2}'", end, pdfDocument.NumberOfPages, pageNo));
+            }
             // Count includes both ends, e.g. "5-7" gives start 5 and count 3, so pages 5,6,7.
             // "4-4" gives the single page 4.
             pageNumbers.AddRange(GetRange(start, end - start + 1));
