@@ -75,7 +75,7 @@ namespace PSSManager.Controller
                     fileTarget.FileName = "${specialfolder:ApplicationData}/" +
                         PDFUtils.CompanyName + "/PDF Sign&Seal/Logs/PSSManager/PSSManager.log";
                     fileTarget.Layout = "${longdate}> ${logger}> ${level} -> ${message}";
-                    LoggingRule rule = new LoggingRule("PSSManagerDebug", NLog.LogLevel.Debug, fileTarget);
+                    LoggingRule rule = new LoggingRule("*", NLog.LogLevel.Debug, fileTarget);
                     config.LoggingRules.Add(rule);
                     NLog.LogManager.Configuration = config;
                     _logger = LogManager.GetLogger("PSSManager");
@@ -92,6 +92,11 @@ namespace PSSManager.Controller
 
 		void _backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
+			if (null != e.Error)
+			{
+				_logger.Error("Background operation failed: " + e.Error);
+				MessageBox.Show(e.Error.Message);
+			}
 		}
 
 		/// <summary>
