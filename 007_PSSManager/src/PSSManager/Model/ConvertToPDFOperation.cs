@@ -169,8 +169,8 @@ namespace PSSManager.Model
 					_logger.Info("Print command sent successfully. Now waiting for reply.");
 
 					string tempPdfPath;
-					// Blocks until the printing side reports the result. A failed report leaves
-					// the item's state untouched and still counts as error-free.
+					// Blocks until the printing side reports the result. A failed report marks
+					// the item as an error.
 					if (WaitForConversionToComplete(out tempPdfPath))
 					{
 						_logger.Info("...Received reply from printing process.");
@@ -208,6 +208,13 @@ namespace PSSManager.Model
 							_logger.Error("User does not have required priviliges for destination location.");
 						}
 						_logger.Info("Pdf file after name settings: " + item.PdfFilePath);
+					}
+					else
+					{
+						item.Description = "Document conversion failed.";
+						item.State = DocumentStates.Error;
+						bErrorFree = false;
+						_logger.Info(item.Description);
 					}
 				}
 				else
