@@ -61,11 +61,12 @@ namespace PSSManager.Model
 
 		/// <summary>
 		/// The first line holds a count that is parsed but never used. Every following line,
-		/// including blank ones, becomes an item. A missing file leaves the list null.
+		/// including blank ones, becomes an item. A missing file leaves the list empty.
 		/// </summary>
 		public DocumentStore(string fileStoreFilePath)
 		{
 
+			_documents = new List<DocumentItem>();
 			if (!File.Exists(fileStoreFilePath))
 				return;
 
