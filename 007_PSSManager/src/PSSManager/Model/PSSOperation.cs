@@ -60,6 +60,7 @@ namespace PSSManager.Model
                 // With more than one document the preference dialogs run in batch mode and skip
                 // the per-file checks they would make for a single PDF.
                 _multiplePdfs = ((DocumentStoreIterator)_documentStore.GetEnumerator ()).Count > 1L;
+                _bIsSaveAs = false;
 
                 #region --- validate license ---
 
@@ -131,6 +132,11 @@ namespace PSSManager.Model
                     {
                         if (_initializePSSForOperations (item))
                             bPssInitialized = true;
+                        else if (_operations.SignPDF || _operations.SealPDF)
+                        {
+                            OnOperationStepCompletion (item);
+                            continue;
+                        }
                     }
                     // When a document fails, this throws, so the catch below ends the batch and
                     // later documents stay unprocessed.
@@ -245,11 +251,15 @@ namespace PSSManager.Model
         private void manageProcess (DocumentItem item)
         {
             // With OpenPDF set, the output path is the input path. Otherwise it is recomputed for
-            // every document, which replaces any path InitPreferences set from the first document.
+            // every document, unless a single document has a 'save as' location from InitPreferences.
+            string szChosenPath = _sOutputPDF;
             _sOutputPDF = item.PdfFilePath;
             if (!_operations.OpenPDF)
             {
-                _sOutputPDF = _getDestinationFilePath (_sOutputPDF);
+                if (_bIsSaveAs && !_multiplePdfs && !string.IsNullOrEmpty (szChosenPath))
+                    _sOutputPDF = szChosenPath;
+                else
+                    _sOutputPDF = _getDestinationFilePath (_sOutputPDF);
             }
             item.State = DocumentStates.InProgress;
             updateView ();
@@ -290,15 +300,15 @@ namespace PSSManager.Model
             {
                 _logger.Info ("Open PDF.");
                 _view.changeDecorationFor (Occasion.Default);
-                // This opens the input path, not _sOutputPDF. Email below uses the same path.
-                _openPDF (item.PdfFilePath);
+                // This opens the signed or sealed output when one was written. Email below uses the same path.
+                _openPDF ((_operations.SignPDF || _operations.SealPDF) ? _sOutputPDF : item.PdfFilePath);
             }
 
             if (_operations.EmailPDF)
             {
                 _logger.Info ("Email PDF.");
                 _view.changeDecorationFor (Occasion.Default);
-                _emailPDF (item.PdfFilePath);
+                _emailPDF ((_operations.SignPDF || _operations.SealPDF) ? _sOutputPDF : item.PdfFilePath);
             }
             updateView ();
         }
