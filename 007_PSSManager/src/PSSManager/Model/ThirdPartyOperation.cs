@@ -86,6 +86,9 @@ namespace PSSManager.Model
 			catch (Exception ex)
 			{
 				_logger.ErrorException("Delegation to third party application failed.", ex);
+				CurrentOperationState = OperationStates.Aborted;
+				ErrorDescription = ex.Message;
+				OnOperationCompletion(this);
 				return false;
 			}
 
