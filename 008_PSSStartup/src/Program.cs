@@ -29,6 +29,8 @@ namespace PSSStartup
 
         public delegate bool HandlerRoutine(CtrlTypes CtrlType);
 
+        private static HandlerRoutine ctrlHandler = new HandlerRoutine(ConsoleCtrlCheck);
+
 
         static bool ConsoleCtrlCheck(CtrlTypes ctrlType)
         {
@@ -70,7 +72,7 @@ namespace PSSStartup
 
             try
             {
-                SetConsoleCtrlHandler(new HandlerRoutine(ConsoleCtrlCheck), true);
+                SetConsoleCtrlHandler(ctrlHandler, true);
             }
             catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
             {
@@ -81,7 +83,8 @@ namespace PSSStartup
 
             Threaded threaded = new Threaded();
             
-            threaded.Start();
+            threaded.Process = new Thread(threaded.Start);
+            threaded.Process.Start();
 
             threaded.Process.Join(10000);
 
