@@ -258,8 +258,14 @@ namespace Dallanix.ADSS.Client
                 txtReader.XmlResolver = null;
                 XmlDocument document = new XmlDocument();
                 document.XmlResolver = null;
-                document.Load(txtReader);
-                myWebResponse.Close();
+                try
+                {
+                    document.Load(txtReader);
+                }
+                finally
+                {
+                    myWebResponse.Close();
+                }
 
                 String respType = document.DocumentElement.ChildNodes.Item(1).ChildNodes.Item(0).Name;
                 switch (respType)

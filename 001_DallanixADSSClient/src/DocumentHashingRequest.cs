@@ -124,8 +124,14 @@ namespace Dallanix.ADSS.Client
 			XmlTextReader textReader=new XmlTextReader(response.GetResponseStream());
 			textReader.WhitespaceHandling=WhitespaceHandling.None;
 			XmlDocument doc=new XmlDocument();
-			doc.Load(textReader);
-			response.Close();
+			try
+			{
+				doc.Load(textReader);
+			}
+			finally
+			{
+				response.Close();
+			}
 			// Expects SOAP Envelope with Header as child 0 and Body as child 1, and reads the
 			// first element inside Body. Whitespace nodes are dropped above so these indexes are
 			// not shifted by text nodes.
@@ -248,9 +254,10 @@ namespace Dallanix.ADSS.Client
 			String nodeName=_document.DocumentElement.ChildNodes.Item(1).ChildNodes.Item(0).Name;
 			switch(nodeName)
 			{
-				// Unlike Send, these overloads match the unprefixed name only, so a prefixed
-				// "ns4:HashResponse" reaches the default case and throws.
+				// Like Send, these overloads accept the ns2 and ns4 prefixed names as well as the bare one.
 				case "HashResponse":
+				case "ns2:HashResponse":
+				case "ns4:HashResponse":
 				{
 					DocumentHashingResponse docHashResponse=new DocumentHashingResponse(_document);
 					return docHashResponse;
@@ -280,6 +287,8 @@ namespace Dallanix.ADSS.Client
 			switch(nodeName)
 			{
 				case "HashResponse":
+				case "ns2:HashResponse":
+				case "ns4:HashResponse":
 				{
 					DocumentHashingResponse docHashResponse=new DocumentHashingResponse(doc);
 					return docHashResponse;
@@ -304,6 +313,8 @@ namespace Dallanix.ADSS.Client
 			switch(nodeName)
 			{
 				case "HashResponse":
+				case "ns2:HashResponse":
+				case "ns4:HashResponse":
 				{
 					DocumentHashingResponse docHashResponse=new DocumentHashingResponse(doc);
 					return docHashResponse;

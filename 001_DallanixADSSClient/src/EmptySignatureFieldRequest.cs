@@ -187,8 +187,14 @@ namespace Dallanix.ADSS.Client
 			
 			//	load document from xml text reader
 			System.Xml.XmlDocument _document = new System.Xml.XmlDocument(); 
-			_document.Load(reader);
-			HttpResponse.Close();
+			try
+			{
+				_document.Load(reader);
+			}
+			finally
+			{
+				HttpResponse.Close();
+			}
 
 			// The reply is expected to be Envelope with Header as child 0 and Body as child 1; the
 			// first child of Body names the result. A missing Header or a leading comment shifts
@@ -245,12 +251,12 @@ namespace Dallanix.ADSS.Client
 		/// <exception cref="EmptySignatureFieldException">Exception thrown if response not parsed correctly.</exception>
 		public override Response ParseResponse(XmlDocument _document)
 		{
-			// Unlike Send, this overload accepts only the ns4 prefix, so an ns2-prefixed reply
-			// fails here as unknown.
+			// Like Send, this overload accepts both the ns2 and the ns4 prefix.
 			string name = _document.DocumentElement.ChildNodes.Item(1).ChildNodes.Item(0).Name;
 			EmptySignatureFieldResponse response = null;
 			switch(name)
 			{
+				case "ns2:EmptySigFieldResponse":
 				case "ns4:EmptySigFieldResponse":
 				{		
 					response = new EmptySignatureFieldResponse(_document);
@@ -287,6 +293,7 @@ namespace Dallanix.ADSS.Client
 			EmptySignatureFieldResponse response = null;
 			switch(name)
 			{
+				case "ns2:EmptySigFieldResponse":
 				case "ns4:EmptySigFieldResponse":
 				{		
 					response = new EmptySignatureFieldResponse(_document);
@@ -318,6 +325,7 @@ namespace Dallanix.ADSS.Client
 			EmptySignatureFieldResponse _response = null;
 			switch(name)
 			{
+				case "ns2:EmptySigFieldResponse":
 				case "ns4:EmptySigFieldResponse":
 				{		
 					_response = new EmptySignatureFieldResponse(_document);

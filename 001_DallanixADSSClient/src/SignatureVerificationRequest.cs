@@ -236,8 +236,14 @@ namespace Dallanix.ADSS.Client
 				_reader.WhitespaceHandling = WhitespaceHandling.None;
 				_reader.XmlResolver = null;
 				XmlDocument _document = new XmlDocument();
-				_document.Load(_reader);
-				_webresponse.Close();
+				try
+				{
+					_document.Load(_reader);
+				}
+				finally
+				{
+					_webresponse.Close();
+				}
 				string _tagname = _document.DocumentElement.ChildNodes.Item(1).ChildNodes.Item(0).Name;
 				VerificationResponse _verificationResponse = null;
 				switch (_tagname)
