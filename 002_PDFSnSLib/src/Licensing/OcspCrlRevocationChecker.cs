@@ -75,7 +75,7 @@ namespace Licensing
                 args1.IssuerCert = ((item + 1) != chainCerts.Count) ? chainCerts[item + 1] : chainCerts[item];
                 RevocationDetail detail1 = this.CheckRevocation(args1);
                 RevocationStatus item2 = detail1.RevStatus;
-                if (item2 == RevocationStatus.NotSet)
+                if (item2 != RevocationStatus.Good)
                 {
                     return false;
                 }
@@ -216,7 +216,7 @@ namespace Licensing
                 arg.Logger.Debug(StringLookup.auh(""), exception1);
             }
             RevocationDetail detail2 = detail1;
-            if ((detail2 != null) && (detail2.RevStatus == RevocationStatus.NotSet))
+            if ((detail2 == null) || (detail2.RevStatus == RevocationStatus.NotSet))
             {
                 arg.Logger.Info(StringLookup.auh(""));
                 arg.Logger.Info(StringLookup.auh(""), true);

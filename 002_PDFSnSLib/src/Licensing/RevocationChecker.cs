@@ -191,7 +191,7 @@ namespace Licensing
 
 				RevocationDetail revDetails = CheckRevocation(revArgs);
 
-				if (revDetails.RevStatus == RevocationStatus.Revoked)
+				if (revDetails.RevStatus != RevocationStatus.Good)
 				{
 					return false;
 				}

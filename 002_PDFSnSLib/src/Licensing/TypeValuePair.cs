@@ -10,7 +10,7 @@ namespace Licensing
         public TypeValuePair(Org.BouncyCastle.Asn1.Asn1Sequence sequence)
         {
             objectType = (Org.BouncyCastle.Asn1.DerObjectIdentifier)sequence[0];
-            objectValue = (Org.BouncyCastle.Asn1.Asn1OctetString)sequence[1];
+            objectValue = sequence[1];
         }
 
         public static TypeValuePair GetInstance(object obj)

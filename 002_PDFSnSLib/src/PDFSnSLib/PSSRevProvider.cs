@@ -228,7 +228,7 @@ namespace PDFSnSLib
                     revargs1.TargetCert = targetcertchain[index];
                     revargs1.IssuerCert = index + 1 != targetcertchain.Count ? targetcertchain[index + 1] : targetcertchain[index];
                     var ocspResponsePath = CheckRevocation(revargs1);
-                    if (ocspResponsePath.RevStatus == RevocationStatus.NotSet)
+                    if (ocspResponsePath.RevStatus != RevocationStatus.Good)
                     {
                         return false;
                     }

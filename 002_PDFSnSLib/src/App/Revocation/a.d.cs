@@ -32,6 +32,8 @@ namespace App.Revocation
                     ARPRequest ar = new ArpCertificateRequestV2("NETWORK_KEY_PLACEHOLDER", args.TargetCert, args.IssuerCert);
                     args.Logger.Info("Sending ARP Request to: " + info.HostName + ":" + info.Port + " for: " + args.TargetCert.GetNameInfo(X509NameType.SimpleName, false));
                     ExtendedRevocationResponse resp = ac.SendRequest(ar) as ExtendedRevocationResponse;
+                    if (resp == null)
+                        throw new IOException("Unexpected response type from ARP server.");
                     args.Logger.Info("ARP Response: ");
                     args.Logger.Info("Cert: " + args.TargetCert.GetNameInfo(X509NameType.SimpleName, false));
                     retDetail.RevStatus = resp.CertificateStatus;

@@ -37,7 +37,10 @@ namespace App.Verification
                 if (dwError == 0)
                     revocationDetail.RevStatus = RevocationStatus.Good;
                 else if ((int)dwError == -2146885616)
+                {
+                    revocationDetail.RevStatus = RevocationStatus.Revoked;
                     revocationDetail.RevocationReason = (RevocationReason)certChainStatus.ChainFlags;
+                }
                 else
                 {
                     revocationDetail.RevStatus = RevocationStatus.Unknown;
