@@ -19,7 +19,7 @@ namespace PDFSnSLib
         {
             internal WritableAnnotation() : base(null, null)
             {
-                // AnnotationMapper.ReadAnnotations reads only dictionaries typed /Annot.
+                // AnnotationMapper.ReadAnnotations skips dictionaries typed other than /Annot.
                 Put(PdfName.TYPE, PdfName.Annot);
             }
 

@@ -297,7 +297,7 @@ namespace Licensing
 					foreach (PdfIndirectReference pageAnnotation in pageAnnotations.ArrayList)
 					{
 						PdfDictionary pageDictionary = (PdfDictionary)PdfReader.GetPdfObject(pageAnnotation);
-						if (!PdfName.Annot.Equals(pageDictionary.Get(PdfName.TYPE)))
+						if (pageDictionary.Get(PdfName.TYPE) != null && !PdfName.Annot.Equals(pageDictionary.Get(PdfName.TYPE)))
 							continue;
 
 						string subType = pageDictionary.Get(PdfName.Subtype).ToString().Remove(0, 1);
@@ -411,7 +411,7 @@ namespace Licensing
 						{
 							PdfString nm = (PdfString)pageDictionary.Get(PdfName.Nm);
 
-							if (nm.ToUnicodeString().Equals(currentAnnot.Name))
+							if (nm != null && nm.ToUnicodeString().Equals(currentAnnot.Name))
 							{
 								iTextSharp.text.pdf.PdfAnnotation annot = iTextSharp.text.pdf.PdfAnnotation.Create(pageDictionary);
 								MarkupAnnotation mannot = (MarkupAnnotation)currentAnnot;
