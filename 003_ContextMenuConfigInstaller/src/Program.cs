@@ -157,7 +157,7 @@ namespace ContextMenuConfigInstaller
             string[] pairs = settings.Split(';');
             foreach (string keyValuePair in pairs)
             {
-                string[] pair = keyValuePair.Split('=');
+                string[] pair = keyValuePair.Split(new char[] { '=' }, 2);
                 // A piece with no '=' has only one element, so reading pair[1] throws
                 // IndexOutOfRangeException, not the ArgumentException below.
                 if (string.IsNullOrEmpty(pair[0]) || string.IsNullOrEmpty(pair[1]))
