@@ -720,8 +720,8 @@ namespace PDFSnS
 				// Get the first scan-line address. The next scan-lines are in sequence.
 				IntPtr buffer = FPDFView.FPDFBitmap_GetBuffer(bitmap);
 
-				Bitmap bmp = new Bitmap(width, height, (width * 32 + 31) / 32 * 4, PixelFormat.Format32bppPArgb, buffer);
-				retBitmap = new Bitmap(bmp);
+				using (Bitmap bmp = new Bitmap(width, height, (width * 32 + 31) / 32 * 4, PixelFormat.Format32bppPArgb, buffer))
+					retBitmap = new Bitmap(bmp);
 			}
 			catch (Exception ex)
 			{
