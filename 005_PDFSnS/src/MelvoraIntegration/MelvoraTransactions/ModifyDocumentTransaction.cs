@@ -150,8 +150,9 @@ namespace PDFSnS.MelvoraIntegration.MelvoraTransactions
                 }
                 composer.Send();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                _logger.Debug("Failed to perform Modify. Exception: " + ex.Message);
                 return;
             }
 
