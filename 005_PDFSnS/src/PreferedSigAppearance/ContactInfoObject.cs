@@ -56,13 +56,15 @@ namespace PDFSnS.PreferedSigAppearance
         /// <param name="contactInfoObject"></param>
         public ContactInfoObject(TextObject contactInfoObject) : base(contactInfoObject)
         {
+            Value = contactInfoObject.Value;
+            Text = contactInfoObject.Value;
         }
 
         public ContactInfoObject()
         {
-            // Default contact text for a new field. Setting Value invalidates the label, but the
-            // shown text is only rebuilt when Text is read or assigned.
+            // Default contact text for a new field.
             Value = "+44 20 7946 0000";
+            Text = Value;
             Control.Invalidate();
         }
 
