@@ -472,7 +472,7 @@ namespace PDFSnS
             else
             {
                 System.IO.FileStream fs = new System.IO.FileStream(stamp.ImageFile, FileMode.Open, FileAccess.Read);
-                img = System.Drawing.Image.FromStream(fs);
+                img = new Bitmap(System.Drawing.Image.FromStream(fs));
                 fs.Close();
             }
             // The cursor image is scaled to the current zoom, so it previews the stamp at the size
@@ -497,7 +497,7 @@ namespace PDFSnS
                 return;
             }
             System.IO.FileStream fs = new System.IO.FileStream(fileName, FileMode.Open, FileAccess.Read);
-            img = System.Drawing.Image.FromStream(fs);
+            img = new Bitmap(System.Drawing.Image.FromStream(fs));
             fs.Close();
             Rectangle r = pnlPDFViewer.GetSizeAccordingToZoomFactor(new RectangleF(0, 0, img.Width, img.Height), pnlPDFViewer._defaultRectPages[pnlPDFViewer.currentPage], pnlPDFViewer._pnlPages[pnlPDFViewer.currentPage]);
             Bitmap resizedBitmap = new Bitmap(r.Width, r.Height);
