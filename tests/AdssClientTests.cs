@@ -63,6 +63,17 @@ namespace PDFSnS.Tests
             PdfPkcs7 signature = fields.VerifySignature(fields.GetSignatureNames()[0]);
             Assert.True(signature.Verify());
             Assert.Equal(signer.Thumbprint, new X509Certificate2(signature.SigningCertificate.GetEncoded()).Thumbprint);
+            // The replies, kept as XML, are read again as they came from the server.
+            Assert.Equal(hash.Hash, ((DocumentHashingResponse)hashing.ParseResponse(hash.ToXml().OuterXml)).Hash);
+            Assert.Equal(assembled.Document, ((SignatureAssemblyResponse)assembly.ParseResponse(assembled.ToXml().OuterXml)).Document);
+        }
+
+        [Fact]
+        public void DistinguishedName_ReadsTheTextItWrites()
+        {
+            DistinguishedName name = new DistinguishedName("CN=Jane Roe, O=Dallanix");
+
+            Assert.True(new DistinguishedName(name.ToString()).ContainsRDNs(name));
         }
 
         [Fact]

@@ -99,6 +99,27 @@ namespace PDFSnS.Tests
         }
 
         [Fact]
+        public void Main_FailedConversion_IsReportedToTheWaitingManager()
+        {
+            string ini = Path.Combine(_folder, "job.ini");
+            File.WriteAllLines(ini, new[] { "[PDF]", "Count=0", "[Document]", "Name=Report.docx", "UserName=tester", "Pages=1" });
+            PrintJobInfo received = null;
+            Thread manager = new Thread(() => received = new NamedPipeWrapper().WaitForPrintingToFinish());
+            manager.IsBackground = true;
+            manager.Start();
+            Thread.Sleep(500);
+
+            RunMain(ini);
+
+            bool reported = manager.Join(10000);
+            if (!reported)
+                new NamedPipeWrapper().SendConversionStateToManager(new PrintJobInfo());   // frees the pipe for the tests after this one
+            Assert.True(reported);
+            Assert.False(received.ConversionStatus);
+            Assert.True(File.Exists(ini));
+        }
+
+        [Fact]
         public void Main_NoManagerListening_WritesTheFileStoreAndStartsTheManagerWithTheConfiguredCode()
         {
             RunMain(Path.Combine(_folder, "none.ini"));   // a job .ini that doesn't exist: nothing happens

@@ -48,6 +48,23 @@ namespace PDFSnS.Tests
         }
 
         [Fact]
+        public void Main_ValuesHoldingEqualsAndARepeatedKey_KeepEverySetting()
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(SettingsKey))
+                key.SetValue("InstallPath", _folder);
+            string config = Path.Combine(_folder, "ContextMenuConfig.dat");
+            File.WriteAllLines(config, new[] { "Url=http://host/?a=b", "Mode=old", "Mode=new", "Existing=kept" });
+
+            RunMain(config, "Extra=x=1");
+
+            string[] lines = File.ReadAllLines(config);
+            Assert.Contains("Url=http://host/?a=b", lines);
+            Assert.Contains("Mode=new", lines);
+            Assert.Contains("Existing=kept", lines);
+            Assert.Contains("Extra=x=1", lines);
+        }
+
+        [Fact]
         public void Main_ConfigFileMissing_ShowsAMessageAndWritesNothing()
         {
             string config = Path.Combine(_folder, "none.dat");

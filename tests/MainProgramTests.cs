@@ -119,6 +119,20 @@ namespace PDFSnS.Tests
         }
 
         [Fact]
+        public void AppSettings_CorruptBackupToo_KeepsTheDefaultsInsteadOfRestoringAgain()
+        {
+            Directory.CreateDirectory(Configurations);
+            string path = Path.Combine(Configurations, "AppSettings.xml");
+            File.WriteAllText(Path.Combine(Configurations, "AppSettingsBackup.xml"), "<AppSettings><FirstLaunch>not a bool");
+            File.WriteAllText(path, "<AppSettings><FirstLaunch>not a bool");
+
+            AppSettings settings = new AppSettings(path);
+
+            Assert.False(settings.FirstLaunch);
+            Assert.True(settings.ShowAddTestCert);
+        }
+
+        [Fact]
         public void SecondStart_HandsItsFileNamesToTheRunningWindow()
         {
             string configurations = Path.Combine(_home, "Dallanix", "PDF Sign&Seal", "Configurations");

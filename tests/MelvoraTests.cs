@@ -194,6 +194,32 @@ namespace PDFSnS.Tests
         }
 
         [Fact]
+        public void BlankField_ForAGroupTickedWithoutSelectingItsRow_IsTakenAndNotOneTheUserMaySign()
+        {
+            MDIMelvoraChildForm child = Open();
+            _answer = dialog =>
+            {
+                if (!(dialog is MelvoraBlankFieldCreationForm))
+                    return;
+                if (Field<TextBox>(dialog, "txtFieldName").Text == "Sig1")
+                    Field<ListView>(dialog, "lstvIndividuals").Items[0].Checked = true;
+                else
+                {
+                    Field<TabControl>(dialog, "tabMain").SelectedIndex = 1;
+                    Field<DevComponents.AdvTree.AdvTree>(dialog, "atvGroups").Nodes[0].Checked = true;
+                }
+                Field<Button>(dialog, "btnOK").PerformClick();
+                if (dialog.DialogResult != DialogResult.OK)
+                    dialog.DialogResult = DialogResult.Cancel;
+            };
+            Assert.Equal("Sig1", child.AskBlankFieldSigners("Sig1", new Rectangle(50, 50, 200, 80), 1));
+            Assert.Equal("Sig2", child.AskBlankFieldSigners("Sig2", new Rectangle(50, 200, 200, 80), 1));
+
+            Assert.Equal(MelvoraCollaborationInfoManager.CanSignFieldEnum.MappingNotPresent,
+                child.CollaborationInfoManager.CanSignField("Sig2", child.MelvoraDocInfo.UserEmail));
+        }
+
+        [Fact]
         public void Save_SendsTheChangedDocumentBack()
         {
             MDIMelvoraChildForm child = Open();

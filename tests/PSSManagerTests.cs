@@ -121,9 +121,12 @@ namespace PDFSnS.Tests
             preferences.FileSettings.PostFix = new PostFix { Enabled = true, Value = "-done" };
             preferences.SigningSettings.Signer.DefaultSignerAlias.Value = new PDFSnSLib.WindowsSigner(TestPki.SignerName).SignerCert.Thumbprint;
             preferences.SealingSettings.PasswordBased.OpenPassword = new OpenPassword { Enabled = true, Value = "open" };
+            string outbox = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Outlook", "Outbox");
+            Directory.CreateDirectory(outbox);
+            string[] before = Directory.GetDirectories(outbox);
             try
             {
-                foreach (string code in new[] { "2", "4", "6" })
+                foreach (string code in new[] { "2", "4", "6", "18" })
                 {
                     string[] pdfs = { TestPki.MakePdf(_folder), TestPki.MakePdf(_folder) };
                     DocumentStore store = new DocumentStore(pdfs.ToList());
@@ -173,13 +176,18 @@ namespace PDFSnS.Tests
                         string output = Path.ChangeExtension(pdf, null) + "-done.pdf";
                         PDFSnSLib.PdfDocument done = new PDFSnSLib.PdfDocument(output, "open");
                         Assert.Equal(code != "4", done.HasSignatures);
-                        Assert.Equal(code != "2", done.EncryptionType != PDFSnSLib.PdfDocument.EncryptType.NotEncrypted);
+                        Assert.Equal(code != "2" && code != "18", done.EncryptionType != PDFSnSLib.PdfDocument.EncryptType.NotEncrypted);
                     }
+                    // Signed, then mailed: each mail carries the signed output.
+                    if (code == "18")
+                        Assert.Equal(pdfs.Select(p => "Attachment: " + Path.GetFileNameWithoutExtension(p) + "-done.pdf").OrderBy(x => x),
+                            Directory.GetDirectories(outbox).Except(before).Select(m => File.ReadAllLines(Path.Combine(m, "message.txt"))[2]).OrderBy(x => x));
                 }
             }
             finally
             {
                 PreferencesSingleton.Instance.Load();
+                foreach (string m in Directory.GetDirectories(outbox).Except(before)) Directory.Delete(m, true);
             }
         }
 

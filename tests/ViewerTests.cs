@@ -127,6 +127,19 @@ namespace PDFSnS.Tests
         }
 
         [Fact]
+        public void ZoomOut_StopsAtTenPercent()
+        {
+            Open(MakePdf());
+            ButtonItem zoomOut = Field<ButtonItem>(_window, "btnZoomOut");
+
+            for (int i = 0; i < 80 && zoomOut.Enabled; i++)
+                Call("btnZoomOut_Click");
+
+            Assert.False(zoomOut.Enabled);
+            Assert.Equal(10, Field<SliderItem>(_window, "sbZoomSlider").Value);
+        }
+
+        [Fact]
         public void PageText_AndExportAsImages()
         {
             MDIChildForm child = Open(MakePdf());
