@@ -116,7 +116,7 @@ namespace Licensing
                     continue;
                 }
                 string text1 = PdfHelpers.GetGeneralName(description1.AccessLocation);
-                detail1 = this.aqf(arg, text1, certificate1, certificate2);
+                detail1 = this.QueryOcspResponder(arg, text1, certificate1, certificate2);
                 RevocationStatus item1 = detail1.RevStatus;
                 if (item1 != RevocationStatus.NotSet)
                 {
@@ -131,7 +131,7 @@ namespace Licensing
             return detail1;
         }
 
-        private RevocationDetail aqf(RevArgs arg, string url, Org.BouncyCastle.X509.X509Certificate target, Org.BouncyCastle.X509.X509Certificate issuer)
+        private RevocationDetail QueryOcspResponder(RevArgs arg, string url, Org.BouncyCastle.X509.X509Certificate target, Org.BouncyCastle.X509.X509Certificate issuer)
         {
             RevocationDetail detail1 = new RevocationDetail();
             Org.BouncyCastle.Ocsp.OcspReq req1;
