@@ -76,7 +76,6 @@ namespace PSSManager.Model
 				String line = reader.ReadLine();
 				int ignored = -1;
 				ignored = int.TryParse(line, out ignored) ? ignored : 0;
-				_documents = new List<DocumentItem>();
 				while ((line = reader.ReadLine()) != null)
 				{
 					_documents.Add(new DocumentItem(line));
