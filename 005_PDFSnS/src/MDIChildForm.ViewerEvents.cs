@@ -57,7 +57,7 @@ namespace PDFSnS
         {
             try
             {
-                q(pageNumber);
+                _pageChanged(pageNumber);
                 CurrentPage = pageNumber;
                 if(pageNumber > 0)
                 {
@@ -91,7 +91,7 @@ namespace PDFSnS
             CurrentPage = page;
             pnlPDFViewer.ShowPage(CurrentPage);
             pnlPDFViewer.Invalidate(true);
-            r();
+            _visiblePageChanged();
 
             try
             {
@@ -122,7 +122,7 @@ namespace PDFSnS
             CurrentPage = item.Index;
             pnlPDFViewer.ShowPage(CurrentPage);
             pnlPDFViewer.Invalidate(true);
-            r();
+            _visiblePageChanged();
         }
 
         /// <summary>
@@ -200,8 +200,8 @@ namespace PDFSnS
         /// </summary>
         protected bool Permission()
         {
-            if (_pdf_document.EncryptionType != PdfDocument.EncryptType.NotEncrypted && ((_pdf_document.Permissions & 256) == 0) 
-                && ((_pdf_document.Permissions & 32) == 0) && ((_pdf_document.Permissions & 8) == 0))
+            if (_pdf_document.EncryptionType != PdfDocument.EncryptType.NotEncrypted && ((_pdf_document.Permissions & PdfDocument.AllowFillIn) == 0) 
+                && ((_pdf_document.Permissions & PdfDocument.AllowModifyAnnotations) == 0) && ((_pdf_document.Permissions & PdfDocument.AllowModifyContents) == 0))
             {
                 MessageBox.Show(LanguageMgr["MDI_CHILD_MSG_BOX_CERTIFY_RES"], PDFSnSUtils.ApplicationName, MessageBoxButtons.OK,
                                 MessageBoxIcon.Error);
@@ -236,8 +236,8 @@ namespace PDFSnS
                 return;
             }
 
-            if (_pdf_document.EncryptionType != PdfDocument.EncryptType.NotEncrypted && ((_pdf_document.Permissions & 256) == 0) 
-                && ((_pdf_document.Permissions & 32) == 0) && ((_pdf_document.Permissions & 8) == 0))
+            if (_pdf_document.EncryptionType != PdfDocument.EncryptType.NotEncrypted && ((_pdf_document.Permissions & PdfDocument.AllowFillIn) == 0) 
+                && ((_pdf_document.Permissions & PdfDocument.AllowModifyAnnotations) == 0) && ((_pdf_document.Permissions & PdfDocument.AllowModifyContents) == 0))
             {
                 MessageBox.Show(LanguageMgr["MDI_CHILD_MSG_BOX_CERTIFY_RES"], PDFSnSUtils.ApplicationName, MessageBoxButtons.OK,
                                 MessageBoxIcon.Error);

@@ -118,9 +118,9 @@ namespace PDFSnS
         // && binds tighter than ||, so this reads as (no fill-in AND no modify AND no annotate) OR
         // password encryption OR a no-changes certification. Any one of the last two disables
         // signing, whatever the permission bits say.
-        if ((p2PdfView.PdfDocument.Permissions & 256) == 0   // fill in forms
-          && (p2PdfView.PdfDocument.Permissions & 8) == 0    // modify contents
-          && (p2PdfView.PdfDocument.Permissions & 32) == 0 || // add annotations
+        if ((p2PdfView.PdfDocument.Permissions & PdfDocument.AllowFillIn) == 0   // fill in forms
+          && (p2PdfView.PdfDocument.Permissions & PdfDocument.AllowModifyContents) == 0    // modify contents
+          && (p2PdfView.PdfDocument.Permissions & PdfDocument.AllowModifyAnnotations) == 0 || // add annotations
           (p2PdfView.PdfDocument.EncryptionType == PdfDocument.EncryptType.PasswordEncrypted ||
           p2PdfView.PdfDocument.CertificationLevel == PdfDocument.CertifyLevel.NoChangesAllowed))
         {
@@ -133,8 +133,8 @@ namespace PDFSnS
         btnRotateLeft.Enabled = btnRotateRight.Enabled = btnSignSeal.Enabled = btnSeal.Enabled = !bEncrytped;
         
         // High quality print (2048) and print (4)
-        if ((p2PdfView.PdfDocument.Permissions & (2048 | 4)) == (2048 | 4) ||
-          (p2PdfView.PdfDocument.Permissions & 4) == 4)
+        if ((p2PdfView.PdfDocument.Permissions & PdfDocument.AllowPrinting) == PdfDocument.AllowPrinting ||
+          (p2PdfView.PdfDocument.Permissions & PdfDocument.AllowDegradedPrinting) == PdfDocument.AllowDegradedPrinting)
         {
           // The first test implies the second, so print bit 4 alone decides whether printing is
           // enabled.
@@ -148,7 +148,7 @@ namespace PDFSnS
         }
 
         // Add annotations
-        if ((p2PdfView.PdfDocument.Permissions & 32) != 32)
+        if ((p2PdfView.PdfDocument.Permissions & PdfDocument.AllowModifyAnnotations) != PdfDocument.AllowModifyAnnotations)
         {          
           btnStickyNote.Enabled = false;
           btnStamp.Enabled = false;
@@ -167,7 +167,7 @@ namespace PDFSnS
         }
 
         // Extract contents
-        if ((p2PdfView.PdfDocument.Permissions & 16) != 16)
+        if ((p2PdfView.PdfDocument.Permissions & PdfDocument.AllowCopy) != PdfDocument.AllowCopy)
         {
           btnExportPdfAsImages.Enabled = false;
         }

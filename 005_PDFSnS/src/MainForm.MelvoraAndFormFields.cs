@@ -91,8 +91,8 @@ namespace PDFSnS
             {
                 // For 40 and 128 bit encription if no change-attachments and no change editing and no fill-filling permissions then disable signature field,
                 // sign and free text commenting buttons                                                    
-                if ((mdiMelvoraChild.PdfDocument.Permissions & 256) == 0 && (mdiMelvoraChild.PdfDocument.Permissions & 32) == 0 &&
-                        (mdiMelvoraChild.PdfDocument.Permissions & 8) == 0 || mdiMelvoraChild.PdfDocument.EncryptionType == PdfDocument.EncryptType.PasswordEncrypted || mdiMelvoraChild.PdfDocument.CertificationLevel == PdfDocument.CertifyLevel.NoChangesAllowed)
+                if ((mdiMelvoraChild.PdfDocument.Permissions & PdfDocument.AllowFillIn) == 0 && (mdiMelvoraChild.PdfDocument.Permissions & PdfDocument.AllowModifyAnnotations) == 0 &&
+                        (mdiMelvoraChild.PdfDocument.Permissions & PdfDocument.AllowModifyContents) == 0 || mdiMelvoraChild.PdfDocument.EncryptionType == PdfDocument.EncryptType.PasswordEncrypted || mdiMelvoraChild.PdfDocument.CertificationLevel == PdfDocument.CertifyLevel.NoChangesAllowed)
                 {
                     // && binds tighter than ||, so password encryption or a NoChangesAllowed
                     // certification disables signing on its own. The three permission bits only
@@ -110,7 +110,7 @@ namespace PDFSnS
 
                 // Print is allowed only if either printing or assembly bits are set (128 bit encryption cannot have printing only
                 // 40 bit will have them always set)
-                if ((mdiMelvoraChild.PdfDocument.Permissions & 2052) == 2052 || (mdiMelvoraChild.PdfDocument.Permissions & 4) == 4)
+                if ((mdiMelvoraChild.PdfDocument.Permissions & PdfDocument.AllowPrinting) == PdfDocument.AllowPrinting || (mdiMelvoraChild.PdfDocument.Permissions & PdfDocument.AllowDegradedPrinting) == PdfDocument.AllowDegradedPrinting)
                 {
                     // 4 is the PDF print bit and 2048 is high-quality print. Either test passing
                     // enables both print controls.
@@ -124,7 +124,7 @@ namespace PDFSnS
                 }
 
                 // No editing buttons 
-                if ((mdiMelvoraChild.PdfDocument.Permissions & 32) != 32)
+                if ((mdiMelvoraChild.PdfDocument.Permissions & PdfDocument.AllowModifyAnnotations) != PdfDocument.AllowModifyAnnotations)
                 {
                     // Without the annotations bit (32), no annotation, attachment, watermark or
                     // form-field tool may add content.
@@ -142,7 +142,7 @@ namespace PDFSnS
                 }
 
                 // No copy permission, disable export
-                if ((mdiMelvoraChild.PdfDocument.Permissions & 16) != 16)
+                if ((mdiMelvoraChild.PdfDocument.Permissions & PdfDocument.AllowCopy) != PdfDocument.AllowCopy)
                 {
                     // 16 is the PDF copy/extract bit. Exporting pages as images counts as
                     // extraction.
