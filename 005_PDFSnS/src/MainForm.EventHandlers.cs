@@ -617,25 +617,25 @@ namespace PDFSnS
                 switch (PreferencesSingleton.Instance.Preferences.Version)
                 {
                     case "4.2.0":
-                        UpdatePreference1();
+                        UpdatePreferencesFrom420();
                         break;
                     case "4.3.0":
-                        UpdatePreference2();
+                        UpdatePreferencesFrom430();
                         break;
                     case "4.4.0":
-                        UpdatePreference3();
+                        UpdatePreferencesFrom440();
                         break;
                     case "5.0.0":
-                        UpdatePreference4();
+                        UpdatePreferencesFrom500();
                         break;
                     case "6.0.0":
-                        UpdatePreference5();
+                        UpdatePreferencesFrom600();
                         break;
                     case "6.0.2":
-                        UpdatePreference6();
+                        UpdatePreferencesFrom602();
                         break;
                     case "6.1.0":
-                        UpdatePreference7();
+                        UpdatePreferencesFrom610();
                         break;
                     // An unrecognised version is left as it is rather than migrated.
                     default:
@@ -644,7 +644,7 @@ namespace PDFSnS
             }
         }
 
-        private void UpdatePreference1()
+        private void UpdatePreferencesFrom420()
         {
             // Migrates 4.2.0 to 4.3.0 by turning off automatic file closing.
             PreferencesSingleton.Instance.Preferences.MiscSettings.AutoCloseFile = false;
@@ -652,7 +652,7 @@ namespace PDFSnS
             PreferencesSingleton.Instance.Save();
         }
 
-        private void UpdatePreference2()
+        private void UpdatePreferencesFrom430()
         {
             ContextMenuItem createPdfItem = new ContextMenuItem();
             ContextMenuItem signItem = new ContextMenuItem();
@@ -662,26 +662,26 @@ namespace PDFSnS
 
             createPdfItem.Name = "Create PDF";
             // OperationFlags are bit values: create 1, sign 2, seal 4, open 8.
-            createPdfItem.OperationFlags = 1;
+            createPdfItem.OperationFlags = (int)OperationsFlags.OpCreatePDF;
             createPdfItem.ShowItemInContextMenu = true;
 
             signItem.Name = "Sign File(s)";
-            signItem.OperationFlags = 2;
+            signItem.OperationFlags = (int)OperationsFlags.OpSignPDF;
             signItem.ShowItemInContextMenu = true;
 
             sealItem.Name = "Seal File(s)";
-            sealItem.OperationFlags = 4;
+            sealItem.OperationFlags = (int)OperationsFlags.OpSealPDF;
             sealItem.ShowItemInContextMenu = true;
 
             // A doubled ampersand shows as one literal ampersand in menu text instead of marking
             // an access key.
             signSealItem.Name = "Sign&&Seal File(s)";
             // 6 is sign (2) plus seal (4).
-            signSealItem.OperationFlags = 6;
+            signSealItem.OperationFlags = (int)(OperationsFlags.OpSignPDF | OperationsFlags.OpSealPDF);
             signSealItem.ShowItemInContextMenu = true;
 
             openItem.Name = "Open PDF Sign&&Seal";
-            openItem.OperationFlags = 8;
+            openItem.OperationFlags = (int)OperationsFlags.OpOpenPDF;
             openItem.ShowItemInContextMenu = true;
 
             // Older files may lack context menu settings entirely.
@@ -698,7 +698,7 @@ namespace PDFSnS
             PreferencesSingleton.Instance.Save();
         }
 
-        private void UpdatePreference3()
+        private void UpdatePreferencesFrom440()
         {
             // Migrates 4.4.0 to 5.0.0 by turning the information panel on.
             PreferencesSingleton.Instance.Preferences.MiscSettings.ShowInformationPanel = true;
@@ -706,7 +706,7 @@ namespace PDFSnS
             PreferencesSingleton.Instance.Save();
         }
 
-        private void UpdatePreference4()
+        private void UpdatePreferencesFrom500()
         {
             // Replaces any existing collaboration settings with these defaults.
             PreferencesSingleton.Instance.Preferences.Collaboration = new Collaboration();
@@ -726,19 +726,19 @@ namespace PDFSnS
         }
 
         // The steps from 6.0.0 to 6.2.0 change no setting that this code reads: each moves the version on.
-        private void UpdatePreference5()
+        private void UpdatePreferencesFrom600()
         {
             PreferencesSingleton.Instance.Preferences.Version = "6.0.2";
             PreferencesSingleton.Instance.Save();
         }
 
-        private void UpdatePreference6()
+        private void UpdatePreferencesFrom602()
         {
             PreferencesSingleton.Instance.Preferences.Version = "6.1.0";
             PreferencesSingleton.Instance.Save();
         }
 
-        private void UpdatePreference7()
+        private void UpdatePreferencesFrom610()
         {
             PreferencesSingleton.Instance.Preferences.Version = PreferenceVersion;
             PreferencesSingleton.Instance.Save();
