@@ -175,7 +175,7 @@ namespace PDFSnS
                     // page 3 shows index 2.
                     CurrentPage = annotation.PageDestination - 1;
                     pnlPDFViewer.ShowPage(CurrentPage);
-                    r();
+                    _visiblePageChanged();
                     break;
                 case "URI":
                     Uri linkUri;

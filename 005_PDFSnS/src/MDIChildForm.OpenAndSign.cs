@@ -96,8 +96,8 @@ namespace PDFSnS
         /// </summary>
         public event PageChanged PageChangedEventHandler
         {
-            add { q += value; }
-            remove { q -= value; }
+            add { _pageChanged += value; }
+            remove { _pageChanged -= value; }
         }
         /// <summary>
         /// This event occurs when the visible page of the document
@@ -106,13 +106,13 @@ namespace PDFSnS
         [Category("Action")]
         public event VisiblePageChangedEventHandler VisiblePageChanged
         {
-            add { r += value; }
-            remove { r -= value; }
+            add { _visiblePageChanged += value; }
+            remove { _visiblePageChanged -= value; }
         }
         public event AutoHideChangedEventHandler AutoHideChanged
         {
-            add { t += value; }
-            remove { t -= value; }
+            add { _autoHideChanged += value; }
+            remove { _autoHideChanged -= value; }
         }
         #endregion public Events
 

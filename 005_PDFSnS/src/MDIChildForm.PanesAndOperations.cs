@@ -21,9 +21,9 @@ namespace PDFSnS
         /// <summary>
         /// The handlers of PageChangedEventHandler, VisiblePageChanged and AutoHideChanged.
         /// </summary>
-        private PageChanged q;
-        private VisiblePageChangedEventHandler r;
-        private AutoHideChangedEventHandler t;
+        private PageChanged _pageChanged;
+        private VisiblePageChangedEventHandler _visiblePageChanged;
+        private AutoHideChangedEventHandler _autoHideChanged;
 
         #region Viewing
 
@@ -578,7 +578,7 @@ namespace PDFSnS
             {
                 CurrentPage = annotation.PageNo - 1;
                 pnlPDFViewer.ShowPage(CurrentPage);
-                r();
+                _visiblePageChanged();
             }
         }
 
