@@ -137,7 +137,7 @@ namespace Dallanix.ADSS.Client
             {
                 case "ns2:CertificateResponse":
                     CertificationResponse response = new CertificationResponse(document);
-                    return (Response)response;
+                    return response;
 
                 case "SOAP:Fault":
                     throw new Exception("SOAP:Fault response");
@@ -163,8 +163,8 @@ namespace Dallanix.ADSS.Client
             switch (respType)
             {
                 case "ns2:CertificateResponse":
-                    CertificationResponse response1 = new CertificationResponse(document);
-                    return (Response)response1;
+                    CertificationResponse certificationResponse = new CertificationResponse(document);
+                    return certificationResponse;
                 case "SOAP:Fault":
                     throw new Exception("SOAP:Fault response");
             }
@@ -179,7 +179,7 @@ namespace Dallanix.ADSS.Client
             {
                 case "ns2:CertificateResponse":
                     CertificationResponse response = new CertificationResponse(_document);
-                    return (Response)response;
+                    return response;
                 case "SOAP:Fault":
                     throw new Exception("SOAP:Fault response");
             }
@@ -276,7 +276,7 @@ namespace Dallanix.ADSS.Client
                         break;
                     case "ns2:CertificateResponse":
                         CertificationResponse response = new CertificationResponse(document);
-                        return (Response)response;
+                        return response;
                 }
                 return null;
             }

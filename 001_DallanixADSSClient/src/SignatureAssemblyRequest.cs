@@ -143,9 +143,9 @@ namespace Dallanix.ADSS.Client
 
 			// Whitespace is stripped so that ChildNodes index 1 is the Body; its first child is
 			// taken as the response element.
-			string name1 = _document.DocumentElement.ChildNodes.Item(1).ChildNodes.Item(0).Name;
+			string respType = _document.DocumentElement.ChildNodes.Item(1).ChildNodes.Item(0).Name;
 			SignatureAssemblyResponse response;
-			switch(name1)
+			switch(respType)
 			{
 				// Send accepts both prefixed names. The ParseResponse overloads below accept
 				// these as well as the bare "AssemblyResponse".
@@ -174,9 +174,9 @@ namespace Dallanix.ADSS.Client
 		/// <exception cref="SignatureAssemblyException">Exception thrown if response not parsed correctly.</exception>
 		override public Response ParseResponse(System.Xml.XmlDocument _document)
 		{
-			string name1 = _document.DocumentElement.ChildNodes.Item(1).ChildNodes.Item(0).Name;
+			string respType = _document.DocumentElement.ChildNodes.Item(1).ChildNodes.Item(0).Name;
 			SignatureAssemblyResponse response;
-			switch(name1)
+			switch(respType)
 			{
 				// This compares the full Name, prefix included, so each accepted prefix is listed.
 				case "AssemblyResponse":
@@ -210,9 +210,9 @@ namespace Dallanix.ADSS.Client
 			System.Xml.XmlDocument _document = new System.Xml.XmlDocument(); 
 			_document.Load(_reader);
 
-			string name1 = _document.DocumentElement.ChildNodes.Item(1).ChildNodes.Item(0).Name;
+			string respType = _document.DocumentElement.ChildNodes.Item(1).ChildNodes.Item(0).Name;
 			SignatureAssemblyResponse response;
-			switch(name1)
+			switch(respType)
 			{
 				case "AssemblyResponse":
 				case "ns4:AssemblyResponse":
@@ -242,9 +242,9 @@ namespace Dallanix.ADSS.Client
 			System.Xml.XmlDocument _document = new System.Xml.XmlDocument(); 
 			// Malformed text throws XmlException, not SignatureAssemblyException.
 			_document.LoadXml(response);
-			string name1 = _document.DocumentElement.ChildNodes.Item(1).ChildNodes.Item(0).Name;
+			string respType = _document.DocumentElement.ChildNodes.Item(1).ChildNodes.Item(0).Name;
 			SignatureAssemblyResponse _response;
-			switch(name1)
+			switch(respType)
 			{
 				case "AssemblyResponse":
 				case "ns4:AssemblyResponse":

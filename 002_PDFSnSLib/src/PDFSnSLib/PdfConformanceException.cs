@@ -12,13 +12,13 @@ namespace PDFSnSLib
         {
         }
 
-        public PdfConformanceException(String @as,  Exception by):
-            base(@as, by)
+        public PdfConformanceException(String message,  Exception innerException):
+            base(message, innerException)
         {
         }
 
-        public PdfConformanceException(String @as):
-            base(@as)
+        public PdfConformanceException(String message):
+            base(message)
         {
         }        
     }

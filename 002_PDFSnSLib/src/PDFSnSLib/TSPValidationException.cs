@@ -13,13 +13,13 @@ namespace PDFSnSLib
         {
         }
 
-        public TSPValidationException(String @as, Exception by):
-            base(@as, by)
+        public TSPValidationException(String message, Exception innerException):
+            base(message, innerException)
         {
         }
 
-        public TSPValidationException(String @as):
-            base(@as)
+        public TSPValidationException(String message):
+            base(message)
         {
         }        
     }
