@@ -188,30 +188,30 @@ namespace PDFSnSLib
         }
 
 
-        private static IntPtr BuildArpAtt(Dictionary<string, byte[]> attList)
+        private static IntPtr BuildCryptAttributes(Dictionary<string, byte[]> attList)
         {
             IntPtr cryptAttributes = Marshal.AllocHGlobal(attList.Count
-                * Marshal.SizeOf(typeof(Crypt32Interop.ProviderInfo)));
+                * Marshal.SizeOf(typeof(Crypt32Interop.CryptAttribute)));
 
             int i = 0;
             foreach (KeyValuePair<string, byte[]> att in attList)
             {
 
-                Crypt32Interop.StoreReference h = new Crypt32Interop.StoreReference();
-                h.Handle = Marshal.AllocHGlobal(att.Value.Length);
-                h.Count = Convert.ToUInt32(att.Value.Length);
+                Crypt32Interop.CryptoBlob valueBlob = new Crypt32Interop.CryptoBlob();
+                valueBlob.Data = Marshal.AllocHGlobal(att.Value.Length);
+                valueBlob.Length = Convert.ToUInt32(att.Value.Length);
 
-                Marshal.Copy(att.Value, 0, h.Handle, att.Value.Length);
+                Marshal.Copy(att.Value, 0, valueBlob.Data, att.Value.Length);
 
-                Crypt32Interop.ProviderInfo ca = new Crypt32Interop.ProviderInfo();
-                ca.Identifier = att.Key;
-                ca.Flags = 1;
-                ca.Handle = Marshal.AllocHGlobal(ca.Flags * Marshal.SizeOf(typeof(Crypt32Interop.StoreReference)));
+                Crypt32Interop.CryptAttribute attribute = new Crypt32Interop.CryptAttribute();
+                attribute.ObjectId = att.Key;
+                attribute.ValueCount = 1;
+                attribute.Values = Marshal.AllocHGlobal(attribute.ValueCount * Marshal.SizeOf(typeof(Crypt32Interop.CryptoBlob)));
 
-                Marshal.StructureToPtr(h, ca.Handle, false);
+                Marshal.StructureToPtr(valueBlob, attribute.Values, false);
 
-                IntPtr tattri = new IntPtr(cryptAttributes.ToInt32() + (i * Marshal.SizeOf(typeof(Crypt32Interop.ProviderInfo))));
-                Marshal.StructureToPtr(ca, tattri, false);
+                IntPtr attributePtr = new IntPtr(cryptAttributes.ToInt32() + (i * Marshal.SizeOf(typeof(Crypt32Interop.CryptAttribute))));
+                Marshal.StructureToPtr(attribute, attributePtr, false);
                 i++;
             }
 
@@ -219,22 +219,22 @@ namespace PDFSnSLib
         }
 
 
-        private static void UnBuildArpAtt(IntPtr cryptAttrapt, int attcount)
+        private static void FreeCryptAttributes(IntPtr cryptAttributes, int attributeCount)
         {
-            for (int i = 0; i < attcount; i++)
+            for (int i = 0; i < attributeCount; i++)
             {
-                IntPtr nsattri = new IntPtr(cryptAttrapt.ToInt32() + (i * Marshal.SizeOf(typeof(Crypt32Interop.ProviderInfo))));
-                Crypt32Interop.ProviderInfo ms = (Crypt32Interop.ProviderInfo)Marshal.PtrToStructure(nsattri, typeof(Crypt32Interop.ProviderInfo));
+                IntPtr attributePtr = new IntPtr(cryptAttributes.ToInt32() + (i * Marshal.SizeOf(typeof(Crypt32Interop.CryptAttribute))));
+                Crypt32Interop.CryptAttribute attribute = (Crypt32Interop.CryptAttribute)Marshal.PtrToStructure(attributePtr, typeof(Crypt32Interop.CryptAttribute));
 
-                for (int o = 0; o < ms.Flags; o++)
+                for (int o = 0; o < attribute.ValueCount; o++)
                 {
-                    IntPtr nsrgval = new IntPtr((ms.Handle).ToInt32() + (o * Marshal.SizeOf(typeof(Crypt32Interop.StoreReference))));
-                    Marshal.FreeHGlobal(((Crypt32Interop.StoreReference)Marshal.PtrToStructure(nsrgval, typeof(Crypt32Interop.StoreReference))).Handle);
-                    Marshal.DestroyStructure(nsrgval, typeof(Crypt32Interop.StoreReference));
+                    IntPtr valuePtr = new IntPtr((attribute.Values).ToInt32() + (o * Marshal.SizeOf(typeof(Crypt32Interop.CryptoBlob))));
+                    Marshal.FreeHGlobal(((Crypt32Interop.CryptoBlob)Marshal.PtrToStructure(valuePtr, typeof(Crypt32Interop.CryptoBlob))).Data);
+                    Marshal.DestroyStructure(valuePtr, typeof(Crypt32Interop.CryptoBlob));
 
                 }
-                Marshal.FreeHGlobal(ms.Handle);
-                Marshal.DestroyStructure(nsattri, typeof(Crypt32Interop.ProviderInfo));
+                Marshal.FreeHGlobal(attribute.Values);
+                Marshal.DestroyStructure(attributePtr, typeof(Crypt32Interop.CryptAttribute));
             }
 
         }
@@ -243,16 +243,16 @@ namespace PDFSnSLib
         {
             Crypt32Interop.SignMessageParameters si = new Crypt32Interop.SignMessageParameters();
             si.Size = Marshal.SizeOf(si);
-            si.EncodingType = 65537u;
-            si.Reserved = 0;
-            si.ChainFlags = 0;
-            si.UnauthAttributeCount = 0;
-            si.HashAlgorithm = IntPtr.Zero;
+            si.MessageEncodingType = Crypt32Interop.X509AsnEncoding | Crypt32Interop.Pkcs7AsnEncoding;
+            si.InnerContentType = 0;
+            si.MessageCrlCount = 0;
+            si.Flags = 0;
+            si.HashAuxInfo = IntPtr.Zero;
 
             si.SigningCertificate = m_signerCert.Handle;
 
-            si.SigningCertificateInfo.Name = "2.16.840.1.101.3.4.2.1";
-            si.SigningCertificateInfo.StoreInfo.Count = 0;
+            si.HashAlgorithm.ObjectId = "2.16.840.1.101.3.4.2.1";
+            si.HashAlgorithm.Parameters.Length = 0;
 
             List<IntPtr> ptrList = new List<IntPtr>();
             if (m_certChain == null)
@@ -265,21 +265,21 @@ namespace PDFSnSLib
                 }
             }
 
-            si.Flags = ptrList.Count;
+            si.MessageCertificateCount = ptrList.Count;
 
             GCHandle pinnedArray = GCHandle.Alloc(ptrList.ToArray(), GCHandleType.Pinned);
             GCHandle pinnedData = GCHandle.Alloc(data, GCHandleType.Pinned);
             try
             {
-                si.ChainStores = pinnedArray.AddrOfPinnedObject();
+                si.MessageCertificates = pinnedArray.AddrOfPinnedObject();
 
-                si.ExtraCertificateCount = Convert.ToUInt32(this.m_SignedAtt.Count);
+                si.AuthAttributeCount = Convert.ToUInt32(this.m_SignedAtt.Count);
                 if(this.m_SignedAtt.Count > 0)
-                    si.AuthAttributes = BuildArpAtt(this.m_SignedAtt);
+                    si.AuthAttributes = BuildCryptAttributes(this.m_SignedAtt);
 
-                si.AuthAttributeCount = Convert.ToUInt32(this.m_UnsignedAtt.Count);
+                si.UnauthAttributeCount = Convert.ToUInt32(this.m_UnsignedAtt.Count);
                 if(this.m_UnsignedAtt.Count > 0)
-                    si.UnauthAttributes = BuildArpAtt(this.m_UnsignedAtt);
+                    si.UnauthAttributes = BuildCryptAttributes(this.m_UnsignedAtt);
 
                 IntPtr[] rgMessageToBeSigned = new IntPtr[1];
                 rgMessageToBeSigned[0] = pinnedData.AddrOfPinnedObject();
@@ -320,8 +320,8 @@ namespace PDFSnSLib
             {
                 pinnedArray.Free();
                 pinnedData.Free();
-                UnBuildArpAtt(si.AuthAttributes, Convert.ToInt32(si.ExtraCertificateCount));
-                UnBuildArpAtt(si.UnauthAttributes, Convert.ToInt32(si.AuthAttributeCount));
+                FreeCryptAttributes(si.AuthAttributes, Convert.ToInt32(si.AuthAttributeCount));
+                FreeCryptAttributes(si.UnauthAttributes, Convert.ToInt32(si.UnauthAttributeCount));
             }
 
         }

@@ -7,10 +7,10 @@ namespace App.Verification
 {
     internal sealed class Crypt32Interop
     {
-        internal const uint CertRevocationEndCert = 0x00000001;
-        internal const uint CertRevocationChainFlag = 0x00010000;
-        internal const uint CertRevocationIssuerCert = 0x00000001;
-        internal const uint CertRevocationTypeCrl = 0x00000001;
+        internal const uint X509AsnEncoding = 0x00000001;
+        internal const uint Pkcs7AsnEncoding = 0x00010000;
+        internal const uint CertContextRevocationType = 0x00000001;
+        internal const uint CertVerifyRevChainFlag = 0x00000001;
 
         internal struct RevocationHeader
         {
@@ -24,67 +24,67 @@ namespace App.Verification
             internal IntPtr IssuerCertificate;
             internal uint CertStoreCount;
             internal IntPtr CertStores;
-            internal IntPtr RevocationTime;
-            internal IntPtr CrlStoreHandle;
-            internal uint CheckFlags;
-            internal bool UseCache;
-            internal uint TimeoutMs;
-            internal IntPtr ReservedHandle;
-            internal IntPtr ExtraData;
+            internal IntPtr CrlStore;
+            internal IntPtr TimeToUse;
+            internal uint UrlRetrievalTimeout;
+            internal bool CheckFreshnessTime;
+            internal uint FreshnessTime;
+            internal IntPtr CurrentTime;
+            internal IntPtr CrlInfo;
         }
 
-        internal struct RevocationStatus2
+        internal struct CertRevocationStatus
         {
             internal int Size;
+            internal uint Index;
+            internal uint Error;
             internal uint Reason;
-            internal uint Status;
-            internal uint ChainFlags;
-            internal bool IsRevoked;
-            internal uint Timestamp;
+            internal bool HasFreshnessTime;
+            internal uint FreshnessTime;
         }
 
-        internal struct StoreReference
+        internal struct CryptoBlob
         {
-            internal uint Count;
-            internal IntPtr Handle;
+            internal uint Length;
+            internal IntPtr Data;
         }
 
-        internal struct CertificateReference
+        internal struct AlgorithmIdentifier
         {
-            internal string Name;
-            internal StoreReference StoreInfo;
+            internal string ObjectId;
+            internal CryptoBlob Parameters;
         }
 
-        internal struct ProviderInfo
+        internal struct CryptAttribute
         {
-            internal string Identifier;
-            internal int Flags;
-            internal IntPtr Handle;
+            internal string ObjectId;
+            internal int ValueCount;
+            internal IntPtr Values;
         }
 
         internal struct SignMessageParameters
         {
             internal int Size;
-            internal uint EncodingType;
+            internal uint MessageEncodingType;
             internal IntPtr SigningCertificate;
-            internal CertificateReference SigningCertificateInfo;
-            internal IntPtr HashAlgorithm;
-            internal int Flags;
-            internal IntPtr ChainStores;
-            internal uint ChainFlags;
-            internal IntPtr ExtraCertificates;
-            internal uint ExtraCertificateCount;
-            internal IntPtr AuthAttributes;
+            internal AlgorithmIdentifier HashAlgorithm;
+            internal IntPtr HashAuxInfo;
+            internal int MessageCertificateCount;
+            internal IntPtr MessageCertificates;
+            internal uint MessageCrlCount;
+            internal IntPtr MessageCrls;
             internal uint AuthAttributeCount;
-            internal IntPtr UnauthAttributes;
+            internal IntPtr AuthAttributes;
             internal uint UnauthAttributeCount;
-            internal uint Reserved;
-            internal CertificateReference SignerReference;
-            internal IntPtr SignatureData;
+            internal IntPtr UnauthAttributes;
+            internal uint Flags;
+            internal uint InnerContentType;
+            internal AlgorithmIdentifier HashEncryptionAlgorithm;
+            internal IntPtr HashEncryptionAuxInfo;
         }
 
         [DllImport("Crypt32.dll", EntryPoint = "CertVerifyRevocation", SetLastError = true, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
-        internal static extern bool CertVerifyRevocation([In] uint dwEncodingType, [In] uint dwRevType, [In] uint cContext, [In]  IntPtr[] rgpvContext, [In] uint dwFlags, [In][Optional()]ref  RevocationParameters pRevPara, [In][Out]ref  RevocationStatus2 pRevStatus);
+        internal static extern bool CertVerifyRevocation([In] uint dwEncodingType, [In] uint dwRevType, [In] uint cContext, [In]  IntPtr[] rgpvContext, [In] uint dwFlags, [In][Optional()]ref  RevocationParameters pRevPara, [In][Out]ref  CertRevocationStatus pRevStatus);
 
         [DllImport("Crypt32.dll", EntryPoint = "CryptSignMessage", SetLastError = true, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
         internal static extern bool CryptSignMessage([In] ref  SignMessageParameters pSignPara, bool fDetachedSignature,   uint cToBeSigned, [In][MarshalAs(UnmanagedType.LPArray)] IntPtr[] rgpbToBeSigned, int[] rgcbToBeSigned, [Out] byte[] pbSignedBlob, ref int pcbSignedBlob);

@@ -10,36 +10,36 @@ namespace App.Verification
     {
         public RevocationDetail CheckRevocation(RevArgs revArgs)
         {
-            Crypt32Interop.RevocationStatus2 certChainStatus = new Crypt32Interop.RevocationStatus2();
-            certChainStatus.Size = Marshal.SizeOf(certChainStatus);
-            Crypt32Interop.RevocationParameters certChainInfo = new Crypt32Interop.RevocationParameters();
-            certChainInfo.Size = Marshal.SizeOf(certChainInfo);
+            Crypt32Interop.CertRevocationStatus revocationStatus = new Crypt32Interop.CertRevocationStatus();
+            revocationStatus.Size = Marshal.SizeOf(revocationStatus);
+            Crypt32Interop.RevocationParameters revocationParameters = new Crypt32Interop.RevocationParameters();
+            revocationParameters.Size = Marshal.SizeOf(revocationParameters);
             if (revArgs.VerificationTime != null)
             {
-                certChainInfo.CrlStoreHandle = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
-                Marshal.StructureToPtr(revArgs.VerificationTime.Value.ToFileTimeUtc(), certChainInfo.CrlStoreHandle, false);
+                revocationParameters.TimeToUse = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(long)));
+                Marshal.StructureToPtr(revArgs.VerificationTime.Value.ToFileTimeUtc(), revocationParameters.TimeToUse, false);
             }
-            certChainInfo.IssuerCertificate = revArgs.IssuerCert.Handle;
+            revocationParameters.IssuerCertificate = revArgs.IssuerCert.Handle;
             bool result = Crypt32Interop.CertVerifyRevocation(
-            1U
-            , 1U
+            Crypt32Interop.X509AsnEncoding
+            , Crypt32Interop.CertContextRevocationType
             , 1U
             , new IntPtr[] { revArgs.TargetCert.Handle }
             , 0U
-            , ref certChainInfo
-            , ref certChainStatus
+            , ref revocationParameters
+            , ref revocationStatus
             );
 
             if (!result)
             {
                 RevocationDetail revocationDetail = new RevocationDetail();
-                uint dwError = certChainStatus.Status;
+                uint dwError = revocationStatus.Error;
                 if (dwError == 0)
                     revocationDetail.RevStatus = RevocationStatus.Good;
                 else if ((int)dwError == -2146885616)
                 {
                     revocationDetail.RevStatus = RevocationStatus.Revoked;
-                    revocationDetail.RevocationReason = (RevocationReason)certChainStatus.ChainFlags;
+                    revocationDetail.RevocationReason = (RevocationReason)revocationStatus.Reason;
                 }
                 else
                 {
@@ -47,8 +47,8 @@ namespace App.Verification
                     revocationDetail.ErrorMessage = new Win32Exception(Marshal.GetLastWin32Error()).Message;
                 }
 
-                if (certChainInfo.CrlStoreHandle != IntPtr.Zero)
-                    Marshal.FreeHGlobal(certChainInfo.CrlStoreHandle);
+                if (revocationParameters.TimeToUse != IntPtr.Zero)
+                    Marshal.FreeHGlobal(revocationParameters.TimeToUse);
                 return revocationDetail;
             }
             else
@@ -58,8 +58,8 @@ namespace App.Verification
                     RevStatus = RevocationStatus.Good,
                 };
             
-                if (certChainInfo.CrlStoreHandle != IntPtr.Zero)
-                    Marshal.FreeHGlobal(certChainInfo.CrlStoreHandle);
+                if (revocationParameters.TimeToUse != IntPtr.Zero)
+                    Marshal.FreeHGlobal(revocationParameters.TimeToUse);
                 return revocationDetail;
             }
         }
