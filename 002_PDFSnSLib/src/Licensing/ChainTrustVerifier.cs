@@ -18,13 +18,13 @@ using Org.BouncyCastle.X509.Extension;
 namespace Licensing
 {
     internal class ChainTrustVerifier {
-        internal static PDFSnSLib.TrustStatus VerifyChainTrust(X509Certificate2 signerCert , X509Certificate2[] sslCert ,DateTime? signatureTimestamp, out List<X509Certificate2> chainCertificates, out X509ChainStatus[] chainStatuses)
+        internal static PDFSnSLib.TrustStatus VerifyChainTrust(X509Certificate2 signerCert , X509Certificate2[] extraCertificates ,DateTime? signatureTimestamp, out List<X509Certificate2> chainCertificates, out X509ChainStatus[] chainStatuses)
         {
             chainStatuses = null;
             PDFSnSLib.TrustStatus status;
             X509Chain chain = new X509Chain();
-            if (sslCert != null) {
-                chain.ChainPolicy.ExtraStore.AddRange(sslCert);
+            if (extraCertificates != null) {
+                chain.ChainPolicy.ExtraStore.AddRange(extraCertificates);
             }
             chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
             if (signatureTimestamp != null)

@@ -22,66 +22,66 @@ namespace Licensing
             arg.Logger.Info(StringLookup.auh("ポ"));
             arg.Logger.Info(StringLookup.auh("マ"), true);
             arg.Logger.Info(StringLookup.auh("ミ"));
-            RevocationDetail revocationDetail1 = this.CheckPrimary(arg);
-            RevocationStatus item = revocationDetail1.RevStatus;
-            if (item == RevocationStatus.NotSet)
+            RevocationDetail revocationDetail = this.CheckPrimary(arg);
+            RevocationStatus revStatus = revocationDetail.RevStatus;
+            if (revStatus == RevocationStatus.NotSet)
             {
                 arg.Logger.Info(StringLookup.auh("ム"));
-                Logger logger1 = arg.Logger;
-                string text1 = StringLookup.auh("バ");
-                bool flag1 = true;
-                logger1.Info(text1, flag1);
+                Logger logger = arg.Logger;
+                string message = StringLookup.auh("バ");
+                bool argument = true;
+                logger.Info(message, argument);
                 arg.Logger.Info(StringLookup.auh("モ"));
-                revocationDetail1 = this.CheckCrlFallback(arg);
+                revocationDetail = this.CheckCrlFallback(arg);
             }
-            return revocationDetail1;
+            return revocationDetail;
         }
 
         private bool ValidateChain(RevArgs arg, List<X509Certificate2> chainCerts, MultiMap<X500DN, RevocationInfo> revSummary)
         {
-            X509CertificateParser parser1 = new X509CertificateParser();
-            for (int item = 0; item < chainCerts.Count; item++)
+            X509CertificateParser certParser = new X509CertificateParser();
+            for (int index = 0; index < chainCerts.Count; index++)
             {
-                X500DN dn = new X500DN(chainCerts[item].SubjectName);
-                Org.BouncyCastle.X509.X509Certificate bouncyCert = parser1.ReadCertificate(chainCerts[item].RawData);
+                X500DN dn = new X500DN(chainCerts[index].SubjectName);
+                Org.BouncyCastle.X509.X509Certificate bouncyCert = certParser.ReadCertificate(chainCerts[index].RawData);
                 Asn1OctetString octs = bouncyCert.GetExtensionValue(OcspObjectIdentifiers.PkixOcspNocheck);
                 if (octs != null)
                 {
-                    arg.Logger.Info(chainCerts[item].GetNameInfo(X509NameType.SimpleName, false) + StringLookup.auh("メ"));
-                    RevocationInfo info1 = new RevocationInfo();
-                    info1.SourceAddress = StringLookup.auh("モ");
-                    info1.RevocationProvider = StringLookup.auh("モ");
-                    info1.RevStatus = RevocationStatus.Good;
-                    revSummary.Add(dn, info1);
+                    arg.Logger.Info(chainCerts[index].GetNameInfo(X509NameType.SimpleName, false) + StringLookup.auh("メ"));
+                    RevocationInfo revocationInfo = new RevocationInfo();
+                    revocationInfo.SourceAddress = StringLookup.auh("モ");
+                    revocationInfo.RevocationProvider = StringLookup.auh("モ");
+                    revocationInfo.RevStatus = RevocationStatus.Good;
+                    revSummary.Add(dn, revocationInfo);
                     return true;
                 }
                 if (PdfHelpers.IsCertificateAuthority(bouncyCert) && PdfHelpers.IsSelfIssued(bouncyCert))
                 {
-                    arg.Logger.Info(chainCerts[item].GetNameInfo(X509NameType.SimpleName, false) + StringLookup.auh("ヤ"));
-                    RevocationInfo info2 = new RevocationInfo();
-                    info2.SourceAddress = StringLookup.auh("モ");
-                    info2.RevocationProvider = StringLookup.auh("モ");
-                    info2.RevStatus = RevocationStatus.Good;
-                    revSummary.Add(dn, info2);
+                    arg.Logger.Info(chainCerts[index].GetNameInfo(X509NameType.SimpleName, false) + StringLookup.auh("ヤ"));
+                    RevocationInfo revocationInfo = new RevocationInfo();
+                    revocationInfo.SourceAddress = StringLookup.auh("モ");
+                    revocationInfo.RevocationProvider = StringLookup.auh("モ");
+                    revocationInfo.RevStatus = RevocationStatus.Good;
+                    revSummary.Add(dn, revocationInfo);
                     continue;
                 }
-                RevArgs args1 = new RevArgs();
-                args1.ConnectionInfo = arg.ConnectionInfo;
-                args1.OCSPRevInfo = arg.OCSPRevInfo;
-                args1.VerificationTime = arg.VerificationTime;
-                args1.Logger = arg.Logger;
-                args1.CRLRevInfo = arg.CRLRevInfo;
-                args1.TargetCert = chainCerts[item];
-                args1.IssuerCert = ((item + 1) != chainCerts.Count) ? chainCerts[item + 1] : chainCerts[item];
-                RevocationDetail detail1 = this.CheckRevocation(args1);
-                RevocationStatus item2 = detail1.RevStatus;
-                if (item2 != RevocationStatus.Good)
+                RevArgs issuerArgs = new RevArgs();
+                issuerArgs.ConnectionInfo = arg.ConnectionInfo;
+                issuerArgs.OCSPRevInfo = arg.OCSPRevInfo;
+                issuerArgs.VerificationTime = arg.VerificationTime;
+                issuerArgs.Logger = arg.Logger;
+                issuerArgs.CRLRevInfo = arg.CRLRevInfo;
+                issuerArgs.TargetCert = chainCerts[index];
+                issuerArgs.IssuerCert = ((index + 1) != chainCerts.Count) ? chainCerts[index + 1] : chainCerts[index];
+                RevocationDetail detail = this.CheckRevocation(issuerArgs);
+                RevocationStatus revStatus = detail.RevStatus;
+                if (revStatus != RevocationStatus.Good)
                 {
                     return false;
                 }
-                foreach (KeyValuePair<X500DN, IList<RevocationInfo>> pair1 in detail1.RevocationSummary)
+                foreach (KeyValuePair<X500DN, IList<RevocationInfo>> entry in detail.RevocationSummary)
                 {
-                    revSummary.Add(dn, pair1.Value);
+                    revSummary.Add(dn, entry.Value);
                 }
             }
             return true;
@@ -92,108 +92,108 @@ namespace Licensing
             arg.Logger.Info(StringLookup.auh("メ"));
             arg.Logger.Info(StringLookup.auh("モ"), true);
             arg.Logger.Info(StringLookup.auh("メ"));
-            X509CertificateParser parser1 = new X509CertificateParser();
-            Org.BouncyCastle.X509.X509Certificate certificate1 = parser1.ReadCertificate(arg.TargetCert.GetRawCertData());
-            Asn1OctetString octs1 = certificate1.GetExtensionValue(X509Extensions.AuthorityInfoAccess);
-            if (octs1 == null)
+            X509CertificateParser certParser = new X509CertificateParser();
+            Org.BouncyCastle.X509.X509Certificate targetCert = certParser.ReadCertificate(arg.TargetCert.GetRawCertData());
+            Asn1OctetString extensionValue = targetCert.GetExtensionValue(X509Extensions.AuthorityInfoAccess);
+            if (extensionValue == null)
             {
                 arg.Logger.Info(StringLookup.auh("モ"));
-                return PdfHelpers.CreateRevocationDetail(StringLookup.auh("モ"), certificate1);
+                return PdfHelpers.CreateRevocationDetail(StringLookup.auh("モ"), targetCert);
             }
-            Asn1Sequence sequence1 = Asn1Sequence.GetInstance(X509ExtensionUtilities.FromExtensionValue(octs1));
-            if (sequence1.Count == 0)
+            Asn1Sequence accessDescriptions = Asn1Sequence.GetInstance(X509ExtensionUtilities.FromExtensionValue(extensionValue));
+            if (accessDescriptions.Count == 0)
             {
                 arg.Logger.Info(StringLookup.auh("モ"));
-                return PdfHelpers.CreateRevocationDetail(StringLookup.auh("モ"), certificate1);
+                return PdfHelpers.CreateRevocationDetail(StringLookup.auh("モ"), targetCert);
             }
-            RevocationDetail detail1 = null;
-            Org.BouncyCastle.X509.X509Certificate certificate2 = parser1.ReadCertificate(arg.IssuerCert.GetRawCertData());
-            foreach (Asn1Sequence sequence2 in sequence1)
+            RevocationDetail detail = null;
+            Org.BouncyCastle.X509.X509Certificate issuerCert = certParser.ReadCertificate(arg.IssuerCert.GetRawCertData());
+            foreach (Asn1Sequence accessSequence in accessDescriptions)
             {
-                AccessDescription description1 = AccessDescription.GetInstance(sequence2);
-                if (!description1.AccessMethod.Equals(AccessDescription.IdADOcsp))
+                AccessDescription accessDescription = AccessDescription.GetInstance(accessSequence);
+                if (!accessDescription.AccessMethod.Equals(AccessDescription.IdADOcsp))
                 {
                     continue;
                 }
-                string text1 = PdfHelpers.GetGeneralName(description1.AccessLocation);
-                detail1 = this.QueryOcspResponder(arg, text1, certificate1, certificate2);
-                RevocationStatus item1 = detail1.RevStatus;
-                if (item1 != RevocationStatus.NotSet)
+                string ocspUrl = PdfHelpers.GetGeneralName(accessDescription.AccessLocation);
+                detail = this.QueryOcspResponder(arg, ocspUrl, targetCert, issuerCert);
+                RevocationStatus revStatus = detail.RevStatus;
+                if (revStatus != RevocationStatus.NotSet)
                 {
                     break;
                 }
             }
-            if (detail1 == null)
+            if (detail == null)
             {
                 arg.Logger.Info(StringLookup.auh("モ"));
-                detail1 = PdfHelpers.CreateRevocationDetail(StringLookup.auh("モ"), certificate1);
+                detail = PdfHelpers.CreateRevocationDetail(StringLookup.auh("モ"), targetCert);
             }
-            return detail1;
+            return detail;
         }
 
         private RevocationDetail QueryOcspResponder(RevArgs arg, string url, Org.BouncyCastle.X509.X509Certificate target, Org.BouncyCastle.X509.X509Certificate issuer)
         {
-            RevocationDetail detail1 = new RevocationDetail();
-            Org.BouncyCastle.Ocsp.OcspReq req1;
-            Org.BouncyCastle.Ocsp.OcspResp resp1;
+            RevocationDetail detail = new RevocationDetail();
+            Org.BouncyCastle.Ocsp.OcspReq request;
+            Org.BouncyCastle.Ocsp.OcspResp response;
             try
             {
-                req1 = PdfHelpers.CreateOcspRequest(target, issuer, arg.OCSPRevInfo.OCSPSignerInfo, arg.OCSPRevInfo.nonce, arg.Logger);
-                resp1 = WebRequestHelper.SendOcspRequest(req1.GetEncoded(), url, arg.ConnectionInfo, arg.Logger);
+                request = PdfHelpers.CreateOcspRequest(target, issuer, arg.OCSPRevInfo.OCSPSignerInfo, arg.OCSPRevInfo.nonce, arg.Logger);
+                response = WebRequestHelper.SendOcspRequest(request.GetEncoded(), url, arg.ConnectionInfo, arg.Logger);
             }
             catch (Org.BouncyCastle.Ocsp.OcspException ex)
             {
                 arg.Logger.Error(ex);
                 return PdfHelpers.CreateRevocationDetail(ex.Message, target);
             }
-            List<X509Certificate2> list1;
+            List<X509Certificate2> responderChain;
             try
             {
-                OcspValidator.CheckFlags flags1 = arg.OCSPRevInfo.CheckResponderAuthority ? OcspValidator.CheckFlags.ALL : (OcspValidator.CheckFlags.ALL & ~OcspValidator.CheckFlags.RespondersAuthority);
-                list1 = OcspValidator.ValidateResponse(resp1, flags1, req1, target, arg.VerificationTime, arg.Logger, arg.OCSPRevInfo.OCSPRespTolerenceInfo);
+                OcspValidator.CheckFlags checkFlags = arg.OCSPRevInfo.CheckResponderAuthority ? OcspValidator.CheckFlags.ALL : (OcspValidator.CheckFlags.ALL & ~OcspValidator.CheckFlags.RespondersAuthority);
+                responderChain = OcspValidator.ValidateResponse(response, checkFlags, request, target, arg.VerificationTime, arg.Logger, arg.OCSPRevInfo.OCSPRespTolerenceInfo);
             }
             catch (Exception ex)
             {
                 arg.Logger.Debug("OCSP response validation failed: ", ex);
                 return PdfHelpers.CreateRevocationDetail(ex.Message, target);
             }
-            Org.BouncyCastle.Ocsp.BasicOcspResp basic1 = (Org.BouncyCastle.Ocsp.BasicOcspResp)resp1.GetResponseObject();
-            Org.BouncyCastle.X509.X509Certificate responder1 = PdfHelpers.FindOcspSignerCertificate(basic1);
+            Org.BouncyCastle.Ocsp.BasicOcspResp basicResponse = (Org.BouncyCastle.Ocsp.BasicOcspResp)response.GetResponseObject();
+            Org.BouncyCastle.X509.X509Certificate responderCert = PdfHelpers.FindOcspSignerCertificate(basicResponse);
             // A response signed by the target itself is refused, so responder checking cannot recurse on it
-            if (target.Equals(responder1))
+            if (target.Equals(responderCert))
             {
                 throw new ResponderCertException("Target certificate and responder certificate are same");
             }
-            if (arg.OCSPRevInfo.CheckResponderRevocation && !this.ValidateChain(arg, list1, detail1.RevocationSummary))
+            if (arg.OCSPRevInfo.CheckResponderRevocation && !this.ValidateChain(arg, responderChain, detail.RevocationSummary))
             {
                 return PdfHelpers.CreateRevocationDetail("Failed to validate Responder", target);
             }
-            object status1 = OcspValidator.FindMatchingSingleResp(basic1.Responses, req1).GetCertStatus();
-            if (status1 == null)
+            object certStatus = OcspValidator.FindMatchingSingleResp(basicResponse.Responses, request).GetCertStatus();
+            if (certStatus == null)
             {
-                detail1.RevStatus = RevocationStatus.Good;
+                detail.RevStatus = RevocationStatus.Good;
             }
-            else if (status1 is Org.BouncyCastle.Ocsp.RevokedStatus)
+            else if (certStatus is Org.BouncyCastle.Ocsp.RevokedStatus)
             {
-                detail1.RevStatus = RevocationStatus.Revoked;
-                if (((Org.BouncyCastle.Ocsp.RevokedStatus)status1).HasRevocationReason)
+                detail.RevStatus = RevocationStatus.Revoked;
+                if (((Org.BouncyCastle.Ocsp.RevokedStatus)certStatus).HasRevocationReason)
                 {
-                    detail1.RevocationReason = (RevocationReason)((Org.BouncyCastle.Ocsp.RevokedStatus)status1).RevocationReason;
+                    detail.RevocationReason = (RevocationReason)((Org.BouncyCastle.Ocsp.RevokedStatus)certStatus).RevocationReason;
                 }
             }
-            else if (status1 is Org.BouncyCastle.Ocsp.UnknownStatus)
+            else if (certStatus is Org.BouncyCastle.Ocsp.UnknownStatus)
             {
-                detail1.RevStatus = RevocationStatus.Unknown;
+                detail.RevStatus = RevocationStatus.Unknown;
             }
-            RevocationInfo info1 = new RevocationInfo();
-            info1.RevocationObject = new RevocationInfo.RevocationDS(resp1.GetEncoded(), RevocationInfo.RevocationDS.RevocationDSType.OCSPResponse);
-            info1.SourceAddress = url;
-            info1.RevocationProvider = responder1.SubjectDN.ToString();
-            info1.RevStatus = detail1.RevStatus;
-            info1.RevocationReason = detail1.RevocationReason;
-            detail1.RevocationSummary.Add(new X500DN(new X500DistinguishedName(target.SubjectDN.GetDerEncoded())), info1);
-            detail1.CertChainSummary.Add(new X500DN(new X509Certificate2(responder1.GetEncoded()).SubjectName), list1.ToArray());
-            return detail1;
+            RevocationInfo revocationInfo = new RevocationInfo();
+            revocationInfo.RevocationObject = new RevocationInfo.RevocationDS(response.GetEncoded(), RevocationInfo.RevocationDS.RevocationDSType.OCSPResponse);
+            revocationInfo.SourceAddress = url;
+            revocationInfo.RevocationProvider = responderCert.SubjectDN.ToString();
+            revocationInfo.RevStatus = detail.RevStatus;
+            revocationInfo.RevocationReason = detail.RevocationReason;
+            detail.RevocationSummary.Add(new X500DN(new X500DistinguishedName(target.SubjectDN.GetDerEncoded())), revocationInfo);
+            detail.CertChainSummary.Add(new X500DN(new X509Certificate2(responderCert.GetEncoded()).SubjectName), responderChain.ToArray());
+            return detail;
         }
 
         private RevocationDetail CheckPrimary(RevArgs arg)
@@ -203,170 +203,170 @@ namespace Licensing
 
         private RevocationDetail CheckCrlFallback(RevArgs arg)
         {
-            RevocationDetail detail1 = null;
+            RevocationDetail detail = null;
             try
             {
                 arg.Logger.Info(StringLookup.auh(""));
                 arg.Logger.Info(StringLookup.auh(""), true);
                 arg.Logger.Info(StringLookup.auh(""));
-                detail1 = this.CheckCrlDatabase(arg);
+                detail = this.CheckCrlDatabase(arg);
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
-                arg.Logger.Debug(StringLookup.auh(""), exception1);
+                arg.Logger.Debug(StringLookup.auh(""), ex);
             }
-            RevocationDetail detail2 = detail1;
-            if ((detail2 == null) || (detail2.RevStatus == RevocationStatus.NotSet))
+            RevocationDetail databaseDetail = detail;
+            if ((databaseDetail == null) || (databaseDetail.RevStatus == RevocationStatus.NotSet))
             {
                 arg.Logger.Info(StringLookup.auh(""));
                 arg.Logger.Info(StringLookup.auh(""), true);
                 arg.Logger.Info(StringLookup.auh(""));
-                detail1 = this.CheckCrlDistributionPoints(arg);
+                detail = this.CheckCrlDistributionPoints(arg);
             }
-            return detail1;
+            return detail;
         }
 
         private RevocationDetail CheckCrlDatabase(RevArgs arg)
         {
-            RevocationDetail detail2 = new RevocationDetail();
+            RevocationDetail detail = new RevocationDetail();
 
-            X509CertificateParser certParser1 = new X509CertificateParser();
-            Org.BouncyCastle.X509.X509Certificate cert1 = certParser1.ReadCertificate(arg.TargetCert.GetRawCertData());
+            X509CertificateParser certParser = new X509CertificateParser();
+            Org.BouncyCastle.X509.X509Certificate targetCert = certParser.ReadCertificate(arg.TargetCert.GetRawCertData());
             if (string.IsNullOrEmpty(arg.CRLRevInfo.CacheAddress))
             {
                 arg.Logger.Info(StringLookup.auh(""));
-                return PdfHelpers.CreateRevocationDetail(StringLookup.auh(""), cert1);
+                return PdfHelpers.CreateRevocationDetail(StringLookup.auh(""), targetCert);
             }
 
             arg.Logger.Info(StringLookup.auh("サ") + arg.CRLRevInfo.CacheAddress);
-            CrlDatabase cacheHelper1 = new CrlDatabase(arg.CRLRevInfo.CacheAddress, arg.Logger);
+            CrlDatabase crlCache = new CrlDatabase(arg.CRLRevInfo.CacheAddress, arg.Logger);
             arg.Logger.Info(StringLookup.auh("ス") + arg.IssuerCert.GetNameInfo(X509NameType.SimpleName, false));
-            X509Crl optionalCrl1 = cacheHelper1.GetCRLFromDB(arg.IssuerCert.Thumbprint);
+            X509Crl cachedCrl = crlCache.GetCRLFromDB(arg.IssuerCert.Thumbprint);
 
             // get from DB, could be null
-            X509Crl crl1 = optionalCrl1;
-            if (crl1 == null)
+            X509Crl crl = cachedCrl;
+            if (crl == null)
             {
                 arg.Logger.Info(StringLookup.auh("メ"));
-                return PdfHelpers.CreateRevocationDetail(StringLookup.auh("メ"), cert1);
+                return PdfHelpers.CreateRevocationDetail(StringLookup.auh("メ"), targetCert);
             }
 
             try
             {
-                CrlValidator.ResolveCrlCertificates(CrlValidator.CrlCheckOptions.TimeCheck, optionalCrl1, arg.VerificationTime, arg.Logger);
+                CrlValidator.ResolveCrlCertificates(CrlValidator.CrlCheckOptions.TimeCheck, cachedCrl, arg.VerificationTime, arg.Logger);
             }
             catch (CRLValidationException ex)
             {
                 arg.Logger.Info(StringLookup.auh("ケ"));
-                cacheHelper1.DeleteCRLFromDB(arg.IssuerCert.Thumbprint);
-                return PdfHelpers.CreateRevocationDetail(ex.Message, cert1);
+                crlCache.DeleteCRLFromDB(arg.IssuerCert.Thumbprint);
+                return PdfHelpers.CreateRevocationDetail(ex.Message, targetCert);
             }
             try
             {
-                detail2 = CheckCrl(cert1, optionalCrl1, arg.Logger);
+                detail = CheckCrl(targetCert, cachedCrl, arg.Logger);
             }
             catch (CRLValidationException ex)
             {
                 arg.Logger.Error(StringLookup.auh("メ"), ex);
-                detail2 = PdfHelpers.CreateRevocationDetail(ex.Message, cert1);
+                detail = PdfHelpers.CreateRevocationDetail(ex.Message, targetCert);
             }
-            return detail2;
+            return detail;
         }
 
         private RevocationDetail CheckCrlDistributionPoints(RevArgs arg)
         {
-            X509CertificateParser parser1 = new X509CertificateParser();
-            Org.BouncyCastle.X509.X509Certificate certificate1 = parser1.ReadCertificate(arg.TargetCert.GetRawCertData());
-            Asn1OctetString octs1 = certificate1.GetExtensionValue(X509Extensions.CrlDistributionPoints);
-            if (octs1 == null)
+            X509CertificateParser certParser = new X509CertificateParser();
+            Org.BouncyCastle.X509.X509Certificate targetCert = certParser.ReadCertificate(arg.TargetCert.GetRawCertData());
+            Asn1OctetString extensionValue = targetCert.GetExtensionValue(X509Extensions.CrlDistributionPoints);
+            if (extensionValue == null)
             {
                 arg.Logger.Info(StringLookup.auh(""));
-                return PdfHelpers.CreateRevocationDetail(StringLookup.auh(""), certificate1);
+                return PdfHelpers.CreateRevocationDetail(StringLookup.auh(""), targetCert);
             }
-            Asn1Sequence sequence1 = Asn1Sequence.GetInstance(X509ExtensionUtilities.FromExtensionValue(octs1));
-            if (sequence1.Count == 0)
+            Asn1Sequence distributionPoints = Asn1Sequence.GetInstance(X509ExtensionUtilities.FromExtensionValue(extensionValue));
+            if (distributionPoints.Count == 0)
             {
                 arg.Logger.Info(StringLookup.auh(""));
-                return PdfHelpers.CreateRevocationDetail(StringLookup.auh(""), certificate1);
+                return PdfHelpers.CreateRevocationDetail(StringLookup.auh(""), targetCert);
             }
-            RevocationDetail detail1 = new RevocationDetail();
-            bool flag1 = false;
-            foreach (Asn1Sequence sequence2 in sequence1)
+            RevocationDetail detail = new RevocationDetail();
+            bool verified = false;
+            foreach (Asn1Sequence distributionSequence in distributionPoints)
             {
-                DistributionPoint point1 = DistributionPoint.GetInstance(sequence2);
-                GeneralNames names1 = GeneralNames.GetInstance(point1.DistributionPointName.Name);
-                foreach (GeneralName name1 in names1.GetNames())
+                DistributionPoint distributionPoint = DistributionPoint.GetInstance(distributionSequence);
+                GeneralNames generalNames = GeneralNames.GetInstance(distributionPoint.DistributionPointName.Name);
+                foreach (GeneralName generalName in generalNames.GetNames())
                 {
-                    string text1 = PdfHelpers.GetGeneralName(name1);
-                    if (string.IsNullOrEmpty(text1))
+                    string crlUrl = PdfHelpers.GetGeneralName(generalName);
+                    if (string.IsNullOrEmpty(crlUrl))
                     {
                         continue;
                     }
-                    arg.Logger.Info(StringLookup.auh("") + text1);
+                    arg.Logger.Info(StringLookup.auh("") + crlUrl);
                     try
                     {
-                        X509Crl crl1 = WebRequestHelper.GetCRL(text1, arg.ConnectionInfo, arg.Logger);
-                        detail1 = this.CheckCrl(certificate1, crl1, arg.Logger);
-                        if (detail1 != null)
+                        X509Crl crl = WebRequestHelper.GetCRL(crlUrl, arg.ConnectionInfo, arg.Logger);
+                        detail = this.CheckCrl(targetCert, crl, arg.Logger);
+                        if (detail != null)
                         {
-                            CrlDatabase cacheHelper1 = new CrlDatabase(arg.CRLRevInfo.CacheAddress, arg.Logger);
+                            CrlDatabase crlCache = new CrlDatabase(arg.CRLRevInfo.CacheAddress, arg.Logger);
                             arg.Logger.Info(StringLookup.auh(""));
-                            cacheHelper1.SaveCRLInDB(arg.IssuerCert.Thumbprint, crl1.GetEncoded());
+                            crlCache.SaveCRLInDB(arg.IssuerCert.Thumbprint, crl.GetEncoded());
                         }
-                        flag1 = true;
+                        verified = true;
                         break;
                     }
                     catch (CrlException ex)
                     {
                         arg.Logger.Error(StringLookup.auh(""), ex.InnerException.Message);
-                        detail1 = PdfHelpers.CreateRevocationDetail(ex.Message, certificate1);
+                        detail = PdfHelpers.CreateRevocationDetail(ex.Message, targetCert);
                     }
                     catch (CRLValidationException ex)
                     {
                         arg.Logger.DebugException(StringLookup.auh(""), ex);
-                        detail1 = PdfHelpers.CreateRevocationDetail(ex.Message, certificate1);
+                        detail = PdfHelpers.CreateRevocationDetail(ex.Message, targetCert);
                     }
                 }
-                if (flag1)
+                if (verified)
                 {
                     break;
                 }
             }
-            return detail1;
+            return detail;
         }
 
         private RevocationDetail CheckCrl(Org.BouncyCastle.X509.X509Certificate cert, X509Crl crl, Logger passedLogger)
         {
-            List<X509Certificate2> list1 = CrlValidator.ResolveCrlCertificates(CrlValidator.CrlCheckOptions.ALL, crl, null, passedLogger);
-            RevocationDetail detail1 = new RevocationDetail();
+            List<X509Certificate2> crlChain = CrlValidator.ResolveCrlCertificates(CrlValidator.CrlCheckOptions.ALL, crl, null, passedLogger);
+            RevocationDetail detail = new RevocationDetail();
             if (crl.IsRevoked(cert))
             {
-                detail1.RevStatus = RevocationStatus.Revoked;
-                X509CrlEntry entry1 = crl.GetRevokedCertificate(cert.SerialNumber);
-                Asn1OctetString octs1 = entry1 != null ? entry1.GetExtensionValue(X509Extensions.ReasonCode) : null;
+                detail.RevStatus = RevocationStatus.Revoked;
+                X509CrlEntry crlEntry = crl.GetRevokedCertificate(cert.SerialNumber);
+                Asn1OctetString extensionValue = crlEntry != null ? crlEntry.GetExtensionValue(X509Extensions.ReasonCode) : null;
                 passedLogger.Info(StringLookup.auh("リ"));
-                if (octs1 != null)
+                if (extensionValue != null)
                 {
-                    Asn1Object obj1 = X509ExtensionUtilities.FromExtensionValue(octs1);
-                    DerEnumerated enumerated1 = (DerEnumerated)obj1;
-                    detail1.RevocationReason = (RevocationReason)Enum.Parse(typeof(RevocationReason), enumerated1.Value.ToString());
-                    passedLogger.Info(StringLookup.auh("ヌ") + detail1.RevocationReason);
+                    Asn1Object reasonObject = X509ExtensionUtilities.FromExtensionValue(extensionValue);
+                    DerEnumerated reasonCode = (DerEnumerated)reasonObject;
+                    detail.RevocationReason = (RevocationReason)Enum.Parse(typeof(RevocationReason), reasonCode.Value.ToString());
+                    passedLogger.Info(StringLookup.auh("ヌ") + detail.RevocationReason);
                 }
             }
             else
             {
-                detail1.RevStatus = RevocationStatus.Good;
+                detail.RevStatus = RevocationStatus.Good;
                 passedLogger.Info(StringLookup.auh("リ"));
             }
-            RevocationInfo info1 = new RevocationInfo();
-            info1.RevocationObject = new RevocationInfo.RevocationDS(crl.GetEncoded(), RevocationInfo.RevocationDS.RevocationDSType.CRL);
-            info1.SourceAddress = StringLookup.auh("ル");
-            info1.RevocationProvider = crl.IssuerDN.ToString();
-            info1.RevStatus = detail1.RevStatus;
-            info1.RevocationReason = detail1.RevocationReason;
-            detail1.RevocationSummary.Add(new X500DN(new X500DistinguishedName(cert.SubjectDN.GetEncoded())), info1);
-            detail1.CertChainSummary.Add(new X500DN(list1[0].SubjectName), list1.ToArray());
-            return detail1;
+            RevocationInfo revocationInfo = new RevocationInfo();
+            revocationInfo.RevocationObject = new RevocationInfo.RevocationDS(crl.GetEncoded(), RevocationInfo.RevocationDS.RevocationDSType.CRL);
+            revocationInfo.SourceAddress = StringLookup.auh("ル");
+            revocationInfo.RevocationProvider = crl.IssuerDN.ToString();
+            revocationInfo.RevStatus = detail.RevStatus;
+            revocationInfo.RevocationReason = detail.RevocationReason;
+            detail.RevocationSummary.Add(new X500DN(new X500DistinguishedName(cert.SubjectDN.GetEncoded())), revocationInfo);
+            detail.CertChainSummary.Add(new X500DN(crlChain[0].SubjectName), crlChain.ToArray());
+            return detail;
         }
     }
 }

@@ -35,7 +35,7 @@ namespace Licensing
             CheckFlags checkings,
             OcspReq   request,
             X509Certificate cert,
-            DateTime? sigduringsigning,
+            DateTime? verificationTime,
             NLog.Logger logger,
             OCSPRespTolerenceInfo timeTolerenceInfo)
         {
@@ -59,14 +59,14 @@ namespace Licensing
             if((checkings & CheckFlags.ResponseSignature) == CheckFlags.ResponseSignature)
             {
                 logger.Debug("");
-                repaths = BuildResponderChain(ocspResp, sigduringsigning, logger, out signerCert);
+                repaths = BuildResponderChain(ocspResp, verificationTime, logger, out signerCert);
             }
             if ((checkings & CheckFlags.ExtendedKeyUsage) == CheckFlags.ExtendedKeyUsage)
                 CheckEKU(signerCert);
 
             if ((checkings & CheckFlags.ResponseTime) == CheckFlags.ResponseTime) { 
                 System.DateTime testDate = ocspResp.ProducedAt;
-                CheckResponseTimes(single, testDate, sigduringsigning, timeTolerenceInfo, logger);
+                CheckResponseTimes(single, testDate, verificationTime, timeTolerenceInfo, logger);
             }
 
             if (request != null) 
@@ -121,10 +121,10 @@ namespace Licensing
             X509Certificate[] allCerts = response.GetCerts();
             for (int i = 0; i< allCerts.Length; i++)
             {
-                X509Certificate singer2 = allCerts[i];
-                if (PdfHelpers.IsSelfIssued(singer2))
+                X509Certificate certificate = allCerts[i];
+                if (PdfHelpers.IsSelfIssued(certificate))
                     continue;
-                resultSigners.Add(new X509Certificate2(singer2.GetEncoded()));
+                resultSigners.Add(new X509Certificate2(certificate.GetEncoded()));
             }
             PDFSnSLib.TrustStatus status = ChainTrustVerifier.VerifyChainTrust(
                 ocspSigner,
@@ -220,14 +220,14 @@ namespace Licensing
 
         private static bool CheckReqResNonce(BasicOcspResp response, OcspReq request)
         {
-            var nonceExt1 = request.RequestExtensions;
-            if (nonceExt1 == null)
+            var requestExtensions = request.RequestExtensions;
+            if (requestExtensions == null)
                 return true;
             var nonceExt = request.RequestExtensions.GetExtension(OcspObjectIdentifiers.PkixOcspNonce);
             if (nonceExt == null)
                 return true;
-            var nonceExt2 = response.ResponseExtensions.GetExtension(OcspObjectIdentifiers.PkixOcspNonce);
-            if(nonceExt.Equals(nonceExt2))
+            var responseNonce = response.ResponseExtensions.GetExtension(OcspObjectIdentifiers.PkixOcspNonce);
+            if(nonceExt.Equals(responseNonce))
                 return true;
             throw new OCSPValidationException("Res and Req");
         }

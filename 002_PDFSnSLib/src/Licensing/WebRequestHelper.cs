@@ -30,8 +30,8 @@ namespace Licensing {
                     byte[] res = LdapCommunication.GetCRL(crlUrl);
                     if (res == null || res.Length <= 0)
                         throw new CrlException("");
-                    X509CrlParser par1 = new X509CrlParser();
-                    return par1.ReadCrl(res);
+                    X509CrlParser crlParser = new X509CrlParser();
+                    return crlParser.ReadCrl(res);
                 }
 
                 logger.Info("Create HttpWebRequest");
@@ -49,8 +49,8 @@ namespace Licensing {
                 logger.Debug("Load X509CRL");
                 using(Stream stream = new BufferedStream(wReq.GetResponse().GetResponseStream()))
                 {
-                    X509CrlParser str = new X509CrlParser();
-                    return str.ReadCrl(stream);
+                    X509CrlParser crlParser = new X509CrlParser();
+                    return crlParser.ReadCrl(stream);
                 }
             } catch ( Exception e)
             {
@@ -156,8 +156,8 @@ namespace Licensing {
             HttpWebResponse respons = (HttpWebResponse) con.GetResponse();
             using (Stream stream = new BufferedStream(respons.GetResponseStream()))
             {
-                TimeStampResponse cmsSigner = new TimeStampResponse(stream);
-                return cmsSigner;
+                TimeStampResponse timeStampResponse = new TimeStampResponse(stream);
+                return timeStampResponse;
             }
         }
 

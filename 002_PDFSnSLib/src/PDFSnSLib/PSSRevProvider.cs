@@ -201,41 +201,41 @@ namespace PDFSnSLib
                 if (pkixNo != null)
                 {
                     revargs.Logger.Info(targetcertchain[index].GetNameInfo(X509NameType.SimpleName, false) + " has noCheck extension set. Set its status to Good.");
-                    var revKey1 = new RevocationInfo();
-                    revKey1.SourceAddress = "";
-                    revKey1.RevocationProvider = "";
-                    revKey1.RevStatus = RevocationStatus.Good;
-                    revocationDetail.Add(certDN, revKey1);
+                    var revocationInfo = new RevocationInfo();
+                    revocationInfo.SourceAddress = "";
+                    revocationInfo.RevocationProvider = "";
+                    revocationInfo.RevStatus = RevocationStatus.Good;
+                    revocationDetail.Add(certDN, revocationInfo);
                     return true;
                 }
                 if (PdfHelpers.IsCertificateAuthority(certObj) && PdfHelpers.IsSelfIssued(certObj))
                 {
                     revargs.Logger.Info(targetcertchain[index].GetNameInfo(X509NameType.SimpleName, false) + " is a self signed root certificate. Set its status to Good.");
-                    var revKey2 = new RevocationInfo();
-                    revKey2.SourceAddress = "";
-                    revKey2.RevocationProvider = "";
-                    revKey2.RevStatus = RevocationStatus.Good;
-                    revocationDetail.Add(certDN, revKey2);
+                    var revocationInfo = new RevocationInfo();
+                    revocationInfo.SourceAddress = "";
+                    revocationInfo.RevocationProvider = "";
+                    revocationInfo.RevStatus = RevocationStatus.Good;
+                    revocationDetail.Add(certDN, revocationInfo);
                 }
                 else
                 {
-                    var revargs1 = new RevArgs();
-                    revargs1.ConnectionInfo = revargs.ConnectionInfo;
-                    revargs1.OCSPRevInfo = revargs.OCSPRevInfo;
-                    revargs1.VerificationTime = revargs.VerificationTime;
-                    revargs1.Logger = revargs.Logger;
-                    revargs1.CRLRevInfo = revargs.CRLRevInfo;
-                    revargs1.TargetCert = targetcertchain[index];
-                    revargs1.IssuerCert = index + 1 != targetcertchain.Count ? targetcertchain[index + 1] : targetcertchain[index];
-                    var ocspResponsePath = CheckRevocation(revargs1);
-                    if (ocspResponsePath.RevStatus != RevocationStatus.Good)
+                    var issuerArgs = new RevArgs();
+                    issuerArgs.ConnectionInfo = revargs.ConnectionInfo;
+                    issuerArgs.OCSPRevInfo = revargs.OCSPRevInfo;
+                    issuerArgs.VerificationTime = revargs.VerificationTime;
+                    issuerArgs.Logger = revargs.Logger;
+                    issuerArgs.CRLRevInfo = revargs.CRLRevInfo;
+                    issuerArgs.TargetCert = targetcertchain[index];
+                    issuerArgs.IssuerCert = index + 1 != targetcertchain.Count ? targetcertchain[index + 1] : targetcertchain[index];
+                    var chainDetail = CheckRevocation(issuerArgs);
+                    if (chainDetail.RevStatus != RevocationStatus.Good)
                     {
                         return false;
                     }
 
-                    foreach (var revKey3 in ocspResponsePath.RevocationSummary)
+                    foreach (var entry in chainDetail.RevocationSummary)
                     {
-                        revocationDetail.Add(certDN, revKey3.Value);
+                        revocationDetail.Add(certDN, entry.Value);
                     }
                 }
                 ++index;
