@@ -23,7 +23,8 @@ namespace PDFSnSLib
             {
                 chain.ChainPolicy.ExtraStore.AddRange(additionalCerts);
             }
-            // Revocation is never checked, so a revoked certificate can still come back Trusted.
+            // Revocation is not checked here but by the revocation providers (the OCSP responder's own when
+            // CheckResponderRevocation is set).
             chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
             if (verificationTime != null)
             {
