@@ -103,7 +103,6 @@ namespace Dallanix.ADSS.Client
                 document = new XmlDocument();
                 document.XmlResolver = null;
                 document.Load(reader);
-                webResponse.Close();
 
                 // Assumes the envelope holds Header then Body, so child 1 is Body and its first
                 // child names the reply type. Whitespace is dropped while reading, so blank text

@@ -585,12 +585,12 @@ namespace PDFSnS
             if (!bFlag)
                 return false;
 
-            // With auto-close on, the form closes and the result is returned here, before the sealed
+            // With auto-close on, the form closes and true is returned here, before the sealed
             // file is reopened.
             if (PreferencesSingleton.Instance.Preferences.MiscSettings.AutoCloseFile)
             {
                 Close();
-                return bFlag;
+                return true;
             }
             
             // A certificate-sealed output can be reopened only if the current user holds the

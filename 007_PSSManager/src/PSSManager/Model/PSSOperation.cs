@@ -296,19 +296,20 @@ namespace PSSManager.Model
             item.State = DocumentStates.Success;
             updateView ();
 
+            // Open and email take the signed or sealed output when one was written.
+            string szProcessedPdf = (_operations.SignPDF || _operations.SealPDF) ? _sOutputPDF : item.PdfFilePath;
             if (_operations.OpenPDF)
             {
                 _logger.Info ("Open PDF.");
                 _view.changeDecorationFor (Occasion.Default);
-                // This opens the signed or sealed output when one was written. Email below uses the same path.
-                _openPDF ((_operations.SignPDF || _operations.SealPDF) ? _sOutputPDF : item.PdfFilePath);
+                _openPDF (szProcessedPdf);
             }
 
             if (_operations.EmailPDF)
             {
                 _logger.Info ("Email PDF.");
                 _view.changeDecorationFor (Occasion.Default);
-                _emailPDF ((_operations.SignPDF || _operations.SealPDF) ? _sOutputPDF : item.PdfFilePath);
+                _emailPDF (szProcessedPdf);
             }
             updateView ();
         }
