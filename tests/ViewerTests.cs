@@ -165,6 +165,15 @@ namespace PDFSnS.Tests
         }
 
         [Fact]
+        public void Renderer_PageBeyondTheCount_IsAnErrorAfterOneReload()
+        {
+            string pdf = MakePdf();
+
+            foreach (PDFRenderer renderer in new[] { new PDFRenderer(File.ReadAllBytes(pdf), null), new PDFRenderer(pdf, null) })
+                Assert.ThrowsAny<ApplicationException>(() => renderer.GetText(3));
+        }
+
+        [Fact]
         public void SaveAs_WritesTheDocument_AndCloseRemovesTheTab()
         {
             MDIChildForm child = Open(MakePdf());

@@ -638,7 +638,7 @@ namespace PDFSnS
 					pdf_doc = IntPtr.Zero;
 					pdf_doc = FPDFView.FPDF_LoadMemDocument(_buffer, _buffer.Length, _password);
 
-					return _Load_Page(pageNo);
+					pdfPage = FPDFView.FPDF_LoadPage(pdf_doc, pageNo);
 				}
 				else if (_file_name != null && _file_name.Length > 0)
 				{
@@ -651,10 +651,12 @@ namespace PDFSnS
 						pdf_doc = FPDFView.FPDF_LoadMemDocument(buffer, buffer.Length, null);
 					}
 
-					return _Load_Page(pageNo);
+					pdfPage = FPDFView.FPDF_LoadPage(pdf_doc, pageNo);
 				}
 				
-				throw new PDFRenderingException(GetErrorMessage(FPDFView.FPDF_GetLastError()));
+				// The document is reloaded once; a page that still can't be loaded is an error.
+				if (pdfPage == IntPtr.Zero)
+					throw new PDFRenderingException(GetErrorMessage(FPDFView.FPDF_GetLastError()));
 			}
 
 			return pdfPage;
