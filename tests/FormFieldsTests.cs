@@ -105,6 +105,17 @@ namespace PDFSnS.Tests
         }
 
         [Fact]
+        public void GetFormFields_ReadOnlyRadioGroup_GivesEachButtonReadOnly()
+        {
+            string path = TestPki.MakePdf(_folder);
+            RadioButtonAdapter radioA = At(new RadioButtonAdapter { GroupName = "choice", PageNumber = 1, ReadOnly = true }, "a", 50, 160);
+            RadioButtonAdapter radioB = At(new RadioButtonAdapter { GroupName = "choice", PageNumber = 1 }, "b", 200, 160);
+            PDFFormFieldsManager.AddRadioButtonFields(path, null, new List<RadioButtonAdapter> { radioA, radioB }, false);
+
+            Assert.Equal(new[] { true, true }, PDFFormFieldsManager.GetFormFields(new PdfReader(path)).Select(field => field.ReadOnly));
+        }
+
+        [Fact]
         public void SaveFormFields_WritesTheValuesOfTheControls()
         {
             string path = FormPdf("http://127.0.0.1/submit");

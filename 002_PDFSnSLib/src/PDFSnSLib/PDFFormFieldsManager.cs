@@ -632,7 +632,7 @@ namespace PDFSnSLib
                                 tempField.Visible = (field.Visibility == TextField.VISIBLE || field.Visibility == TextField.VISIBLE_BUT_DOES_NOT_PRINT);
                                 if ((field.Options & TextField.READ_ONLY) != 0)
                                 {
-                                    tempField.ReadOnly = false;
+                                    tempField.ReadOnly = true;
                                 }
 
                                 tempField.Value = ((RadioCheckField)field).Checked ? "true" : "false";
