@@ -179,6 +179,18 @@ namespace PDFSnS.Tests
         }
 
         [Fact]
+        public void Verify_ThroughConfiguredResponders_TheFirstAnswerStandsAndEmptyAddressesAreSkipped()
+        {
+            PDFSnSPolicy policy = Policy(RevocationPki.Unanswered);
+            policy.Signing.PSSRevProviderInfo.OCSPRevInfo.HWAddresses = new List<string> { "", _pki.Ocsp.Url, _pki.SilentUrl };
+            Assert.Equal(SignatureStatus.Valid, PDFSnSManager.Verify(Sign(Policy(RevocationPki.Unanswered)), policy).Single().Status);
+
+            policy = Policy(RevocationPki.Good);
+            policy.Signing.PSSRevProviderInfo.OCSPRevInfo.HWAddresses = new List<string> { "" };
+            Assert.Equal(SignatureStatus.Valid, PDFSnSManager.Verify(Sign(Policy(RevocationPki.Good)), policy).Single().Status);
+        }
+
+        [Fact]
         public void Verify_ThroughArp_GoodIsValidAndRevokedIsRevoked()
         {
             SignatureFieldProperties good = Verify(RevocationPki.Good, RevocationProvider.ARP);

@@ -77,9 +77,12 @@ namespace PDFSnSLib
                     continue;
 
                 revocationDetail = FetchOCSPResponseFromUri(revargs, ocspUri, bCTargetCert, bCIssuerCert);
+                if (revocationDetail.RevStatus != RevocationStatus.NotSet)
+                    break;
             }
 
-            return revocationDetail;
+            // Only empty addresses count as none: the certificate's own responders are asked next.
+            return revocationDetail ?? PdfHelpers.CreateRevocationDetail("No OCSP record found in database", bCTargetCert);
         }
 
         /// <summary>
