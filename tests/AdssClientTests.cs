@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using Dallanix.ADSS.Client;
@@ -66,6 +67,29 @@ namespace PDFSnS.Tests
             // The replies, kept as XML, are read again as they came from the server.
             Assert.Equal(hash.Hash, ((DocumentHashingResponse)hashing.ParseResponse(hash.ToXml().OuterXml)).Hash);
             Assert.Equal(assembled.Document, ((SignatureAssemblyResponse)assembly.ParseResponse(assembled.ToXml().OuterXml)).Document);
+        }
+
+        [Fact]
+        public void GetCertificates_PolicyFilter_KeepsOnlyTheCertificateNamingThePolicy()
+        {
+            Org.BouncyCastle.Crypto.AsymmetricCipherKeyPair key = TestPki.NewKey();
+            X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadWrite);
+            foreach (string policy in new[] { null, "1.2.3.4.5" })
+                store.Add(new X509Certificate2(TestPki.Issue("CN=PDFSnS Policy " + (policy ?? "none") + ", O=PDFSnS Policy Test", key.Public, "CN=PDFSnS Policy Test", key.Private, false, policy: policy).GetEncoded()));
+            store.Close();
+            try
+            {
+                CertificateFilter filter = new CertificateFilter();
+                filter.Add(CertificateFilter.FilterType.SubjectDN, new DistinguishedName("O=PDFSnS Policy Test"));
+                filter.Add(CertificateFilter.FilterType.PolicyOID, new Oid("1.2.3.4.5"));
+
+                Assert.Contains("CN=PDFSnS Policy 1.2.3.4.5", Assert.Single(new KeyManager().GetCertificates(StoreName.My, filter).Cast<X509Certificate2>()).Subject);
+            }
+            finally
+            {
+                TestPki.Remove(StoreName.My, "PDFSnS Policy");
+            }
         }
 
         [Fact]

@@ -95,9 +95,9 @@ namespace PDFSnS.Tests
             return generator.GenerateKeyPair();
         }
 
-        /// <summary>A certificate; its AIA, CRL distribution point and Adobe timestamp extensions point at the URLs given.</summary>
+        /// <summary>A certificate; its AIA, CRL distribution point and Adobe timestamp extensions point at the URLs given, its policies extension names the policy given.</summary>
         public static Org.BouncyCastle.X509.X509Certificate Issue(string subject, AsymmetricKeyParameter key, string issuer, AsymmetricKeyParameter issuerKey, bool ca,
-            string ocspUrl = null, string crlUrl = null, string tsaUrl = null)
+            string ocspUrl = null, string crlUrl = null, string tsaUrl = null, string policy = null)
         {
             X509V3CertificateGenerator generator = new X509V3CertificateGenerator();
             generator.SetSerialNumber(BigInteger.ProbablePrime(64, Random));
@@ -117,6 +117,8 @@ namespace PDFSnS.Tests
                 generator.AddExtension(X509Extensions.CrlDistributionPoints, false, new CrlDistPoint(new[] { new DistributionPoint(
                     new DistributionPointName(new GeneralNames(new GeneralName(GeneralName.UniformResourceIdentifier, crlUrl))), null, null) }));
             }
+            if (policy != null)
+                generator.AddExtension(X509Extensions.CertificatePolicies, false, new CertificatePolicies(new PolicyInformation(new Org.BouncyCastle.Asn1.DerObjectIdentifier(policy))));
             if (tsaUrl != null)
                 generator.AddExtension("1.2.840.113583.1.1.9.1", false, new Org.BouncyCastle.Asn1.DerSequence(new Org.BouncyCastle.Asn1.DerInteger(1), new GeneralName(GeneralName.UniformResourceIdentifier, tsaUrl)));
             return generator.Generate(new Asn1SignatureFactory("SHA256WITHRSA", issuerKey, Random));

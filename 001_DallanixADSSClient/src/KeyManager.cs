@@ -127,12 +127,55 @@ namespace Dallanix.ADSS.Client
                         Oid _saOID = _oid.GetOID();
                         if (certificate.SignatureAlgorithm.Value != _saOID.Value)
                             return false;
-                        // PolicyOID has no case here, so a PolicyOID filter never rejects a
-                        // certificate.
+                        break;
+                    case CertificateFilter.FilterType.PolicyOID:
+                        // The filter value is the policy's Oid; the certificate policies
+                        // extension (2.5.29.32) must name it.
+                        Oid _policyOID = _filterItem.Value as Oid;
+                        X509Extension _policies = certificate.Extensions["2.5.29.32"];
+                        if (_policies == null || !NamesPolicy(_policies.RawData, CryptoConfig.EncodeOID(_policyOID.Value)))
+                            return false;
                         break;
                 }
             }
             return true;
+        }
+
+        /// <summary>
+        /// Whether a certificate policies extension, a SEQUENCE OF PolicyInformation that each
+        /// begin with their policy's OID, names the policy given in its DER encoding.
+        /// </summary>
+        private static bool NamesPolicy(byte[] der, byte[] policy)
+        {
+            int index = 0;
+            int end = ReadLength(der, ref index);
+            end += index;
+            while (index < end)
+            {
+                int next = ReadLength(der, ref index);
+                next += index;
+                int matched = 0;
+                while (matched < policy.Length && index + matched < next && der[index + matched] == policy[matched])
+                    matched++;
+                if (matched == policy.Length)
+                    return true;
+                index = next;
+            }
+            return false;
+        }
+
+        /// <summary>Steps over a DER tag and its length, and returns the length.</summary>
+        private static int ReadLength(byte[] der, ref int index)
+        {
+            index++;
+            int length = der[index++];
+            if (length > 0x7F)
+            {
+                int count = length & 0x7F;
+                for (length = 0; count > 0; count--)
+                    length = (length << 8) | der[index++];
+            }
+            return length;
         }
     }
 }
