@@ -172,12 +172,13 @@ namespace STUTablet
 			return doc;
 		}
 		/// <summary>
-		/// Points refers to the live capture list, so points captured later also appear in it.
+		/// Points is the copy that PenPoints takes under the lock, so the driver can go on adding
+		/// points while it is serialised.
 		/// </summary>
 		public SignatureData GetSignature()
 		{
 			SignatureData sig = new SignatureData();
-			sig.Points = _penPoints;
+			sig.Points = PenPoints;
 			return sig;
 		}
 
