@@ -23,8 +23,10 @@ namespace PDFSnSLib.Printing
             double scale;
             RectangleF bounds = ev.Graphics.VisibleClipBounds;
             scale = Math.Min(bounds.Height / img.Height, bounds.Width / img.Width);
-            img = img.GetThumbnailImage((int)(img.Width * scale), (int)(img.Height * scale), abort, IntPtr.Zero);
-            ev.Graphics.DrawImage(img, new Rectangle(0, 0, img.Width, img.Height));
+            using (Image source = img)
+                img = source.GetThumbnailImage((int)(img.Width * scale), (int)(img.Height * scale), abort, IntPtr.Zero);
+            using (img)
+                ev.Graphics.DrawImage(img, new Rectangle(0, 0, img.Width, img.Height));
         }
 
         /// <summary>
