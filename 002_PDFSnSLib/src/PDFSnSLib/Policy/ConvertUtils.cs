@@ -704,14 +704,14 @@ namespace PDFSnSLib.Policy
                 var imgBytes = Convert.FromBase64String(wdoField.Value);
                 using (var ms = new MemoryStream(imgBytes))
                 {
-                    img = Image.FromStream(ms);
+                    img = new Bitmap(Image.FromStream(ms));
                 }
             }
             else
             {
                 using (var fs = new FileStream(ConvertUtils.basePath + (@"\html\") + wdoField.ImageName, FileMode.Open, FileAccess.Read))
                 {
-                    img = Image.FromStream(fs);
+                    img = new Bitmap(Image.FromStream(fs));
                 }
             }
 
