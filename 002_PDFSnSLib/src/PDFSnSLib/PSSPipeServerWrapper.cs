@@ -67,17 +67,10 @@ namespace PDFSnSLib {
       return true;
     }
     private void CreatePipe() {
+      // No security attributes: the pipe gets the default DACL, as the apps' NamedPipeServerStream
+      // does, so only this user (and the system and administrators) may write to it or create
+      // another instance of it.
       IntPtr sa = IntPtr.Zero;
-      var pa = new SECURITY_ATTRIBUTES();
-      var sd = new SECURITY_DESCRIPTOR();
-      SecurityNative.InitializeSecurityDescriptor(out sd, 1);
-      SecurityNative.SetSecurityDescriptorDacl(ref sd, true, IntPtr.Zero, false);
-      pa.lpSecurityDescriptor = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(SECURITY_DESCRIPTOR)));
-      Marshal.StructureToPtr(sd, pa.lpSecurityDescriptor, false);
-      pa.bInheritHandle = false;
-      pa.nLength = Marshal.SizeOf(typeof(SECURITY_ATTRIBUTES));
-      sa = Marshal.AllocHGlobal(pa.nLength);
-      Marshal.StructureToPtr(pa, sa, false);
       this.PipePtr =
         PipeNative.CreateNamedPipe(
           this.PipeName, PipeOpenMode.PIPE_ACCESS_DUPLEX,
