@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Xml.Serialization;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO.IsolatedStorage;
 
@@ -9,6 +10,23 @@ namespace PDFSnSLib.XML
 {
 	public static class ObjectXMLSerializer<T> where T:class
 	{
+		/// <summary>
+		/// Lets a binary file name only types of T's own assembly and plain values and collections
+		/// of the framework; any other type in it is refused before an object of it is made.
+		/// </summary>
+		private sealed class TypesOfTBinder : SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				Type type = Type.GetType(typeName + ", " + assemblyName, false);
+				if (type != null && (type.Assembly == typeof(T).Assembly || type.Assembly == typeof(object).Assembly
+					&& (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(DateTime) || type == typeof(decimal)
+						|| type.IsArray || type.Namespace == "System.Collections.Generic")))
+					return type;
+				throw new SerializationException("A " + typeof(T).Name + " file can't hold the type " + typeName + ".");
+			}
+		}
+
 		private static FileStream CreateFileStream(IsolatedStorageFile isolatedStorageFile, string fileName)
 		{
 			FileStream stream = null;
@@ -26,6 +44,7 @@ namespace PDFSnSLib.XML
 			using(FileStream  stream = CreateFileStream(isolatedStorageFile, fileName))
 			{
 				BinaryFormatter formatter = new BinaryFormatter();
+				formatter.Binder = new TypesOfTBinder();
 				retVal = formatter.Deserialize(stream) as T;
 			}
 			return retVal;
