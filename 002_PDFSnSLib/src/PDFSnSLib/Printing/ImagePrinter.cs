@@ -24,7 +24,7 @@ namespace PDFSnSLib.Printing
             RectangleF bounds = ev.Graphics.VisibleClipBounds;
             scale = Math.Min(bounds.Height / img.Height, bounds.Width / img.Width);
             using (Image source = img)
-                img = source.GetThumbnailImage((int)(img.Width * scale), (int)(img.Height * scale), abort, IntPtr.Zero);
+                img = source.GetThumbnailImage((int)(source.Width * scale), (int)(source.Height * scale), abort, IntPtr.Zero);
             using (img)
                 ev.Graphics.DrawImage(img, new Rectangle(0, 0, img.Width, img.Height));
         }
