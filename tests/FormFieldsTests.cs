@@ -46,7 +46,7 @@ namespace PDFSnS.Tests
             iTextSharp.text.FontFactory.Register("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf");
             text.Font = new Font("DejaVu Sans", 10);
             CheckBoxAdapter check = At(new CheckBoxAdapter { PageNumber = 1, Checked = true }, "agree", 50, 130);
-            RadioButtonAdapter radioA = At(new RadioButtonAdapter { GroupName = "choice", PageNumber = 1 }, "a", 50, 160);
+            RadioButtonAdapter radioA = At(new RadioButtonAdapter { GroupName = "choice", PageNumber = 1, Checked = true }, "a", 50, 160);
             RadioButtonAdapter radioB = At(new RadioButtonAdapter { GroupName = "choice", PageNumber = 1 }, "b", 200, 160);
             ComboBoxAdapter combo = At(new ComboBoxAdapter { PageNumber = 1 }, "color", 50, 190);
             combo.Items.AddRange(new object[] { "Red", "Green" });
@@ -113,6 +113,65 @@ namespace PDFSnS.Tests
             PDFFormFieldsManager.AddRadioButtonFields(path, null, new List<RadioButtonAdapter> { radioA, radioB }, false);
 
             Assert.Equal(new[] { true, true }, PDFFormFieldsManager.GetFormFields(new PdfReader(path)).Select(field => field.ReadOnly));
+        }
+
+        [Fact]
+        public void AddRadioButtonFields_WritesEachButtonsOwnState_AndAButtonWithoutAGroupStandsAlone()
+        {
+            string path = TestPki.MakePdf(_folder);
+            List<RadioButtonAdapter> radios = new List<RadioButtonAdapter>
+            {
+                At(new RadioButtonAdapter { GroupName = "choice", PageNumber = 1 }, "a", 50, 100),
+                At(new RadioButtonAdapter { GroupName = "choice", PageNumber = 1, Checked = true }, "b", 200, 100),
+                At(new RadioButtonAdapter { GroupName = "none", PageNumber = 1 }, "c", 50, 130),
+                At(new RadioButtonAdapter { GroupName = "none", PageNumber = 1 }, "d", 200, 130),
+                At(new RadioButtonAdapter { PageNumber = 1, Checked = true }, "e", 50, 160),
+                At(new RadioButtonAdapter { PageNumber = 1 }, "f", 200, 160),
+            };
+            PDFFormFieldsManager.AddRadioButtonFields(path, null, radios, false);
+
+            Assert.Equal(new[] { "choice false", "choice true", "none false", "none false", "e true", "f false" },
+                PDFFormFieldsManager.GetFormFields(new PdfReader(path)).Select(field => field.Name + " " + field.Value));
+        }
+
+        [Fact]
+        public void AddButtonFields_SubmitWithoutAFieldList_SubmitsEveryField()
+        {
+            byte[] bytes = File.ReadAllBytes(TestPki.MakePdf(_folder));
+            ButtonAdapter button = At(new ButtonAdapter { PageNumber = 1, Text = "Send" }, "send", 50, 260);
+            button.Actions = new List<FormFieldAction> { new FormFieldAction { URI = "http://127.0.0.1/submit", ActionFlags = ActionFlags.SUBMIT_XFDF } };
+            PDFFormFieldsManager.AddButtonFields(ref bytes, null, new List<ButtonAdapter> { button }, false);
+
+            PdfDictionary action = new PdfReader(bytes).AcroFields.GetFieldItem("send").GetMerged(0).GetAsDict(PdfName.A);
+            Assert.Equal("http://127.0.0.1/submit", action.GetAsDict(PdfName.F).GetAsString(PdfName.F).ToString());
+            Assert.Null(action.Get(PdfName.Fields));
+        }
+
+        [Fact]
+        public void AddFields_ToAFileWithAWrongPassword_FailAndLeaveTheFile()
+        {
+            string path = Path.Combine(_folder, "locked.pdf");
+            PdfStamper stamper = new PdfStamper(new PdfReader(TestPki.MakePdf(_folder)), new FileStream(path, FileMode.Create));
+            stamper.SetEncryption(true, "user", "owner", PdfWriter.AllowPrinting);
+            stamper.Close();
+            byte[] before = File.ReadAllBytes(path);
+            PasswordCredentials wrong = new PasswordCredentials("wrong");
+            ComboBoxAdapter combo = At(new ComboBoxAdapter { PageNumber = 1 }, "color", 50, 190);
+            combo.Items.Add("Red");
+            ListBoxAdapter list = At(new ListBoxAdapter { PageNumber = 1 }, "size", 50, 220);
+            list.Items.Add("S");
+
+            foreach (Action add in new Action[]
+            {
+                () => PDFFormFieldsManager.AddTextFields(path, wrong, new List<TextBoxAdapter> { At(new TextBoxAdapter { PageNumber = 1 }, "name", 50, 100) }, false),
+                () => PDFFormFieldsManager.AddButtonFields(path, wrong, new List<ButtonAdapter> { At(new ButtonAdapter { PageNumber = 1 }, "send", 50, 260) }, false),
+                () => PDFFormFieldsManager.AddCheckBoxFields(path, wrong, new List<CheckBoxAdapter> { At(new CheckBoxAdapter { PageNumber = 1 }, "agree", 50, 130) }, false),
+                () => PDFFormFieldsManager.AddRadioButtonFields(path, wrong, new List<RadioButtonAdapter> { At(new RadioButtonAdapter { GroupName = "choice", PageNumber = 1 }, "a", 50, 160) }, false),
+                () => PDFFormFieldsManager.AddComboBoxFields(path, wrong, new List<ComboBoxAdapter> { combo }, false),
+                () => PDFFormFieldsManager.AddListBoxFields(path, wrong, new List<ListBoxAdapter> { list }, false),
+            })
+                Assert.Throws<BadPasswordException>(add);
+            Assert.Equal(before, File.ReadAllBytes(path));
         }
 
         [Fact]

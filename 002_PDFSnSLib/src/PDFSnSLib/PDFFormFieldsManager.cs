@@ -955,15 +955,9 @@ namespace PDFSnSLib
         /// <param name="AddFont">The font option passed on when the field font is resolved.</param>
         public static void AddTextFields(string filePath, PDFCredentials credentials, List<TextBoxAdapter> textFields, bool AddFont)
         {
-            try
-            {
-                byte[] tempFile = File.ReadAllBytes(filePath);
-                AddTextFields(ref tempFile, credentials, textFields, AddFont);
-                File.WriteAllBytes(filePath, tempFile);
-            }
-            catch (Exception)
-            {
-            }
+            byte[] tempFile = File.ReadAllBytes(filePath);
+            AddTextFields(ref tempFile, credentials, textFields, AddFont);
+            File.WriteAllBytes(filePath, tempFile);
         }
 
         /// <summary>
@@ -1064,15 +1058,9 @@ namespace PDFSnSLib
         /// <param name="AddFont">The font option passed on when the field font is resolved.</param>
         public static void AddButtonFields(string filePath, PDFCredentials credentials, List<ButtonAdapter> buttonsList, bool AddFont)
         {
-            try
-            {
-                byte[] tempFile = File.ReadAllBytes(filePath);
-                AddButtonFields(ref tempFile, credentials, buttonsList, AddFont);
-                File.WriteAllBytes(filePath, tempFile);
-            }
-            catch (Exception)
-            {
-            }
+            byte[] tempFile = File.ReadAllBytes(filePath);
+            AddButtonFields(ref tempFile, credentials, buttonsList, AddFont);
+            File.WriteAllBytes(filePath, tempFile);
         }
 
         /// <summary>
@@ -1161,8 +1149,9 @@ namespace PDFSnSLib
                     {
                         if (actions[0].ActionFlags == ActionFlags.SUBMIT_XFDF)
                         {
-                            var fields = new object[actions[0].Fields.Count];
-                            for (int fieldIndex = 0; fieldIndex < actions[0].Fields.Count; fieldIndex++)
+                            // No field list submits every field.
+                            var fields = actions[0].Fields == null ? null : new object[actions[0].Fields.Count];
+                            for (int fieldIndex = 0; fields != null && fieldIndex < fields.Length; fieldIndex++)
                             {
                                 fields[fieldIndex] = actions[0].Fields[fieldIndex].ToString();
                             }
@@ -1200,15 +1189,9 @@ namespace PDFSnSLib
         /// <param name="AddFont">The font option passed on when the field font is resolved.</param>
         public static void AddCheckBoxFields(string filePath, PDFCredentials credentials, List<CheckBoxAdapter> checkBoxList, bool AddFont)
         {
-            try
-            {
-                byte[] tempFile = File.ReadAllBytes(filePath);
-                AddCheckBoxFields(ref tempFile, credentials, checkBoxList, AddFont);
-                File.WriteAllBytes(filePath, tempFile);
-            }
-            catch (Exception)
-            {
-            }
+            byte[] tempFile = File.ReadAllBytes(filePath);
+            AddCheckBoxFields(ref tempFile, credentials, checkBoxList, AddFont);
+            File.WriteAllBytes(filePath, tempFile);
         }
 
         /// <summary>
@@ -1294,15 +1277,9 @@ namespace PDFSnSLib
         /// <param name="AddFont">The font option passed on when the field font is resolved.</param>
         public static void AddRadioButtonFields(string filePath, PDFCredentials credentials, List<RadioButtonAdapter> radioGroup, bool AddFont)
         {
-            try
-            {
-                byte[] tempFile = File.ReadAllBytes(filePath);
-                AddRadioButtonFields(ref tempFile, credentials, radioGroup, AddFont);
-                File.WriteAllBytes(filePath, tempFile);
-            }
-            catch (Exception)
-            {
-            }
+            byte[] tempFile = File.ReadAllBytes(filePath);
+            AddRadioButtonFields(ref tempFile, credentials, radioGroup, AddFont);
+            File.WriteAllBytes(filePath, tempFile);
         }
 
         /// <summary>
@@ -1377,18 +1354,18 @@ namespace PDFSnSLib
 
                     int Counter = 0;
 
-                    AddRadioKid(TheStamper.Writer, Box, radio, Counter.ToString(), Appearances, true);
+                    AddRadioKid(TheStamper.Writer, Box, radio, Counter.ToString(), Appearances, ButtonField.Checked);
 
 
                     for (int j = i + 1; j < radioGroup.Count; j++)
                     {
                         RadioButtonAdapter ButtonField2 = radioGroup[j];
-                        if (ButtonField.GroupName.Equals(ButtonField2.GroupName))
+                        if (!string.IsNullOrEmpty(ButtonField.GroupName) && ButtonField.GroupName.Equals(ButtonField2.GroupName))
                         {
                             Counter++;
                             Rectangle kidBox = PdfHelpers.ScreenRectToPDFRect(ButtonField2.Bounds, pageBox);
 
-                            AddRadioKid(TheStamper.Writer, kidBox, radio, Counter.ToString(), Appearances, false);
+                            AddRadioKid(TheStamper.Writer, kidBox, radio, Counter.ToString(), Appearances, ButtonField2.Checked);
 
                             radioGroup.Remove(ButtonField2);
                             j--;
@@ -1419,15 +1396,9 @@ namespace PDFSnSLib
         /// <param name="AddFont">The font option passed on when the field font is resolved.</param>
         public static void AddComboBoxFields(string filePath, PDFCredentials credentials, List<ComboBoxAdapter> comboBoxList, bool AddFont)
         {
-            try
-            {
-                byte[] tempFile = File.ReadAllBytes(filePath);
-                AddComboBoxFields(ref tempFile, credentials, comboBoxList, AddFont);
-                File.WriteAllBytes(filePath, tempFile);
-            }
-            catch (Exception)
-            {
-            }
+            byte[] tempFile = File.ReadAllBytes(filePath);
+            AddComboBoxFields(ref tempFile, credentials, comboBoxList, AddFont);
+            File.WriteAllBytes(filePath, tempFile);
         }
 
         /// <summary>
@@ -1544,15 +1515,9 @@ namespace PDFSnSLib
         /// <param name="AddFont">The font option passed on when the field font is resolved.</param>
         public static void AddListBoxFields(string filePath, PDFCredentials credentials, List<ListBoxAdapter> listBoxList, bool AddFont)
         {
-            try
-            {
-                byte[] tempFile = File.ReadAllBytes(filePath);
-                AddListBoxFields(ref tempFile, credentials, listBoxList, AddFont);
-                File.WriteAllBytes(filePath, tempFile);
-            }
-            catch (Exception)
-            {
-            }
+            byte[] tempFile = File.ReadAllBytes(filePath);
+            AddListBoxFields(ref tempFile, credentials, listBoxList, AddFont);
+            File.WriteAllBytes(filePath, tempFile);
         }
 
         /// <summary>
