@@ -4,8 +4,10 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
 using System.Security.Cryptography.X509Certificates;
+using System.Threading;
 using NLog;
 using Org.BouncyCastle.Asn1;
 using Org.BouncyCastle.Asn1.X509;
@@ -38,6 +40,8 @@ namespace PDFSnS.Tests
         public readonly CrlServer Crl;
         public readonly ArpServer Arp;
         public readonly TcpListener Silent = new TcpListener(IPAddress.Loopback, 0);
+        /// <summary>Takes TLS with a certificate that no one trusts.</summary>
+        public readonly TcpListener Untrusted = new TcpListener(IPAddress.Loopback, 0);
         public string SilentUrl => "http://127.0.0.1:" + ((IPEndPoint)Silent.LocalEndpoint).Port + "/";
 
         public RevocationPki()
@@ -49,6 +53,25 @@ namespace PDFSnS.Tests
             Crl = (CrlServer)new CrlServer(Authority).Start();
             Arp = new ArpServer(Authority).Start();
             Silent.Start();
+            AsymmetricCipherKeyPair tlsKey = TestPki.NewKey();
+            Pkcs12Store pfx = new Pkcs12StoreBuilder().Build();
+            pfx.SetKeyEntry("tls", new AsymmetricKeyEntry(tlsKey.Private), new[] { new X509CertificateEntry(TestPki.Issue("CN=127.0.0.1", tlsKey.Public, "CN=127.0.0.1", tlsKey.Private, false)) });
+            MemoryStream pfxBytes = new MemoryStream();
+            pfx.Save(pfxBytes, "test".ToCharArray(), TestPki.Random);
+            X509Certificate2 tlsCertificate = new X509Certificate2(pfxBytes.ToArray(), "test");
+            Untrusted.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                        using (TcpClient client = Untrusted.AcceptTcpClient())
+                            try { new SslStream(client.GetStream()).AuthenticateAsServer(tlsCertificate); }
+                            catch (Exception) { }
+                }
+                // Ends when the listener stops.
+                catch (Exception) { }
+            }) { IsBackground = true }.Start();
 
             TestPki.Remove(StoreName.My, "PDFSnS Revocation");
             TestPki.Trust(Authority.Certificate);
@@ -79,6 +102,7 @@ namespace PDFSnS.Tests
             Crl.Dispose();
             Arp.Dispose();
             Silent.Stop();
+            Untrusted.Stop();
         }
     }
 
@@ -99,7 +123,7 @@ namespace PDFSnS.Tests
             Directory.Delete(_folder, true);
         }
 
-        private PDFSnSPolicy Policy(string signer, RevocationProvider provider = RevocationProvider.PSS, int arpPort = 0)
+        private PDFSnSPolicy Policy(string signer, RevocationProvider provider = RevocationProvider.PSS, int arpPort = 0, bool arpSsl = false)
         {
             PDFSnSPolicy policy = new PDFSnSPolicy();
             policy.Logger = LogManager.GetLogger("test");
@@ -113,7 +137,7 @@ namespace PDFSnS.Tests
             OCSPRevInfo ocsp = new OCSPRevInfo { nonce = true, OCSPSignerInfo = new OCSPSignerInfo() };
             ocsp.OCSPRespTolerenceInfo = new OCSPRespTolerenceInfo { ProducedAt = 60, ThisUpdate = 60 };
             policy.Signing.PSSRevProviderInfo = new PSSRevProviderInfo(new CRLRevInfo(), ocsp);
-            policy.Signing.ARPServers = new List<ARPServerInfo> { new ARPServerInfo("127.0.0.1", arpPort == 0 ? _pki.Arp.Port : arpPort, false) };
+            policy.Signing.ARPServers = new List<ARPServerInfo> { new ARPServerInfo("127.0.0.1", arpPort == 0 ? _pki.Arp.Port : arpPort, arpSsl) };
             return policy;
         }
 
@@ -124,9 +148,9 @@ namespace PDFSnS.Tests
             return output;
         }
 
-        private SignatureFieldProperties Verify(string signer, RevocationProvider provider, int arpPort = 0)
+        private SignatureFieldProperties Verify(string signer, RevocationProvider provider, int arpPort = 0, bool arpSsl = false)
         {
-            return PDFSnSManager.Verify(Sign(Policy(signer)), Policy(signer, provider, arpPort)).Single();
+            return PDFSnSManager.Verify(Sign(Policy(signer)), Policy(signer, provider, arpPort, arpSsl)).Single();
         }
 
         private static TimestampingAuthorityInfo Authority(string url)
@@ -205,6 +229,7 @@ namespace PDFSnS.Tests
             int silentPort = ((IPEndPoint)_pki.Silent.LocalEndpoint).Port;
             Assert.Equal(SignatureStatus.Unknown, Verify(RevocationPki.Unanswered, RevocationProvider.PSS).Status);
             Assert.Equal(SignatureStatus.Unknown, Verify(RevocationPki.Good, RevocationProvider.ARP, silentPort).Status);
+            Assert.Equal(SignatureStatus.Unknown, Verify(RevocationPki.Good, RevocationProvider.ARP, ((IPEndPoint)_pki.Untrusted.LocalEndpoint).Port, true).Status);
 
             PDFSnSPolicy policy = Policy(RevocationPki.Good);
             policy.Signing.LongTerm = new LongTermSigningInfo(true, new List<TimestampingAuthorityInfo> { Authority(_pki.SilentUrl) });

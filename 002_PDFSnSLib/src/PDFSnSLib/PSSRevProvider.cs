@@ -209,9 +209,8 @@ namespace PDFSnSLib
                     revocationInfo.RevocationProvider = "";
                     revocationInfo.RevStatus = RevocationStatus.Good;
                     revocationDetail.Add(certDN, revocationInfo);
-                    return true;
                 }
-                if (PdfHelpers.IsCertificateAuthority(certObj) && PdfHelpers.IsSelfIssued(certObj))
+                else if (PdfHelpers.IsCertificateAuthority(certObj) && PdfHelpers.IsSelfIssued(certObj))
                 {
                     revargs.Logger.Info(targetcertchain[index].GetNameInfo(X509NameType.SimpleName, false) + " is a self signed root certificate. Set its status to Good.");
                     var revocationInfo = new RevocationInfo();

@@ -85,7 +85,9 @@ namespace PDFSnSLib.ARP
                 {
                     RemoteCertificateValidationCallback callback = new RemoteCertificateValidationCallback(ValidateServerCertificate);
                     SslStream clStream = new SslStream(client.GetStream(), false, callback);
-                    clStream.AuthenticateAsClient(hostname);
+                    // A certificate that fails validation is a connection problem, as documented above.
+                    try { clStream.AuthenticateAsClient(hostname); }
+                    catch (AuthenticationException e) { throw new IOException(e.Message, e); }
 
                     if (clStream.IsAuthenticated)
                     {
