@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using NLog;
@@ -68,6 +69,33 @@ namespace PDFSnS.Tests
             SignatureFieldProperties result = FileSnSManager.Verify(FileSnSManager.Decrypt(sealedBytes), VerifyPolicy());
             Assert.Equal(SignatureStatus.Valid, result.Status);
             Assert.Equal(_data, result.Document.Revision);
+        }
+
+        [Fact]
+        public void Sign_BySignerWhoseChainIsItsOwnCertificate_EmbedsThatCertificate()
+        {
+            const string self = "PDFSnS Self-signed Signer";
+            TestPki.Install(self, key =>
+            {
+                Org.BouncyCastle.X509.X509Certificate cert = TestPki.Issue("CN=" + self, key.Public, "CN=" + self, key.Private, false);
+                TestPki.Trust(cert);
+                return cert;
+            });
+            FileSnSPolicy policy = Policy();
+            policy.Signing.Signer = new WindowsSigner(self);
+            Assert.Single(policy.Signing.Signer.CertChain);
+
+            string output = Path.Combine(_folder, "data.txt.sgn");
+            FileSnSManager.Sign(_data, output, policy);
+            Assert.Equal(self, FileSnSManager.Verify(File.ReadAllBytes(output), VerifyPolicy()).Signer.Name);
+
+            PDFSnSPolicy pdfPolicy = VerifyPolicy();
+            pdfPolicy.ConformanceCheckInfo = new PDFSnSLib.Policy.PDFConformanceCheckInfo();
+            pdfPolicy.Signing.Signer = policy.Signing.Signer;
+            pdfPolicy.Signing.Signatures = new List<SignatureField> { new FilledSignatureField() };
+            string pdf = Path.Combine(_folder, "signed.pdf");
+            PDFSnSManager.Sign(TestPki.MakePdf(_folder), pdf, pdfPolicy);
+            Assert.Equal(self, PDFSnSManager.Verify(pdf, pdfPolicy).Single().Signer.Name);
         }
 
         [Fact]

@@ -48,7 +48,7 @@ namespace PDFSnSLib
 			SignedCms signedCms = new SignedCms(contentInfo, false);
 			CmsSigner cmsSigner = new CmsSigner(clpSNSP.Signing.Signer.SignerCert);
 			cmsSigner.IncludeOption = X509IncludeOption.None;
-			if (clpSNSP.Signing.Signer.CertChain != null) {
+			if (clpSNSP.Signing.Signer.CertChain != null && clpSNSP.Signing.Signer.CertChain.Count > 1) {
 				for (int i = 0; i < clpSNSP.Signing.Signer.CertChain.Count - 1; i++)
 					cmsSigner.Certificates.Add(clpSNSP.Signing.Signer.CertChain[i]);
 			} else

@@ -149,7 +149,7 @@ namespace PDFSnSLib
             CmsSigner cmsSigner = new CmsSigner(m_signerCert);
             cmsSigner.IncludeOption = X509IncludeOption.None;
 
-            if (m_certChain != null)
+            if (m_certChain != null && m_certChain.Count > 1)
             {
                 //ADD THE ENTIRE CHAIN EXCEPT THE ROOT
                 for (Int32 i = 0; i < m_certChain.Count - 1; i++)
@@ -255,7 +255,7 @@ namespace PDFSnSLib
             si.HashAlgorithm.Parameters.Length = 0;
 
             List<IntPtr> ptrList = new List<IntPtr>();
-            if (m_certChain == null)
+            if (m_certChain == null || m_certChain.Count <= 1)
                 ptrList.Add(m_signerCert.Handle);
             else
             {
