@@ -84,6 +84,16 @@ namespace PDFSnS.Tests
             List<SignatureAppearanceObject> objects = policy.Signing.Signatures[0].Appearance.Objects;
             Assert.Equal("Approved by the test", objects.OfType<PDFSnSLib.Policy.SigningReasonTextObject>().Single().Text);
             Assert.Equal(new System.Drawing.Size(40, 20), objects.OfType<PDFSnSLib.ImageObject>().Single().Image.Size);
+
+            // A text field of a name that signing doesn't draw is left out, and settings without a
+            // verification section give a policy without verification.
+            PDFSnS.XML.SignatureAppearance mine = preferences.SigningSettings.PDFSignatureSettings.SignatureAppearances.Appearances.Single(a => a.Name == "Mine");
+            PDFSnS.XML.Field reason = mine.Fields.First(f => f.Type == FieldType.TEXT);
+            mine.Fields = mine.Fields.Concat(new[] { new PDFSnS.XML.Field { Type = FieldType.TEXT, Name = "Other", Visible = true, Value = "x", Position = reason.Position, BorderPosition = reason.BorderPosition, Font = reason.Font } }).ToArray();
+            preferences.SigningSettings.PDFSignatureSettings.SigVerification = null;
+            policy = ConvertUtils.ToPolicy(preferences, Operation.Sign, false);
+            Assert.Equal(2, policy.Signing.Signatures[0].Appearance.Objects.Count);
+            Assert.Null(policy.Signing.Verification);
         }
 
         [Fact]

@@ -19,7 +19,7 @@ namespace PDFSnSBizRules
             OperationType type = operation == Operation.Sign ? OperationType.SIGN : operation == Operation.Seal ? OperationType.SEAL : OperationType.SIGN_SEAL;
             PDFSnSPolicy policy = PolicyConvert.ToPolicy(preferences, type, multiplePdfs);
             if (policy.Signing != null)
-                policy.Signing.ARPServers = ToARPServerInfo(preferences.SigningSettings.PDFSignatureSettings.SigVerification.ARPServerList);
+                policy.Signing.ARPServers = ToARPServerInfo(preferences.SigningSettings.PDFSignatureSettings.SigVerification?.ARPServerList);
             return policy;
         }
 

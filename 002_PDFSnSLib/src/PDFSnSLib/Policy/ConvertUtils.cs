@@ -104,6 +104,8 @@ namespace PDFSnSLib.Policy
 
         internal static void ApplyVerificationRevocation(SigVerification apiSigVerification, ref SigningInfo signing)
         {
+            if (apiSigVerification == null)
+                return;
             switch (apiSigVerification.Mechanism)
             {
                 case SigVerificationMechanism.SSC:
@@ -755,7 +757,7 @@ namespace PDFSnSLib.Policy
                 case "ContactInfo": case "CONTACTINFO": textObj = new ContactInfoTextObject(bounds, wdoField.Value); break;
                 case "Reason": case "SIGN_REASON": textObj = new SigningReasonTextObject(bounds, wdoField.Value); break;
                 case "Location":       var objl = new SigningLocationTextObject(bounds, wdoField.Value); textObj = objl; break;
-                default: break;
+                default: return null;
             }
             textObj.BoderColor = Color.Black;
             textObj.Border = wdoField.Border;
