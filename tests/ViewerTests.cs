@@ -55,7 +55,7 @@ namespace PDFSnS.Tests
             return child;
         }
 
-        /// <summary>A PDF of three pages with a bookmark to page 3, and a password if given.</summary>
+        /// <summary>A PDF of three pages with a bookmark to page 3 and one into an absent file, and a password if given.</summary>
         private string MakePdf(string password = null)
         {
             string plain = TestPki.MakePdf(_dir, 3);
@@ -70,7 +70,12 @@ namespace PDFSnS.Tests
                 bookmark["Title"] = "Third";
                 bookmark["Action"] = "GoTo";
                 bookmark["Page"] = "3 Fit";
-                stamper.Outlines = new List<System.util.INullValueDictionary<string, object>> { bookmark };
+                var elsewhere = new System.util.NullValueDictionary<string, object>();
+                elsewhere["Title"] = "Elsewhere";
+                elsewhere["Action"] = "GoToR";
+                elsewhere["File"] = "absent.pdf";
+                elsewhere["Page"] = "1 Fit";
+                stamper.Outlines = new List<System.util.INullValueDictionary<string, object>> { bookmark, elsewhere };
                 stamper.Close();
             }
             reader.Close();
@@ -86,7 +91,7 @@ namespace PDFSnS.Tests
             PDFViewer viewer = Field<PDFViewer>(child, "pnlPDFViewer");
             Assert.Equal(3, viewer._pnlPages.Length);
             Assert.Equal(3, Field<PDFThumbnailViewer>(child, "lstThumbnails").Items.Count);
-            Assert.Equal("Third", Field<TreeView>(child, "tvBookMarks").Nodes[0].Text);
+            Assert.Equal(new[] { "Third", "Elsewhere" }, Field<TreeView>(child, "tvBookMarks").Nodes.Cast<TreeNode>().Select(node => node.Text));
             // A4 at the zoom that fits the screen's width, drawn from the renderer's image.
             Assert.Equal((int)(595 * (1 + child.Zoom)), viewer._pnlPages[0].Width);
             using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(viewer._pnlPages[0].Width, viewer._pnlPages[0].Height))

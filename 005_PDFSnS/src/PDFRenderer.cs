@@ -278,8 +278,14 @@ namespace PDFSnS
 							IntPtr rdoc = FPDFView.FPDF_LoadDocument(name.ToString(), null);
 							if (rdoc == IntPtr.Zero)
 							{
-								byte[] buffer = System.IO.File.ReadAllBytes(name.ToString());
-								rdoc = FPDFView.FPDF_LoadMemDocument(buffer, buffer.Length, null);
+								// An absent or unreadable file leaves rdoc empty, and the bookmark gets no page.
+								try
+								{
+									byte[] buffer = System.IO.File.ReadAllBytes(name.ToString());
+									rdoc = FPDFView.FPDF_LoadMemDocument(buffer, buffer.Length, null);
+								}
+								catch (System.IO.IOException) { }
+								catch (UnauthorizedAccessException) { }
 							}
 
 							IntPtr destination = FPDFDoc.FPDFAction_GetDest(rdoc, action);
