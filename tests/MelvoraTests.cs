@@ -167,12 +167,16 @@ namespace PDFSnS.Tests
         public void BlankFields_ForAContactAndAGroup_GoToTheServerWithTheirSigners()
         {
             MDIMelvoraChildForm child = Open();
+            List<string> names = new List<string>();
             _answer = dialog =>
             {
                 if (!(dialog is MelvoraBlankFieldCreationForm))
                     return;
                 if (Field<TextBox>(dialog, "txtFieldName").Text == "Sig1")
+                {
+                    names.AddRange(Field<ListView>(dialog, "lstvIndividuals").Items.Cast<ListViewItem>().Select(item => item.Text));
                     Field<ListView>(dialog, "lstvIndividuals").Items[0].Checked = true;
+                }
                 else
                 {
                     TabControl tabs = Field<TabControl>(dialog, "tabMain");
@@ -185,6 +189,7 @@ namespace PDFSnS.Tests
             };
             Assert.Equal("Sig1", child.AskBlankFieldSigners("Sig1", new Rectangle(50, 50, 200, 80), 1));
             Assert.Equal("Sig2", child.AskBlankFieldSigners("Sig2", new Rectangle(50, 200, 200, 80), 1));
+            Assert.Contains("Carol Ødegård", names);
 
             Assert.True(child.SaveToServer(), child.LastError);
             Assert.False(child.CollaborationInfoManager.CollaborationInfoModified());

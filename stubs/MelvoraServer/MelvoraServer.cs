@@ -53,7 +53,7 @@ namespace MelvoraServer
         private readonly HttpListener _listener = new HttpListener();
         private readonly string _signer;
         private readonly Dictionary<string, string> _users = new Dictionary<string, string> { { "alice@example.test", "alice" }, { "bob@example.test", "bob" } };
-        private readonly Dictionary<string, string> _contacts = new Dictionary<string, string> { { "alice@example.test", "Alice" }, { "bob@example.test", "Bob" }, { "carol@example.test", "Carol" } };
+        private readonly Dictionary<string, string> _contacts = new Dictionary<string, string> { { "alice@example.test", "Alice" }, { "bob@example.test", "Bob" }, { "carol@example.test", "Carol Ødegård" } };
         private readonly Dictionary<string, string[]> _groups = new Dictionary<string, string[]> { { "Approvers", new[] { "bob@example.test", "carol@example.test" } } };
         private readonly ConcurrentDictionary<string, string> _sessions = new ConcurrentDictionary<string, string>();
         public readonly ConcurrentDictionary<string, Document> Documents = new ConcurrentDictionary<string, Document>();
@@ -333,7 +333,7 @@ namespace MelvoraServer
             info.SetAttribute("Name", doc.Name);
             info.SetAttribute("Status", doc.Owner == user ? doc.Status : "WaitingMyApproval");
             info.SetAttribute("UserEmail", user);
-            Add(info, "ContactInfo").InnerText = Convert.ToBase64String(Encoding.ASCII.GetBytes(contacts.OuterXml));
+            Add(info, "ContactInfo").InnerText = Convert.ToBase64String(Encoding.UTF8.GetBytes(contacts.OuterXml));
             return info.OuterXml;
         }
 

@@ -245,9 +245,9 @@ namespace PDFSnS.MelvoraIntegration
             string contactInfoXml;
             try
             {
-                // The payload is decoded as ASCII, so any non-ASCII byte becomes '?'. Invalid
-                // Base64 is swallowed here and treated the same as having no data.
-                contactInfoXml = System.Text.Encoding.ASCII.GetString(Convert.FromBase64String(contactInfoInBase64));
+                // The payload is UTF-8 XML. Invalid Base64 is swallowed here and treated the same
+                // as having no data.
+                contactInfoXml = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(contactInfoInBase64));
             }
             catch (Exception ex)
             {
