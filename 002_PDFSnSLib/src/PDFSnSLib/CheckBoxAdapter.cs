@@ -66,7 +66,7 @@ namespace PDFSnSLib
 				g.FillRectangle(new SolidBrush(BackColor), 0, 0, Width - 1, Height - 1);
 				if (Width >= 5 && Height >= 9)
 				{
-					g.DrawString('ü'.ToString(), new System.Drawing.Font("", Height > Width ? Width / 2 : Height / 2,
+					g.DrawString('ü'.ToString(), new System.Drawing.Font("Wingdings", Height > Width ? Width / 2 : Height / 2,
 						FontStyle.Bold),
 						Brushes.Black,
 						new PointF(Width / 5, Height / 9));
