@@ -53,7 +53,7 @@ namespace Licensing
                     revocationInfo.RevocationProvider = StringLookup.auh("モ");
                     revocationInfo.RevStatus = RevocationStatus.Good;
                     revSummary.Add(dn, revocationInfo);
-                    return true;
+                    continue;
                 }
                 if (PdfHelpers.IsCertificateAuthority(bouncyCert) && PdfHelpers.IsSelfIssued(bouncyCert))
                 {

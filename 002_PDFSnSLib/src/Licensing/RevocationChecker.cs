@@ -164,7 +164,7 @@ namespace Licensing
 					revInfo.RevocationProvider = "";
 					revInfo.RevStatus = RevocationStatus.Good;
 					revocationSummary.Add(dn, revInfo);
-					return true;
+					continue;
 				}
 
 				// Check to see if this is a trusted CA certificate in the chain.

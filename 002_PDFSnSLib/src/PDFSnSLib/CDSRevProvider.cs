@@ -65,8 +65,7 @@ namespace PDFSnSLib
                     rInfo.RevocationProvider = "NoCheck";
                     rInfo.RevStatus = RevocationStatus.Good;
                     revocationSummary.Add(responderCertSubject, rInfo);
-                    // A nocheck responder ends the walk for the whole chain with true.
-                    return true;
+                    continue;
                 }
                 #endregion
 

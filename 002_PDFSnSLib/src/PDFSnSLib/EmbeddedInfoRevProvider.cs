@@ -246,8 +246,6 @@ namespace PDFSnSLib
 
                 #region Check for OCSP revocation
                 Org.BouncyCastle.Asn1.Asn1OctetString noCheckExtEncoded = responderCertBC.GetExtensionValue(Org.BouncyCastle.Asn1.Ocsp.OcspObjectIdentifiers.PkixOcspNocheck);
-                // A responder carrying id-pkix-ocsp-nocheck ends the walk for the whole chain with
-                // true. Its issuers are not checked.
                 if (noCheckExtEncoded != null)
                 {
                     revArgs.Logger.Info(responderChain[currentPosition].GetNameInfo(X509NameType.SimpleName, false)
@@ -258,7 +256,7 @@ namespace PDFSnSLib
                     rInfo.RevocationProvider = "NoCheck";
                     rInfo.RevStatus = RevocationStatus.Good;
                     revocationSummary.Add(responderCertSubject, rInfo);
-                    return true;
+                    continue;
                 }
                 #endregion
 
