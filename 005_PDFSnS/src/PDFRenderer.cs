@@ -278,7 +278,7 @@ namespace PDFSnS
 							IntPtr rdoc = FPDFView.FPDF_LoadDocument(name.ToString(), null);
 							if (rdoc == IntPtr.Zero)
 							{
-								// An absent or unreadable file leaves rdoc empty, and the bookmark gets no page.
+								// An absent or unreadable file leaves rdoc empty: PDFium then gives no page (-1).
 								try
 								{
 									byte[] buffer = System.IO.File.ReadAllBytes(name.ToString());
