@@ -4,10 +4,8 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Security;
 using System.Net.Sockets;
 using System.Security.Cryptography.X509Certificates;
-using System.Threading;
 using NLog;
 using Org.BouncyCastle.Asn1;
 using Org.BouncyCastle.Asn1.X509;
@@ -40,8 +38,8 @@ namespace PDFSnS.Tests
         public readonly CrlServer Crl;
         public readonly ArpServer Arp;
         public readonly TcpListener Silent = new TcpListener(IPAddress.Loopback, 0);
-        /// <summary>Takes TLS with a certificate that no one trusts.</summary>
-        public readonly TcpListener Untrusted = new TcpListener(IPAddress.Loopback, 0);
+        /// <summary>Serves ARP over TLS with a certificate that no one trusts.</summary>
+        public readonly ArpServer UntrustedArp;
         public string SilentUrl => "http://127.0.0.1:" + ((IPEndPoint)Silent.LocalEndpoint).Port + "/";
 
         public RevocationPki()
@@ -58,20 +56,7 @@ namespace PDFSnS.Tests
             pfx.SetKeyEntry("tls", new AsymmetricKeyEntry(tlsKey.Private), new[] { new X509CertificateEntry(TestPki.Issue("CN=127.0.0.1", tlsKey.Public, "CN=127.0.0.1", tlsKey.Private, false)) });
             MemoryStream pfxBytes = new MemoryStream();
             pfx.Save(pfxBytes, "test".ToCharArray(), TestPki.Random);
-            X509Certificate2 tlsCertificate = new X509Certificate2(pfxBytes.ToArray(), "test");
-            Untrusted.Start();
-            new Thread(() =>
-            {
-                try
-                {
-                    while (true)
-                        using (TcpClient client = Untrusted.AcceptTcpClient())
-                            try { new SslStream(client.GetStream()).AuthenticateAsServer(tlsCertificate); }
-                            catch (Exception) { }
-                }
-                // Ends when the listener stops.
-                catch (Exception) { }
-            }) { IsBackground = true }.Start();
+            UntrustedArp = new ArpServer(Authority, 0, new X509Certificate2(pfxBytes.ToArray(), "test")).Start();
 
             TestPki.Remove(StoreName.My, "PDFSnS Revocation");
             TestPki.Trust(Authority.Certificate);
@@ -102,7 +87,7 @@ namespace PDFSnS.Tests
             Crl.Dispose();
             Arp.Dispose();
             Silent.Stop();
-            Untrusted.Stop();
+            UntrustedArp.Dispose();
         }
     }
 
@@ -229,7 +214,7 @@ namespace PDFSnS.Tests
             int silentPort = ((IPEndPoint)_pki.Silent.LocalEndpoint).Port;
             Assert.Equal(SignatureStatus.Unknown, Verify(RevocationPki.Unanswered, RevocationProvider.PSS).Status);
             Assert.Equal(SignatureStatus.Unknown, Verify(RevocationPki.Good, RevocationProvider.ARP, silentPort).Status);
-            Assert.Equal(SignatureStatus.Unknown, Verify(RevocationPki.Good, RevocationProvider.ARP, ((IPEndPoint)_pki.Untrusted.LocalEndpoint).Port, true).Status);
+            Assert.Equal(SignatureStatus.Unknown, Verify(RevocationPki.Good, RevocationProvider.ARP, _pki.UntrustedArp.Port, true).Status);
 
             PDFSnSPolicy policy = Policy(RevocationPki.Good);
             policy.Signing.LongTerm = new LongTermSigningInfo(true, new List<TimestampingAuthorityInfo> { Authority(_pki.SilentUrl) });
